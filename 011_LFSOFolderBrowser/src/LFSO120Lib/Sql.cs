@@ -1,0 +1,165 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+
+namespace LFSO120Lib
+{
+    /// <summary>
+    /// Embedded interop type. It is matched to the library's interface by this GUID at run time and
+    /// declares only the members used here. The DispIds must match the type library.
+    /// </summary>
+    [TypeIdentifier]
+    [Guid("8B0B2AC9-9198-4EFE-9A8C-1EC6C8235616")]
+    [ComImport]
+    public interface ILFEntry
+    {
+        [DispId(504)]
+        Entry_Type EntryType { [DispId(504)] [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+        [DispId(514)]
+        string FullPath { [DispId(514)] [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+    }
+
+    [Guid("529B8F5C-5B6B-4730-A52B-822E82A9DC14")]
+    [TypeIdentifier("DE84A6B9-636D-4458-90D4-F90505D0DA76", "LFSO120Lib.Entry_Type")]
+    public enum Entry_Type
+    {
+        ENTRY_TYPE_DOCUMENT = -2,
+        ENTRY_TYPE_SHORTCUT = -1,
+        ENTRY_TYPE_FOLDER = 0,
+        ENTRY_TYPE_SERIES = 1
+    }
+
+    [Guid("F7F12D61-E1C3-41DE-9E1C-6EFC967971FB")]
+    [TypeIdentifier("DE84A6B9-636D-4458-90D4-F90505D0DA76", "LFSO120Lib.Entry_Filter")]
+    public enum Entry_Filter
+    {
+        ENTRY_FILTER_ALL = 0,
+        ENTRY_FILTER_DOCUMENTS = 1,
+        ENTRY_FILTER_FOLDERS = 2,
+        ENTRY_FILTER_DOCUMENT_SHORTCUTS = 3,
+        ENTRY_FILTER_FOLDER_SHORTCUTS = 4,
+        ENTRY_FILTER_NOT_DOCUMENTS = 5,
+        ENTRY_FILTER_NOT_FOLDERS = 6,
+        ENTRY_FILTER_ALL_SHORTCUTS = 7
+    }
+
+    [Guid("65CF6280-05A9-4057-AB23-60AAC015CB6D")]
+    [TypeIdentifier("DE84A6B9-636D-4458-90D4-F90505D0DA76", "LFSO120Lib.Column_Type")]
+    public enum Column_Type
+    {
+        COLUMN_TYPE_ID = 1,
+        COLUMN_TYPE_NAME,
+        COLUMN_TYPE_TEMPLATENAME = 4,
+        COLUMN_TYPE_VOLUMENAME,
+        COLUMN_TYPE_LINKTO,
+        COLUMN_TYPE_FLAGS,
+        COLUMN_TYPE_CREATEDATE,
+        COLUMN_TYPE_LASTDATE,
+        COLUMN_TYPE_NUMPAGES,
+        COLUMN_TYPE_HIGHESTPAGE,
+        COLUMN_TYPE_MIMETYPE,
+        COLUMN_TYPE_EXTENSION,
+        COLUMN_TYPE_PERMISSIONS,
+        COLUMN_TYPE_LINKTYPE,
+        COLUMN_TYPE_VOLUMEID = 26,
+        COLUMN_TYPE_TEMPLATEID = 27,
+        COLUMN_TYPE_OCREDPAGES = 28,
+        COLUMN_TYPE_VERSION = 31,
+        COLUMN_TYPE_ISLATEST_VER = 32,
+        COLUMN_TYPE_HASCHILDFOLDERS = 34,
+        COLUMN_TYPE_PARENTID,
+        COLUMN_TYPE_PATH,
+        COLUMN_TYPE_HITCOUNT,
+        COLUMN_TYPE_DISPLAYNAME,
+        COLUMN_TYPE_ENTRYTYPE,
+        COLUMN_TYPE_ISINDEXED,
+        COLUMN_TYPE_PERMISSIONS_RAW,
+        COLUMN_TYPE_CREATOR_SID,
+        COLUMN_TYPE_LANGUAGE = 44,
+        COLUMN_TYPE_DOCLINK = 48,
+        COLUMN_TYPE_TAGS = 49,
+        COLUMN_TYPE_UUID = 51,
+        COLUMN_TYPE_ELEC_SIZE = 52,
+        COLUMN_TYPE_CREATOR_NAME = 53,
+        /// <summary>
+        /// The implicit run from 53 ends at COLUMN_TYPE_LOCK_TYPE = 61, just below the explicit 62.
+        /// One more member in this run would give two members the value 62.
+        /// </summary>
+        COLUMN_TYPE_PLOCK_OWNER_NAME,
+        COLUMN_TYPE_PLOCK_OWNER_SID,
+        COLUMN_TYPE_PLOCK_COMMENT,
+        COLUMN_TYPE_ISNOTINDEXABLE,
+        COLUMN_TYPE_COMMENT,
+        COLUMN_TYPE_LOCK_OWNER_NAME,
+        COLUMN_TYPE_LOCK_OWNER_SID,
+        COLUMN_TYPE_LOCK_TYPE,
+        COLUMN_TYPE_RECORDFOLDERID = 62,
+        COLUMN_TYPE_SERIESCODE,
+        COLUMN_TYPE_CUTOFFCYCLE,
+        COLUMN_TYPE_REVIEWCYCLE,
+        COLUMN_TYPE_LOCATIONNAME,
+        COLUMN_TYPE_RETENTION_SCHEDULE,
+        COLUMN_TYPE_CUTOFF_CRITERION,
+        COLUMN_TYPE_EVENTDATE,
+        COLUMN_TYPE_CUTOFFDATE,
+        COLUMN_TYPE_CUTOFFELIG,
+        COLUMN_TYPE_LAST_REVIEWDATE,
+        COLUMN_TYPE_NEXT_REVIEWDATE,
+        COLUMN_TYPE_ISFROZEN,
+        COLUMN_TYPE_ISCLOSED,
+        COLUMN_TYPE_ISCUTOFF,
+        COLUMN_TYPE_ISVITAL,
+        COLUMN_TYPE_DISPTYPE,
+        COLUMN_TYPE_LOCATION,
+        COLUMN_TYPE_DISPACTION,
+        COLUMN_TYPE_OWNER_SID,
+        COLUMN_TYPE_OWNER_NAME,
+        COLUMN_TYPE_FILINGDATE,
+        COLUMN_TYPE_FINALDISPDATE,
+        COLUMN_TYPE_FILTEREXPR,
+        COLUMN_TYPE_INHERIT_FILTER,
+        COLUMN_TYPE_ETAG,
+        COLUMN_TYPE_MODIFIER_NAME,
+        COLUMN_TYPE_MODIFIER_SID,
+        COLUMN_TYPE_FEATURE_RIGHTS,
+        COLUMN_TYPE_FEATURE_RIGHTS_RAW,
+        COLUMN_TYPE_TOTAL_DOC_SIZE,
+        COLUMN_TYPE_RELEVANCE_RANKING,
+        COLUMN_TYPE_VERSIONED,
+        COLUMN_TYPE_CHECKED_OUT,
+        COLUMN_TYPE_CHECKED_OUT_BY_NAME,
+        COLUMN_TYPE_CHECKED_OUT_BY_SID,
+        COLUMN_TYPE_LATEST_REVISION,
+        COLUMN_TYPE_CLASSIFICATION_LEVEL,
+        COLUMN_TYPE_CLASSLVL_NAME,
+        COLUMN_TYPE_AUTOVER_CHILDREN,
+        COLUMN_TYPE_EDOC_LASTMODIFIED,
+        COLUMN_TYPE_DOC_SIG_COUNT,
+        COLUMN_TYPE_ISDISPOSITIONED,
+        COLUMN_TYPE_HAS_EDOC,
+        COLUMN_TYPE_HAS_TEXT,
+        COLUMN_TYPE_HAS_IMAGE,
+        COLUMN_TYPE_HAS_THMB,
+        COLUMN_TYPE_HAS_LOC,
+        COLUMN_TYPE_HAS_SIGNATURES,
+        COLUMN_TYPE_TEMPLATE_COLOR,
+        COLUMN_TYPE_CHECKED_OUT_BY_NAME2,
+        COLUMN_TYPE_CHECKED_OUT_BY_SID2,
+        COLUMN_TYPE_REVIEW_INTERVAL,
+        COLUMN_TYPE_REVIEW_INTERVAL_UNIT,
+        COLUMN_TYPE_RECYCLED_BY,
+        COLUMN_TYPE_RECYCLE_DATE,
+        COLUMN_TYPE_USER_AREA_ENTRY_MODIFIED,
+        COLUMN_TYPE_USER_AREA_ENTRY_COMMENT,
+        COLUMN_TYPE_USER_AREA_ENTRY_DATA,
+        COLUMN_TYPE_USER_AREA_ENTRY_POSITION,
+        COLUMN_TYPE_GEOGRAPHY,
+        COLUMN_TYPE_GEOGRAPHY_TEXT,
+        COLUMN_TYPE_PLOCK_DATE,
+        COLUMN_TYPE_INRECORDSERIES,
+        COLUMN_TYPE_IN_CLOSED_FOLDER
+    }
+}
