@@ -1,4 +1,3 @@
-using Obnevio.BatchProcessor.Utils;
 using Obnevio.LoginWinFormsUserControl;
 using System.Security;
 
