@@ -20,8 +20,6 @@ using LOGGER = Obnevio.BatchProcessor.Scanning.Logging.ScanningLogger;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.Collections;
 
-using UILogger = Obnevio.Logging.Logger;
-using Obnevio.Logging;
 using Obnevio.UI;
 
 namespace Obnevio.BatchProcessor.Scanning
@@ -107,11 +105,11 @@ namespace Obnevio.BatchProcessor.Scanning
                         Obnevio.Project.BaseProject.ShowError += delegate (object source, Obnevio.ErrorEventArgs errorArgs)
                         {
                             LOGGER.Current.HandleError(errorArgs.Exception);
-                            // Exit codes are only recorded for Args connections. An LFSO error
+                            // Exit codes are only recorded for Login connections. An LFSO error
                             // gives its own code and a COM error carrying an LFSO code gives that
                             // code. Other COM errors leave the code as it was, and anything else,
                             // a null exception included, gives -1.
-                            if (commandLine.ConnectionMode == ConnectionMode.Args)
+                            if (commandLine.ConnectionMode == ConnectionMode.Login)
                             {
                                 if (errorArgs.Exception is LFSOException)
                                 {
@@ -183,7 +181,7 @@ namespace Obnevio.BatchProcessor.Scanning
                 LOGGER.Current.HandleError(e);
             }
 
-            // Only the ShowError handler changes exitCode, and only in Args mode; every other path
+            // Only the ShowError handler changes exitCode, and only in Login mode; every other path
             // leaves 0. The early returns above skip this line and also end with 0.
             Environment.ExitCode = exitCode;
         }
@@ -224,7 +222,7 @@ namespace Obnevio.BatchProcessor.Scanning
                 case (ScanningApplicationType.Basic):
                     app = Obnevio.BatchProcessor.Scanning.Basic.BasicApplication.Create();
                     break;
-                case ScanningApplicationType.Advanced:
+                case ScanningApplicationType.Intuition:
                     // Advanced mode falls back to Standard only if the user agrees; Cancel leaves
                     // app null.
                     if (MessageBox.Show("Intuition mode is not ready yet. Would you like to use Standard Mode?",
@@ -243,7 +241,7 @@ namespace Obnevio.BatchProcessor.Scanning
             {
                 switch (commandLine.ConnectionMode)
                 {
-                    case (ConnectionMode.Args):
+                    case (ConnectionMode.Login):
                         // A serialized connection takes precedence, and the separate server,
                         // repository and credential fields are then ignored.
                         if (String.IsNullOrEmpty(commandLine.SerializedConnection))

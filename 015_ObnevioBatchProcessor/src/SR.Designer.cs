@@ -470,7 +470,7 @@ namespace Obnevio.BatchProcessor
 	/// </remarks>
 	internal sealed class SREditPanelHeaderAttribute : EditPanelHeaderAttribute
 	{
-		public SREditPanelHeaderAttribute (string[] categories) : base (categories) {}
+		public SREditPanelHeaderAttribute (params string[] categories) : base (categories) {}
 		
 		protected override string GetLocalizedCategory (string id)
 		{

@@ -1,4 +1,4 @@
-using Obnevio.BatchProcessor.BPManager;
+using static Obnevio.BatchProcessor.BPManager;
 using System;
 using System.Text;
 using System.Resources;

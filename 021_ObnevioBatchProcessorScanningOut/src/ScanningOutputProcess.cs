@@ -6,7 +6,7 @@ using System.Xml;
 using BPIClientLib;
 using Obnevio.BatchProcessor;
 using Obnevio.BatchProcessor.Scanning;
-using Obnevio.BatchProcessor.BPManager;
+using static Obnevio.BatchProcessor.BPManager;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.Collections;
 using Obnevio;

@@ -10,7 +10,7 @@ using AxInterop.AlleNia;
 using AxInterop.FenvoNix;
 using Obnevio.UI;
 using Obnevio.BatchProcessor.ComponentModel.LFSO92;
-using Obnevio.UI.WinAPI;
+using static Obnevio.UI.WinAPI;
 using Obnevio.BatchProcessor.Scanning.Logging;
 
 namespace Obnevio.BatchProcessor

@@ -1,6 +1,4 @@
-using Obnevio.BatchProcessor.Connection;
 using Obnevio.BatchProcessor.UI;
-using Obnevio.DocumentServicesImaging;
 using Obnevio.UI;
 using Obnevio.Project;
 using System;
@@ -11,7 +9,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Obnevio.Collections;
-using Obnevio.Diagnostics;
 
 namespace Obnevio.BatchProcessor
 {

@@ -76,7 +76,7 @@ namespace Obnevio.UI
             // it.
             base.VisibleChanged += new EventHandler(ImageControl_VisibleChanged);
 
-            this.imgCtl.ToolMode = (short)ImageControlTools.Pan;
+            this.imgCtl.ToolMode = (short)ImageControlTools.Hand;
             this.imgCtl.SeeThruRedactions = true;
 
             //add context menu items

@@ -237,6 +237,7 @@ namespace Obnevio.UI
         /// FitWindow is FitWidth | FitHeight (4 | 8 = 12). FitMask has the same value, so value
         /// &amp; FitMask isolates the fit bits.
         /// </summary>
+        None = 0,
         FitWidth = 4,
         FitHeight = 8,
         FitWindow = 12,

@@ -256,7 +256,7 @@ namespace Obnevio.BatchProcessor.ComponentModel
         {
             var despeckleProcess = new DespecklePagedProcessProxy();
             // The default speckle size is 2x2, with the paired value 2.
-            despeckleProcess.SpeckleSize = new Obnevio.ComponentModel.EnumWithData<Common.SpeckleSize, int>(Common.SpeckleSize.Size2x2, 2);
+            despeckleProcess.SpeckleSize = new Obnevio.ComponentModel.EnumWithData<SpeckleSize, int>(SpeckleSize.Size2x2, 2);
             despeckleProcess.Enabled = false;
             despeckleProcess.Name = Obnevio.BatchProcessor.Resources.Basic_DespeckleProcess;
             // The key must match the string indexed by BasicImageProcesses.SetTemporaryProcesses.

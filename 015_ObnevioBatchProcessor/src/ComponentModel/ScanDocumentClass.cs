@@ -140,7 +140,7 @@ namespace Obnevio.BatchProcessor.ComponentModel
         /// This hands the base a copy of properties with EntryID, PageNumber and, when known,
         /// Folder added. Dictionary.Add throws if the caller already supplied one of these keys.
         /// </summary>
-        public override void PrepareDocumentForStore(RepositoryAccess.Document document, System.Collections.Generic.IDictionary<string, object> properties)
+        public override void PrepareDocumentForStore(Document document, System.Collections.Generic.IDictionary<string, object> properties)
         {
             // The signature is attached only for repositories that are not cloud repositories.
             if (document != null && !ScanSettings.Current.IsCloudRepository())
@@ -199,7 +199,7 @@ namespace Obnevio.BatchProcessor.ComponentModel
             if (document != null)
             {
                 // A folder is added only when the parent is a Folder with a non-empty name.
-                RepositoryAccess.Folder folder = document.Parent as RepositoryAccess.Folder;
+                Folder folder = document.Parent as Folder;
                 if (folder != null && !string.IsNullOrEmpty(folder.Name))
                 {
                     documentProperties.Add("Folder", folder.Name);
@@ -209,7 +209,7 @@ namespace Obnevio.BatchProcessor.ComponentModel
             base.PrepareDocumentForStore(document, documentProperties);
         }
 
-        private void CheckFormFields(RepositoryAccess.Document document)
+        private void CheckFormFields(Document document)
         {
         }
 
@@ -274,7 +274,7 @@ namespace Obnevio.BatchProcessor.ComponentModel
                 string path = ObnevioDocumentClassHelper.BrowseForFolder(ScanningApplication.ConnectionFactory, this.ConnectionInfo);
                 if (!string.IsNullOrEmpty(path))
                 {
-                    RepositoryAccess.Folder folder = (RepositoryAccess.Folder)BPManager.Instance.CurrentItem;
+                    Folder folder = (Folder)BPManager.Instance.CurrentItem;
                     folder.Name = path;
                     BPManager.Instance.ItemProcessor.UpdateItem(folder, "Name");
                 }
@@ -303,12 +303,12 @@ namespace Obnevio.BatchProcessor.ComponentModel
 
         }
 
-        public override Obnevio.RepositoryAccess.Document CreateDocument()
+        public override Document CreateDocument()
         {
             return new ScanningDocument();
         }
 
-        public System.Collections.Generic.IList<Obnevio.RepositoryAccess.FieldProperties> Fields
+        public System.Collections.Generic.IList<FieldProperties> Fields
         {
             // This throws if no template is set.
             get { return ScanProperties.Template.Fields; }

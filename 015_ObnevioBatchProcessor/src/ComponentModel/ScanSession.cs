@@ -83,7 +83,7 @@ namespace Obnevio.BatchProcessor.ComponentModel
         /// <summary>
         /// Gets the image enhancements that are applied when the scanned images from a session are sent.
         /// </summary>
-        public Project.ImageProcesses ImageEnhancements
+        public ImageProcesses ImageEnhancements
         {
             get
             {
@@ -105,7 +105,7 @@ namespace Obnevio.BatchProcessor.ComponentModel
             {
                 // SendImmediately is not stored on the session; it is read from and written to the
                 // StoreImmediately UI setting in the current scan settings.
-                return CurrentSettings.GetUISetting<bool>(ScanningUISettings.StoreImmediately);
+                return CurrentSettings.GetUISetting(ScanningUISettings.StoreImmediately);
             }
             set
             {

@@ -3,13 +3,8 @@ using System.Drawing;
 using Obnevio.BatchProcessor.Scanning;
 using Obnevio.BatchProcessor.Scanning.Settings;
 using Obnevio.Collections;
-using Obnevio.BatchProcessor.Scanning.ImageProcessors.TwainApi;
-using Obnevio.BatchProcessor.Scanning.TwainScanServices;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.RepositoryAccess;
-using Obnevio.RepositoryAccess.UI;
-using Obnevio.RepositoryAccess.UI.Browser;
-using Obnevio.Project.Scanning.TwainApi;
 
 namespace Obnevio.BatchProcessor.Options
 {

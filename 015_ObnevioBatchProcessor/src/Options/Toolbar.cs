@@ -46,7 +46,7 @@ namespace Obnevio.BatchProcessor.Options
 			{
 				// The help keyword depends on the application type. Registration happens only
 				// once, on the first load.
-				if(((ScanningApplication)(object)BPApplication.Instance).ApplicationType == BPApplicationType.Scanning)
+				if(((ScanningApplication)(object)BPApplication.Instance).ApplicationType == ScanningApplicationType.Standard)
 					LfHelpProvider.RegisterControl(this, "_S_Toolbar (Options)");
 				else
 					LfHelpProvider.RegisterControl(this, "_B_Toolbar (Options)");

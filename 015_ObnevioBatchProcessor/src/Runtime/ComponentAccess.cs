@@ -5,14 +5,12 @@ using System.IO;
 
 using Obnevio.Base;
 using Obnevio.Base.Menu;
-using Obnevio.Base.Console;
 using Obnevio.BatchProcessor;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.BatchProcessor.UI;
 using Obnevio.BatchProcessor.Processes;
 using Obnevio.BatchProcessor.Scanning;
 using Obnevio.RepositoryAccess;
-using Obnevio.RepositoryAccess.DataMember;
 
 namespace Obnevio.BatchProcessor.Runtime
 {

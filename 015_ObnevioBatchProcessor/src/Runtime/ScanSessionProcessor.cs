@@ -12,7 +12,6 @@ using Obnevio.BatchProcessor.ComponentModel.Design;
 using Obnevio.BatchProcessor.Scanning;
 using Obnevio.BatchProcessor.Scanning.Logging;
 using Obnevio.BatchProcessor.UI;
-using Obnevio.DocumentServices;
 using Obnevio.Project;
 using Obnevio.RepositoryAccess;
 using Resources = Obnevio.BatchProcessor.Resources;
@@ -580,7 +579,7 @@ namespace Obnevio.BatchProcessor.Runtime
         /// <param name="checkNameUniqueness">True if this method should check for name duplicates.</param>
         private static void AddDocumentToUi(Document document, string folderPath, bool select, bool checkNameUniqueness)
         {
-            ScanningSession session = ScanSession.CurrentSession;
+            ScanSession session = ScanSession.CurrentSession;
             DocumentRevision revision = BPManager.Instance.CurrentSession.DocumentManager;
             // Folder paths are kept rooted with a leading backslash, so "Inbox" and "\Inbox" name
             // the same folder.
@@ -1128,10 +1127,10 @@ namespace Obnevio.BatchProcessor.Runtime
         public static void EnsureImageVisible()
         {
             DisplayControl displayControl = BPManager.Instance.ImageViewer as DisplayControl;
-            if (displayControl != null && displayControl.DisplayStyle == ImageTextDisplayStyle.ImageOnly)
+            if (displayControl != null && displayControl.DisplayStyle == ImageTextDisplayStyle.Image)
             {
                 // show both image and text
-                displayControl.DisplayStyle = ImageTextDisplayStyle.Both;
+                displayControl.DisplayStyle = ImageTextDisplayStyle.ImageBeforeText;
             }
         }
 

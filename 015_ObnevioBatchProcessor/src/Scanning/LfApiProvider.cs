@@ -1,5 +1,4 @@
 using Obnevio.BatchProcessor.ComponentModel;
-using Obnevio.BatchProcessor.LfBase;
 
 namespace Obnevio.BatchProcessor.Scanning
 {

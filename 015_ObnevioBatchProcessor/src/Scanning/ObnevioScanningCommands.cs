@@ -8,7 +8,6 @@ using Obnevio.ComponentModel;
 using Obnevio.UI;
 using System.Threading;
 using System.Collections.Generic;
-using Obnevio.BatchProcessor.Utilities;
 
 namespace Obnevio.BatchProcessor.Scanning
 {
@@ -38,7 +37,7 @@ namespace Obnevio.BatchProcessor.Scanning
 
 			// Left is a 270 degree rotation and right is 90, so both directions use clockwise
 			// steps of a quarter turn.
-			ImageRotation rotation = rotateLeft ? ImageRotation.Rotate270 : ImageRotation.Rotate90;
+			ImageRotation rotation = rotateLeft ? ImageRotation.TwoSeventy : ImageRotation.Ninety;
 			foreach(Page page in BPManager.Instance.SelectedPages)
 			{
 				// The page on display is rotated through the viewer's own image control so the
@@ -724,7 +723,7 @@ namespace Obnevio.BatchProcessor.Scanning
 			Type initialSel = null;
 			// The option pages depend on the application type, and the first page added opens
 			// first. Any other type shows no dialog.
-			if (appType == ScanningApplicationType.Full)
+			if (appType == ScanningApplicationType.Standard)
 			{
 				initialSel = typeof(Options.ScanningOptions);
 				pageTypes.Add(initialSel);

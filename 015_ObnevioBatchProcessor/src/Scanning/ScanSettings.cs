@@ -1124,12 +1124,12 @@ namespace Obnevio.BatchProcessor.Scanning
                     // When cloning metadata, only template, volume and link type are read from the
                     // target entry. SetClonedMetadata then copies the field and tag values from
                     // the clone source.
-                    result = repositoryInfo.UpdateEntry(properties, UpdateEntryFlags.TemplateMask | UpdateEntryFlags.VolumeName | UpdateEntryFlags.LinkType);
+                    result = repositoryInfo.UpdateEntry(properties, UpdateEntryFlags.Template | UpdateEntryFlags.Volume);
                 }
                 else
                 {
                     // Everything except ProcessId is read for the entry scanned into.
-                    result = repositoryInfo.UpdateEntry(properties, UpdateEntryFlags.Full & ~UpdateEntryFlags.ProcessId);
+                    result = repositoryInfo.UpdateEntry(properties, UpdateEntryFlags.All);
                 }
 
                 if (!result.Success)
@@ -1205,7 +1205,7 @@ namespace Obnevio.BatchProcessor.Scanning
                 UpdateResult<EntryProperties> cloneEntry;
                 var cloneEntryProperties = new EntryProperties();
                 cloneEntryProperties.Id = ScanSettings.Current.CommandLine.CloneEntryId;
-                UpdateEntryFlags attributeValueFlags = UpdateEntryFlags.FieldValues | UpdateEntryFlags.TagValues | UpdateEntryFlags.FieldInfo;
+                UpdateEntryFlags attributeValueFlags = UpdateEntryFlags.Fields | UpdateEntryFlags.Tags;
                 cloneEntry = repositoryInfo.UpdateEntry(cloneEntryProperties, attributeValueFlags);
                 entry.FieldValues.Assign(cloneEntry.Item.FieldValues);
                 entry.TagValues.Assign(cloneEntry.Item.TagValues);
@@ -1371,9 +1371,9 @@ namespace Obnevio.BatchProcessor.Scanning
                 ScanningLogger.Current.HandleError(ex);
             }
 
-            this.SaveEngine(trusteeProvider);
-            this.SaveProcesses(trusteeProvider);
-            this.SaveLayout(trusteeProvider);
+            SaveEngine(trusteeProvider);
+            SaveProcesses(trusteeProvider);
+            SaveLayout(trusteeProvider);
             this.SaveToolbars(trusteeProvider);
             this.SaveUISettings(trusteeProvider);
             this.SaveDocumentLength(trusteeProvider);
@@ -1918,7 +1918,7 @@ namespace Obnevio.BatchProcessor.Scanning
             // The signature values come from the import attributes, from the values saved for the
             // last session, or are cleared, depending on the auto-signature setting. This depends
             // on the providers having been loaded first.
-            if (this.AutoSignSetting.SignatureSetting == StartingDocumentSignatureSetting.StartupValue)
+            if (this.AutoSignSetting.SignatureSetting == StartingDocumentSignatureSetting.ImportSetting)
             {
                 trusteeAttrValues.TryGetValue("[Signing]ImportCertificateThumbprint", out this.signatureCertificate);
                 trusteeAttrValues.TryGetValue("[Signing]ImportComment", out this.signatureReason);

@@ -8,13 +8,11 @@ using System.Globalization;
 using Obnevio.RepositoryAccess;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.Project;
-using Obnevio.BatchProcessor.Connection;
 using Obnevio.BatchProcessor.UI;
 using BP = Obnevio.BatchProcessor;
 using System.Xml.Schema;
 using Obnevio.BatchProcessor;
 using System.Linq;
-using Obnevio.BatchProcessor.Integration;
 
 namespace Obnevio.BatchProcessor.Scanning
 {

@@ -2,7 +2,6 @@ using Obnevio.Project;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Obnevio.Util;
 using Obnevio.BatchProcessor.Runtime;
 using Obnevio.BatchProcessor.Scanning;
 

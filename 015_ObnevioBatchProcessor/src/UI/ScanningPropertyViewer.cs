@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Obnevio.BatchProcessor.Integration;
 
 namespace Obnevio.BatchProcessor.UI
 {

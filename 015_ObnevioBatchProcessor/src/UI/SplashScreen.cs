@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Obnevio.BatchProcessor.Integration;
 
 namespace Obnevio.BatchProcessor.UI
 {

@@ -2,8 +2,6 @@ using Obnevio;
 using Obnevio.BatchProcessor;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.BatchProcessor.ComponentModel.LFSO92;
-using Obnevio.BatchProcessor.Forms;
-using Obnevio.DocumentServices;
 using Obnevio.Project;
 using Obnevio.UI;
 using System;
@@ -389,7 +387,7 @@ namespace Obnevio.BatchProcessor.UI
                 // as they were.
                 if (BPManager.Instance.StatusBar != null && imageSize.Width != -1 && imageSize.Height != -1)
 				{
-                    BPManager.Instance.StatusBar.Details = string.Format(Properties.Resources.ImageDetailsStatusMessage,
+                    BPManager.Instance.StatusBar.Details = string.Format(Resources.ImageDetailsStatusMessage,
 						imageSize.Width, imageSize.Height, imageDpi.Width, imageDpi.Height);
 				}
 			}
@@ -748,7 +746,7 @@ namespace Obnevio.BatchProcessor.UI
             this.components = new System.ComponentModel.Container();
             this.uxThumbViewContainer = new System.Windows.Forms.SplitContainer();
             this.uxImageTextContainer = new System.Windows.Forms.SplitContainer();
-            this.annManager = new Obnevio.BatchProcessor.UI.AnnotationComponent(this.components);
+            this.annManager = new Obnevio.BatchProcessor.AnnotationComponent(this.components);
             this.uxThumbViewContainer.Panel2.SuspendLayout();
             this.uxThumbViewContainer.SuspendLayout();
             this.uxImageTextContainer.SuspendLayout();

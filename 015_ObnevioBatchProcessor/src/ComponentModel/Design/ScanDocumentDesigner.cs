@@ -9,6 +9,7 @@ using Obnevio.ComponentModel;
 using Obnevio.BatchProcessor.ComponentModel.Design;
 using System.Reflection;
 using Obnevio.BatchProcessor.Scanning;
+using Obnevio.Project;
 
 namespace Obnevio.BatchProcessor.ComponentModel.Design
 {

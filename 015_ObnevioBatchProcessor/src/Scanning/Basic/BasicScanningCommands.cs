@@ -13,8 +13,6 @@ using Obnevio.BatchProcessor.UI;
 using Obnevio.Collections;
 using Obnevio.ComponentModel;
 using Obnevio.Project;
-using Obnevio.Project.Environment;
-using Obnevio.Project.UI;
 
 namespace Obnevio.BatchProcessor.Scanning.Basic
 {

@@ -11,7 +11,6 @@ using Obnevio.BatchProcessor.UI;
 using Obnevio.Collections;
 
 using Obnevio.Project;
-using Obnevio.Project.TabbedUI;
 
 namespace Obnevio.BatchProcessor.Scanning.Basic
 {

@@ -14,7 +14,6 @@ using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.BatchProcessor.Runtime;
 
 using Obnevio.Project;
-using Obnevio.Project.TabbedUI;
 using Obnevio.Collections;
 
 namespace Obnevio.BatchProcessor.Scanning.Basic

@@ -1,7 +1,6 @@
 using System;
 using Obnevio.Project;
 using Obnevio;
-using Obnevio.BatchProcessor.Logging;
 using ScanLogging = Obnevio.BatchProcessor.Scanning.Logging;
 using Obnevio.BatchProcessor.ComponentModel;
 

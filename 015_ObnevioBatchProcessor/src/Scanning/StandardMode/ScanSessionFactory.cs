@@ -2,7 +2,6 @@ using System;
 using Obnevio.BatchProcessor.Runtime;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.RepositoryAccess;
-using Obnevio.BatchProcessor.Logging;
 using ScanLogging = Obnevio.BatchProcessor.Scanning.Logging;
 
 namespace Obnevio.BatchProcessor.Scanning.StandardMode

@@ -7,7 +7,6 @@ using Obnevio.BatchProcessor.Runtime;
 using Obnevio.BatchProcessor.UI;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.RepositoryAccess;
-using Obnevio.BatchProcessor.Logging;
 using ScanLogging = Obnevio.BatchProcessor.Scanning.Logging;
 using System.Threading;
 using System.IO;

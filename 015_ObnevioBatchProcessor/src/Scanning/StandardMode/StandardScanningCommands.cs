@@ -4,7 +4,6 @@ namespace Obnevio.BatchProcessor.Scanning.StandardMode
     using System.Windows.Forms;
     using ComponentModel;
     using Project;
-    using TabbedUI;
 
     /// <summary>
     /// Adds the standard scanning window's own commands (tree toggle, default OCR, send

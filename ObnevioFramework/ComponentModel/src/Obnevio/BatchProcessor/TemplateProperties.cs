@@ -1,4 +1,3 @@
-using Obnevio.RepositoryAccess.ComponentModel;
 using System;
 using System.Collections.Generic;
 using Obnevio.BatchProcessor.ComponentModel;
@@ -16,6 +15,14 @@ namespace Obnevio.BatchProcessor
         public IList<FieldProperties> Fields
         {
             get { return this.fields; }
+        }
+
+        /// <summary>
+        /// The number of fields.
+        /// </summary>
+        public int Count
+        {
+            get { return this.fields.Count; }
         }
 
         public bool IsEmptyTemplate
@@ -78,5 +85,10 @@ namespace Obnevio.BatchProcessor
         public T Item { get; private set; }
         public UpdateResults Results { get; private set; }
         public bool Success { get; private set; }
+
+        /// <summary>
+        /// Why the refresh failed, when it did.
+        /// </summary>
+        public Exception Error { get; set; }
     }
 }

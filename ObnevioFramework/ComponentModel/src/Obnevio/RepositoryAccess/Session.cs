@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using LFSO120Lib;
+using Obnevio.RepositoryAccess.ComponentModel;
 
 namespace Obnevio.RepositoryAccess
 {
@@ -40,19 +41,6 @@ namespace Obnevio.RepositoryAccess
                 this.connection = null;
             }
         }
-    }
-
-    /// <summary>
-    /// The repository a session is connected to.
-    /// </summary>
-    public class RepositoryInfo
-    {
-        public RepositoryInfo(string name)
-        {
-            Name = name;
-        }
-
-        public string Name { get; private set; }
     }
 
     /// <summary>
@@ -109,5 +97,21 @@ namespace Obnevio.RepositoryAccess
         {
             throw new NotSupportedException(string.Format("Signatures cannot be added to document {0} through the repository client library.", this.documentId));
         }
+    }
+}
+
+namespace Obnevio.RepositoryAccess.ComponentModel
+{
+    /// <summary>
+    /// The repository a session is connected to.
+    /// </summary>
+    public class RepositoryInfo
+    {
+        public RepositoryInfo(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; private set; }
     }
 }

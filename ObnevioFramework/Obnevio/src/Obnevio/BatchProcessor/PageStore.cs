@@ -1,4 +1,3 @@
-using Obnevio.RepositoryAccess.ComponentModel;
 using System.Collections.Generic;
 using System.Xml;
 

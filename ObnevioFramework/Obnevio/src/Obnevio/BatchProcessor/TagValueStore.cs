@@ -1,4 +1,3 @@
-using Obnevio.RepositoryAccess.ComponentModel;
 using System;
 using System.Collections;
 using System.Collections.Generic;

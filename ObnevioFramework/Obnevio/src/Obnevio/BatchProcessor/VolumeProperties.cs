@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using Obnevio.RepositoryAccess.ComponentModel;
 
 namespace Obnevio.BatchProcessor
 {

@@ -214,3 +214,67 @@ namespace Obnevio.ComponentModel
     {
     }
 }
+
+namespace Obnevio.ComponentModel
+{
+    /// <summary>
+    /// An enum value with data that goes with it (a size for a speckle size, a page range for a
+    /// removal criterion).
+    /// </summary>
+    public class EnumWithData<TEnum, TData>
+    {
+        public EnumWithData(TEnum value, TData data)
+        {
+            EnumValue = value;
+            EnumData = data;
+        }
+
+        public TEnum EnumValue { get; set; }
+        public TData EnumData { get; set; }
+
+        public override string ToString()
+        {
+            return EnumAttribute.GetDisplayName(EnumValue);
+        }
+    }
+
+    /// <summary>
+    /// The text shown for an enum value.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class EnumAttribute : Attribute
+    {
+        public EnumAttribute(string displayName)
+        {
+            DisplayName = displayName;
+        }
+
+        public string DisplayName { get; private set; }
+
+        /// <summary>
+        /// The value's EnumAttribute or Description text, or its name.
+        /// </summary>
+        public static string GetDisplayName(object value)
+        {
+            if (value == null)
+                return string.Empty;
+            System.Reflection.FieldInfo field = value.GetType().GetField(value.ToString());
+            if (field != null)
+            {
+                foreach (object attribute in field.GetCustomAttributes(false))
+                {
+                    if (attribute is EnumAttribute)
+                        return ((EnumAttribute)attribute).DisplayName;
+                    if (attribute is System.ComponentModel.DescriptionAttribute)
+                        return ((System.ComponentModel.DescriptionAttribute)attribute).Description;
+                }
+            }
+            return value.ToString();
+        }
+
+        public static string GetDisplayName<T>(T value)
+        {
+            return GetDisplayName((object)value);
+        }
+    }
+}

@@ -16,7 +16,7 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
     /// element per annotation, with its class, kind and each property as a child element (lists of
     /// points or rectangles are written ';'-separated).
     /// </summary>
-    internal class AnnotationUtility
+    public class AnnotationUtility
     {
         private readonly string file;
         private readonly List<Annotation> annotations = new List<Annotation>();
@@ -67,7 +67,7 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
         /// <summary>
         /// The client library takes no annotations on a page, so stored pages carry none.
         /// </summary>
-        public void AddAnnotationsToPage(ILFPage page)
+        internal void AddAnnotationsToPage(ILFPage page)
         {
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using LFSO120Lib;
-using Obnevio.RepositoryAccess.ComponentModel;
 
 namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Xml;
 
-namespace Obnevio.RepositoryAccess.ComponentModel
+namespace Obnevio.BatchProcessor
 {
     /// <summary>
     /// A repository item known by id and name, with an XML round trip. WriteXml writes an element

@@ -1,0 +1,308 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Obnevio.BatchProcessor;
+using Obnevio.BatchProcessor.UI;
+using Obnevio.Project;
+using Obnevio.UI;
+
+namespace Obnevio.UI
+{
+    public enum DockLocation
+    {
+        Left,
+        Right,
+        Top,
+        Bottom,
+        Fill,
+        FloatingLeft,
+        FloatingCenter
+    }
+
+    public enum ToolWindowState
+    {
+        Docked,
+        DocumentWindow,
+        Floating,
+        AutoHide,
+        Hidden
+    }
+
+    public enum ToolWindowSetting
+    {
+        Floating,
+        DockableOutsideControlZone
+    }
+
+    /// <summary>
+    /// A window whose views (IBackendItem) are docked to its sides or fill its middle. Each docked
+    /// view sits in a pane with its name as title; panes docked against another view share that
+    /// view's side. Closed panes are hidden and come back with Activate.
+    /// </summary>
+    public abstract class AbstractUIForm : Form
+    {
+        private readonly ToolStripContainer container = new ToolStripContainer();
+        private readonly Dictionary<IBackendItem, DockPane> panes = new Dictionary<IBackendItem, DockPane>();
+        private readonly Dictionary<IBackendItem, Size> dockedSizes = new Dictionary<IBackendItem, Size>();
+        private readonly Dictionary<ToolWindowSetting, bool> toolWindowSettings = new Dictionary<ToolWindowSetting, bool>();
+
+        protected AbstractUIForm()
+        {
+            this.container.Dock = DockStyle.Fill;
+            Controls.Add(this.container);
+            ClientSize = new Size(1000, 700);
+        }
+
+        /// <summary>
+        /// The window's toolbar panels around its content panel.
+        /// </summary>
+        public ToolStripContainer ToolStripContainer
+        {
+            get { return this.container; }
+        }
+
+        public void SetDockedSize(object dockedItem, Size size)
+        {
+            IBackendItem item = dockedItem as IBackendItem;
+            if (item == null)
+                return;
+            this.dockedSizes[item] = size;
+            DockPane pane;
+            if (this.panes.TryGetValue(item, out pane))
+                pane.Size = size;
+        }
+
+        /// <summary>
+        /// Docks the view at a side of the window, or, when relativeTo is docked, next to it on the
+        /// same side.
+        /// </summary>
+        public void DockTo(object dockedItem, object relativeItem, DockLocation location)
+        {
+            IBackendItem item = dockedItem as IBackendItem;
+            IBackendItem relativeTo = relativeItem as IBackendItem;
+            if (item == null)
+                return;
+            // A floating pane stays docked here, at the side it floats nearest to.
+            if (location == DockLocation.FloatingLeft)
+                location = DockLocation.Left;
+            else if (location == DockLocation.FloatingCenter)
+                location = DockLocation.Right;
+            DockPane existing;
+            if (this.panes.TryGetValue(item, out existing) && existing.Parent != null)
+                existing.Parent.Controls.Remove(existing);
+            DockPane pane;
+            if (!this.panes.TryGetValue(item, out pane))
+            {
+                pane = new DockPane(item);
+                pane.CloseClicked += (sender, e) => CloseWindow(item);
+                this.panes[item] = pane;
+            }
+            Size size;
+            pane.Size = this.dockedSizes.TryGetValue(item, out size) ? size : new Size(250, 200);
+            DockPane target;
+            if (relativeTo != null && location != DockLocation.Fill && this.panes.TryGetValue(relativeTo, out target) && target.Parent != null)
+            {
+                // Stacked in the pane's own place: both share the side the other was docked to.
+                Control host = target.Parent;
+                pane.Dock = location == DockLocation.Left || location == DockLocation.Right
+                    ? (location == DockLocation.Left ? DockStyle.Left : DockStyle.Right)
+                    : (location == DockLocation.Top ? DockStyle.Top : DockStyle.Bottom);
+                if (!(host is DockSide))
+                {
+                    DockSide side = new DockSide();
+                    side.Dock = target.Dock;
+                    side.Size = target.Size;
+                    int index = host.Controls.GetChildIndex(target);
+                    host.Controls.Add(side);
+                    host.Controls.SetChildIndex(side, index);
+                    target.Dock = DockStyle.Fill;
+                    side.Controls.Add(target);
+                    host = side;
+                }
+                else
+                {
+                    target.Dock = DockStyle.Fill;
+                }
+                host.Controls.Add(pane);
+                host.Controls.Add(new Splitter { Dock = pane.Dock });
+                pane.SendToBack();
+                return;
+            }
+            Control content = this.container.ContentPanel;
+            if (location == DockLocation.Fill)
+            {
+                pane.Dock = DockStyle.Fill;
+                content.Controls.Add(pane);
+                pane.BringToFront();
+                return;
+            }
+            pane.Dock = (DockStyle)Enum.Parse(typeof(DockStyle), location.ToString());
+            Splitter splitter = new Splitter { Dock = pane.Dock };
+            content.Controls.Add(splitter);
+            content.Controls.Add(pane);
+            // Later sides are laid out inside the earlier ones; the filled view stays innermost.
+            splitter.SendToBack();
+            pane.SendToBack();
+            foreach (DockPane other in this.panes.Values)
+            {
+                if (other.Dock == DockStyle.Fill && other.Parent == content)
+                    other.BringToFront();
+            }
+        }
+
+        public void SetToolWindowState(object dockedItem, ToolWindowState state)
+        {
+            DockPane pane;
+            IBackendItem item = dockedItem as IBackendItem;
+            if (item == null || !this.panes.TryGetValue(item, out pane))
+                return;
+            pane.ShowTitle = state != ToolWindowState.DocumentWindow;
+            pane.Visible = state != ToolWindowState.Hidden;
+        }
+
+        public void SetToolWindowSetting(ToolWindowSetting setting, bool value)
+        {
+            this.toolWindowSettings[setting] = value;
+        }
+
+        public bool GetToolWindowSetting(ToolWindowSetting setting)
+        {
+            bool value;
+            return this.toolWindowSettings.TryGetValue(setting, out value) && value;
+        }
+
+        /// <summary>
+        /// Hides the view's pane.
+        /// </summary>
+        public void CloseWindow(object item)
+        {
+            DockPane pane;
+            IBackendItem view = item as IBackendItem;
+            if (view != null && this.panes.TryGetValue(view, out pane))
+                pane.Visible = false;
+        }
+
+        /// <summary>
+        /// Shows the view's pane and gives it the focus.
+        /// </summary>
+        public void Activate(object item)
+        {
+            DockPane pane;
+            IBackendItem view = item as IBackendItem;
+            if (view != null && this.panes.TryGetValue(view, out pane))
+            {
+                pane.Visible = true;
+                view.Control.Focus();
+            }
+        }
+
+        public bool IsActive(object item)
+        {
+            DockPane pane;
+            IBackendItem view = item as IBackendItem;
+            return view != null && this.panes.TryGetValue(view, out pane) && pane.Visible;
+        }
+
+        /// <summary>
+        /// A docked view's pane: a title bar with a close button over the view's control.
+        /// </summary>
+        private class DockPane : Panel
+        {
+            private readonly Panel title = new Panel();
+
+            public event EventHandler CloseClicked;
+
+            public DockPane(IBackendItem item)
+            {
+                Label caption = new Label { Text = item.Name, Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft };
+                Button close = new Button { Text = "x", Dock = DockStyle.Right, Width = 20, FlatStyle = FlatStyle.Flat };
+                close.Click += (sender, e) =>
+                {
+                    if (CloseClicked != null)
+                        CloseClicked(this, EventArgs.Empty);
+                };
+                this.title.Height = 20;
+                this.title.Dock = DockStyle.Top;
+                this.title.BackColor = SystemColors.ActiveCaption;
+                this.title.Controls.Add(caption);
+                this.title.Controls.Add(close);
+                item.NameChanged += (sender, e) => caption.Text = e.NewName;
+                Control control = item.Control;
+                control.Dock = DockStyle.Fill;
+                Controls.Add(control);
+                Controls.Add(this.title);
+            }
+
+            public bool ShowTitle
+            {
+                get { return this.title.Visible; }
+                set { this.title.Visible = value; }
+            }
+        }
+
+        /// <summary>
+        /// A side of the window holding several panes stacked.
+        /// </summary>
+        private class DockSide : Panel
+        {
+        }
+    }
+}
+
+namespace Obnevio.BatchProcessor.UI
+{
+    /// <summary>
+    /// The program's main window: its menu bar and toolbars at the top, its status bar at the
+    /// bottom, and the docked views between. It keeps the paths its layout and window settings
+    /// are saved to.
+    /// </summary>
+    public class MainForm : AbstractUIForm
+    {
+        public MainForm(string layoutPath, string settingsFilePath)
+        {
+            LayoutPath = layoutPath;
+            SettingsFilePath = settingsFilePath;
+            KeyPreview = true;
+        }
+
+        public string LayoutPath { get; private set; }
+        public string SettingsFilePath { get; private set; }
+
+        /// <summary>
+        /// Puts the menu bar and frame toolbars in the top panel and the status bar at the bottom.
+        /// </summary>
+        public void SetMenuAndToolbars(MenuStrip menu, IEnumerable<BPToolbar> toolbars, BPStatusBar statusBar)
+        {
+            ToolStripPanel top = ToolStripContainer.TopToolStripPanel;
+            List<ToolStrip> strips = new List<ToolStrip>();
+            foreach (BPToolbar toolbar in toolbars)
+                strips.Add(LfToolbar.GenerateToolStrip(toolbar, true));
+            // A panel puts the strip added last on the first row, so rows are added bottom up.
+            for (int i = strips.Count - 1; i >= 0; i--)
+                top.Join(strips[i]);
+            MainMenuStrip = menu;
+            top.Join(menu);
+            if (statusBar != null)
+                ToolStripContainer.BottomToolStripPanel.Join(statusBar.StatusStrip);
+        }
+
+        /// <summary>
+        /// Runs the command whose shortcut key was pressed.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            Command command = BaseProject.CommandManager.FindByKey(keyData);
+            if (command != null)
+            {
+                command.RefreshState(this);
+                if (command.Enabled)
+                {
+                    command.Click(this);
+                    return true;
+                }
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+    }
+}

@@ -1,0 +1,393 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using Obnevio.BatchProcessor.ComponentModel;
+using Obnevio.ComponentModel;
+using Obnevio.Project;
+using Obnevio.UI;
+
+namespace Obnevio.BatchProcessor.UI
+{
+    /// <summary>
+    /// A view control the main window docks: its name is its title, and its key (its type name)
+    /// names it in the layout.
+    /// </summary>
+    public class BackendItemControl : UserControl, IBackendItemWithKey
+    {
+        private string description;
+
+        public event NameChangedEventHandler NameChanged;
+        public event DescriptionChangedEventHandler DescriptionChanged;
+
+        public new string Name
+        {
+            get { return base.Name; }
+            set
+            {
+                string old = base.Name;
+                base.Name = value;
+                if (NameChanged != null)
+                    NameChanged(this, new NameChangedEventArgs(old, value));
+            }
+        }
+
+        public string Description
+        {
+            get { return this.description; }
+            set
+            {
+                string old = this.description;
+                this.description = value;
+                if (DescriptionChanged != null)
+                    DescriptionChanged(this, new DescriptionChangedEventArgs(old, value));
+            }
+        }
+
+        public virtual Image Image
+        {
+            get { return null; }
+        }
+
+        public virtual bool IsTabbedDocument
+        {
+            get { return false; }
+        }
+
+        public Control Control
+        {
+            get { return this; }
+        }
+
+        public string Key
+        {
+            get { return GetType().Name; }
+        }
+    }
+
+    /// <summary>
+    /// The session tree: the session, its document class with processes, and the documents
+    /// scanned, by repository and folder. Selecting a node selects its item.
+    /// </summary>
+    public class SessionTreeViewer : BackendItemControl, ISessionTreeViewer, ICustomSelectionFocus
+    {
+        private readonly TreeView tree = new TreeView();
+        private readonly Dictionary<object, TreeNode> nodes = new Dictionary<object, TreeNode>();
+        private TreeToggleState toggleState = TreeToggleState.Expand;
+        private bool selecting;
+
+        public event EventHandler<Obnevio.EventArgs<Control>> StoleFocus;
+
+        public SessionTreeViewer()
+        {
+            Name = Properties.Resources.SessionTree;
+            this.tree.Dock = DockStyle.Fill;
+            this.tree.HideSelection = false;
+            this.tree.AfterSelect += (sender, e) =>
+            {
+                if (!this.selecting && e.Node != null && e.Node.Tag is ISessionItem && BPManager.Instance.ItemProcessor != null)
+                    BPManager.Instance.ItemProcessor.SelectItem((ISessionItem)e.Node.Tag);
+            };
+            this.tree.Enter += (sender, e) =>
+            {
+                if (StoleFocus != null)
+                    StoleFocus(this, new Obnevio.EventArgs<Control>(this.tree));
+            };
+            Controls.Add(this.tree);
+        }
+
+        public TreeView Tree
+        {
+            get { return this.tree; }
+        }
+
+        /// <summary>
+        /// The width the tree is shown at, or -1 to keep the layout's.
+        /// </summary>
+        public int TreeSplitterDistance
+        {
+            get { return Width; }
+            set
+            {
+                if (value > 0)
+                    Width = value;
+            }
+        }
+
+        public TreeToggleState ToggleState
+        {
+            get { return this.toggleState; }
+            set
+            {
+                this.toggleState = value;
+                if (value == TreeToggleState.Expand)
+                    this.tree.ExpandAll();
+                else if (value == TreeToggleState.Collapse)
+                    this.tree.CollapseAll();
+            }
+        }
+
+        public object SelectedItem
+        {
+            get { return this.tree.SelectedNode == null ? null : this.tree.SelectedNode.Tag; }
+            set
+            {
+                TreeNode node;
+                if (value != null && this.nodes.TryGetValue(value, out node))
+                {
+                    this.selecting = true;
+                    this.tree.SelectedNode = node;
+                    this.selecting = false;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Adds the item under its parent's node (at the top when parent is null), with the
+        /// children a session, class manager, document class, process list or collection has.
+        /// </summary>
+        public void AddItem(object parent, object item)
+        {
+            if (item == null || this.nodes.ContainsKey(item))
+                return;
+            TreeNode node = new TreeNode(Text(item)) { Tag = item };
+            TreeNode parentNode;
+            if (parent != null && this.nodes.TryGetValue(parent, out parentNode))
+                parentNode.Nodes.Add(node);
+            else
+                this.tree.Nodes.Add(node);
+            this.nodes[item] = node;
+            foreach (object child in Children(item))
+                AddItem(item, child);
+            if (this.toggleState == TreeToggleState.Expand)
+                node.ExpandAll();
+        }
+
+        public void RemoveItem(object item)
+        {
+            TreeNode node;
+            if (item != null && this.nodes.TryGetValue(item, out node))
+            {
+                node.Remove();
+                this.nodes.Remove(item);
+            }
+        }
+
+        public void UpdateItem(object item)
+        {
+            TreeNode node;
+            if (item != null && this.nodes.TryGetValue(item, out node))
+                node.Text = Text(item);
+        }
+
+        public void Clear()
+        {
+            this.tree.Nodes.Clear();
+            this.nodes.Clear();
+        }
+
+        public void SetSelectionFocus(bool selectAll)
+        {
+            this.tree.Focus();
+        }
+
+        private static string Text(object item)
+        {
+            string text = item.ToString();
+            return string.IsNullOrEmpty(text) ? Obnevio.ComponentModel.EnumAttribute.GetDisplayName(((ISessionItem)item).ItemType) : text;
+        }
+
+        private static IEnumerable<object> Children(object item)
+        {
+            Session session = item as Session;
+            if (session != null)
+            {
+                foreach (DocumentClass documentClass in session.ClassManager)
+                    yield return documentClass;
+                yield return session.DocumentManager;
+                yield break;
+            }
+            DocumentClass classItem = item as DocumentClass;
+            if (classItem != null)
+            {
+                if (classItem.DocumentProperties != null)
+                    yield return classItem.DocumentProperties;
+                yield return classItem.ImageProcesses;
+                yield break;
+            }
+            if (item is Document)
+                yield break;
+            System.Collections.IEnumerable children = item as System.Collections.IEnumerable;
+            if (children != null && item is ISessionItem)
+            {
+                foreach (object child in children)
+                    yield return child;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The output pane: text written by the processing, and the messages about items.
+    /// </summary>
+    public class OutputView : BackendItemControl, IOutputView, IOutputMessageView
+    {
+        private readonly TextBox text = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, Dock = DockStyle.Fill };
+        private readonly ListBox messages = new ListBox { Dock = DockStyle.Bottom, Height = 80 };
+
+        public OutputView()
+        {
+            Name = Properties.Resources.OutputView;
+            Controls.Add(this.text);
+            Controls.Add(this.messages);
+        }
+
+        public void Write(string line)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<string>(Write), line);
+                return;
+            }
+            this.text.AppendText(line + Environment.NewLine);
+        }
+
+        public void AddMessages(IEnumerable<OutputMessage> items)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<IEnumerable<OutputMessage>>(AddMessages), new List<OutputMessage>(items));
+                return;
+            }
+            foreach (OutputMessage message in items)
+                this.messages.Items.Add(message);
+        }
+    }
+
+    /// <summary>
+    /// The error log pane: every error reported through BaseProject's error channel.
+    /// </summary>
+    public class ErrorLogView : BackendItemControl
+    {
+        private readonly ListBox errors = new ListBox { Dock = DockStyle.Fill, HorizontalScrollbar = true };
+
+        public ErrorLogView()
+        {
+            Name = Properties.Resources.ErrorLogView;
+            Controls.Add(this.errors);
+            BaseProject.ShowError += OnShowError;
+        }
+
+        private void OnShowError(object sender, Obnevio.ErrorEventArgs e)
+        {
+            if (IsDisposed)
+                return;
+            if (InvokeRequired)
+            {
+                BeginInvoke(new EventHandler<Obnevio.ErrorEventArgs>(OnShowError), sender, e);
+                return;
+            }
+            this.errors.Items.Add(string.Format("{0:T}  {1}", DateTime.Now, e.Message));
+            this.errors.SelectedIndex = this.errors.Items.Count - 1;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            BaseProject.ShowError -= OnShowError;
+            base.Dispose(disposing);
+        }
+    }
+
+    /// <summary>
+    /// The thumbnails of the current document's pages; clicking one makes it the current page.
+    /// </summary>
+    public class ThumbnailsDisplay : BackendItemControl
+    {
+        private readonly ListView list = new ListView { Dock = DockStyle.Fill, MultiSelect = true };
+        private readonly ImageList images = new ImageList { ImageSize = new Size(64, 64), ColorDepth = ColorDepth.Depth24Bit };
+
+        public ThumbnailsDisplay()
+        {
+            Name = Properties.Resources.ThumbnailView;
+            this.list.LargeImageList = this.images;
+            this.list.SelectedIndexChanged += (sender, e) =>
+            {
+                List<Page> pages = new List<Page>();
+                foreach (ListViewItem item in this.list.SelectedItems)
+                    pages.Add((Page)item.Tag);
+                BPManager.Instance.SetSelectedPages(pages);
+                if (pages.Count == 1)
+                    BPManager.Instance.CurrentPage = pages[0];
+            };
+            Controls.Add(this.list);
+            BPManager.Instance.CurrentItemChanged += (sender, e) => UpdateItem();
+        }
+
+        /// <summary>
+        /// Moves between pages without loading each image fully.
+        /// </summary>
+        public bool FastNavigation { get; set; }
+
+        public void AddPage(Page page)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<Page>(AddPage), page);
+                return;
+            }
+            this.images.Images.Add(Thumbnail(page.ImageFile));
+            this.list.Items.Add(new ListViewItem((this.list.Items.Count + 1).ToString(), this.images.Images.Count - 1) { Tag = page });
+        }
+
+        public void UpdatePage(Page page)
+        {
+            foreach (ListViewItem item in this.list.Items)
+            {
+                if (item.Tag == page)
+                {
+                    this.images.Images[item.ImageIndex] = Thumbnail(page.ImageFile);
+                    this.list.Invalidate();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Shows the pages of the current document.
+        /// </summary>
+        public void UpdateItem()
+        {
+            this.list.Items.Clear();
+            this.images.Images.Clear();
+            Document document = BPManager.Instance.CurrentItem as Document;
+            if (document == null && BPManager.Instance.CurrentItem is Page)
+                document = ((Page)BPManager.Instance.CurrentItem).Parent as Document;
+            if (document != null)
+            {
+                foreach (Page page in document)
+                    AddPage(page);
+            }
+        }
+
+        private Image Thumbnail(string file)
+        {
+            Bitmap thumbnail = new Bitmap(64, 64);
+            try
+            {
+                if (!string.IsNullOrEmpty(file) && File.Exists(file))
+                {
+                    using (Image image = Image.FromFile(file))
+                    using (Graphics graphics = Graphics.FromImage(thumbnail))
+                    {
+                        float scale = Math.Min(64f / image.Width, 64f / image.Height);
+                        graphics.DrawImage(image, 0, 0, image.Width * scale, image.Height * scale);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                BaseProject.ShowErrorMessage(ex, true);
+            }
+            return thumbnail;
+        }
+    }
+}

@@ -1,0 +1,115 @@
+using System;
+using System.Windows.Forms;
+using Obnevio.BatchProcessor.ComponentModel;
+using Obnevio.BatchProcessor.Runtime;
+using Obnevio.BatchProcessor.UI;
+using Obnevio.Project;
+using Obnevio.UI;
+
+namespace Obnevio.BatchProcessor.Scanning
+{
+    /// <summary>
+    /// A scanning application: it runs on the repository connection it is given, reads its
+    /// settings from the user's trustee attributes before the window is built, and saves them
+    /// when the window closes.
+    /// </summary>
+    public abstract class ScanningApplication : BPApplication
+    {
+        private ITrusteeInfoProvider trusteeInfo;
+
+        /// <summary>
+        /// The connection to the repository the scanned documents are stored in.
+        /// </summary>
+        public static IConnectionFactory ConnectionFactory { get; set; }
+
+        public ScanSettings Settings { get; set; }
+
+        public abstract ScanningApplicationType ApplicationType { get; }
+
+        public override void Run()
+        {
+            ScanSettings.Current = Settings;
+            BPManager.Instance.Options = Settings;
+            LfHelpProvider.HelpUrl = Settings.CommandLine.CustomHelpUrl;
+            // Refreshing the caches drops the repository information, which is read again on use.
+            BaseProject.DataCacheReset += (sender, e) => LfApiProvider.Shutdown();
+            this.trusteeInfo = ConnectionFactory.CreateTrusteeInfoProvider(null);
+            Settings.ReadSettings(this.trusteeInfo, LfApiProvider.InfoProvider);
+            base.Run();
+        }
+
+        /// <summary>
+        /// Runs after the override has built the window and opened the session: the saved engine
+        /// (or the first one available) becomes current and the saved processes are loaded.
+        /// </summary>
+        protected override void OnCreateMainForm()
+        {
+            EngineManager engines = BPManager.Instance.CurrentSession.EngineManager;
+            if (!string.IsNullOrEmpty(Settings.EngineXml))
+            {
+                using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(new System.IO.StringReader(Settings.EngineXml)))
+                    engines.ReadXml(reader, AppInfo.Version, BPManager.Instance);
+            }
+            Type engine = engines.CurrentEngine != null ? engines.CurrentEngine.GetType() : null;
+            if (engine == null)
+            {
+                foreach (string name in engines.AvailableEngineNames)
+                {
+                    engine = engines.GetEngineTypeFromName(name);
+                    break;
+                }
+            }
+            BPManager.Instance.SessionProcessor.ChangeEngine(engine);
+            OnLoadProcesses(Settings.ProcessXml);
+            base.OnCreateMainForm();
+        }
+
+        protected override void SaveSettings()
+        {
+            base.SaveSettings();
+            try
+            {
+                Settings.SaveSettings(this.trusteeInfo, LfApiProvider.InfoProvider);
+            }
+            catch (Exception ex)
+            {
+                BaseProject.ShowErrorMessage(ex);
+            }
+        }
+
+        protected virtual ScanningMainForm CreateScanningForm()
+        {
+            return new ScanningMainForm();
+        }
+
+        protected virtual IImageViewer CreateDisplayControl()
+        {
+            return new DisplayControl();
+        }
+
+        protected virtual ISessionTreeViewer CreateSessionTreeViewer()
+        {
+            return new SessionTreeViewer();
+        }
+
+        protected virtual IBackendItemWithKey CreateErrorLog()
+        {
+            return new ErrorLogView();
+        }
+
+        protected virtual ThumbnailsDisplay CreateThumbnailViewer()
+        {
+            return new ThumbnailsDisplay();
+        }
+
+        protected virtual IOutputView CreateOutputView()
+        {
+            return new OutputView();
+        }
+
+        protected virtual IPropertyViewer CreatePropertyViewer()
+        {
+            return new ScanningPropertyViewer();
+        }
+    }
+}
