@@ -92,6 +92,7 @@ public class Converter : RendaVanClass, IDisposable
     /// Looks up a property by its full name. Both get and set pass straight to COM, so an unknown
     /// name or a wrong value type fails in the engine.
     /// </summary>
+    [IndexerName("Property")]
     public object this[string FullName]
     {
         [SecuritySafeCritical]

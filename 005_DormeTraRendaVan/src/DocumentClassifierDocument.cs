@@ -30,7 +30,7 @@ namespace DormeTra.RendaVan
     {
       this.strStack = (string) null;
       this.pInterface = (IDocumentClassifierDocument) p;
-      CDebugObjects.Debug((object) this);
+      CDebugObjects.Debug(this);
     }
 
     [SecuritySafeCritical]

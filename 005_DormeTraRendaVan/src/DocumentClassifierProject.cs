@@ -522,7 +522,7 @@ namespace DormeTra.RendaVan
 		#region DocumentClassifierProjectEvents
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		internal class IDocumentClassifierProjectEventsClass : DormeTra.RendaVan.CEventClass, DormeTra.RendaVan.IDocumentClassifierProjectEvents
+		internal class IDocumentClassifierProjectEventsClass : CEventClass, DormeTra.RendaVan.IDocumentClassifierProjectEvents
 		{
 			public DormeTra.RendaVan.DocumentClassifierProject pParent;
 			[System.Security.SecuritySafeCritical]
@@ -552,7 +552,7 @@ namespace DormeTra.RendaVan
 							// propagates back into the engine.
 							try
 							{
-								((DocumentClassifierProject.ClassAddedHandler) handler)(DocumentClassifierClassMapper.InterfaceToClass(DormeTra.RendaVan.CEventClass.AddRef(Class) as DormeTra.RendaVan.IDocumentClassifierClass), UniqueID);
+								((DocumentClassifierProject.ClassAddedHandler) handler)(DocumentClassifierClassMapper.InterfaceToClass(CEventClass.AddRef(Class) as DormeTra.RendaVan.IDocumentClassifierClass), UniqueID);
 							}
 							catch (Exception)
 							{
@@ -563,7 +563,7 @@ namespace DormeTra.RendaVan
 				}
 				// Balances the reference the engine handed in with the event. The AddRef'd copies
 				// above belong to the handlers.
-				DormeTra.RendaVan.CEventClass.Release(Class);
+				CEventClass.Release(Class);
 				GC.KeepAlive(this);
 			}
 			[System.Security.SecuritySafeCritical]
@@ -582,7 +582,7 @@ namespace DormeTra.RendaVan
 						{
 							try
 							{
-								((DocumentClassifierProject.ClassRemovedHandler) handler)(DocumentClassifierClassMapper.InterfaceToClass(DormeTra.RendaVan.CEventClass.AddRef(Class) as DormeTra.RendaVan.IDocumentClassifierClass), UniqueID);
+								((DocumentClassifierProject.ClassRemovedHandler) handler)(DocumentClassifierClassMapper.InterfaceToClass(CEventClass.AddRef(Class) as DormeTra.RendaVan.IDocumentClassifierClass), UniqueID);
 							}
 							catch (Exception)
 							{
@@ -591,7 +591,7 @@ namespace DormeTra.RendaVan
 						index++;
 					}
 				}
-				DormeTra.RendaVan.CEventClass.Release(Class);
+				CEventClass.Release(Class);
 				GC.KeepAlive(this);
 			}
 			[System.Security.SecuritySafeCritical]
@@ -609,7 +609,7 @@ namespace DormeTra.RendaVan
 						{
 							try
 							{
-								((DocumentClassifierProject.ClassNameChangedHandler) handler)(DocumentClassifierClassMapper.InterfaceToClass(DormeTra.RendaVan.CEventClass.AddRef(Class) as DormeTra.RendaVan.IDocumentClassifierClass), UniqueID, Name);
+								((DocumentClassifierProject.ClassNameChangedHandler) handler)(DocumentClassifierClassMapper.InterfaceToClass(CEventClass.AddRef(Class) as DormeTra.RendaVan.IDocumentClassifierClass), UniqueID, Name);
 							}
 							catch (Exception)
 							{
@@ -618,7 +618,7 @@ namespace DormeTra.RendaVan
 						index++;
 					}
 				}
-				DormeTra.RendaVan.CEventClass.Release(Class);
+				CEventClass.Release(Class);
 				GC.KeepAlive(this);
 			}
 			[System.Security.SecuritySafeCritical]

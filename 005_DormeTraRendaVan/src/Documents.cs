@@ -204,7 +204,7 @@ namespace DormeTra.RendaVan
         [System.Security.SecuritySafeCritical]
         public void GetEngine(out RendaVan.Engine Engine)
         {
-            Engine = RendaVan.EngineWrapper.InterfaceToClass(this.pInterface.Engine);
+            Engine = EngineWrapper.InterfaceToClass(this.pInterface.Engine);
             GC.KeepAlive(this);
         }
 
@@ -515,7 +515,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.DocumentAddedHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.DocumentAddedHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID);
                             }
                             catch (Exception)
@@ -543,7 +543,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.DocumentRemovedHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.DocumentRemovedHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID);
                             }
                             catch (Exception)
@@ -569,7 +569,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.DocumentClosedHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.DocumentClosedHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID);
                             }
                             catch (Exception)
@@ -595,7 +595,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.WaitForUIModeHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.WaitForUIModeHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID);
                             }
                             catch (Exception)
@@ -621,7 +621,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.EnterUIModeHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.EnterUIModeHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID, ref Stop);
                             }
                             catch (Exception)
@@ -647,7 +647,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.LeaveUIModeHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.LeaveUIModeHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID);
                             }
                             catch (Exception)
@@ -673,7 +673,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.DocumentActivatedHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.DocumentActivatedHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID);
                             }
                             catch (Exception)
@@ -699,7 +699,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.DocumentTitleChangedHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.DocumentTitleChangedHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID, Title);
                             }
                             catch (Exception)
@@ -725,7 +725,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.DocumentChangedHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.DocumentChangedHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID, OldWorkingFile, NewWorkingFile);
                             }
                             catch (Exception)

@@ -38,7 +38,7 @@ namespace DormeTra.RendaVan
 				guid = typeof(IEngine).GUID;
 				// CoCreateInstance is asked for the IEngine interface directly. On failure its
 				// HRESULT is kept and passed into the exception below.
-				int num = CActivationContext.CoCreateInstance(ref guid2, null, 1u, ref guid, out pUnk);
+				int num = (int)CActivationContext.CoCreateInstance(ref guid2, null, 1u, ref guid, out pUnk);
 				IEngine pinterface = (IEngine)pUnk;
 				pInterface = pinterface;
 				// A null interface means creation failed; the HRESULT from the call is kept as the

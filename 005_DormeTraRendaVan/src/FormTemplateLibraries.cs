@@ -56,7 +56,7 @@ namespace DormeTra.RendaVan
     {
       this.strStack = (string) null;
       this.pInterface = (IFormTemplateLibraries) p;
-      CDebugObjects.Debug((object) this);
+      CDebugObjects.Debug(this);
       this.iCookieIFormTemplateLibrariesEvents = 0;
       this.iCookieIFormTemplateLibrariesEventsRefCount = 0;
       this.pLibraryAddedHandler = (LibraryAddedHandler) null;

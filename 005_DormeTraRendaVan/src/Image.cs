@@ -93,7 +93,7 @@ namespace DormeTra.RendaVan
         /// and RenderToMemory.
         /// </summary>
         [SecuritySafeCritical]
-        public void ImageInfo([In][Optional][DefaultParameterValue(IMAGEINDEX.IMGI_CURRENT)] IMAGEINDEX Image, out ImageInfo ImageInfo)
+        public void ImageInfo([In][Optional][DefaultParameterValue(IMAGEINDEX.II_CURRENT)] IMAGEINDEX Image, out ImageInfo ImageInfo)
         {
             ImageInfo = ImageInfoWrapper.InterfaceToClass(pInterface.ImageInfo(Image));
             // Keeps this wrapper alive until the call returns, so the finalizer cannot release
@@ -102,14 +102,14 @@ namespace DormeTra.RendaVan
         }
         [SecuritySafeCritical]
         [return: MarshalAs(UnmanagedType.U1)]
-        public bool Paletted([In][Optional][DefaultParameterValue(IMAGEINDEX.IMGI_CURRENT)] IMAGEINDEX Image)
+        public bool Paletted([In][Optional][DefaultParameterValue(IMAGEINDEX.II_CURRENT)] IMAGEINDEX Image)
         {
             bool result = pInterface.Paletted(Image);
             GC.KeepAlive(this);
             return result;
         }
         [SecuritySafeCritical]
-        public object Palette([In][Optional][DefaultParameterValue(IMAGEINDEX.IMGI_CURRENT)] IMAGEINDEX Image)
+        public object Palette([In][Optional][DefaultParameterValue(IMAGEINDEX.II_CURRENT)] IMAGEINDEX Image)
         {
             object result = pInterface.Palette(Image);
             GC.KeepAlive(this);
@@ -210,10 +210,10 @@ namespace DormeTra.RendaVan
         }
         /// <summary>
         /// When the caller omits them, Brightness defaults to 50, Threshold to 127 and ResolEnh to
-        /// IRNH_NONE.
+        /// RE_NO.
         /// </summary>
         [SecuritySafeCritical]
-        public void Convert2BW([In] IMG_CONVERSION Conversion, [In][Optional][DefaultParameterValue(50)] int Brightness, [In][Optional][DefaultParameterValue(127)] int Threshold, [In][Optional][DefaultParameterValue(IMG_RESENH.IRNH_NONE)] IMG_RESENH ResolEnh)
+        public void Convert2BW([In] IMG_CONVERSION Conversion, [In][Optional][DefaultParameterValue(50)] int Brightness, [In][Optional][DefaultParameterValue(127)] int Threshold, [In][Optional][DefaultParameterValue(IMG_RESENH.RE_NO)] IMG_RESENH ResolEnh)
         {
             pInterface.Convert2BW(Conversion, Brightness, Threshold, ResolEnh);
             GC.KeepAlive(this);
@@ -223,13 +223,13 @@ namespace DormeTra.RendaVan
         /// whole call.
         /// </summary>
         [SecuritySafeCritical]
-        public void Render([In] nint DC, [In] IPRORECT SourceRect, [In] IPRORECT DestRect, [In][Optional][DefaultParameterValue(IMAGEINDEX.IMGI_CURRENT)] IMAGEINDEX Image)
+        public void Render([In] nint DC, [In] IPRORECT SourceRect, [In] IPRORECT DestRect, [In][Optional][DefaultParameterValue(IMAGEINDEX.II_CURRENT)] IMAGEINDEX Image)
         {
             pInterface.Render(DC, SourceRect, DestRect, Image);
             GC.KeepAlive(this);
         }
         [SecuritySafeCritical]
-        public void RenderToMemory([In] IPRORECT SourceRect, [In] IPROSIZE DestSize, [In][Optional][DefaultParameterValue(IMAGEINDEX.IMGI_CURRENT)] IMAGEINDEX Image, out MemoryBitmap MemoryBitmap)
+        public void RenderToMemory([In] IPRORECT SourceRect, [In] IPROSIZE DestSize, [In][Optional][DefaultParameterValue(IMAGEINDEX.II_CURRENT)] IMAGEINDEX Image, out MemoryBitmap MemoryBitmap)
         {
             MemoryBitmap = MemoryBitmapConverter.InterfaceToClass(pInterface.RenderToMemory(SourceRect, DestSize, Image));
             GC.KeepAlive(this);

@@ -279,7 +279,7 @@ namespace DormeTra.RendaVan
         /// false.
         /// </summary>
         [SecuritySafeCritical]
-        public void SaveImage([In] string FileName, [In] IMF_FORMAT Format, [Optional, In, DefaultParameterValue(2)] IMAGEINDEX IMAGEINDEX, [Optional, In, MarshalAs(UnmanagedType.U1), DefaultParameterValue(false)] bool Append)
+        public void SaveImage([In] string FileName, [In] IMF_FORMAT Format, [Optional, In, DefaultParameterValue(IMAGEINDEX.II_CURRENT)] IMAGEINDEX IMAGEINDEX, [Optional, In, MarshalAs(UnmanagedType.U1), DefaultParameterValue(false)] bool Append)
         {
             this.pInterface.SaveImage(FileName, Format, IMAGEINDEX, Append);
             GC.KeepAlive(this);
@@ -289,7 +289,7 @@ namespace DormeTra.RendaVan
         /// Rect is passed by reference, so the engine may write back into the caller's struct.
         /// </summary>
         [SecuritySafeCritical]
-        public void SaveImageArea([In] string FileName, [In] IMF_FORMAT Format, [In] ref IPRORECT Rect, [Optional, In, DefaultParameterValue(2)] IMAGEINDEX IMAGEINDEX, [Optional, In, MarshalAs(UnmanagedType.U1), DefaultParameterValue(false)] bool Append)
+        public void SaveImageArea([In] string FileName, [In] IMF_FORMAT Format, [In] ref IPRORECT Rect, [Optional, In, DefaultParameterValue(IMAGEINDEX.II_CURRENT)] IMAGEINDEX IMAGEINDEX, [Optional, In, MarshalAs(UnmanagedType.U1), DefaultParameterValue(false)] bool Append)
         {
             this.pInterface.SaveImageArea(FileName, Format, ref Rect, IMAGEINDEX, Append);
             GC.KeepAlive(this);
@@ -440,7 +440,7 @@ namespace DormeTra.RendaVan
         }
 
         [SecuritySafeCritical]
-        public void DetectDropoutColorWeights([Out] out int WRed, [Out] out int WGreen, [Out] out int WBlue, [In] ref IPRORECT Rect, [Optional, In, DefaultParameterValue(2)] IMAGEINDEX CSImgIndex)
+        public void DetectDropoutColorWeights([Out] out int WRed, [Out] out int WGreen, [Out] out int WBlue, [In] ref IPRORECT Rect, [Optional, In, DefaultParameterValue(IMAGEINDEX.II_CURRENT)] IMAGEINDEX CSImgIndex)
         {
             // The three weights are outputs only. Rect is an in/out reference.
             this.pInterface.DetectDropoutColorWeights(out WRed, out WGreen, out WBlue, ref Rect, CSImgIndex);
@@ -448,7 +448,7 @@ namespace DormeTra.RendaVan
         }
 
         [SecuritySafeCritical]
-        public IPROFRAME GetFrameInfo([In] int Index, [In, Optional, DefaultParameterValue(2)] IMAGEINDEX Image)
+        public IPROFRAME GetFrameInfo([In] int Index, [In, Optional, DefaultParameterValue(IMAGEINDEX.II_CURRENT)] IMAGEINDEX Image)
         {
             // Index is passed straight through. Range checking is done by the engine, not here.
             IPROFRAME frameInfo = this.pInterface.GetFrameInfo(Index, Image);

@@ -349,7 +349,7 @@ namespace DormeTra.RendaVan
 		}
 
 		[SecuritySafeCritical]
-		public void Convert2BW([In] IMG_CONVERSION Conversion, [In][Optional][DefaultParameterValue(50)] int Brightness, [In][Optional][DefaultParameterValue(127)] int Threshold, [In][Optional][DefaultParameterValue(IMG_RESENH.IMG_IRE_NONE)] IMG_RESENH ResolEnh, [In][Optional][DefaultParameterValue(-1)] int Page)
+		public void Convert2BW([In] IMG_CONVERSION Conversion, [In][Optional][DefaultParameterValue(50)] int Brightness, [In][Optional][DefaultParameterValue(127)] int Threshold, [In][Optional][DefaultParameterValue(IMG_RESENH.RE_NO)] IMG_RESENH ResolEnh, [In][Optional][DefaultParameterValue(-1)] int Page)
 		{
 			pInterface.Convert2BW(Conversion, Brightness, Threshold, ResolEnh, Page);
 			GC.KeepAlive(this);
@@ -495,7 +495,7 @@ namespace DormeTra.RendaVan
 				Guid riid = typeof(IImageInfo).GUID;
 				// The context value 1 requests an in-process server. The returned HRESULT is kept
 				// only to be reported if creation yields no object.
-				int num = CActivationContext.CoCreateInstance(ref cLSID, null, 1u, ref riid, out ppv);
+				int num = (int)CActivationContext.CoCreateInstance(ref cLSID, null, 1u, ref riid, out ppv);
 				pInterface = (IImageInfo)ppv;
 				// A null interface means creation failed. The HRESULT goes into the exception so
 				// the caller can see why.

@@ -322,9 +322,9 @@ namespace DormeTra.RendaVan
         /// defaults to false.
         /// </summary>
         [DispId(16)]
-        void SaveImage([In] [MarshalAs(UnmanagedType.BStr)] string FileName, [In] IMF_FORMAT Format, [In] [DefaultParameterValue(2)] [Optional] IMAGEINDEX IMAGEINDEX, [In] [DefaultParameterValue(false)] [Optional] [MarshalAs(UnmanagedType.VariantBool)] bool Append);
+        void SaveImage([In] [MarshalAs(UnmanagedType.BStr)] string FileName, [In] IMF_FORMAT Format, [In] [DefaultParameterValue(IMAGEINDEX.II_CURRENT)] [Optional] IMAGEINDEX IMAGEINDEX, [In] [DefaultParameterValue(false)] [Optional] [MarshalAs(UnmanagedType.VariantBool)] bool Append);
         [DispId(17)]
-        void SaveImageArea([In] [MarshalAs(UnmanagedType.BStr)] string FileName, [In] IMF_FORMAT Format, [In] ref IPRORECT Rect, [In] [DefaultParameterValue(2)] [Optional] IMAGEINDEX IMAGEINDEX, [In] [DefaultParameterValue(false)] [Optional] [MarshalAs(UnmanagedType.VariantBool)] bool Append);
+        void SaveImageArea([In] [MarshalAs(UnmanagedType.BStr)] string FileName, [In] IMF_FORMAT Format, [In] ref IPRORECT Rect, [In] [DefaultParameterValue(IMAGEINDEX.II_CURRENT)] [Optional] IMAGEINDEX IMAGEINDEX, [In] [DefaultParameterValue(false)] [Optional] [MarshalAs(UnmanagedType.VariantBool)] bool Append);
         [DispId(18)]
         IRemovedLines RemoveLines();
         [DispId(19)]
@@ -382,14 +382,14 @@ namespace DormeTra.RendaVan
         /// marked In, so the engine only reads it.
         /// </summary>
         [DispId(37)]
-        void DetectDropoutColorWeights(out int WRed, out int WGreen, out int WBlue, [In] ref IPRORECT Rect, [In] [DefaultParameterValue(2)] [Optional] IMAGEINDEX CSImgIndex);
+        void DetectDropoutColorWeights(out int WRed, out int WGreen, out int WBlue, [In] ref IPRORECT Rect, [In] [DefaultParameterValue(IMAGEINDEX.II_CURRENT)] [Optional] IMAGEINDEX CSImgIndex);
 
         [DispId(38)]
         IPROFRAME GetFrameInfo(
             [In]
             int Index,
             [In]
-            [DefaultParameterValue(2)]
+            [DefaultParameterValue(IMAGEINDEX.II_CURRENT)]
             [Optional]
             IMAGEINDEX Image);
         [DispId(39)]

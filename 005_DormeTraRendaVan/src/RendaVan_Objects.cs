@@ -214,8 +214,7 @@ namespace DormeTra.RendaVan
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Dispose(true) only releases the engine object. The other branch writes the stored
-            // stack text before releasing, and the finally block makes sure Finalize is still
-            // reached when that release throws.
+            // stack text before releasing.
             if (disposing)
             {
                 DisposeManaged();
@@ -228,7 +227,6 @@ namespace DormeTra.RendaVan
                 }
                 finally
                 {
-                    Finalize();
                 }
             }
         }
@@ -397,7 +395,6 @@ namespace DormeTra.RendaVan
                 }
                 finally
                 {
-                    Finalize();
                 }
             }
         }
@@ -649,7 +646,6 @@ namespace DormeTra.RendaVan
                 }
                 finally
                 {
-                    Finalize();
                 }
             }
         }

@@ -470,7 +470,7 @@ namespace DormeTra.RendaVan
 		[global::System.Security.SecuritySafeCritical]
 		public void GetEngine(out global::DormeTra.RendaVan.Engine @Engine)
 		{
-			@Engine = global::DormeTra.RendaVan.EngineWrapper.InterfaceToClass(pInterface.Engine);
+			@Engine = global::EngineWrapper.InterfaceToClass(pInterface.Engine);
 			GC.KeepAlive(this);
 		}
 		
@@ -678,7 +678,7 @@ namespace DormeTra.RendaVan
 		[global::System.Security.SecuritySafeCritical]
 		public void CloneAt([global::System.Runtime.InteropServices.In]global::DormeTra.RendaVan.SettingManager SettingManager, out global::DormeTra.RendaVan.Scanner Scanner)
 		{
-			@Scanner = global::DormeTra.RendaVan.ScannerConverter.InterfaceToClass(pInterface.CloneAt(global::DormeTra.RendaVan.SettingManagerUnwrapper.ClassToInterface(SettingManager)));
+			@Scanner = global::ScannerConverter.InterfaceToClass(pInterface.CloneAt(global::SettingManagerUnwrapper.ClassToInterface(SettingManager)));
 			GC.KeepAlive(this);
 		}
 		

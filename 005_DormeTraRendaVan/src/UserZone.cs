@@ -569,9 +569,6 @@ namespace DormeTra.RendaVan
         }
         finally
         {
-          // Runs in a finally block so the base finalization still happens when the release
-          // throws.
-          base.Finalize();
         }
       }
     }

@@ -71,7 +71,7 @@ namespace DormeTra.RendaVan
             strStack = null;
             pInterface = (IWFHandler) p;
             // The instance is registered for debug tracking before any event wiring is done.
-            CDebugObjects.Debug((object) this);
+            CDebugObjects.Debug(this);
             iCookieIWFHandlerEvents = 0;
             iCookieIWFHandlerEventsRefCount = 0;
             pWorkflowBeginHandler = null;

@@ -6,7 +6,7 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using CustomMarshalers;
+using System.Runtime.InteropServices.CustomMarshalers;
 
 namespace DormeTra.RendaVan
 {

@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
-using CustomMarshalers;
+using System.Runtime.InteropServices.CustomMarshalers;
 
 namespace DormeTra.RendaVan
 {

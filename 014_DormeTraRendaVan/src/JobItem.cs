@@ -419,7 +419,7 @@ namespace DormeTra.RendaVan
             // that window this line throws NullReferenceException.
             if (Enum.IsDefined(typeof(RECERR), error))
             {
-                name = Engine.GetErrorInfo(error, ref info);
+                name = Engine.GetErrorInfo(error, out info);
             }
             else
             {

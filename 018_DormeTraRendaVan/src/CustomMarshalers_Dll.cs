@@ -38,7 +38,7 @@ namespace DormeTra.RendaVan
 			int iCount = NativeSafeArrayMarshaler.SafeArrayGetElemcount(pNativeData);
 			int iSize = NativeSafeArrayMarshaler.SafeArrayGetElemsize(pNativeData);
 			IntPtr pData = IntPtr.Zero;
-			NativeSafeArrayMarshaler.SafeArrayAccessData(pNativeData, ref pData);
+			NativeSafeArrayMarshaler.SafeArrayAccessData(pNativeData, out pData);
 	
 			// Field offsets are taken from the native struct layout, so reordering the
 			// NativeDCATTRIBUTE fields needs no change here.
@@ -158,7 +158,7 @@ namespace DormeTra.RendaVan
 			int iCount = NativeSafeArrayMarshaler.SafeArrayGetElemcount(pNativeData);
 			int iSize = NativeSafeArrayMarshaler.SafeArrayGetElemsize(pNativeData);
 			IntPtr pData = IntPtr.Zero;
-			NativeSafeArrayMarshaler.SafeArrayAccessData(pNativeData, ref pData);
+			NativeSafeArrayMarshaler.SafeArrayAccessData(pNativeData, out pData);
 	
 			// The Words field points to a safe array, not a BSTR, so it is freed with the safe
 			// array marshaler.
@@ -285,7 +285,7 @@ namespace DormeTra.RendaVan
 			int iCount = NativeSafeArrayMarshaler.SafeArrayGetElemcount(pNativeData);
 			int iSize = NativeSafeArrayMarshaler.SafeArrayGetElemsize(pNativeData);
 			IntPtr pData = IntPtr.Zero;
-			NativeSafeArrayMarshaler.SafeArrayAccessData(pNativeData, ref pData);
+			NativeSafeArrayMarshaler.SafeArrayAccessData(pNativeData, out pData);
 	
 			IntPtr pValue	= (IntPtr)Marshal.OffsetOf(typeof(NativeDCMETAWORD), "Value");
 			IntPtr pPattern = (IntPtr)Marshal.OffsetOf(typeof(NativeDCMETAWORD), "Pattern");

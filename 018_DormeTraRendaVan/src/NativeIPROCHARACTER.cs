@@ -52,7 +52,7 @@ namespace DormeTra.RendaVan
         public int padding;
         public bool CertainWord
         {
-            get => CertainWordInternal == new Int16(-1);
+            get => CertainWordInternal == (Int16)(-1);
             set => CertainWordInternal = (Int16)((value) ? -1 : 0);
         }
     }

@@ -1,0 +1,5 @@
+using System.Runtime.CompilerServices;
+
+// The toolboxes (020) use the wrapper's global-namespace CEventClass and CActivationContext and
+// RendaVanClass.RendaVanInterface.
+[assembly: InternalsVisibleTo("DormeTra.ToolBoxes")]
