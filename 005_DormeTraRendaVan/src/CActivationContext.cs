@@ -37,9 +37,38 @@ internal class CActivationContext : IDisposable
     public static extern IntPtr CreateActCtx(ref ACTCTX pActCtx);
 
     [DllImport("ole32.Dll", EntryPoint = "CoCreateInstance")]
-    public static extern uint CoCreateInstance([In] ref Guid rclsid, [In, MarshalAs(UnmanagedType.IUnknown)] object pUnkOuter,
+    static extern uint OleCoCreateInstance([In] ref Guid rclsid, [In, MarshalAs(UnmanagedType.IUnknown)] object pUnkOuter,
                                                uint dwClsContext, [In] ref Guid riid, [MarshalAs(UnmanagedType.IUnknown)] 
         out object pv);
+
+    /// <summary>
+    /// Off Windows there is no ole32 to create the engine's COM objects: the engine's stand-in
+    /// (stubs/DormeTra.RendaVan) creates them.
+    /// </summary>
+    public static uint CoCreateInstance([In] ref Guid rclsid, object pUnkOuter, uint dwClsContext, [In] ref Guid riid, out object pv)
+    {
+        if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            return DormeTra.RendaVan.StandInEngine.CoCreateInstance(rclsid, out pv);
+        return OleCoCreateInstance(ref rclsid, pUnkOuter, dwClsContext, ref riid, out pv);
+    }
+
+    /// <summary>
+    /// Creates and activates the context of the side-by-side manifest that PrepareContext finds;
+    /// without a manifest nothing is activated.
+    /// </summary>
+    [SecuritySafeCritical]
+    public CActivationContext()
+    {
+        ACTCTX actx = new ACTCTX();
+        PrepareContext(ref actx);
+        if (actx.lpSource != null)
+        {
+            actx.cbSize = (uint)Marshal.SizeOf(typeof(ACTCTX));
+            m_hActCtx = CreateActCtx(ref actx);
+            if (m_hActCtx != new IntPtr(-1))
+                ActivateActCtx(m_hActCtx, out m_ulActivationCookie);
+        }
+    }
 
     [SecuritySafeCritical]
     private void ReleaseContext()
@@ -107,6 +136,6 @@ internal class CActivationContext : IDisposable
         GC.KeepAlive(this);
     }
 
-    public IntPtr m_hActCtx;
+    public IntPtr m_hActCtx = new IntPtr(-1);
     public IntPtr m_ulActivationCookie;
 }

@@ -284,7 +284,7 @@ public class Converters : RendaVanClass, IDisposable
                 ppCP.Advise(pEvents, out iCookie);
                 // The connection point is needed only long enough to advise, and the cookie alone
                 // is kept afterwards.
-                Marshal.ReleaseComObject(ppCP);
+                if (Marshal.IsComObject(ppCP)) Marshal.ReleaseComObject(ppCP);
                 // If Advise returned a zero cookie, the count is left unchanged. The next
                 // subscription then tries to connect again.
                 if (iCookie != 0)
@@ -319,7 +319,7 @@ public class Converters : RendaVanClass, IDisposable
                 Guid guid = type.GUID;
                 connectionPointContainer.FindConnectionPoint(ref guid, out ppCP);
                 ppCP.Unadvise(iCookie);
-                Marshal.ReleaseComObject(ppCP);
+                if (Marshal.IsComObject(ppCP)) Marshal.ReleaseComObject(ppCP);
                 iCookie = 0;
             }
             // Decrements even when no cookie exists. Removing a handler that was never added can

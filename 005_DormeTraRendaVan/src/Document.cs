@@ -1730,7 +1730,7 @@ public class Document : RendaVanClass, IDisposable
                 ppCP.Advise(pEvents, out iCookie);
                 // Only the connection point object is released here. The connection itself stays
                 // active until Unadvise passes the cookie back.
-                Marshal.ReleaseComObject(ppCP);
+                if (Marshal.IsComObject(ppCP)) Marshal.ReleaseComObject(ppCP);
                 // The count is raised only when a nonzero cookie came back, so the value 0 keeps
                 // meaning "not connected".
                 if (iCookie != 0)
@@ -1774,7 +1774,7 @@ public class Document : RendaVanClass, IDisposable
                 Guid gUID = type.GUID;
                 obj.FindConnectionPoint(ref gUID, out ppCP);
                 ppCP.Unadvise(iCookie);
-                Marshal.ReleaseComObject(ppCP);
+                if (Marshal.IsComObject(ppCP)) Marshal.ReleaseComObject(ppCP);
                 // Resetting the cookie to 0 lets the next Advise connect again from scratch.
                 iCookie = 0;
             }

@@ -389,7 +389,7 @@ namespace DormeTra.RendaVan
 					// The connection point is only needed to advise; releasing it here keeps the
 					// sink's registration, which the cookie tracks, but drops the extra COM
 					// reference.
-					Marshal.ReleaseComObject(p);
+					if (Marshal.IsComObject(p)) Marshal.ReleaseComObject(p);
 					if (iCookie != 0)
 					{
 						iRefCount++;
@@ -423,7 +423,7 @@ namespace DormeTra.RendaVan
 					Guid x = type.GUID;
 					y.FindConnectionPoint(ref x, out p);
 					p.Unadvise(iCookie);
-					Marshal.ReleaseComObject(p);
+					if (Marshal.IsComObject(p)) Marshal.ReleaseComObject(p);
 					iCookie = 0;
 				}
 				// Decrements even when nothing was connected, so removing a handler that was never

@@ -451,7 +451,7 @@ namespace DormeTra.RendaVan
 					connectionPoint.Advise(pEvents, out iCookie);
 					// The connection point is needed only to obtain the cookie. Releasing it here
 					// does not end the subscription.
-					Marshal.ReleaseComObject(connectionPoint);
+					if (Marshal.IsComObject(connectionPoint)) Marshal.ReleaseComObject(connectionPoint);
 					// The count rises only if the engine actually issued a cookie. A zero cookie
 					// leaves the wrapper unadvised.
 					if (iCookie != 0)
@@ -485,7 +485,7 @@ namespace DormeTra.RendaVan
 					Guid guid = type.GUID;
 					container.FindConnectionPoint(ref guid, out connectionPoint);
 					connectionPoint.Unadvise(iCookie);
-					Marshal.ReleaseComObject(connectionPoint);
+					if (Marshal.IsComObject(connectionPoint)) Marshal.ReleaseComObject(connectionPoint);
 					// Resetting the cookie lets a later subscription advise again from scratch.
 					iCookie = 0;
 				}

@@ -409,7 +409,7 @@ namespace DormeTra.RendaVan
                     pIConnectionPoint.Advise(pEvents, out iCookie);
                     // Only the RCW reference to the connection point is released here. The
                     // subscription itself stays registered under the cookie until Unadvise.
-                    Marshal.ReleaseComObject(pIConnectionPoint);
+                    if (Marshal.IsComObject(pIConnectionPoint)) Marshal.ReleaseComObject(pIConnectionPoint);
                     // A zero cookie means no subscription was recorded, so the count is not
                     // raised. The next add then tries to subscribe again.
                     if (iCookie != 0)
@@ -446,7 +446,7 @@ namespace DormeTra.RendaVan
                     Guid guid = type.GUID;
                     ((IConnectionPointContainer)this.pInterface).FindConnectionPoint(ref guid, out pIConnectionPoint);
                     pIConnectionPoint.Unadvise(iCookie);
-                    Marshal.ReleaseComObject(pIConnectionPoint);
+                    if (Marshal.IsComObject(pIConnectionPoint)) Marshal.ReleaseComObject(pIConnectionPoint);
                     // Resetting the cookie lets a later Advise subscribe again from scratch.
                     iCookie = 0;
                 }

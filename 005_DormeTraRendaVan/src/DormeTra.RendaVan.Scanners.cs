@@ -350,7 +350,7 @@ namespace DormeTra.RendaVan
 					connectionPoint.Advise(pEvents, out iCookie);
 					// The connection point is only needed to advise; releasing it here keeps the
 					// runtime wrapper from holding an extra reference to the engine object.
-					Marshal.ReleaseComObject(connectionPoint);
+					if (Marshal.IsComObject(connectionPoint)) Marshal.ReleaseComObject(connectionPoint);
 					if (iCookie != 0)
 					{
 						iRefCount++;
@@ -385,7 +385,7 @@ namespace DormeTra.RendaVan
 					Guid gUID = type.GUID;
 					container.FindConnectionPoint(ref gUID, out connectionPoint);
 					connectionPoint.Unadvise(iCookie);
-					Marshal.ReleaseComObject(connectionPoint);
+					if (Marshal.IsComObject(connectionPoint)) Marshal.ReleaseComObject(connectionPoint);
 					iCookie = 0;
 				}
 				iRefCount--;

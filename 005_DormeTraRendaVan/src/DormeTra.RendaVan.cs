@@ -275,7 +275,7 @@ namespace DormeTra.RendaVan
 					ppCP.Advise(pEvents, out iCookie);
 					// The connection point is only needed for the Advise call, so its reference is
 					// released right away; the cookie alone identifies the connection.
-					Marshal.ReleaseComObject((object)ppCP);
+					if (Marshal.IsComObject(ppCP)) Marshal.ReleaseComObject(ppCP);
 					// The count grows only when the engine returned a nonzero cookie, so a zero
 					// cookie leaves the next subscriber to try Advise again.
 					if (iCookie != 0)
@@ -309,7 +309,7 @@ namespace DormeTra.RendaVan
 					Guid riid = type.GUID;
 					((IConnectionPointContainer)(object)pInterface).FindConnectionPoint(ref riid, out ppCP);
 					ppCP.Unadvise(iCookie);
-					Marshal.ReleaseComObject((object)ppCP);
+					if (Marshal.IsComObject(ppCP)) Marshal.ReleaseComObject(ppCP);
 					// Resetting the cookie to zero lets a later subscription re-run Advise on a
 					// fresh connection.
 					iCookie = 0;

@@ -467,7 +467,7 @@ namespace DormeTra.RendaVan
 					connPt.Advise(pEvents, out iCookie);
 					// The connection point is released straight away; the cookie alone is enough
 					// for a later Unadvise, which looks the point up again.
-					Marshal.ReleaseComObject(connPt);
+					if (Marshal.IsComObject(connPt)) Marshal.ReleaseComObject(connPt);
 					if (iCookie != 0)
 					{
 						++iRefCount;
@@ -500,7 +500,7 @@ namespace DormeTra.RendaVan
 					Guid riid = type.GUID;
 					((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)pInterface).FindConnectionPoint(ref riid, out pCP);
 					pCP.Unadvise(iCookie);
-					Marshal.ReleaseComObject(pCP);
+					if (Marshal.IsComObject(pCP)) Marshal.ReleaseComObject(pCP);
 					iCookie = 0;
 				}
 				// This decrement also runs when no sink was attached, so a remove without a

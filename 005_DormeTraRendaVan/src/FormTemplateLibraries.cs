@@ -242,7 +242,7 @@ namespace DormeTra.RendaVan
           // The connection point reference is released right after Advise because the cookie alone
           // is enough for a later Unadvise. The container is looked up again at that time.
           ppCP.Advise(pEvents, out iCookie);
-          Marshal.ReleaseComObject((object) ppCP);
+          if (Marshal.IsComObject(ppCP)) Marshal.ReleaseComObject(ppCP);
           // The count is raised only when Advise returned a nonzero cookie. A failed subscription
           // therefore leaves the count at zero, and the next handler added will try again.
           if (iCookie != 0)
@@ -274,7 +274,7 @@ namespace DormeTra.RendaVan
           Guid guid = type.GUID;
           pInterface.FindConnectionPoint(ref guid, out ppCP);
           ppCP.Unadvise(iCookie);
-          Marshal.ReleaseComObject((object) ppCP);
+          if (Marshal.IsComObject(ppCP)) Marshal.ReleaseComObject(ppCP);
           iCookie = 0;
         }
         // This runs even when no connection was released, so an unmatched remove lowers the count

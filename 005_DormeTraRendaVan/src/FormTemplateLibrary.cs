@@ -947,7 +947,7 @@ namespace DormeTra.RendaVan
 					_connectionPoint.Advise(pEvents, out iCookie);
 					// The connection point is only needed to advise; the cookie alone is enough to
 					// unadvise later, so it is released right away.
-					Marshal.ReleaseComObject( _connectionPoint );
+					if (Marshal.IsComObject(_connectionPoint)) Marshal.ReleaseComObject(_connectionPoint);
 
 					// The count is raised only when a cookie came back, so a zero cookie leaves
 					// the count at 0 and the next add tries to advise again.
@@ -979,7 +979,7 @@ namespace DormeTra.RendaVan
 
 					_container.FindConnectionPoint(ref _guid, out _connectionPoint);
 					_connectionPoint.Unadvise(iCookie);
-					Marshal.ReleaseComObject( _connectionPoint );
+					if (Marshal.IsComObject(_connectionPoint)) Marshal.ReleaseComObject(_connectionPoint);
 
 					// Clearing the cookie lets the next add advise again from scratch.
 					iCookie = 0;

@@ -580,7 +580,7 @@ namespace DormeTra.RendaVan
 					ppCP.Advise(pEvents, out iCookie);
 					// The connection point is needed only to advise and is released at once; the
 					// sink stays registered through the cookie.
-					Marshal.ReleaseComObject(ppCP);
+					if (Marshal.IsComObject(ppCP)) Marshal.ReleaseComObject(ppCP);
 					// A zero cookie means the engine did not register the sink, so the count stays
 					// at zero and the next add tries to advise again.
 					if (iCookie != 0) {
@@ -610,7 +610,7 @@ namespace DormeTra.RendaVan
 					// The cookie is cleared after unadvising, so a later subscription starts a
 					// fresh advise.
 					ppCP.Unadvise(iCookie);
-					Marshal.ReleaseComObject(ppCP);
+					if (Marshal.IsComObject(ppCP)) Marshal.ReleaseComObject(ppCP);
 					iCookie = 0;
 				}
 				iRefCount--;

@@ -826,7 +826,7 @@ namespace DormeTra.RendaVan
 					pConnectionPoint.Advise(pEvents, out iCookie);
 					// The connection point is released straight away; the cookie alone is enough
 					// to disconnect later, because Unadvise looks the connection point up again.
-					Marshal.ReleaseComObject(pConnectionPoint);
+					if (Marshal.IsComObject(pConnectionPoint)) Marshal.ReleaseComObject(pConnectionPoint);
 					// The count rises only if the connection point handed back a nonzero cookie,
 					// so a failed connect leaves the state ready for a retry on the next add.
 					if (iCookie != 0)
@@ -863,7 +863,7 @@ namespace DormeTra.RendaVan
 					var pContainer = (global::System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)pInterface;
 					pContainer.FindConnectionPoint(ref thisEvent, out pConnectionPoint);
 					pConnectionPoint.Unadvise(iCookie);
-					Marshal.ReleaseComObject(pConnectionPoint);
+					if (Marshal.IsComObject(pConnectionPoint)) Marshal.ReleaseComObject(pConnectionPoint);
 					
 					iCookie = 0;
 				}

@@ -512,7 +512,7 @@ namespace DormeTra.RendaVan
                 ppCP.Advise(pEvents, out iCookie);
                 // The connection point is released at once. Only the cookie is needed later, and
                 // Unadvise finds the connection point again.
-                Marshal.ReleaseComObject((object)ppCP);
+                if (Marshal.IsComObject(ppCP)) Marshal.ReleaseComObject(ppCP);
                 if (iCookie == 0)
                 {
                     return;
@@ -543,7 +543,7 @@ namespace DormeTra.RendaVan
                     ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)pInterface).FindConnectionPoint(
                         ref riid, out ppCP);
                     ppCP.Unadvise(iCookie);
-                    Marshal.ReleaseComObject((object)ppCP);
+                    if (Marshal.IsComObject(ppCP)) Marshal.ReleaseComObject(ppCP);
                     // Resetting the cookie to zero lets a later add reconnect from scratch.
                     iCookie = 0;
                 }

@@ -182,7 +182,7 @@ namespace DormeTra.RendaVan
                     point.Advise(pEvents, out iCookie);
                     // The connection point is only needed to get the cookie; the cookie alone is
                     // enough to disconnect later through a fresh lookup.
-                    Marshal.ReleaseComObject((Object) point);
+                    if (Marshal.IsComObject(point)) Marshal.ReleaseComObject(point);
                     // The count starts only when the engine handed back a non-zero cookie; a zero
                     // cookie leaves the count at zero so the next add tries to connect again.
                     if (iCookie != 0)
@@ -215,7 +215,7 @@ namespace DormeTra.RendaVan
                     Guid guid = type.GUID;
                     ((IConnectionPointContainer) this.pInterface).FindConnectionPoint(ref guid, out point);
                     point.Unadvise(iCookie);
-                    Marshal.ReleaseComObject((Object) point);
+                    if (Marshal.IsComObject(point)) Marshal.ReleaseComObject(point);
                     iCookie = 0;
                 }
                 --iRefCount;

@@ -191,7 +191,7 @@ public class RecognitionLanguages : RendaVanClass, IDisposable
         pConnectionPoint.Advise(pEvents, out iCookie);
         // The connection point is only needed for the call itself, so its reference is dropped
         // straight away.
-        Marshal.ReleaseComObject(pConnectionPoint);
+        if (Marshal.IsComObject(pConnectionPoint)) Marshal.ReleaseComObject(pConnectionPoint);
         // A zero cookie means the engine did not accept the sink, so no subscriber is counted.
         if (iCookie != 0)
           iRefCount++;
@@ -217,7 +217,7 @@ public class RecognitionLanguages : RendaVanClass, IDisposable
         Guid guid = type.GUID;
         pContainer.FindConnectionPoint(ref guid, out pConnectionPoint);
         pConnectionPoint.Unadvise(iCookie);
-        Marshal.ReleaseComObject(pConnectionPoint);
+        if (Marshal.IsComObject(pConnectionPoint)) Marshal.ReleaseComObject(pConnectionPoint);
         // Resets to zero so a later add opens a fresh connection.
         iCookie = 0;
       }

@@ -1,0 +1,248 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using DormeTra.RendaVan;
+using Xunit;
+
+namespace Tests.RendaVan
+{
+    /// <summary>
+    /// The wrapper's jobs (engine, documents, images, zones, recognition, results, export, workflows,
+    /// form templates, classification, settings) on the stand-in engine. No licence can be loaded,
+    /// so what needs one is shown refused.
+    /// </summary>
+    public class EngineJobsTests : IDisposable
+    {
+        const int CLASS_E_NOTLICENSED = unchecked((int)0x80040112);
+        readonly string dir = Path.Combine(Path.GetTempPath(), "rendavan-" + Guid.NewGuid().ToString("N"));
+        readonly Engine engine = new Engine();
+        readonly Document document;
+
+        public EngineJobsTests()
+        {
+            Directory.CreateDirectory(dir);
+            engine.GetDocuments(out Documents documents);
+            documents.Add(out document);
+        }
+
+        public void Dispose()
+        {
+            engine.Dispose();
+            Directory.Delete(dir, true);
+        }
+
+        /// <summary>Writes a white 8-bit grey TIFF with one frame (IFD) per size, at 300 dpi.</summary>
+        internal static string WriteTiff(string dir, params Size[] frames)
+        {
+            string file = Path.Combine(dir, Guid.NewGuid().ToString("N") + ".tif");
+            using (var w = new BinaryWriter(File.Create(file)))
+            {
+                w.Write(new byte[] { 0x49, 0x49, 42, 0 });
+                w.Write(8);
+                foreach (Size s in frames)
+                {
+                    long ifd = w.BaseStream.Position, data = ifd + 2 + 11 * 12 + 4, dpi = data + s.Width * s.Height;
+                    var tags = new[] { new[] { 256, 4, s.Width }, new[] { 257, 4, s.Height }, new[] { 258, 3, 8 }, new[] { 259, 3, 1 },
+                        new[] { 262, 3, 1 }, new[] { 273, 4, (int)data }, new[] { 277, 3, 1 }, new[] { 279, 4, s.Width * s.Height },
+                        new[] { 282, 5, (int)dpi }, new[] { 283, 5, (int)dpi }, new[] { 296, 3, 2 } };
+                    w.Write((short)tags.Length);
+                    foreach (int[] t in tags)
+                    {
+                        w.Write((short)t[0]);
+                        w.Write((short)t[1]);
+                        w.Write(1);
+                        w.Write(t[2]);
+                    }
+                    bool last = s == frames[frames.Length - 1];
+                    w.Write(last ? 0 : (int)(dpi + 8));
+                    w.Write(Enumerable.Repeat((byte)255, s.Width * s.Height).ToArray());
+                    w.Write(300);
+                    w.Write(1);
+                }
+            }
+            return file;
+        }
+
+        Page LoadPage(int width = 200, int height = 100)
+        {
+            document.LoadImage(WriteTiff(dir, new Size(width, height)), -1, -1, out Page page);
+            return page;
+        }
+
+        static ImageInfo Info(Page page)
+        {
+            page.GetImage(out DormeTra.RendaVan.Image image);
+            image.ImageInfo(IMAGEINDEX.II_CURRENT, out ImageInfo info);
+            return info;
+        }
+
+        static void AssertNotLicensed(Action job)
+        {
+            Assert.Equal(CLASS_E_NOTLICENSED, Assert.Throws<COMException>(job).ErrorCode);
+        }
+
+        [Fact]
+        public void J1_Engine_RefusesEveryLicence_AndNamesTheRefusal()
+        {
+            string licence = Path.Combine(dir, "licence.lcxz");
+            File.WriteAllText(licence, "");
+            COMException refused = Assert.Throws<COMException>(() => engine.Init("Company", "Product", licence, "key"));
+            AssertNotLicensed(() => engine.LoadLicenseFile(licence, 1, 2));
+            Assert.Equal("", engine.SerialNumber);
+
+            Assert.NotEmpty(engine.GetErrorInfo(refused.ErrorCode, out string name));
+            Assert.Equal("CLASS_E_NOTLICENSED", name);
+        }
+
+        [Fact]
+        public void J2_Documents_AddFindRemove_RaiseTheirEvents()
+        {
+            engine.GetDocuments(out Documents documents);
+            int added = 0, removed = 0;
+            Documents.DocumentAddedHandler onAdded = (d, id) => added = id;
+            documents.OnDocumentAdded += onAdded;
+            documents.OnDocumentRemoved += (d, id) => removed = id;
+
+            documents.Add(out Document second);
+            documents.ItemByUniqueID(second.UniqueID, out Document found);
+            Assert.Equal(2, documents.Count);
+            Assert.Equal(second.UniqueID, found.UniqueID);
+            Assert.Equal(second.UniqueID, added);
+
+            documents.OnDocumentAdded -= onAdded;
+            documents.Add(out Document third);
+            Assert.Equal(second.UniqueID, added);
+
+            documents.Remove(second);
+            Assert.Equal(second.UniqueID, removed);
+            Assert.Equal(2, documents.Count);
+        }
+
+        [Fact]
+        public void J3_LoadImage_GivesAPagePerFrame_WithItsSizeAndResolution()
+        {
+            document.LoadImage(WriteTiff(dir, new Size(200, 100), new Size(50, 80)), -1, -1, out Page first);
+            document.GetPages(out Pages pages);
+
+            Assert.Equal(2, pages.Count);
+            pages.GetItem(1, out Page second);
+            ImageInfo info = Info(second);
+            Assert.Equal(new[] { 50, 80, 300 }, new[] { info.Width, info.Height, info.DPIX });
+            Assert.Equal(200, Info(first).Width);
+        }
+
+        [Fact]
+        public void J4_RotatingThePageImage_TurnsItsSize()
+        {
+            Page page = LoadPage(200, 100);
+            page.GetImage(out DormeTra.RendaVan.Image image);
+
+            image.Rotate(IMG_ROTATE.ROT_RIGHT);
+
+            Assert.Equal(new[] { 100, 200 }, new[] { Info(page).Width, Info(page).Height });
+        }
+
+        [Fact]
+        public void J5_UserZones_KeepTheirRectangles_AutoZoningNeedsALicence()
+        {
+            Page page = LoadPage();
+            page.GetUserZones(out UserZones zones);
+            zones.Add((ZONETYPE)0, -1, out UserZone zone);
+            var a = new IPRORECT { left = 10, top = 10, Width = 20, Height = 20 };
+            var b = new IPRORECT { left = 40, top = 5, Width = 10, Height = 10 };
+            zone.AddRect(ref a);
+            zone.AddRect(ref b);
+
+            Assert.Equal(1, zones.Count);
+            IPRORECT bounds = zone.BoundingRect;
+            Assert.Equal(new[] { 10, 5, 40, 25 }, new[] { bounds.left, bounds.top, bounds.Width, bounds.Height });
+            AssertNotLicensed(() => page.LocateZones());
+        }
+
+        [Fact]
+        public void J6_Recognition_NeedsALicence()
+        {
+            LoadPage();
+            AssertNotLicensed(() => document.Recognize());
+        }
+
+        [Fact]
+        public void J7_Results_HoldNoCharactersWithoutRecognition()
+        {
+            Page page = LoadPage();
+            Assert.Throws<COMException>(() => page.Recognize());
+            page.Characters(Type.Missing, Type.Missing, out Characters characters);
+
+            Assert.False(page.Recognized);
+            Assert.Equal(0, characters.Count);
+        }
+
+        [Fact]
+        public void J8_SavingThePageImage_WritesIt_ExportingResultsNeedsALicence()
+        {
+            Page page = LoadPage(120, 40);
+            string png = Path.Combine(dir, "page.png");
+
+            page.SaveImage(png, IMF_FORMAT.FF_PNG, IMAGEINDEX.II_CURRENT, false);
+
+            using (var saved = new Bitmap(png))
+                Assert.Equal(new Size(120, 40), saved.Size);
+            AssertNotLicensed(() => document.ConvertResults(Path.Combine(dir, "page.txt")));
+        }
+
+        [Fact]
+        public void J9_Workflows_StartEmpty_AndNeedALicenceToRun()
+        {
+            engine.GetEmptyWFInfo(out WFDescInfo info);
+            document.GetWFHandler(out WFHandler handler);
+
+            Assert.Equal(0, info.StepCount);
+            AssertNotLicensed(() => handler.StartWorkflow(true, (WFPROCMODE)0, out WFProcInfo _));
+        }
+
+        [Fact]
+        public void J10_FormTemplateLibraries_AreKept_MatchingNeedsALicence()
+        {
+            Page page = LoadPage();
+            engine.GetFormTemplateLibraries(out FormTemplateLibraries libraries);
+            libraries.Add("Forms", out FormTemplateLibrary library);
+
+            Assert.Equal(new[] { "1", "Forms", "0" }, new[] { libraries.Count.ToString(), library.Name, library.Count.ToString() });
+            AssertNotLicensed(() => library.Match(page, "0", "0", -1, -1, out MatchingFormTemplates _));
+        }
+
+        [Fact]
+        public void J11_ClassifierProjects_KeepTheirClasses_TrainingNeedsALicence()
+        {
+            engine.GetDocumentClassifierProjects(out DocumentClassifierProjects projects);
+            projects.Add("Mail", null, out DocumentClassifierProject project);
+            project.Add("Invoices", out DocumentClassifierClass invoices);
+
+            project.GetItem("Invoices", out DocumentClassifierClass found);
+            Assert.Equal("Invoices", found.Name);
+            Assert.Equal(1, project.Count);
+            AssertNotLicensed(() => project.Train(false));
+        }
+
+        [Fact]
+        public void J13_Settings_SaveAndLoadTheirValues()
+        {
+            engine.GetSettingManager(out SettingManager settings);
+            settings.AddBasicSetting("Job.Threshold", 5, 0, out SettingNode node);
+            settings.AddBasicSetting("Job.Name", "first", 0, out SettingNode _);
+            string file = Path.Combine(dir, "settings.xml");
+
+            settings.SetSettingValue("Job.Threshold", 0, "7");
+            settings.Save(file, false, false);
+            settings.SetSettingValue("Job.Threshold", 0, 9);
+            settings.SetSettingValue("Job.Name", 0, "second");
+            settings.Load(file);
+
+            Assert.Equal(7, settings.GetSettingValue("Job.Threshold", 0));
+            Assert.Equal("second", settings.GetSettingValue("Job.Name", 0));
+            Assert.Equal(STSTYPES.INTEGER, node.Type);
+        }
+    }
+}
