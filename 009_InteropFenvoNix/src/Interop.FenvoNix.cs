@@ -42,7 +42,7 @@ namespace Interop.FenvoNix
     /// hookup for the class.
     /// </summary>
     [ComImport, Guid("444E350F-6BD7-40FE-B022-218058DF0E04"), TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("Interop.FenvoNix._DLFTextEvents\0\0")]
-    public class LFTextClass : _DLFText, LFText, _DLFTextEvents_Event
+    public partial class LFTextClass : _DLFText, LFText, _DLFTextEvents_Event
     {
         [DispId(-552), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         public virtual extern void AboutBox();
@@ -173,7 +173,7 @@ namespace Interop.FenvoNix
     /// type library.
     /// </summary>
     [ComImport, TypeLibType(TypeLibTypeFlags.FDispatchable), Guid("BEDB2C17-14DB-4953-B7FB-B701201EF94E"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface _DLFText
+    public partial interface _DLFText
     {
         /// <summary>
         /// DispId -552 is the standard DISPID_ABOUTBOX.

@@ -11,7 +11,7 @@ namespace SessionTreeLib {
     [ComSourceInterfaces("SessionTreeLib._DSessionTreeEvents\0\0")]
     [TypeLibType((short)((TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl)))]
     [ComImport()]
-    public class SessionTreeClass : _DSessionTree, SessionTree, _DSessionTreeEvents_Event {
+    public partial class SessionTreeClass : _DSessionTree, SessionTree, _DSessionTreeEvents_Event {
         
         /// <summary>
         /// The class is a COM import: the runtime creates the control from the Guid above, and
