@@ -7,10 +7,9 @@ using Microsoft.VisualBasic.CompilerServices;
 namespace LFSO120Lib
 {
     /// <summary>
-    /// Embedded interop type. It is matched to the library's interface by this GUID at run time and
-    /// declares only the members used here. The DispIds must match the type library.
+    /// Interface of the library, declaring only the members used here. The DispIds must match the
+    /// type library.
     /// </summary>
-    [TypeIdentifier]
     [Guid("8B0B2AC9-9198-4EFE-9A8C-1EC6C8235616")]
     [ComImport]
     public interface ILFEntry
@@ -23,7 +22,6 @@ namespace LFSO120Lib
     }
 
     [Guid("529B8F5C-5B6B-4730-A52B-822E82A9DC14")]
-    [TypeIdentifier("DE84A6B9-636D-4458-90D4-F90505D0DA76", "LFSO120Lib.Entry_Type")]
     public enum Entry_Type
     {
         ENTRY_TYPE_DOCUMENT = -2,
@@ -33,7 +31,6 @@ namespace LFSO120Lib
     }
 
     [Guid("F7F12D61-E1C3-41DE-9E1C-6EFC967971FB")]
-    [TypeIdentifier("DE84A6B9-636D-4458-90D4-F90505D0DA76", "LFSO120Lib.Entry_Filter")]
     public enum Entry_Filter
     {
         ENTRY_FILTER_ALL = 0,
@@ -47,7 +44,6 @@ namespace LFSO120Lib
     }
 
     [Guid("65CF6280-05A9-4057-AB23-60AAC015CB6D")]
-    [TypeIdentifier("DE84A6B9-636D-4458-90D4-F90505D0DA76", "LFSO120Lib.Column_Type")]
     public enum Column_Type
     {
         COLUMN_TYPE_ID = 1,
