@@ -41,8 +41,9 @@ namespace Tests.RendaVan
             {
                 w.Write(new byte[] { 0x49, 0x49, 42, 0 });
                 w.Write(8);
-                foreach (Size s in frames)
+                for (int i = 0; i < frames.Length; i++)
                 {
+                    Size s = frames[i];
                     long ifd = w.BaseStream.Position, data = ifd + 2 + 11 * 12 + 4, dpi = data + s.Width * s.Height;
                     var tags = new[] { new[] { 256, 4, s.Width }, new[] { 257, 4, s.Height }, new[] { 258, 3, 8 }, new[] { 259, 3, 1 },
                         new[] { 262, 3, 1 }, new[] { 273, 4, (int)data }, new[] { 277, 3, 1 }, new[] { 279, 4, s.Width * s.Height },
@@ -55,8 +56,7 @@ namespace Tests.RendaVan
                         w.Write(1);
                         w.Write(t[2]);
                     }
-                    bool last = s == frames[frames.Length - 1];
-                    w.Write(last ? 0 : (int)(dpi + 8));
+                    w.Write(i == frames.Length - 1 ? 0 : (int)(dpi + 8));
                     w.Write(Enumerable.Repeat((byte)255, s.Width * s.Height).ToArray());
                     w.Write(300);
                     w.Write(1);
