@@ -115,7 +115,6 @@ namespace DormeTra.RendaVan
 		}
 
 		public SWFHandler WFHandler { get { return new SWFHandler(); } }
-		public void Close() { Pages.Items.Clear(); }
 
 		/// <summary>Loads each frame of the image file as a page at InsertPos (-1: at the end).</summary>
 		public SPage LoadImage(string FileName, int InsertPos, int IMAGEINDEX)
@@ -136,7 +135,6 @@ namespace DormeTra.RendaVan
 		}
 
 		public void Recognize(object Pages) { throw StandInEngine.NotLicensed(); }
-		public void LocateZones(int Flags, object Pages) { throw StandInEngine.NotLicensed(); }
 		public void ConvertResults(string FileName, object Converter, object Pages) { throw StandInEngine.NotLicensed(); }
 	}
 
@@ -151,10 +149,7 @@ namespace DormeTra.RendaVan
 		public SDocument Document { get { return document; } }
 		public SEngine Engine { get { return document.Engine; } }
 		public SPage get_Item(int Index) { return Items[Index]; }
-		public SPage ItemByUniqueID(int ID) { return Items.FirstOrDefault(p => p.UniqueID == ID); }
 		public IEnumerator GetEnumerator() { return StandInEngine.Each<IPage>(Items); }
-		public void Remove(object Item) { Items.Remove(Item as SPage ?? Items[Convert.ToInt32(Item)]); }
-		public void RemoveAllPages() { Items.Clear(); }
 	}
 
 	internal class SPage : StandInObject
@@ -173,15 +168,12 @@ namespace DormeTra.RendaVan
 		}
 
 		public SEngine Engine { get { return Document.Engine; } }
-		public int PageNumber { get { return Document.Pages.Items.IndexOf(this); } }
 		public bool Recognized { get { return false; } }
 		public SImage Image { get { return new SImage(this); } }
 		public SUserZones UserZones { get { return userZones; } }
 		public SCharacters Characters(object OCRZoneIndex, object CellNumber) { return new SCharacters(); }
 		public void Recognize() { throw StandInEngine.NotLicensed(); }
 		public void LocateZones(int Flags) { throw StandInEngine.NotLicensed(); }
-		public void ConvertResults(string FileName, object Converter) { throw StandInEngine.NotLicensed(); }
-		public void CreateFormTemplate() { throw StandInEngine.NotLicensed(); }
 
 		public void SaveImage(string FileName, IMF_FORMAT Format, IMAGEINDEX IMAGEINDEX, bool Append)
 		{
@@ -234,9 +226,6 @@ namespace DormeTra.RendaVan
 
 		public int Count { get { return items.Count; } }
 		public SUserZone get_Item(int Index) { return items[Index]; }
-		public IEnumerator GetEnumerator() { return StandInEngine.Each<IUserZone>(items); }
-		public void Remove(object Item) { items.Remove(Item as SUserZone ?? items[Convert.ToInt32(Item)]); }
-		public void RemoveAll() { items.Clear(); }
 
 		public SUserZone Add(ZONETYPE Type, int Index)
 		{
@@ -273,7 +262,6 @@ namespace DormeTra.RendaVan
 
 	internal class SWFHandler : StandInObject
 	{
-		public bool Running { get { return false; } }
 		public object StartWorkflow(bool SyncMode, WFPROCMODE procMode) { throw StandInEngine.NotLicensed(); }
 	}
 
@@ -287,12 +275,8 @@ namespace DormeTra.RendaVan
 	{
 		readonly List<SSettingNode> items = new List<SSettingNode>();
 
-		public int Count { get { return items.Count; } }
-		public IEnumerator GetEnumerator() { return StandInEngine.Each<ISettingNode>(items); }
-		public SSettingNode get_Item(object Index) { return Index is string ? Find((string)Index) : items[Convert.ToInt32(Index)]; }
 		public void SetSettingValue(string FullName, int Index, object SettingValue) { Find(FullName).SetValue(Index, SettingValue); }
 		public object GetSettingValue(string FullName, int Index) { return Find(FullName).GetValue(Index); }
-		public void SetDefaults() { items.ForEach(s => s.SetToDefault(true)); }
 
 		public SSettingNode AddBasicSetting(string FullName, object DefaultValue, STSAPICONSTANTS Flags)
 		{
@@ -351,16 +335,10 @@ namespace DormeTra.RendaVan
 		}
 
 		public string FullName { get; private set; }
-		public string Name { get { return FullName.Substring(FullName.LastIndexOf('.') + 1); } }
 		public STSTYPES Type { get; private set; }
-		public bool HasSetting { get { return true; } }
-		public int ArraySize { get { return 1; } }
-		public int Count { get { return 0; } }
 		public object DefaultValue(int Index) { return defaultValue; }
 		public object GetValue(int Index) { return value; }
 		public void SetValue(int Index, object Value) { value = Convert.ChangeType(Value, Types[Type], CultureInfo.InvariantCulture); }
-		public void SetToDefault(bool Recursive) { value = defaultValue; }
-		public bool IsFlagSet(STSAPICONSTANTS Flag) { return false; }
 	}
 
 	internal class SFormTemplateLibraries : StandInObject
@@ -368,8 +346,6 @@ namespace DormeTra.RendaVan
 		readonly List<SFormTemplateLibrary> items = new List<SFormTemplateLibrary>();
 
 		public int Count { get { return items.Count; } }
-		public SFormTemplateLibrary get_Item(int Index) { return items[Index]; }
-		public IEnumerator GetEnumerator() { return StandInEngine.Each<IFormTemplateLibrary>(items); }
 
 		public SFormTemplateLibrary Add(string Name)
 		{
@@ -391,8 +367,6 @@ namespace DormeTra.RendaVan
 		readonly List<SDocumentClassifierProject> items = new List<SDocumentClassifierProject>();
 
 		public int Count { get { return items.Count; } }
-		public SDocumentClassifierProject get_Item(int Index) { return items[Index]; }
-		public IEnumerator GetEnumerator() { return StandInEngine.Each<IDocumentClassifierProject>(items); }
 
 		public SDocumentClassifierProject Add(string Name, object SettingManager)
 		{
@@ -407,7 +381,6 @@ namespace DormeTra.RendaVan
 		readonly List<SDocumentClassifierClass> classes = new List<SDocumentClassifierClass>();
 
 		public string Name { get; set; }
-		public bool Trained { get { return false; } }
 		public int Count { get { return classes.Count; } }
 		public SDocumentClassifierClass get_Item(object Index) { return Index is string ? classes.First(c => c.Name == (string)Index) : classes[Convert.ToInt32(Index)]; }
 		public void Train(bool Async) { throw StandInEngine.NotLicensed(); }
