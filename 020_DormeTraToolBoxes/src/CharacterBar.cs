@@ -150,7 +150,7 @@ public class CharacterBar : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUI
     if ((Target == null)) {
       throw new AxHost.InvalidActiveXStateException("GetCommandState", AxHost.ActiveXInvokeKind.MethodInvoke);
     }
-    Target.GetCommandState(CommandID, out Enabled, out Checked);
+    Target.GetCommandState(CommandID, ref Enabled, ref Checked);
     GC.KeepAlive(this);
   }
 

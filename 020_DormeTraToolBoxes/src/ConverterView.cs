@@ -186,7 +186,7 @@ public class ConverterView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
         ICmnVisualUIHelper a = (ICmnVisualUIHelper)GetOcx();
         if (a == null)
             throw new InvalidActiveXStateException("GetCommandState", ActiveXInvokeKind.MethodInvoke);
-        a.GetCommandState(CommandID, out Enabled, out Checked);
+        a.GetCommandState(CommandID, ref Enabled, ref Checked);
         GC.KeepAlive(this);
     }
 
@@ -439,7 +439,7 @@ public class ConverterView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
     {
         // The component is created inside the scope of this CActivationContext, and the context is
         // disposed as soon as creation returns.
-        using (DormeTra.ToolBoxes.CActivationContext cac = new DormeTra.ToolBoxes.CActivationContext())
+        using (CActivationContext cac = new CActivationContext())
         {
             GC.KeepAlive(this);
             object r = base.CreateInstanceCore(clsid);

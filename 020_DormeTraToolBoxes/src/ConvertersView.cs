@@ -236,7 +236,7 @@ namespace DormeTra.ToolBoxes
             {
                 throw new InvalidActiveXStateException("GetCommandState", ActiveXInvokeKind.MethodInvoke);
             }
-            ocx.GetCommandState(CommandID, out Enabled, out Checked);
+            ocx.GetCommandState(CommandID, ref Enabled, ref Checked);
             GC.KeepAlive(this);
         }
 

@@ -189,7 +189,7 @@ public class DetailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
         {
             throw new InvalidActiveXStateException("GetCommandState", ActiveXInvokeKind.MethodInvoke);
         }
-        ocx.GetCommandState(CommandID, out Enabled, out Checked);
+        ocx.GetCommandState(CommandID, ref Enabled, ref Checked);
         GC.KeepAlive(this);
     }
     /// <summary>

@@ -187,7 +187,7 @@ namespace DormeTra.ToolBoxes
 			{
 				throw new InvalidActiveXStateException("GetCommandState", AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			iCmnVisualUIHelper.GetCommandState(CommandID, out Enabled, out Checked);
+			iCmnVisualUIHelper.GetCommandState(CommandID, ref Enabled, ref Checked);
 			GC.KeepAlive(this);
 		}
 

@@ -137,7 +137,7 @@ public class ThumbnailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
         if (_Ocx == null) {
             throw new AxHost.InvalidActiveXStateException("GetCommandState", AxHost.ActiveXInvokeKind.MethodInvoke);
         }
-        _Ocx.GetCommandState(CommandID, out Enabled, out Checked);
+        _Ocx.GetCommandState(CommandID, ref Enabled, ref Checked);
         GC.KeepAlive(this);
         }
     /// <summary>

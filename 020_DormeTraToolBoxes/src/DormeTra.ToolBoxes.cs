@@ -336,7 +336,7 @@ public class WFInfoView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
 		}
 		// The ref arguments are passed as out, so whatever values the caller put in are ignored
 		// and overwritten.
-		cmnVisualUIHelper.GetCommandState(CommandID, out Enabled, out Checked);
+		cmnVisualUIHelper.GetCommandState(CommandID, ref Enabled, ref Checked);
 		GC.KeepAlive(this);
 	}
 

@@ -2538,7 +2538,7 @@ namespace DormeTra.ToolBoxes
             {
                 throw new AxHost.InvalidActiveXStateException(nameof(GetCommandState), AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            pICmnVisualUIHelper.GetCommandState(CommandID, out Enabled, out Checked);
+            pICmnVisualUIHelper.GetCommandState(CommandID, ref Enabled, ref Checked);
             GC.KeepAlive(this);
         }
 

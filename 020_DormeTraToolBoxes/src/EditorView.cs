@@ -25,12 +25,12 @@ internal class IWorkflowViewConvertInParameter
 namespace DormeTra.ToolBoxes
 {
 [DesignTimeVisibleAttribute(true), ToolboxItem(true)]
-public class EditorView : AxHost
+public class EditorViewControl : AxHost
 {
     /// <summary>
     /// The GUID string is the CLSID of the native editor view control.
     /// </summary>
-    public EditorView() : base("60D1DD7A-344C-47DF-B0D4-EAED63A8C9C8") 
+    public EditorViewControl() : base("60D1DD7A-344C-47DF-B0D4-EAED63A8C9C8") 
     {
     }
 
@@ -174,6 +174,8 @@ public class EditorView : AxHost
             SetOcxProperty("BackColor", argvalue);
         }
     }
+    object GetOcxProperty(string name) => OcxProperty.Get(this, name);
+    void SetOcxProperty(string name, object value) => OcxProperty.Set(this, name, value);
     [EditorBrowsable(EditorBrowsableState.Never)]
     protected override object CreateInstanceCore(Guid clsid)
     {

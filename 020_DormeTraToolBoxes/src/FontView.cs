@@ -697,7 +697,7 @@ namespace DormeTra.ToolBoxes
             }
             // The ref parameters receive the native out values. Whatever the caller put in them is
             // overwritten.
-            ocxInstance.GetCommandState(CommandID, out Enabled, out Checked);
+            ocxInstance.GetCommandState(CommandID, ref Enabled, ref Checked);
             GC.KeepAlive(this);
         }
 

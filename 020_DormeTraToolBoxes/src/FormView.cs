@@ -214,7 +214,7 @@ namespace DormeTra.ToolBoxes {
             }
             // The ref arguments are passed as out, so whatever values the caller passes in are
             // ignored and overwritten.
-            pValue.GetCommandState(CommandID, out Enabled, out Checked);
+            pValue.GetCommandState(CommandID, ref Enabled, ref Checked);
             System.GC.KeepAlive(this);
         }
         

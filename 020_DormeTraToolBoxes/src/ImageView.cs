@@ -1324,7 +1324,7 @@ namespace DormeTra.ToolBoxes
 			{
 				throw new AxHost.InvalidActiveXStateException("GetCommandState", AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			ocx.GetCommandState(CommandID, out Enabled, out Checked);
+			ocx.GetCommandState(CommandID, ref Enabled, ref Checked);
 			GC.KeepAlive(this);
 		}
 

@@ -421,7 +421,7 @@ namespace DormeTra.ToolBoxes
         public virtual void GetCommandState(int CommandID, ref bool Enabled, ref bool Checked)
         {
             ICmnVisualUIHelper oCXNoDemand = (ICmnVisualUIHelper)GetOcx() ?? throw new InvalidActiveXStateException("GetCommandState", ActiveXInvokeKind.MethodInvoke);
-            oCXNoDemand.GetCommandState(CommandID, out Enabled, out Checked);
+            oCXNoDemand.GetCommandState(CommandID, ref Enabled, ref Checked);
             GC.KeepAlive(this);
         }
 

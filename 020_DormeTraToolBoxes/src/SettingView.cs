@@ -300,7 +300,7 @@ public class SettingView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIH
 
 		// The control fills Enabled then Checked through out parameters; the ref signature means
 		// the caller's initial values are overwritten.
-		oCX.GetCommandState(CommandID, out Enabled, out Checked);
+		oCX.GetCommandState(CommandID, ref Enabled, ref Checked);
 		GC.KeepAlive(this);
 	}
 

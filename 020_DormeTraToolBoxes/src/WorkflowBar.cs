@@ -423,7 +423,7 @@ namespace DormeTra.ToolBoxes
 			{
 				throw new AxHost.InvalidActiveXStateException("GetCommandState", AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			oCX.GetCommandState(CommandID, out Enabled, out Checked);
+			oCX.GetCommandState(CommandID, ref Enabled, ref Checked);
 			GC.KeepAlive(this);
 		}
 		/// <summary>

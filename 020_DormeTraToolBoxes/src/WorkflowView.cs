@@ -1,4 +1,3 @@
-using Interop.DormeTra_Core;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;

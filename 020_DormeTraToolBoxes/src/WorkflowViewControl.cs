@@ -76,6 +76,8 @@ public class WorkflowViewControl : AxHost, ICmnVisual
             SetOcxProperty("BackColor", argvalue);
         }
     }
+    object GetOcxProperty(string name) => OcxProperty.Get(this, name);
+    void SetOcxProperty(string name, object value) => OcxProperty.Set(this, name, value);
 
     /// <summary>
     /// The IDispatch marshalling makes the object cross as a late-bound COM interface.
