@@ -204,7 +204,7 @@ namespace DormeTra.RendaVan
         [System.Security.SecuritySafeCritical]
         public void GetEngine(out RendaVan.Engine Engine)
         {
-            Engine = RendaVan.EngineWrapper.InterfaceToClass(this.pInterface.Engine);
+            Engine = EngineWrapper.InterfaceToClass(this.pInterface.Engine);
             GC.KeepAlive(this);
         }
 
@@ -409,7 +409,7 @@ namespace DormeTra.RendaVan
                     pIConnectionPoint.Advise(pEvents, out iCookie);
                     // Only the RCW reference to the connection point is released here. The
                     // subscription itself stays registered under the cookie until Unadvise.
-                    Marshal.ReleaseComObject(pIConnectionPoint);
+                    if (Marshal.IsComObject(pIConnectionPoint)) Marshal.ReleaseComObject(pIConnectionPoint);
                     // A zero cookie means no subscription was recorded, so the count is not
                     // raised. The next add then tries to subscribe again.
                     if (iCookie != 0)
@@ -446,7 +446,7 @@ namespace DormeTra.RendaVan
                     Guid guid = type.GUID;
                     ((IConnectionPointContainer)this.pInterface).FindConnectionPoint(ref guid, out pIConnectionPoint);
                     pIConnectionPoint.Unadvise(iCookie);
-                    Marshal.ReleaseComObject(pIConnectionPoint);
+                    if (Marshal.IsComObject(pIConnectionPoint)) Marshal.ReleaseComObject(pIConnectionPoint);
                     // Resetting the cookie lets a later Advise subscribe again from scratch.
                     iCookie = 0;
                 }
@@ -515,7 +515,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.DocumentAddedHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.DocumentAddedHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID);
                             }
                             catch (Exception)
@@ -543,7 +543,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.DocumentRemovedHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.DocumentRemovedHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID);
                             }
                             catch (Exception)
@@ -569,7 +569,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.DocumentClosedHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.DocumentClosedHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID);
                             }
                             catch (Exception)
@@ -595,7 +595,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.WaitForUIModeHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.WaitForUIModeHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID);
                             }
                             catch (Exception)
@@ -621,7 +621,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.EnterUIModeHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.EnterUIModeHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID, ref Stop);
                             }
                             catch (Exception)
@@ -647,7 +647,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.LeaveUIModeHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.LeaveUIModeHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID);
                             }
                             catch (Exception)
@@ -673,7 +673,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.DocumentActivatedHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.DocumentActivatedHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID);
                             }
                             catch (Exception)
@@ -699,7 +699,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.DocumentTitleChangedHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.DocumentTitleChangedHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID, Title);
                             }
                             catch (Exception)
@@ -725,7 +725,7 @@ namespace DormeTra.RendaVan
                         {
                             try
                             {
-                                ((RendaVan.Documents.DocumentChangedHandler)pDelegate)(RendaVan.DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
+                                ((RendaVan.Documents.DocumentChangedHandler)pDelegate)(DocumentWrapper.InterfaceToClass(CEventClass.AddRef(Document) as RendaVan.IDocument)
                                 , UniqueID, OldWorkingFile, NewWorkingFile);
                             }
                             catch (Exception)

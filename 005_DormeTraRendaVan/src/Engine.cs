@@ -38,7 +38,7 @@ namespace DormeTra.RendaVan
 				guid = typeof(IEngine).GUID;
 				// CoCreateInstance is asked for the IEngine interface directly. On failure its
 				// HRESULT is kept and passed into the exception below.
-				int num = CActivationContext.CoCreateInstance(ref guid2, null, 1u, ref guid, out pUnk);
+				int num = (int)CActivationContext.CoCreateInstance(ref guid2, null, 1u, ref guid, out pUnk);
 				IEngine pinterface = (IEngine)pUnk;
 				pInterface = pinterface;
 				// A null interface means creation failed; the HRESULT from the call is kept as the
@@ -467,7 +467,7 @@ namespace DormeTra.RendaVan
 					connPt.Advise(pEvents, out iCookie);
 					// The connection point is released straight away; the cookie alone is enough
 					// for a later Unadvise, which looks the point up again.
-					Marshal.ReleaseComObject(connPt);
+					if (Marshal.IsComObject(connPt)) Marshal.ReleaseComObject(connPt);
 					if (iCookie != 0)
 					{
 						++iRefCount;
@@ -500,7 +500,7 @@ namespace DormeTra.RendaVan
 					Guid riid = type.GUID;
 					((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)pInterface).FindConnectionPoint(ref riid, out pCP);
 					pCP.Unadvise(iCookie);
-					Marshal.ReleaseComObject(pCP);
+					if (Marshal.IsComObject(pCP)) Marshal.ReleaseComObject(pCP);
 					iCookie = 0;
 				}
 				// This decrement also runs when no sink was attached, so a remove without a
