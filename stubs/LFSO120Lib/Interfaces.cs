@@ -83,10 +83,8 @@ namespace LFSO120Lib
     public interface ILFFolder
     {
         int ID { get; }
-        string Name { get; }
         string FullPath { get; }
         void Create(string name, LFFolder parent, bool inheritTemplate);
-        void LockObject(Lock_Type lockType);
         void UnlockObject();
         LFEntryListing GetEntryListing(LFEntryListingParams listingParams, int preloadRows);
     }
@@ -124,7 +122,6 @@ namespace LFSO120Lib
         string Comment { get; set; }
         void Create(string name, LFFolder parent, LFVolume volume, bool autoRename);
         void LockObject(Lock_Type lockType);
-        void UnlockObject();
         ILFFieldData FieldData { get; }
         ILFTagData TagData { get; }
         ILFDocumentPages Pages { get; }
@@ -144,7 +141,6 @@ namespace LFSO120Lib
         LFTemplate Template { get; set; }
         Field_Type get_FieldType(string fieldName);
         string get_FieldAsString(string fieldName);
-        object get_Field(string fieldName);
         void set_Field(string fieldName, object value);
         IEnumerable BadFieldValues { get; }
         void Update();
@@ -180,9 +176,6 @@ namespace LFSO120Lib
 
     public interface ILFTemplateField
     {
-        int ID { get; }
-        string Name { get; }
-        Field_Type FieldType { get; }
         ILFEffectiveRights EffectiveRights { get; }
     }
 
@@ -208,7 +201,6 @@ namespace LFSO120Lib
         ILFTag get_Item(int index);
         void AddTag(LFTag tag, string notes);
         void RemoveTag(LFTag tag);
-        string get_Notes(LFTag tag);
         void set_Notes(LFTag tag, string notes);
         void Update();
     }
@@ -222,7 +214,6 @@ namespace LFSO120Lib
 
     public interface ILFPage
     {
-        int PageNumber { get; }
         object Image { get; }
         object Text { get; }
         ILFWordLocations WordLocations { get; }
@@ -286,8 +277,6 @@ namespace LFSO120Lib
 
     public interface ILFSecurableTrustee
     {
-        string Name { get; }
-        string SID { get; }
         bool get_HasAttribute(string name);
         string get_Attribute(string name);
         void set_Attribute(string name, string value);

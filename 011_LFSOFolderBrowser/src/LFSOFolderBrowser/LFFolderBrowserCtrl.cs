@@ -220,6 +220,19 @@ namespace LFSOFolderBrowser
             }
         }
 
+        /// <summary>
+        /// Shows the folders of the repository set through DatabaseObject, opened at InitialPath,
+        /// and returns the path of the folder chosen, or an empty string when none is chosen.
+        /// </summary>
+        public string BrowseFolders()
+        {
+            using (var form = new frmBrowseFolders())
+            {
+                form.ShowDialog(ModuleLFFolderBrowser.gContainerWindowHandle == 0 ? null : Control.FromHandle(new IntPtr(ModuleLFFolderBrowser.gContainerWindowHandle)));
+            }
+            return ModuleLFFolderBrowser.gstrSelFolder;
+        }
+
         private void UserControl_Initialize()
         {
             ModuleLFFolderBrowser.gLFDatabase = null;

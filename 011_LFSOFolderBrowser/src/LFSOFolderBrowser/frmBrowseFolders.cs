@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using LFSO120Lib;
 using Microsoft.VisualBasic;
@@ -16,6 +18,7 @@ namespace LFSOFolderBrowser
             Closing += frmBrowseFolders_Closing;
             Load += frmBrowseFolders_Load;
             InitializeComponent();
+            Language = ModuleLFFolderBrowser.gstrLanguage == null ? null : LanguageISOToLanguage(ModuleLFFolderBrowser.gstrLanguage);
         }
 
         /// <summary>
@@ -365,6 +368,83 @@ namespace LFSOFolderBrowser
                 cmdOK.Text = My.Resources.Resources.ResourceManager.GetString("str104");
                 cmdCancel.Text = My.Resources.Resources.ResourceManager.GetString("str105");
             }
+
+            LoadFolders();
+        }
+
+        // Builds the tree's icons, adds the repository's root folder with its subfolders and opens
+        // the tree down to the initial path, which may start with the repository name.
+        private void LoadFolders()
+        {
+            iconGen = new IconGenerator();
+            var entryTypes = new[] { IconGenerator.IconEntryType.Folder, IconGenerator.IconEntryType.RecordFolder, IconGenerator.IconEntryType.RecordSeries };
+            foreach (var entryType in entryTypes)
+            {
+                foreach (IconGenerator.IconNodeState nodeState in Enum.GetValues(typeof(IconGenerator.IconNodeState)))
+                {
+                    iconGen.set_ObnevioIcon(entryType, nodeState, (Bitmap)imlSmallStaticIcons.Images[entryType + ".gif"]);
+                    iconGen[entryType, nodeState] = (Bitmap)imlSmallStaticIcons.Images[entryType + "Greyscale.gif"];
+                }
+            }
+            iconGen.set_DefaultOverlay(IconGenerator.IconOverlays.Shortcut, (Bitmap)imlSmallStaticIcons.Images["Shortcut.bmp"]);
+            // Color_Unspecified stands for the untinted icons, which MakeIcon gives for Color.Black.
+            iconGen.DefaultColors = Array.ConvertAll(ColorList, c => c == Color_Unspecified ? Color.Black : ColorTranslator.FromWin32(c));
+            var dynamicIcons = imlSmallDynamicIcons;
+            iconGen.AddToIconList(ref dynamicIcons);
+            tvwFolders.ImageList = dynamicIcons;
+
+            LFDatabase database = ModuleLFFolderBrowser.gLFDatabase;
+            string rootId = Conversions.ToString(database.RootFolder.ID);
+            TreeNode root = tvwFolders.Nodes.Add(rootId, database.Name, iconGen.GetNearestIconIndex(IconGenerator.IconEntryType.Folder, IconGenerator.IconNodeState.Closed, Color.Black, IconGenerator.IconOverlays.None));
+            root.SelectedImageIndex = iconGen.GetNearestIconIndex(IconGenerator.IconEntryType.Folder, IconGenerator.IconNodeState.Opened, Color.Black, IconGenerator.IconOverlays.None);
+            root.Tag = rootId;
+            bool checkChildren = false;
+            GetSubFolders(ref root, ref checkChildren);
+            root.Expand();
+
+            TreeNode selected = root;
+            foreach (string name in (ModuleLFFolderBrowser.gstrInitialPath ?? "").Split(new[] { '\\' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                TreeNode child = selected.Nodes.Cast<TreeNode>().FirstOrDefault(n => string.Equals(n.Text, name, StringComparison.OrdinalIgnoreCase));
+                if (child == null && selected == root && string.Equals(name, database.Name, StringComparison.OrdinalIgnoreCase))
+                {
+                    continue;
+                }
+                if (child == null)
+                {
+                    break;
+                }
+                selected = child;
+                selected.Expand();
+            }
+            tvwFolders.SelectedNode = selected;
+        }
+
+        // The chosen folder's repository path, after the repository name when gPrefixRepository is set.
+        private void cmdOK_Click(object eventSender, EventArgs eventArgs)
+        {
+            if (tvwFolders.SelectedNode == null)
+            {
+                return;
+            }
+            var folder = (ILFEntry)ModuleLFFolderBrowser.gLFDatabase.GetEntryByID(Conversions.ToInteger(tvwFolders.SelectedNode.Tag));
+            ModuleLFFolderBrowser.gstrSelFolder = (ModuleLFFolderBrowser.gPrefixRepository ? ModuleLFFolderBrowser.gLFDatabase.Name : "") + folder.FullPath;
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+
+        private void cmdCancel_Click(object eventSender, EventArgs eventArgs)
+        {
+            Close();
+        }
+
+        // Closing the dialog any way but OK leaves no folder chosen.
+        private void frmBrowseFolders_Closing(object eventSender, CancelEventArgs eventArgs)
+        {
+            if (DialogResult != DialogResult.OK)
+            {
+                ModuleLFFolderBrowser.gstrSelFolder = "";
+            }
         }
 
         private void tvwFolders_BeforeExpand(object eventSender, TreeViewCancelEventArgs eventArgs)
@@ -387,7 +467,7 @@ namespace LFSOFolderBrowser
                     {
                         // The placeholder is removed before loading, otherwise it would remain as
                         // an extra empty node beside the real subfolders.
-                        tvwFolders.Nodes.Remove(withBlock.FirstNode);
+                        withBlock.FirstNode.Remove();
                         bool childexists = false;
                         // Passing false loads one level; the new children get their own
                         // placeholders from HASCHILDFOLDERS.
