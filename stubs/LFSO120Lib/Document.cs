@@ -78,8 +78,8 @@ namespace LFSO120Lib
             {
                 foreach (XElement page in this.element.Elements("Page"))
                 {
-                    File.Delete(this.PageFile(page, "Image"));
-                    File.Delete(this.PageFile(page, "Text"));
+                    this.DeletePageFile(page, "Image");
+                    this.DeletePageFile(page, "Text");
                 }
                 this.element.Remove();
             });
@@ -109,7 +109,15 @@ namespace LFSO120Lib
         internal string PageFile(XElement page, string kind)
         {
             string file = (string)page.Attribute(kind);
-            return file == null ? "" : Path.Combine(this.session.Store.Directory, (string)this.element.Attribute("Volume"), file);
+            return file == null ? null : Path.Combine(this.session.Store.Directory, (string)this.element.Attribute("Volume"), file);
+        }
+
+        internal void DeletePageFile(XElement page, string kind)
+        {
+            if (page.Attribute(kind) != null)
+            {
+                File.Delete(this.PageFile(page, kind));
+            }
         }
     }
 
@@ -417,7 +425,7 @@ namespace LFSO120Lib
             }
             this.document.Change(() =>
             {
-                File.Delete(this.document.PageFile(this.page, this.kind));
+                this.document.DeletePageFile(this.page, this.kind);
                 this.page.SetAttributeValue(this.kind, (string)this.page.Attribute("Id") + (this.kind == "Text" ? ".txt" : Path.GetExtension(path)));
                 string file = this.document.PageFile(this.page, this.kind);
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
