@@ -75,7 +75,6 @@ namespace LFSO120Lib
         object LookupDomainAccount(string sid);
     }
 
-    [CoClass(typeof(LFDatabaseClass))]
     public interface LFDatabase : ILFDatabase
     {
     }
@@ -89,7 +88,6 @@ namespace LFSO120Lib
         LFEntryListing GetEntryListing(LFEntryListingParams listingParams, int preloadRows);
     }
 
-    [CoClass(typeof(LFFolderClass))]
     public interface LFFolder : ILFFolder
     {
     }
@@ -158,7 +156,6 @@ namespace LFSO120Lib
         string Name { get; }
     }
 
-    [CoClass(typeof(LFVolumeClass))]
     public interface LFVolume : ILFVolume
     {
     }
@@ -169,7 +166,6 @@ namespace LFSO120Lib
         string Name { get; }
     }
 
-    [CoClass(typeof(LFTemplateClass))]
     public interface LFTemplate : ILFTemplate
     {
     }
@@ -190,7 +186,6 @@ namespace LFSO120Lib
         string Name { get; }
     }
 
-    [CoClass(typeof(LFTagClass))]
     public interface LFTag : ILFTag
     {
     }
