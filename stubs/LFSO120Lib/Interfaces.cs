@@ -4,7 +4,6 @@
 using System;
 using System.Collections;
 using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 
 namespace LFSO120Lib
 {
