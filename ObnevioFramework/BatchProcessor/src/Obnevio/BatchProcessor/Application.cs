@@ -117,6 +117,13 @@ namespace Obnevio.BatchProcessor.Runtime
         {
         }
 
+        /// <summary>
+        /// Called when a session is about to be opened, once the window's parts exist.
+        /// </summary>
+        protected internal virtual void OnOpeningSession()
+        {
+        }
+
         protected virtual void SaveSettings()
         {
         }

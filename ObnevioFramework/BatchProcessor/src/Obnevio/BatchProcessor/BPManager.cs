@@ -167,6 +167,8 @@ namespace Obnevio.BatchProcessor
         /// </summary>
         public void OpenNewSession()
         {
+            if (BPApplication.Instance != null)
+                BPApplication.Instance.OnOpeningSession();
             CurrentSession = SessionFactory.CreateSession();
             foreach (DocumentClass documentClass in CurrentSession.ClassManager)
                 documentClass.Initialize();

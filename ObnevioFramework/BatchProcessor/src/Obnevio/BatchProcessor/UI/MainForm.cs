@@ -281,8 +281,10 @@ namespace Obnevio.BatchProcessor.UI
             // A panel puts the strip added last on the first row, so rows are added bottom up.
             for (int i = strips.Count - 1; i >= 0; i--)
                 top.Join(strips[i]);
+            // The menu bar sits above the toolbar panel, across the window.
             MainMenuStrip = menu;
-            top.Join(menu);
+            menu.Dock = DockStyle.Top;
+            Controls.Add(menu);
             if (statusBar != null)
                 ToolStripContainer.BottomToolStripPanel.Join(statusBar.StatusStrip);
         }

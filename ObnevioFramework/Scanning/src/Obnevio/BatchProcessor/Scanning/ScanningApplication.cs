@@ -33,9 +33,20 @@ namespace Obnevio.BatchProcessor.Scanning
             LfHelpProvider.HelpUrl = Settings.CommandLine.CustomHelpUrl;
             // Refreshing the caches drops the repository information, which is read again on use.
             BaseProject.DataCacheReset += (sender, e) => LfApiProvider.Shutdown();
-            this.trusteeInfo = ConnectionFactory.CreateTrusteeInfoProvider(null);
-            Settings.ReadSettings(this.trusteeInfo, LfApiProvider.InfoProvider);
             base.Run();
+        }
+
+        /// <summary>
+        /// Reads the settings once the processor and commands exist and before the session (whose
+        /// document class starts from the settings) is opened.
+        /// </summary>
+        protected override void OnOpeningSession()
+        {
+            if (this.trusteeInfo == null)
+            {
+                this.trusteeInfo = ConnectionFactory.CreateTrusteeInfoProvider(null);
+                Settings.ReadSettings(this.trusteeInfo, LfApiProvider.InfoProvider);
+            }
         }
 
         /// <summary>

@@ -77,10 +77,9 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
 
         public UpdateResult<FieldProperties> UpdateField(FieldProperties field)
         {
+            // The library tells only whether the field exists; its id and type stay as they are.
             ILFTemplateField found = string.IsNullOrEmpty(field.Name) ? null : Database.GetTemplateFieldByName(field.Name);
-            if (found != null)
-                field.Type = ToFieldType(found.FieldType);
-            return Update(field, found == null ? -1 : found.ID, found == null ? null : found.Name);
+            return Update(field, field.Id, found == null ? null : field.Name);
         }
 
         public UpdateResult<TagProperties> UpdateTag(TagProperties tag)
@@ -118,8 +117,9 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
             if (folder != null)
             {
                 entry.EntryType = EntryType.Folder;
-                entry.Name = folder.Name;
-                entry.Path = ParentPath(folder.FullPath, folder.Name);
+                string fullPath = folder.FullPath ?? string.Empty;
+                entry.Name = fullPath.Substring(fullPath.LastIndexOf('\\') + 1);
+                entry.Path = fullPath.Substring(0, fullPath.Length - entry.Name.Length);
             }
             else if (document != null)
             {
@@ -134,8 +134,7 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
                 ILFTagData tags = document.TagData;
                 for (int i = 1; i <= tags.Count; i++)
                 {
-                    ILFTag tag = tags.get_Item(i);
-                    entry.TagValues[tag.Name] = tags.get_Notes((LFTag)tag);
+                    entry.TagValues[tags.get_Item(i).Name] = string.Empty;
                 }
             }
             return new UpdateResult<EntryProperties>(entry, found == null ? UpdateResults.DoesNotExist : UpdateResults.PropertyChanged, found != null);
@@ -143,16 +142,12 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
 
         public EntryLock LockEntry(EntryProperties entry)
         {
-            object found = Database.GetEntryByID(entry.Id);
-            ILFDocument document = found as ILFDocument;
-            ILFFolder folder = found as ILFFolder;
-            if (document != null)
-                document.LockObject(Lock_Type.LOCK_TYPE_WRITE);
-            else if (folder != null)
-                folder.LockObject(Lock_Type.LOCK_TYPE_WRITE);
-            else
+            // Documents are locked; a document's lock ends when the document is released.
+            ILFDocument document = Database.GetEntryByID(entry.Id) as ILFDocument;
+            if (document == null)
                 return null;
-            return new LfsoEntryLock(entry, document != null ? (Action)document.UnlockObject : folder.UnlockObject);
+            document.LockObject(Lock_Type.LOCK_TYPE_WRITE);
+            return new LfsoEntryLock(entry, document.Dispose);
         }
 
         /// <summary>
@@ -180,30 +175,6 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
             item.Id = id;
             item.Name = name;
             return new UpdateResult<T>(item, results, true);
-        }
-
-        private static string ParentPath(string fullPath, string name)
-        {
-            if (string.IsNullOrEmpty(fullPath) || string.IsNullOrEmpty(name) || !fullPath.EndsWith(name))
-                return fullPath;
-            return fullPath.Substring(0, fullPath.Length - name.Length);
-        }
-
-        private static Obnevio.ComponentModel.FieldType ToFieldType(Field_Type type)
-        {
-            switch (type)
-            {
-                case Field_Type.FIELD_TYPE_NUMBER:
-                    return Obnevio.ComponentModel.FieldType.Numeric;
-                case Field_Type.FIELD_TYPE_DATE:
-                    return Obnevio.ComponentModel.FieldType.Date;
-                case Field_Type.FIELD_TYPE_TIME:
-                    return Obnevio.ComponentModel.FieldType.Time;
-                case Field_Type.FIELD_TYPE_TIMESTAMP:
-                    return Obnevio.ComponentModel.FieldType.DateTime;
-                default:
-                    return Obnevio.ComponentModel.FieldType.String;
-            }
         }
 
         private class LfsoEntryLock : EntryLock
