@@ -17,9 +17,7 @@ using System.Windows.Markup;
 using System.Activities.Presentation.PropertyEditing;
 
 using OmniPageJob = DormeTra.RendaVan.JobDesign;
-using DormeTra.RendaVan.JobService;
 using DormeTra.RendaVan.JobDesign;
-using JobService;
 
 namespace DormeTra.RendaVan.JobDesign.BuiltIn
 {

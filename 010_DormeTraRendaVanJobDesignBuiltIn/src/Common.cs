@@ -161,7 +161,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
 		{
 			// The default coordinate space is the bitonal image, and Page starts as a fresh Index
 			// so that Store never meets a null Page.
-			Coordinates = IMAGEINDEX.IMAGEINDEX_BITONAL;
+			Coordinates = IMAGEINDEX.II_BW;
 			Page = new Index();
 		}
 
@@ -434,7 +434,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
 
 		public IndexedZone()
 		{
-			Coordinates = IMAGEINDEX.IMAGEINDEX_BITONAL;
+			Coordinates = IMAGEINDEX.II_BW;
 			Page = new Index();
 			this.Index = new Index();
 		}
@@ -651,7 +651,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
 
 		public NamedZone()
 		{
-			Coordinates = IMAGEINDEX.IMAGEINDEX_BITONAL;
+			Coordinates = IMAGEINDEX.II_BW;
 			Page = new Index();
 		}
 

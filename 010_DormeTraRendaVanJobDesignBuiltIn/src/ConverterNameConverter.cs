@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Data;
-using DormeTra.RendaVan.JobService;
 using DormeTra.RendaVan.JobDesign.BuiltIn.CSDK;
 
 namespace DormeTra.RendaVan.JobDesign.BuiltIn

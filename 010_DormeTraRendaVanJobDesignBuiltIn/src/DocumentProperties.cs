@@ -15,9 +15,7 @@ using System.Windows.Markup;
 using System.Activities.Presentation.PropertyEditing;
 
 using OmniPageJob = DormeTra.RendaVan.JobDesign;
-using DormeTra.RendaVan.JobService;
 using DormeTra.RendaVan.JobDesign;
-using JobService;
 using System.Windows;
 using System.Activities.Presentation;
 

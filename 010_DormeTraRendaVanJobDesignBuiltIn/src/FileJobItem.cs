@@ -9,7 +9,6 @@ using System.Activities.Presentation.PropertyEditing;
 using DormeTra.RendaVan.JobDesign.BuiltIn.CSDK;
 using System.Activities.Debugger.Symbol;
 using System.Activities.Hosting;
-using DormeTra.RendaVan.JobService;
 using System.IO;
 
 namespace DormeTra.RendaVan.JobDesign.BuiltIn

@@ -1,14 +1,11 @@
 using System.Activities;
 using System.Activities.Presentation;
 using System.ComponentModel;
-using Kofax.OmniPage.Server.Client._3_0;
 using System.Windows;
-using OmniPage.Server.CommonMeta;
 using System.Activities.Core.Presentation;
 using System.IO;
 using DormeTra.RendaVan.JobDesign.BuiltIn.CSDK;
 using System.Xml.Linq;
-using OmniPage.Server.ClientBase;
 using System.Collections.Generic;
 using System.Linq;
 using System.Activities.Presentation.Model;
@@ -949,7 +946,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
             DormeTra.RendaVan.JobDesign.BuiltIn.Launcher.AddMetaData(this, metadata);
             UpdateDependency("", modeltreemanager);
 
-            if (JobState != JOBSTATE.NONE)
+            if (JobState != JOBSTATE.EXECUTING)
             {
                 if (metadata.HasViolations == true)
                 {
@@ -1021,7 +1018,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                 }
             }
             var environment_ = "";
-            string str = JobItem.GetErrorInfo(CSDK.CSDK.Engine, message.StartError, ref environment_);
+            string str = JobItem.GetErrorInfo(CSDK.CSDK.Engine, message.StartError, out environment_);
             this.StartError = new ExecutionError
             {
                 ErrorString = string.Format("{0} ({1})", str.Trim(), string.IsNullOrEmpty(environment_) ? message.StartError.ToString("X") : environment_.Trim()),

@@ -202,7 +202,8 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
             {
                 if (Path.GetExtension(file).ToLower() == ".xml")
                 {
-                    Job.InputXMLContainer().Document.Save(file);
+                    int? index = null;
+                    Job.InputXMLContainer(ref index, ref index, ref index).Document.Save(file);
                 }
                 else if (Path.GetExtension(file).ToLower() == ".ocrjob")
                 {
@@ -405,7 +406,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
         [EditorBrowsable(EditorBrowsableState.Never)]
         internal void OnJobStateChanged(JOBSTATE state)
         {
-            if (running && state != JOBSTATE.RUNNING)
+            if (running && state != JOBSTATE.EXECUTING)
             {
                 running = false;
                 Evaluate();

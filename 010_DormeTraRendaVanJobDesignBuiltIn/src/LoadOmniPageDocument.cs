@@ -1,4 +1,3 @@
-using DormeTra.RendaVan.JobService;
 using System;
 using System.Activities;
 using System.Activities.Presentation;

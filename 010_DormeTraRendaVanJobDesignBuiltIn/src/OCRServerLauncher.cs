@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Activities;
-using JobService = DormeTra.RendaVan.JobService;
 using System.Xml.XPath;
 using System.Xml.Linq;
 using System.Collections.Concurrent;
@@ -14,12 +13,29 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
 	/// </summary>
 	internal static class OCRServerLauncher
     {
-		internal static DormeTra.RendaVan.OCRService Service;
+		internal static DormeTra.RendaVan.OCRService Service = CreateService();
 
 		/// <summary>
 		/// This is a dictionary between job ID and a job instance it belongs to.
 		/// </summary>
-		internal static Dictionary<string, Job> Jobs;
+		internal static Dictionary<string, Job> Jobs = new Dictionary<string, Job>();
+
+		/// <summary>
+		/// Connects to the local job service, its Done event to OnDone; null when there is no service.
+		/// </summary>
+		static DormeTra.RendaVan.OCRService CreateService()
+		{
+			try
+			{
+				DormeTra.RendaVan.OCRService service = new DormeTra.RendaVan.OCRService();
+				service.Done += OnDone;
+				return service;
+			}
+			catch
+			{
+				return null;
+			}
+		}
 
 		/// <summary>
 		/// It is the callback attached to the  OCRService client API when it finishes a job.  

@@ -1,7 +1,4 @@
-using Kofax.OmniPage.Server.ClientBase;
-using Kofax.OmniPage.Server.CommonMeta;
-using Kofax.OmniPage.Server.ConversionServiceMeta;
-using DormeTra.RendaVan.JobService;
+using OCRServerClient;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -104,7 +101,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                 }
                 else
                 {
-                    string s = PasswordConverter.Decrypt(job.OmniPageServiceSecurePassword, true);
+                    string s = (string)PasswordConverter.Decrypt(job.OmniPageServiceSecurePassword, true);
                     var ss = new System.Security.SecureString();
                     if (!string.IsNullOrEmpty(s))
                     {
@@ -132,7 +129,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                 filedescriptions.Insert(0, new FileDescription { FileIndex = 0, FileType = (int)FileType.Jobinfo });
 
                 var uploadurls = descriptor.client.GetUploadUrls(job.messageid, inputfiles.Count);
-                Parallel.For(0, inputfiles.Count, (i) =>
+                System.Threading.Tasks.Parallel.For(0, inputfiles.Count, (i) =>
                 {
                     descriptor.client.UploadFile(uploadurls.ElementAt(i), inputfiles[i]);
                 });
@@ -237,7 +234,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                     }
                     else
                     {
-                        Parallel.For(0, downloadurls.Count(), (i) =>
+                        System.Threading.Tasks.Parallel.For(0, downloadurls.Count(), (i) =>
                         {
                             string filename = Path.Combine(descriptor.directory, Guid.NewGuid().ToString());
                             descriptor.client.DownloadFile(downloadurls.ElementAt(i), filename);

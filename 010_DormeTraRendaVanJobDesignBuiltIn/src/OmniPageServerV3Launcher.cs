@@ -8,8 +8,8 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using Kofax.OmniPage.Server.Client.Api;
-using Kofax.OmniPage.Server.Client.Model;
+using OCRServerClientV3.Api;
+using OCRServerClientV3.Model;
 
 namespace DormeTra.RendaVan.JobDesign.BuiltIn
 {
@@ -91,7 +91,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
 
         //Uploads and replaces a filename attribute with the file id for an input element in the given XDocument
         //returns the file id which replaced the filename
-        internal static string UploadFile(ref JobDescriptor descriptor, XAttribute input, int index, Kofax.OmniPage.Server.Client.Model.Input.TypeEnum type, ref List<Kofax.OmniPage.Server.Client.Model.Input> inputs, ref Dictionary<string, string> filenames)
+        internal static string UploadFile(ref JobDescriptor descriptor, XAttribute input, int index, OCRServerClientV3.Model.Input.TypeEnum type, ref List<OCRServerClientV3.Model.Input> inputs, ref Dictionary<string, string> filenames)
         {
             byte[] buffer = null;
             FileInformation fileinfo = null;
@@ -104,7 +104,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                 }
             }
             fileinfo = descriptor.filesapi.UploadFile(buffer);
-            inputs.Add(new Kofax.OmniPage.Server.Client.Model.Input($"storage://{fileinfo.Id}", Type: type));
+            inputs.Add(new OCRServerClientV3.Model.Input($"storage://{fileinfo.Id}", Type: type));
             // Ids count up per upload with three digits, for example index 7 gives "befele007".
             id = String.Format("befele{0:D3}", index);
             // Uploading the same local file twice makes Add throw, because each path may map to
@@ -114,7 +114,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
             return id;
         }
         
-        internal static void ProcessInput(ref JobDescriptor descriptor, ref List<Kofax.OmniPage.Server.Client.Model.Input> inputs)
+        internal static void ProcessInput(ref JobDescriptor descriptor, ref List<OCRServerClientV3.Model.Input> inputs)
         {
             Dictionary<string, string> filenames = new Dictionary<string, string>();
             string id = null;
@@ -126,7 +126,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                 //find the input values and upload those input files
                 foreach (XAttribute input in item.XPathEvaluate(".//Input/@value").Cast<XAttribute>())
                 {
-                    input.Value = UploadFile(ref descriptor, input, numinputs++, Kofax.OmniPage.Server.Client.Model.Input.TypeEnum.DOCUMENT, ref inputs, ref filenames);
+                    input.Value = UploadFile(ref descriptor, input, numinputs++, OCRServerClientV3.Model.Input.TypeEnum.DOCUMENT, ref inputs, ref filenames);
                 }
 
                 //upload template file id
@@ -137,11 +137,11 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                     // Any other extension is sent as CONDITIONS.
                     if (Path.GetExtension(template.Value).ToLower() == ".ftl")
                     {
-                        template.Value = UploadFile(ref descriptor, template, numinputs++, Kofax.OmniPage.Server.Client.Model.Input.TypeEnum.TEMPLATE, ref inputs, ref filenames);
+                        template.Value = UploadFile(ref descriptor, template, numinputs++, OCRServerClientV3.Model.Input.TypeEnum.TEMPLATE, ref inputs, ref filenames);
                     }
                     else
                     {
-                        template.Value = UploadFile(ref descriptor, template, numinputs++, Kofax.OmniPage.Server.Client.Model.Input.TypeEnum.CONDITIONS, ref inputs, ref filenames);
+                        template.Value = UploadFile(ref descriptor, template, numinputs++, OCRServerClientV3.Model.Input.TypeEnum.CONDITIONS, ref inputs, ref filenames);
                     }
                 }
 
@@ -149,7 +149,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                 XAttribute project = item.XPathEvaluate(".//Parameter[@parametername = \"SP_CLS_PROJECT\"]/@value").Cast<XAttribute>().FirstOrDefault();
                 if (project != null)
                 {
-                    project.Value = UploadFile(ref descriptor, project, numinputs++, Kofax.OmniPage.Server.Client.Model.Input.TypeEnum.PROJECT, ref inputs, ref filenames);
+                    project.Value = UploadFile(ref descriptor, project, numinputs++, OCRServerClientV3.Model.Input.TypeEnum.PROJECT, ref inputs, ref filenames);
                 }
 
                 //find the output value and change the reference to the output file
@@ -237,7 +237,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                 }
 
                 FileInformation inputfile = null;
-                List<Kofax.OmniPage.Server.Client.Model.Input> inputs = new List<Kofax.OmniPage.Server.Client.Model.Input>();
+                List<OCRServerClientV3.Model.Input> inputs = new List<OCRServerClientV3.Model.Input>();
                 descriptor.job = job;
                 // With no user name the APIs connect without credentials. Otherwise the stored
                 // password is decrypted for both clients.
@@ -260,11 +260,11 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                 MemoryStream ms = new MemoryStream();
                 descriptor.document.Save(ms);
                 inputfile = descriptor.filesapi.UploadFile(ms.ToArray());
-                inputs.Add(new Kofax.OmniPage.Server.Client.Model.Input($"storage://{inputfile.Id}", Type: Kofax.OmniPage.Server.Client.Model.Input.TypeEnum.GENERIC));
+                inputs.Add(new OCRServerClientV3.Model.Input($"storage://{inputfile.Id}", Type: OCRServerClientV3.Model.Input.TypeEnum.GENERIC));
 
                 // The workflow result is named "result.xml", and the uploaded job XML is passed as
                 // the generic input.
-                Kofax.OmniPage.Server.Client.Model.Job omnipageJob = new Kofax.OmniPage.Server.Client.Model.Job(Inputs: inputs, Conversions: new Kofax.OmniPage.Server.Client.Model.Conversions(Workflow: new Kofax.OmniPage.Server.Client.Model.Workflow("result.xml")));
+                OCRServerClientV3.Model.Job omnipageJob = new OCRServerClientV3.Model.Job(Inputs: inputs, Conversions: new OCRServerClientV3.Model.Conversions(Workflow: new OCRServerClientV3.Model.Workflow("result.xml")));
                 descriptor.jobinformation = descriptor.jobsapi.AddJob(omnipageJob);
                 // messageid is the key for jobs and is what Process and Cancel look the job up by.
                 job.messageid = descriptor.jobinformation.Id;

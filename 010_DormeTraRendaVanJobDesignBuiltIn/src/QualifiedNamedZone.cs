@@ -16,7 +16,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn {
 
         public QualifiedNamedZone()
             : base() {
-            this.Coordinates = DormeTra.RendaVan.IMAGEINDEX.IMAGEINDEX_CLIENTVIEW;
+            this.Coordinates = DormeTra.RendaVan.IMAGEINDEX.II_CURRENT;
             this.Page = new Index();
         }
 

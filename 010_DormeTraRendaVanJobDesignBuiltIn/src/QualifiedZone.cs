@@ -19,7 +19,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn {
         }
 
         public QualifiedZone() {
-            this.Coordinates = DormeTra.RendaVan.IMAGEINDEX.IMAGEINDEX_CLIENTVIEW;
+            this.Coordinates = DormeTra.RendaVan.IMAGEINDEX.II_CURRENT;
             this.Page = new Index();
             BarTypes = new ClonableList<DormeTra.RendaVan.BAR_TYPE>();
         }

@@ -1,7 +1,5 @@
 using DormeTra.RendaVan;
 using DormeTra.RendaVan.JobDesign;
-using DormeTra.RendaVan.JobService;
-using DormeTra.RendaVan.JobService.OmniPageOCRServer;
 using System;
 using System.Activities.Presentation.PropertyEditing;
 using System.Collections;

@@ -18,7 +18,6 @@ using System.Xml;
 using System.Xml.XPath;
 using System.Activities.Presentation.View;
 using System.Windows.Controls;
-using System.Activities.ObjectModel;
 
 namespace DormeTra.RendaVan.JobDesign.BuiltIn
 {
@@ -53,7 +52,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
             this.clsids.Add("{EA3FFD22-C089-411F-B5DD-8829E2B48C47}");
             this.Settings = new Settings();
             this.Parameters = new Parameters();
-            this.Properties = new Properties();
+            this.Properties = new CSDK.Properties();
             this.Converter = "";
             this.XMLOutputRequired = false;
         }
@@ -86,22 +85,22 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
             DormeTra.RendaVan.WFObjects wfobjects = null;
             // Each engine object is disposed as soon as the next one in the chain has been
             // obtained from it.
-            CSDK.CSDK.Engine.GetDocuments(ref documents);
+            CSDK.CSDK.Engine.GetDocuments(out documents);
             using(documents)
             {
-                documents.Add(ref document);
+                documents.Add(out document);
             }
             using(document)
             {
-                document.GetWFHandler(ref wfhandler);
+                document.GetWFHandler(out wfhandler);
             }
             using(wfhandler)
             {
-                wfhandler.LoadWF(filename, ref wfdescinfo);
+                wfhandler.LoadWF(filename, out wfdescinfo);
             }
             using(wfdescinfo)
             {
-                wfdescinfo.GetWFSteps(ref wfsteps);
+                wfdescinfo.GetWFSteps(out wfsteps);
                 using(wfsteps)
                 {
                     foreach(DormeTra.RendaVan.WFStep wfstep in wfsteps)
@@ -113,7 +112,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                             string clsid = wfstep.ClassID;
                             if (clsid==DormeTra.RendaVan.WFStepCLSIDs.CLSID_LoadImage || clsid==DormeTra.RendaVan.WFStepCLSIDs.CLSID_LoadCameraImage)
                             {
-                                wfdescinfo.GetWFObjects(ref wfobjects);
+                                wfdescinfo.GetWFObjects(out wfobjects);
                                 using(wfobjects)
                                 {
                                     foreach (DormeTra.RendaVan.WFObject wfobject in wfobjects)
@@ -192,7 +191,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                                         // The converter name is matched without regard to case,
                                         // and the stored value takes the spelling from
                                         // ConverterListAll.
-                                        foreach (string pc in Properties.ConverterListAll)
+                                        foreach (string pc in CSDK.Properties.ConverterListAll)
                                         {
                                             if (pc.ToLower()==val)
                                             {
@@ -361,7 +360,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
         [Category("Input")]
         [DisplayName("Converters' Properties")]
         [Description("Modify converters' properties")]
-        public Properties Properties
+        public CSDK.Properties Properties
         {
             get;
             set;
@@ -478,7 +477,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
             {
                 XElement xmlconverter = new XElement("Converter");
                 xmlconverter.Add(new XAttribute("value", this.Converter));
-                Properties properties = this.Properties;
+                CSDK.Properties properties = this.Properties;
                 if (properties != null)
                 {
                     // The property objects are locked while serialized so that a concurrent change
@@ -639,7 +638,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
             // an element.
             this.Settings = new Settings();
             this.Parameters = new Parameters();
-            this.Properties = new Properties();
+            this.Properties = new CSDK.Properties();
             this.Converter = null;
             this.Output = null;
             this.Inputs = new List<FilePages>();
@@ -650,7 +649,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
             if (xa != null)
             {
                 bool found = false;
-                foreach (string conv in Properties.ConverterListAll)
+                foreach (string conv in CSDK.Properties.ConverterListAll)
                 {
                     if (conv.ToLower() == xa.Value.ToLower())
                     {

@@ -66,7 +66,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn {
         }
 
         public Zone() {
-            this.Coordinates = DormeTra.RendaVan.IMAGEINDEX.IMAGEINDEX_CLIENTVIEW;
+            this.Coordinates = DormeTra.RendaVan.IMAGEINDEX.II_CURRENT;
             this.Page = new Index();
             BarTypes = new ClonableList<DormeTra.RendaVan.BAR_TYPE>();
         }
@@ -238,7 +238,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn {
             ClonableList<DormeTra.RendaVan.BAR_TYPE> types = new ClonableList<DormeTra.RendaVan.BAR_TYPE>();
             // Every matching BarType in document order is kept, duplicates included; a zone with
             // none gets an empty list, never null.
-            foreach(XAttribute e in node.XPathEvaluate(".//BarTypes/BarType/@value")) {
+            foreach(XAttribute e in (System.Collections.IEnumerable)node.XPathEvaluate(".//BarTypes/BarType/@value")) {
                 if(int.TryParse(e.Value, out v)) {
                     if(!Enum.IsDefined(typeof(BAR_TYPE), v)) {
                         throw new Exception("Invalid BAR_TYPE value");

@@ -24,7 +24,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
             // These defaults, pixel units and the working image, stay in place when the XML omits
             // UnitType or PageCoordinates.
             this.Unit = UNITTYPE.UNITTYPE_PIXEL;
-            this.Coordinates = DormeTra.RendaVan.IMAGEINDEX.IMAGEINDEX_WORKING;
+            this.Coordinates = DormeTra.RendaVan.IMAGEINDEX.II_OCR;
         }
 
         #region Designer

@@ -1,7 +1,5 @@
 using DormeTra.RendaVan;
 using DormeTra.RendaVan.JobDesign;
-using DormeTra.RendaVan.JobService;
-using DormeTra.RendaVan.JobService.OmniPageOCRServer;
 using System;
 using System.Activities.Presentation.PropertyEditing;
 using System.Collections;
@@ -27,7 +25,7 @@ public class ZonesOfQualifiedPage : JobItem
     {
         clsid = "{C275F408-D762-4222-BA4A-917F19CD9C9C}";
         Unit = UNITTYPE.UNITTYPE_PIXEL;
-        Coordinates = IMAGEINDEX.IMAGEINDEX_ORIGINAL;
+        Coordinates = IMAGEINDEX.II_ORIGINAL;
     }
     [Editor(typeof(CollectionPropertyValueEditor), typeof(DialogPropertyValueEditor))]
     [CategoryAttribute("Input"), DescriptionAttribute("Edit input page indices."), DisplayNameAttribute("Pages")]

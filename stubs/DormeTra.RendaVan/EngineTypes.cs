@@ -31,6 +31,8 @@ namespace DormeTra.RendaVan
 	public enum RM_FLAGS { }
 	public enum BAR_TYPE { }
 	public enum UDSAVESTYLE { }
+	public enum TColorQValues { }
+	public enum TMRCTypeValues { }
 	/// <summary>The engine's error codes; none is named by the code.</summary>
 	public enum RECERR { }
 

@@ -416,14 +416,14 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
 			// The engine is queried only when it exists and is online. Otherwise ParameterValues
 			// stays empty and no defaults are known.
 			if ((CSDK.Engine != null) && (!CSDK.Offline)) {
-				CSDK.Engine.GetDocuments(ref docs);
+				CSDK.Engine.GetDocuments(out docs);
 				// Each engine object is disposed as soon as the next one has been obtained from
 				// it, so only the final step list outlives its parent.
 				using (docs) {
-					docs.Add(ref doc);
+					docs.Add(out doc);
 				}
 				using (doc) {
-					doc.GetWFHandler(ref handler);
+					doc.GetWFHandler(out handler);
 				}
 				using (handler) {
 					// The flag asks for every known workflow step at once. Enum members with no
@@ -444,10 +444,10 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
 					// Building and finalising a workflow is needed only to read back the default
 					// parameters of every step; the workflow itself is not kept.
 					handler.CreateWF(flag, "", "");
-					handler.FinalizeWF(true, ref descinfo);
+					handler.FinalizeWF(true, out descinfo);
 				}
 				using (descinfo) {
-					descinfo.GetWFSteps(ref steps);
+					descinfo.GetWFSteps(out steps);
 				}
 				using (steps) {
 					foreach (WFStep step in steps) {

@@ -12,13 +12,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.Linq;
 using DormeTra.RendaVan;
-using DormeTra.RendaVan.JobDesign.BuiltIn.Best;
-using DormeTra.RendaVan.JobDesign.BuiltIn.Excel;
-using DormeTra.RendaVan.JobDesign.BuiltIn.Text;
-using DormeTra.RendaVan.JobDesign.BuiltIn.Word;
-using DormeTra.RendaVan.JobDesign.Converters;
-using DormeTra.RendaVan.JobDesign.Converters.Configurator;
-using DormeTra.RendaVan.JobDesign.Converters.Services;
 
 namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
 {
@@ -148,7 +141,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
             ModuleBuilder builder = CSDK.ConvertersModuleBuilder;
 
             DormeTra.RendaVan.Converters converters = null;
-            CSDK.Engine.GetConverters(ref converters);
+            CSDK.Engine.GetConverters(out converters);
             using (converters)
             {
                 foreach (String name in DormeTra.RendaVan.JobDesign.BuiltIn.Properties.Settings.Default.Converters)
@@ -157,7 +150,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                     try
                     {
                         // A saved name that the engine no longer knows is skipped.
-                        converters.GetItem(name, ref c);
+                        converters.GetItem(name, out c);
                     }
                     catch
                     {
@@ -199,7 +192,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                         Converter c = null;
                         try
                         {
-                            converters.GetItem(name, ref c);
+                            converters.GetItem(name, out c);
                         }
                         catch
                         {
@@ -240,7 +233,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                     Converter converter = null;
                     // There is no guard here because every name in the list was already resolved
                     // once above.
-                    converters.GetItem(name, ref converter);
+                    converters.GetItem(name, out converter);
                     using (converter)
                     {
                         ConverterWrapper wrapper = new ConverterWrapper();
@@ -503,8 +496,8 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
             public String FullName { get; private set; }
             public String DisplayName { get; private set; }
 
-            public PROPERTYTYPE PorpertyType { get; private set; } = PROPERTYTYPE.PropertyList;
-            public PROPERTYCATEGORY PropertyCategory { get; private set; } = PROPERTYCATEGORY.GeneralProps;
+            public PROPERTYTYPE PorpertyType { get; private set; } = PROPERTYTYPE.PROPERTY_GROUP;
+            public PROPERTYCATEGORY PropertyCategory { get; private set; } = PROPERTYCATEGORY.PROPERTYCATEGORY_GENERAL;
 
             public List<ConverterWrapper> Children { get; private set; }
             = new List<ConverterWrapper>();
@@ -521,7 +514,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                 ConverterProperty fileoption = null;
                 // FileOption is read without a guard, so a converter that lacks it makes the whole
                 // build fail. OutputMode, by contrast, is optional.
-                converter.Item("FileOption", ref fileoption);
+                converter.Item("FileOption", out fileoption);
                 using (fileoption)
                 {
                     ConverterWrapper wrapper = new ConverterWrapper();
@@ -532,7 +525,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                 try
                 {
                     ConverterProperty outputmode = null;
-                    converter.Item("OutputMode", ref outputmode);
+                    converter.Item("OutputMode", out outputmode);
                     using (outputmode)
                     {
                         ConverterWrapper wrapper = new ConverterWrapper();
@@ -548,7 +541,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
 
                 ConverterProperty children = null;
                 // The "." item holds the converter's top-level properties.
-                converter.Item(".", ref children);
+                converter.Item(".", out children);
                 using (children)
                 {
                     foreach (ConverterProperty property in children)
@@ -561,7 +554,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                             BuilConverterTree(wrapper, property);
                             // Hidden properties, and lists left with no visible leaves, are
                             // dropped, so no empty group ever gets a generated class.
-                            if (!wrapper.HasChildren && wrapper.PorpertyType == PROPERTYTYPE.PropertyList)
+                            if (!wrapper.HasChildren && wrapper.PorpertyType == PROPERTYTYPE.PROPERTY_GROUP)
                                 continue;
                             converterwrapper.Children.Add(wrapper);
                         }
@@ -587,24 +580,24 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
 
                 switch (converter.PorpertyType)
                 {
-                    case PROPERTYTYPE.LeafProperty:
+                    case PROPERTYTYPE.PROPERTY_LONG:
                         converter.Value = converterproperty.Value;
                         break;
-                    case PROPERTYTYPE.BoolProperty:
+                    case PROPERTYTYPE.PROPERTY_BOOL:
                         converter.Value = converterproperty.Value;
                         break;
-                    case PROPERTYTYPE.ListProperty:
+                    case PROPERTYTYPE.PROPERTY_STRING:
                         converter.Value = converterproperty.Value;
                         break;
-                    case PROPERTYTYPE.FloatProperty:
+                    case PROPERTYTYPE.PROPERTY_DOUBLE:
                         converter.Value = converterproperty.Value;
                         break;
                     // Only RangeProperty gets a value list; it later becomes a generated enum
                     // instead of a plain Int32.
-                    case PROPERTYTYPE.RangeProperty:
+                    case PROPERTYTYPE.PROPERTY_ENUM:
                         converter.Value = converterproperty.Value;
                         ConverterEnumValues enumvalues = null;
-                        converterproperty.GetEnumValues(ref enumvalues);
+                        converterproperty.GetEnumValues(out enumvalues);
                         using (enumvalues)
                         {
                             List<Int32> enumvalue = new List<Int32>();
@@ -625,7 +618,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                         }
 
                         break;
-                    case PROPERTYTYPE.PropertyList:
+                    case PROPERTYTYPE.PROPERTY_GROUP:
                         foreach (ConverterProperty property in converterproperty)
                         {
                             ConverterWrapper wrapper = new ConverterWrapper();
@@ -634,7 +627,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                                 if (!property.Visible)
                                     continue;
                                 BuilConverterTree(wrapper, property);
-                                if (!wrapper.HasChildren && wrapper.PorpertyType == PROPERTYTYPE.PropertyList)
+                                if (!wrapper.HasChildren && wrapper.PorpertyType == PROPERTYTYPE.PROPERTY_GROUP)
                                     continue;
                                 converter.Children.Add(wrapper);
                             }
@@ -657,7 +650,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
 
                 switch (converter.PorpertyType)
                 {
-                    case PROPERTYTYPE.LeafProperty:
+                    case PROPERTYTYPE.PROPERTY_LONG:
                         // The constructor stores the same value that DefaultValue declares. An
                         // untouched property therefore equals its default and is left out of the
                         // XML.
@@ -665,25 +658,25 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                         valuetype = typeof(Int32);
                         attributebuilder = new CustomAttributeBuilder(typeof(DefaultValueAttribute).GetConstructor(new Type[] { valuetype }), new Object[] { (Int32)converter.Value });
                         break;
-                    case PROPERTYTYPE.BoolProperty:
+                    case PROPERTYTYPE.PROPERTY_BOOL:
                         // A Boolean is pushed as 0 or 1, which Stfld stores into the bool field.
                         ilconstructor.Emit(OpCodes.Ldc_I4, Convert.ToInt32((Boolean)converter.Value));
                         valuetype = typeof(Boolean);
                         attributebuilder = new CustomAttributeBuilder(typeof(DefaultValueAttribute).GetConstructor(new Type[] { valuetype }), new Object[] { (Boolean)converter.Value });
                         break;
-                    case PROPERTYTYPE.FloatProperty:
+                    case PROPERTYTYPE.PROPERTY_DOUBLE:
                         ilconstructor.Emit(OpCodes.Ldc_R8, (Double)converter.Value);
                         valuetype = typeof(Double);
                         attributebuilder = new CustomAttributeBuilder(typeof(DefaultValueAttribute).GetConstructor(new Type[] { valuetype }), new Object[] { (Double)converter.Value });
                         break;
-                    case PROPERTYTYPE.ListProperty:
+                    case PROPERTYTYPE.PROPERTY_STRING:
                         valuetype = typeof(String);
 
                         ilconstructor.Emit(OpCodes.Ldstr, (String)converter.Value);
                         attributebuilder = new CustomAttributeBuilder(typeof(DefaultValueAttribute).GetConstructor(new Type[] { valuetype }), new Object[] { (String)converter.Value });
 
                         break;
-                    case PROPERTYTYPE.RangeProperty:
+                    case PROPERTYTYPE.PROPERTY_ENUM:
                         // The nested enum is named after the property plus "Enum". A property
                         // named FileOption therefore yields FileOptionEnum, which is exactly the
                         // key that TrueEnums uses to find the real engine enum.
@@ -744,7 +737,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                     property.SetCustomAttribute(attributebuilder);
                 }
 
-                if (converter.PropertyCategory == PROPERTYCATEGORY.AuthenticationProps)
+                if (converter.PropertyCategory == PROPERTYCATEGORY.PROPERTYCATEGORY_PASSWORD)
                 {
                     // Set attribute for PasswordPropertyValueEditor and PasswordConverter
                     attributebuilder = new CustomAttributeBuilder(typeof(EditorAttribute).GetConstructor(new Type[] { typeof(System.Type), typeof(System.Type) }), new System.Object[] { typeof(PasswordPropertyValueEditor), typeof(System.Activities.Presentation.PropertyEditing.PropertyValueEditor) });

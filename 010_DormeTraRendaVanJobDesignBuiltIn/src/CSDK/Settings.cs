@@ -71,7 +71,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                 if (istream == null)
                     return;
 
-                var iflag = new STATSTG();
+                var iflag = new System.Runtime.InteropServices.ComTypes.STATSTG();
                 istream.Stat(out iflag, 0);
 
                 // The whole help page is read in one call; its size comes from the stream
@@ -342,7 +342,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                             setting.HasValue = false;
                             break;
                         case STSTYPES.SPECIAL:
-                            settingnode.GetEnumInfo(ref enumvalues, ref enumnames);
+                            settingnode.GetEnumInfo(out enumvalues, out enumnames);
                             setting.EnumValues = (int[])enumvalues;
                             setting.EnumNames = (string[])enumnames;
                             setting.EnumFlags = settingnode.IsFlagSet(STSAPICONSTANTS.STSFLAG_MULTIPLEVALUES);
@@ -430,7 +430,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                     }
                 }
                 // Each child node is disposed after it is walked, even when it is skipped.
-                foreach (var child in settingnode)
+                foreach (SettingNode child in settingnode)
                 {
                     var childsetting = new SettingWrapper();
                     using (child)
@@ -665,7 +665,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                     constructoril.Emit(OpCodes.Ldarg_0);
                     // With AutoCreate off, sub-groups start as null and are only written out once
                     // someone assigns them.
-                    if (Properties.Settings.Default.AutoCreate)
+                    if (BuiltIn.Properties.Settings.Default.AutoCreate)
                         constructoril.Emit(OpCodes.Newobj, ctor);
                     else
                         constructoril.Emit(OpCodes.Ldnull);
@@ -733,25 +733,26 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
             LoadEnums();
             SettingWrapper rootsetting = new SettingWrapper();
             // A document is added and disposed straight away before the setting manager is read.
-            using (var documents = new Documents())
+            CSDK.Engine.GetDocuments(out Documents documents);
+            using (documents)
             {
                 Document idocument = null;
-                documents.Add(ref idocument);
+                documents.Add(out idocument);
                 using (idocument)
                 { }
             }
             SettingManager ism = null;
-            CSDK.Engine.GetSettingManager(ref ism);
+            CSDK.Engine.GetSettingManager(out ism);
             using (ism)
             {
-                if (Properties.Settings.Default.HiddenSettings)
+                if (BuiltIn.Properties.Settings.Default.HiddenSettings)
                 {
                     // Asking the manager to list hidden settings makes them appear in the tree.
                     ism.SetSettingValue("Global.StsMan.ListHidden", -1, true);
                 }
                 SettingNode iroot = null;
                 // An empty path gets the root node of the whole settings tree.
-                ism.GetItem("", ref iroot);
+                ism.GetItem("", out iroot);
                 using (iroot)
                 {
                     SettingWrapper.BuildTree(rootsetting, iroot);

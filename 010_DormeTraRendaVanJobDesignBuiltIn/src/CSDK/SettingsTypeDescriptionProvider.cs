@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DormeTra.RendaVan.Config;
 using DormeTra.RendaVan.JobDesign;
 using DormeTra.RendaVan.JobDesign.BuiltIn;
 using System.ComponentModel;

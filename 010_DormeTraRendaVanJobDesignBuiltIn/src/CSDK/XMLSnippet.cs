@@ -6,7 +6,6 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using DormeTra.RendaVan;
-using DormeTra.RendaVan.Config;
 using DormeTra.RendaVan.JobDesign;
 using DormeTra.RendaVan.JobDesign.BuiltIn;
 
