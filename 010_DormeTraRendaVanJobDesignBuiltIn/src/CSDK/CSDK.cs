@@ -13,8 +13,8 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
 	/// the assembly "CSDKConverters" (the converters' properties). They are built once, when
 	/// CreateRuntime asks for it or they are missing, in a domain of their own (the static
 	/// constructors of Settings, Properties and Parameters that build them must not be the ones
-	/// that read them), saved beside the user's settings and loaded from there; then the engine is
-	/// not asked again (Offline).
+	/// that read them), saved beside the user's settings and loaded from there. An engine that
+	/// cannot be initialised (no licence) is Offline: its workflows are not asked for parameters.
 	/// </summary>
 	internal static class CSDK
 	{
@@ -41,10 +41,13 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
 			try
 			{
 				Engine = new Engine();
+				Engine.Init();
 			}
 			catch
 			{
-				// No engine: the runtime can only be loaded, errors are described without it.
+				// No engine (the runtime can then only be loaded, errors are described without
+				// it), or one without a licence: its workflows are not asked for their parameters.
+				Offline = true;
 			}
 			if (building)
 				return;
@@ -68,7 +71,6 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
 			{
 				CSDKAssembly = Assembly.LoadFrom(workflow);
 				ConvertersAssembly = Assembly.LoadFrom(converters);
-				Offline = true;
 			}
 		}
 
