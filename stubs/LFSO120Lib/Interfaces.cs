@@ -4,7 +4,6 @@
 using System;
 using System.Collections;
 using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 
 namespace LFSO120Lib
 {
@@ -75,7 +74,6 @@ namespace LFSO120Lib
         object LookupDomainAccount(string sid);
     }
 
-    [CoClass(typeof(LFDatabaseClass))]
     public interface LFDatabase : ILFDatabase
     {
     }
@@ -83,15 +81,12 @@ namespace LFSO120Lib
     public interface ILFFolder
     {
         int ID { get; }
-        string Name { get; }
         string FullPath { get; }
         void Create(string name, LFFolder parent, bool inheritTemplate);
-        void LockObject(Lock_Type lockType);
         void UnlockObject();
         LFEntryListing GetEntryListing(LFEntryListingParams listingParams, int preloadRows);
     }
 
-    [CoClass(typeof(LFFolderClass))]
     public interface LFFolder : ILFFolder
     {
     }
@@ -124,7 +119,6 @@ namespace LFSO120Lib
         string Comment { get; set; }
         void Create(string name, LFFolder parent, LFVolume volume, bool autoRename);
         void LockObject(Lock_Type lockType);
-        void UnlockObject();
         ILFFieldData FieldData { get; }
         ILFTagData TagData { get; }
         ILFDocumentPages Pages { get; }
@@ -144,7 +138,6 @@ namespace LFSO120Lib
         LFTemplate Template { get; set; }
         Field_Type get_FieldType(string fieldName);
         string get_FieldAsString(string fieldName);
-        object get_Field(string fieldName);
         void set_Field(string fieldName, object value);
         IEnumerable BadFieldValues { get; }
         void Update();
@@ -162,7 +155,6 @@ namespace LFSO120Lib
         string Name { get; }
     }
 
-    [CoClass(typeof(LFVolumeClass))]
     public interface LFVolume : ILFVolume
     {
     }
@@ -173,16 +165,12 @@ namespace LFSO120Lib
         string Name { get; }
     }
 
-    [CoClass(typeof(LFTemplateClass))]
     public interface LFTemplate : ILFTemplate
     {
     }
 
     public interface ILFTemplateField
     {
-        int ID { get; }
-        string Name { get; }
-        Field_Type FieldType { get; }
         ILFEffectiveRights EffectiveRights { get; }
     }
 
@@ -197,7 +185,6 @@ namespace LFSO120Lib
         string Name { get; }
     }
 
-    [CoClass(typeof(LFTagClass))]
     public interface LFTag : ILFTag
     {
     }
@@ -208,7 +195,6 @@ namespace LFSO120Lib
         ILFTag get_Item(int index);
         void AddTag(LFTag tag, string notes);
         void RemoveTag(LFTag tag);
-        string get_Notes(LFTag tag);
         void set_Notes(LFTag tag, string notes);
         void Update();
     }
@@ -222,7 +208,6 @@ namespace LFSO120Lib
 
     public interface ILFPage
     {
-        int PageNumber { get; }
         object Image { get; }
         object Text { get; }
         ILFWordLocations WordLocations { get; }
@@ -286,8 +271,6 @@ namespace LFSO120Lib
 
     public interface ILFSecurableTrustee
     {
-        string Name { get; }
-        string SID { get; }
         bool get_HasAttribute(string name);
         string get_Attribute(string name);
         void set_Attribute(string name, string value);
