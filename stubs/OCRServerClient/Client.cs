@@ -1,5 +1,5 @@
-// Stand-in for the client library of the remote OCR server (v2) that the v2 launcher (010
-// OmniPageServerLauncher) submits jobs to; the server is not available here. A plain HTTP client
+// Stand-in for the client library of the remote OCR server (v2) that 010's v2 launcher submits
+// jobs to; the server is not available here. A plain HTTP client
 // of the calls the launcher makes, against the end point the job names (its setting OPSEndPoint):
 // a job is created, its files uploaded to the URLs the server gives, described and started; its
 // state is polled, its result files are downloaded. Descriptions travel as XML.

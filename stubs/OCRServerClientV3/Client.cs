@@ -1,5 +1,5 @@
-// Stand-in for the REST client library of the remote OCR server (v3) that the v3 launcher (010
-// OmniPageServerV3Launcher) submits jobs to; the server is not available here. A plain HTTP client
+// Stand-in for the REST client library of the remote OCR server (v3) that 010's v3 launcher
+// submits jobs to; the server is not available here. A plain HTTP client
 // of the calls the launcher makes, against the end point the job names (its setting
 // OPSV3EndPoint): files are stored and fetched under /files, jobs added, read and deleted under
 // /jobs. Jobs and job information travel as XML.

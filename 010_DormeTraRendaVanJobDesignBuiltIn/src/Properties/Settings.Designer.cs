@@ -233,7 +233,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.Properties {
         }
         
         /// <summary>
-        /// The converters offered for export (none known by default: those the engine lists).
+        /// The converters offered for export, by name (the default lists none).
         /// </summary>
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
