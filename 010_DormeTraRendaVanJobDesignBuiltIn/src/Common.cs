@@ -150,10 +150,10 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
 		/// <summary>
 		/// The page image coordinates field determines if the rectangle coordinates and page index are
 		/// zertained to the image that is scanned or to the bitonal image of the page. If not explicitly
-		/// specified, this field is preset to IMAGEINDEX_BITONAL.
+		/// specified, this field is preset to II_BW.
 		/// This is for example important before preprocessing - whereas there is a main and a bitonal
 		/// image before preprocessing, the bitonal image will be removed after preprocessing.
-		/// In this case, the page image coordinates field value has to be set to IMAGEINDEX_MAIN.
+		/// In this case, the page image coordinates field value has to be set to II_CURRENT.
 		/// </summary>
 		public IMAGEINDEX Coordinates { get; set; }
 
@@ -422,7 +422,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
 		/// <summary>
 		/// The page image coordinates field determines if the zone comes from the image that is scanned or
 		/// from the bitonal image of the page. If not explicitly specified, this field is preset to
-		/// IMAGEINDEX_BITONAL. This is for example important before preprocessing - whereas there is a main
+		/// II_BW. This is for example important before preprocessing - whereas there is a main
 		/// and a bitonal image before preprocessing, the bitonal image will be removed after preprocessing.
 		/// </summary>
 		public IMAGEINDEX Coordinates { get; set; }
@@ -639,7 +639,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
 		/// <summary>
 		/// The page image coordinates field determines if the zone comes from the image that is scanned or
 		/// from the bitonal image of the page. If not explicitly specified, this field is preset to
-		/// IMAGEINDEX_BITONAL. This is for example important before preprocessing - whereas there is a main
+		/// II_BW. This is for example important before preprocessing - whereas there is a main
 		/// and a bitonal image before preprocessing, the bitonal image will be removed after preprocessing.
 		/// </summary>
 		public IMAGEINDEX Coordinates { get; set; }
