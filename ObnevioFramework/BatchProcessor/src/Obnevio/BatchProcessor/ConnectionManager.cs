@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.BatchProcessor.ComponentModel.LFSO92;
+using Obnevio.Project;
 
 namespace Obnevio.BatchProcessor
 {
@@ -17,7 +18,7 @@ namespace Obnevio.BatchProcessor
         /// <summary>
         /// Connects with the given values and registers the connection as the program's. Returns
         /// the factory, now bound to the connection, or null when no connection could be made (the
-        /// error is reported through BaseProject's error channel by the caller's handlers).
+        /// error is then reported through BaseProject's error channel).
         /// </summary>
         public static IConnectionFactory CreateConnection(IConnectionFactory factory, string server, string repository, string user,
             SecureString password, bool useSSL, bool useCloud, string customerId, bool useLfds, bool leaveOpen)
@@ -87,7 +88,16 @@ namespace Obnevio.BatchProcessor
         {
             info.AppName = factory.ApplicationName;
             info.SetInstanceId(Guid.Empty);
-            Lfso92Connection connection = new Lfso92Connection(info);
+            Lfso92Connection connection;
+            try
+            {
+                connection = new Lfso92Connection(info);
+            }
+            catch (Exception ex)
+            {
+                BaseProject.ShowErrorMessage(ex);
+                return null;
+            }
             // The serialized form of the open connection lets other threads and processes clone it.
             info.SerializedConnection = connection.SerializedConnectionString;
             info.Repository = connection.DatabaseName;
