@@ -158,7 +158,8 @@ namespace Obnevio.BatchProcessor
             Make("Navigate.NextError", NavigateCommand, NavigateItemClicked, NavigateItemUpdate, 4);
             Make("Navigate.FirstPage", NavigateCommand, NavigateItemClicked, NavigateItemUpdate, 5, Keys.Control | Keys.Home);
             Make("Navigate.PreviousPage", NavigateCommand, NavigateItemClicked, NavigateItemUpdate, 6, Keys.PageUp);
-            Make("Navigate.NextPage", NavigateCommand, NavigateItemClicked, NavigateItemUpdate, 7, Keys.PageDown);
+            // The program names this command Nagivate.NextPage (its SR constants and menus).
+            Make("Nagivate.NextPage", NavigateCommand, NavigateItemClicked, NavigateItemUpdate, 7, Keys.PageDown);
             Make("Navigate.LastPage", NavigateCommand, NavigateItemClicked, NavigateItemUpdate, 8, Keys.Control | Keys.End);
             Make("Navigate.GotoPage", NavigateCommand, NavigateItemClicked, NavigateItemUpdate, 9, Keys.Control | Keys.G);
         }
@@ -500,7 +501,7 @@ namespace Obnevio.BatchProcessor
                 case "Navigate.PreviousPage":
                     SelectPage(current, pageIndex - 1);
                     break;
-                case "Navigate.NextPage":
+                case "Nagivate.NextPage":
                     SelectPage(current, pageIndex + 1);
                     break;
                 case "Navigate.LastPage":

@@ -144,12 +144,16 @@ namespace Obnevio.BatchProcessor
         {
             MainMenu = mainMenu;
             StatusBar = statusBar;
-            mainMenu.Construct();
             foreach (BPToolbar toolbar in frameToolbars)
             {
                 this.toolbars[toolbar.Id] = toolbar;
                 BaseProject.ToolbarSystem.AddFrameToolbar(toolbar.Id, toolbar);
             }
+            // The menu lists the frame toolbars known when it is built, each by its show/hide command.
+            if (Commands != null)
+                foreach (string id in BaseProject.ToolbarSystem.GetFrameToolbarIDs())
+                    Commands.CreateToolbarCommand(BaseProject.ToolbarSystem.GetFrameToolbar(id));
+            mainMenu.Construct();
             foreach (BPToolbar toolbar in displayToolbars)
                 this.toolbars[toolbar.Id] = toolbar;
             if (MainForm != null)

@@ -16,7 +16,7 @@ namespace Obnevio.BatchProcessor.UI
         {
             Name = Properties.Resources.DisplayUpperToolbar;
             FollowAppToolbarSettings = false;
-            foreach (string id in new[] { "Navigate.FirstPage", "Navigate.PreviousPage", "Navigate.NextPage", "Navigate.LastPage", null,
+            foreach (string id in new[] { "Navigate.FirstPage", "Navigate.PreviousPage", "Nagivate.NextPage", "Navigate.LastPage", null,
                 "Image.ZoomIn", "Image.ZoomOut", "Image.Zoom", "Image.ZoomFitWidth", "Image.ZoomFitHeight", "Image.ZoomFitWindow" })
             {
                 if (id == null)
