@@ -42,6 +42,14 @@ namespace Obnevio.BatchProcessor.Scanning
         /// </summary>
         protected override void OnOpeningSession()
         {
+            ReadSettings();
+        }
+
+        /// <summary>
+        /// Reads the settings from the user's trustee attributes, once.
+        /// </summary>
+        protected void ReadSettings()
+        {
             if (this.trusteeInfo == null)
             {
                 this.trusteeInfo = ConnectionFactory.CreateTrusteeInfoProvider(null);

@@ -46,6 +46,8 @@ namespace Obnevio.BatchProcessor.Scanning.Basic
             BPManager.Instance.SessionProcessor = new ScanSessionProcessor();
             BPManager.Instance.ItemProcessor = new BasicModeItemProcessor();
             BPManager.Instance.Commands = commands;
+            // The folder browser toolbar shows the settings' volume when it is built.
+            ReadSettings();
 
             DisplayUpperToolbar upper = new DisplayUpperToolbar();
             DisplayLowerToolbar lower = new DisplayLowerToolbar();
