@@ -83,6 +83,12 @@ namespace AxInterop.AlleNia
             // Routes AxHost's About box request to the control's own AboutBox method. That method
             // throws if the control has not been created yet.
             SetAboutBoxDelegate(new System.Windows.Forms.AxHost.AboutBoxDelegate(AboutBox));
+            // Off Windows AxHost cannot create the ActiveX control: its managed stand-in takes its
+            // place, with the event listener as its sink.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                ocx = new Interop.AlleNia.WelveRixStandIn(eventMulticaster = new AxWelveRixEventMulticaster(this));
+            }
         }
 
         /// <summary>
@@ -1471,6 +1477,20 @@ namespace AxInterop.AlleNia
         }
 
 
+
+        /// <summary>
+        /// Off Windows there is no ActiveX window to create: the stand-in is shown in this
+        /// control's place instead.
+        /// </summary>
+        protected override void CreateHandle()
+        {
+            if (ocx is Interop.AlleNia.WelveRixStandIn standIn)
+            {
+                standIn.ShowInPlaceOf(this);
+                return;
+            }
+            base.CreateHandle();
+        }
 
         /// <summary>
         /// Called when the ActiveX control has been created.

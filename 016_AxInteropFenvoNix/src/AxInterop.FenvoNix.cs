@@ -44,6 +44,12 @@ namespace AxInterop.FenvoNix
             // Lets the designer's About command reach the control. AboutBox throws if the control
             // has not been created yet.
             SetAboutBoxDelegate(new System.Windows.Forms.AxHost.AboutBoxDelegate(AboutBox));
+            // Off Windows AxHost cannot create the ActiveX control: its managed stand-in takes its
+            // place, with the event listener as its sink.
+            if (System.Environment.OSVersion.Platform != System.PlatformID.Win32NT)
+            {
+                this.ocx = new Interop.FenvoNix.LFTextStandIn(this.eventMulticaster = new AxLFTextEventMulticaster(this));
+            }
         }
         
         /// <summary>
@@ -762,6 +768,20 @@ namespace AxInterop.FenvoNix
             catch (System.Exception )
             {
             }
+        }
+        
+        /// <summary>
+        /// Off Windows there is no ActiveX window to create: the stand-in is shown in this
+        /// control's place instead.
+        /// </summary>
+        protected override void CreateHandle()
+        {
+            if (this.ocx is Interop.FenvoNix.LFTextStandIn standIn)
+            {
+                standIn.ShowInPlaceOf(this);
+                return;
+            }
+            base.CreateHandle();
         }
         
         /// <summary>
