@@ -68,12 +68,20 @@ namespace Obnevio.BatchProcessor.UI
 
     /// <summary>
     /// The session tree: the session, its document class with processes, and the documents
-    /// scanned, by repository and folder. Selecting a node selects its item.
+    /// scanned, by repository and folder, in the session tree control (SessionTreeLib), whose items
+    /// are addressed by key. Selecting an item there selects it in the program.
     /// </summary>
     public class SessionTreeViewer : BackendItemControl, ISessionTreeViewer, ICustomSelectionFocus
     {
-        private readonly TreeView tree = new TreeView();
-        private readonly Dictionary<object, TreeNode> nodes = new Dictionary<object, TreeNode>();
+        // The control's item actions.
+        private const int ActionCollapse = 1, ActionExpand = 2;
+
+        private readonly SessionTreeLib.SessionTree tree;
+        private readonly Dictionary<object, string> keys = new Dictionary<object, string>();
+        private readonly Dictionary<string, object> items = new Dictionary<string, object>();
+        private readonly List<string> roots = new List<string>();
+        private int lastKey;
+        private string selectedKey;
         private TreeToggleState toggleState = TreeToggleState.Expand;
         private bool selecting;
 
@@ -82,24 +90,24 @@ namespace Obnevio.BatchProcessor.UI
         public SessionTreeViewer()
         {
             Name = Properties.Resources.SessionTree;
-            this.tree.Dock = DockStyle.Fill;
-            this.tree.HideSelection = false;
-            this.tree.AfterSelect += (sender, e) =>
+            // The ActiveX control needs a Windows host; under Mono its managed stand-in is the tree.
+            SessionTreeLib.SessionTreeStandIn control = new SessionTreeLib.SessionTreeStandIn();
+            this.tree = control;
+            control.Dock = DockStyle.Fill;
+            this.tree.SelectionChanged += (itemKey, action) =>
             {
-                if (!this.selecting && e.Node != null && e.Node.Tag is ISessionItem && BPManager.Instance.ItemProcessor != null)
-                    BPManager.Instance.ItemProcessor.SelectItem((ISessionItem)e.Node.Tag);
+                object item;
+                this.selectedKey = itemKey;
+                if (!this.selecting && itemKey != null && this.items.TryGetValue(itemKey, out item)
+                    && item is ISessionItem && BPManager.Instance.ItemProcessor != null)
+                    BPManager.Instance.ItemProcessor.SelectItem((ISessionItem)item);
             };
-            this.tree.Enter += (sender, e) =>
+            control.Enter += (sender, e) =>
             {
                 if (StoleFocus != null)
-                    StoleFocus(this, new Obnevio.EventArgs<Control>(this.tree));
+                    StoleFocus(this, new Obnevio.EventArgs<Control>(control));
             };
-            Controls.Add(this.tree);
-        }
-
-        public TreeView Tree
-        {
-            get { return this.tree; }
+            Controls.Add(control);
         }
 
         /// <summary>
@@ -121,75 +129,87 @@ namespace Obnevio.BatchProcessor.UI
             set
             {
                 this.toggleState = value;
-                if (value == TreeToggleState.Expand)
-                    this.tree.ExpandAll();
-                else if (value == TreeToggleState.Collapse)
-                    this.tree.CollapseAll();
+                if (value == TreeToggleState.Expand || value == TreeToggleState.Collapse)
+                    foreach (string key in this.keys.Values)
+                        this.tree.ItemAction(key, value == TreeToggleState.Expand ? ActionExpand : ActionCollapse);
             }
         }
 
         public object SelectedItem
         {
-            get { return this.tree.SelectedNode == null ? null : this.tree.SelectedNode.Tag; }
+            get
+            {
+                object item;
+                return this.selectedKey != null && this.items.TryGetValue(this.selectedKey, out item) ? item : null;
+            }
             set
             {
-                TreeNode node;
-                if (value != null && this.nodes.TryGetValue(value, out node))
+                string key;
+                if (value != null && this.keys.TryGetValue(value, out key))
                 {
                     this.selecting = true;
-                    this.tree.SelectedNode = node;
+                    this.tree.SelectItem(key, false);
                     this.selecting = false;
                 }
             }
         }
 
         /// <summary>
-        /// Adds the item under its parent's node (at the top when parent is null), with the
+        /// Adds the item under its parent's item (at the top when parent is null), with the
         /// children a session, class manager, document class, process list or collection has.
         /// </summary>
         public void AddItem(object parent, object item)
         {
-            if (item == null || this.nodes.ContainsKey(item))
+            if (item == null || this.keys.ContainsKey(item))
                 return;
-            TreeNode node = new TreeNode(Text(item)) { Tag = item };
-            TreeNode parentNode;
-            if (parent != null && this.nodes.TryGetValue(parent, out parentNode))
-                parentNode.Nodes.Add(node);
-            else
-                this.tree.Nodes.Add(node);
-            this.nodes[item] = node;
+            string key = "item" + (++this.lastKey);
+            string parentKey;
+            if (parent == null || !this.keys.TryGetValue(parent, out parentKey))
+            {
+                parentKey = string.Empty;
+                this.roots.Add(key);
+            }
+            this.tree.AddItem(Text(item), key, parentKey, -1);
+            this.keys[item] = key;
+            this.items[key] = item;
             foreach (object child in Children(item))
                 AddItem(item, child);
             if (this.toggleState == TreeToggleState.Expand)
-                node.ExpandAll();
+                this.tree.ItemAction(key, ActionExpand);
         }
 
         public void RemoveItem(object item)
         {
-            TreeNode node;
-            if (item != null && this.nodes.TryGetValue(item, out node))
+            string key;
+            if (item != null && this.keys.TryGetValue(item, out key))
             {
-                node.Remove();
-                this.nodes.Remove(item);
+                this.tree.DeleteItem(key);
+                this.keys.Remove(item);
+                this.items.Remove(key);
+                this.roots.Remove(key);
             }
         }
 
         public void UpdateItem(object item)
         {
-            TreeNode node;
-            if (item != null && this.nodes.TryGetValue(item, out node))
-                node.Text = Text(item);
+            string key;
+            if (item != null && this.keys.TryGetValue(item, out key))
+                this.tree.UpdateItem(key, Text(item), null, null, null);
         }
 
         public void Clear()
         {
-            this.tree.Nodes.Clear();
-            this.nodes.Clear();
+            foreach (string key in this.roots)
+                this.tree.DeleteItem(key);
+            this.roots.Clear();
+            this.selectedKey = null;
+            this.keys.Clear();
+            this.items.Clear();
         }
 
         public void SetSelectionFocus(bool selectAll)
         {
-            this.tree.Focus();
+            ((Control)this.tree).Focus();
         }
 
         private static string Text(object item)
