@@ -1,5 +1,8 @@
 using System;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using Obnevio;
 using Obnevio.BatchProcessor;
 using Obnevio.BatchProcessor.ComponentModel;
@@ -11,7 +14,17 @@ using Xunit;
 
 namespace Tests.Scanning
 {
-    /// <summary>The program's start path: its command line parsed, then CreateApplication.</summary>
+    /// <summary>
+    /// Under Mono two threads running windows at once can stall each other, so the program's
+    /// window opens only after the tests that run in parallel are done.
+    /// </summary>
+    [CollectionDefinition("Main window", DisableParallelization = true)]
+    public class MainWindowCollection
+    {
+    }
+
+    /// <summary>The program's start path: its command line parsed, then CreateApplication and Run.</summary>
+    [Collection("Main window")]
     public class StartTests
     {
         /// <summary>Parses the arguments as Program.ProcessCommandLine does with a plain command line.</summary>
@@ -72,6 +85,47 @@ namespace Tests.Scanning
             }
             Assert.NotNull(reported);
             Assert.True(LFSOException.IsLFSOException(reported as System.Runtime.InteropServices.COMException));
+        }
+
+        [Fact]
+        public void Run_OpensTheStandardMainWindow()
+        {
+            TestRepository.Connect();
+            string[] menus = null, panes = null;
+            Exception error = null;
+            // The program's message loop runs on a thread of its own; a timer looks at the window
+            // once it is shown, then closes it.
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    ScanningApplication app = CreateApplication(Parse("ZalriRa.exe", "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret", "-c"));
+                    var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form form = BPManager.Instance.MainForm;
+                        if (form == null || !form.Visible)
+                            return;
+                        timer.Stop();
+                        menus = form.MainMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+                        panes = new Control[] { BPManager.Instance.SessionTreeViewer.Control, BPManager.Instance.PropertyViewer.Control, (Control)BPManager.Instance.ImageViewer }
+                            .Where(c => c.Visible).Select(c => c.GetType().Name).ToArray();
+                        form.Close();
+                    };
+                    timer.Start();
+                    app.Run();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(90000), "the main window did not close");
+            Assert.Null(error);
+            Assert.Equal(new[] { "File", "Edit", "View", "Actions", "Help" }, menus);
+            Assert.Equal(3, panes.Length);
         }
     }
 }
