@@ -127,5 +127,33 @@ namespace Tests.Scanning
             Assert.Equal(new[] { "File", "Edit", "View", "Actions", "Help" }, menus);
             Assert.Equal(3, panes.Length);
         }
+
+        [Fact]
+        public void BrowseForFolder_GivesThePathChosenInTheRepositorysFolderBrowser()
+        {
+            TestRepository.Connect();
+            CreateApplication(Parse("ZalriRa.exe", "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret", "-c"));
+            string path = null;
+            var thread = new Thread(() =>
+            {
+                var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "frmBrowseFolders");
+                    if (dialog == null)
+                        return;
+                    timer.Stop();
+                    TreeView tree = (TreeView)dialog.Controls["tvwFolders"];
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    ((Button)dialog.Controls["cmdOK"]).PerformClick();
+                };
+                timer.Start();
+                path = ObnevioDocumentClassHelper.BrowseForFolder(ScanningApplication.ConnectionFactory, null);
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(60000), "the dialog did not close");
+            Assert.Equal(@"Records\Scans", path);
+        }
     }
 }

@@ -153,9 +153,18 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
         /// <summary>
         /// The client library offers no folder browser here; the caller keeps its folder.
         /// </summary>
+        /// <summary>
+        /// Opens the repository's folder browser on this connection; the chosen folder's path,
+        /// starting with the repository name, or null when none is chosen.
+        /// </summary>
         public string BrowseForFolder(IWin32Window parent)
         {
-            return null;
+            LFSOFolderBrowser.LFFolderBrowserCtrl browser = new LFSOFolderBrowser.LFFolderBrowserCtrl();
+            browser.DatabaseObject = Database;
+            browser.InitialPath = string.Empty;
+            browser.PrefixPathWithRepository = true;
+            string path = browser.BrowseFolders();
+            return string.IsNullOrEmpty(path) ? null : path;
         }
 
         public void Dispose()
