@@ -150,6 +150,9 @@ namespace Obnevio.BatchProcessor.Scanning
             this.Text = "{4A8B60CE-F364-4f4f-8159-4D408A714215}";
             this.WindowState = System.Windows.Forms.FormWindowState.Minimized;
             this.Load += new System.EventHandler(this.ZalriRaClientWindow_Load);
+            // Hiding in Load does not hold (Show makes the form visible after Load), and where no
+            // activation follows the show (X without a window manager) it would stay on screen.
+            this.Shown += new System.EventHandler(this.ZalriRaClientWindow_Load);
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.ZalriRaClientWindow_Paint);
             this.Activated += new EventHandler(ZalriRaClientWindow_Activated);
             this.ResumeLayout(false);
