@@ -330,6 +330,11 @@ namespace Obnevio.BatchProcessor.Scanning
                         this.ApplicationType = ScanningApplicationType.Basic;
                         this.readEntryNext = true;
                         break;
+                    case "i":
+                        /* Usage: /i */
+                        this.ApplicationType = ScanningApplicationType.Intuition;
+                        this.readEntryNext = true;
+                        break;
                     case "w":
                         /* Usage: /w */
                         this.ConnectionMode = ConnectionMode.Web;
