@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.BatchProcessor.ComponentModel.Design;
@@ -170,6 +171,220 @@ namespace Obnevio.BatchProcessor.UI
             if (this.path.ReadOnly || this.path.Text == (string)this.property.GetValue(this.item, null))
                 return;
             this.property.SetValue(this.item, this.path.Text, null);
+            if (ValueChanged != null)
+                ValueChanged(this, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>
+    /// Edits a document name: a text box, with the session's tokens offered beside it.
+    /// </summary>
+    public class DocumentNameControl : Obnevio.UI.ControlWithTokens, IPropertyEditor
+    {
+        private readonly TextBox name = new TextBox();
+        private object item;
+        private PropertyInfo property;
+
+        public event EventHandler ValueChanged;
+
+        public DocumentNameControl()
+        {
+            Controls.Add(this.name);
+            InputControl = this.name;
+            Height = this.name.Height + 2;
+            this.name.Leave += (sender, e) => Save();
+            TokenSelected += (sender, e) => InsertTokenIntoTextBox(this.name, e.StringData, "%(", ")");
+        }
+
+        public void SetItem(object item, PropertyInfo property, bool readOnly)
+        {
+            this.item = item;
+            this.property = property;
+            this.name.Text = (string)property.GetValue(item, null);
+            this.name.ReadOnly = readOnly;
+            ShowTokenList = !readOnly;
+            Session session = BPManager.Instance.CurrentSession as Session;
+            TokenList = session == null ? null : session.GetTokens();
+        }
+
+        public void Save()
+        {
+            if (this.name.ReadOnly || this.name.Text == (string)this.property.GetValue(this.item, null))
+                return;
+            this.property.SetValue(this.item, this.name.Text, null);
+            if (ValueChanged != null)
+                ValueChanged(this, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>
+    /// A drop-down list of values for a property; choosing one sets it. The base of the template,
+    /// volume and page count editors.
+    /// </summary>
+    public abstract class ChoiceEditControl : ComboBox, IPropertyEditor
+    {
+        private object item;
+        private PropertyInfo property;
+
+        public event EventHandler ValueChanged;
+
+        protected ChoiceEditControl()
+        {
+            DropDownStyle = ComboBoxStyle.DropDownList;
+        }
+
+        public void SetItem(object item, PropertyInfo property, bool readOnly)
+        {
+            this.item = item;
+            this.property = property;
+            object value = property.GetValue(item, null);
+            foreach (object choice in GetChoices(item))
+            {
+                Items.Add(choice);
+                if (object.Equals(choice, value))
+                    SelectedItem = choice;
+            }
+            Enabled = !readOnly;
+            SelectedIndexChanged += (sender, e) => Save();
+        }
+
+        /// <summary>
+        /// The values the property may take.
+        /// </summary>
+        protected abstract IEnumerable<object> GetChoices(object item);
+
+        public void Save()
+        {
+            if (SelectedItem == null || object.Equals(SelectedItem, this.property.GetValue(this.item, null)))
+                return;
+            this.property.SetValue(this.item, SelectedItem, null);
+            if (ValueChanged != null)
+                ValueChanged(this, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>
+    /// Chooses a template: no template, or one of the repository's, which the item's designer
+    /// loads when the list is made (IItemDelayLoadService).
+    /// </summary>
+    public class TemplateComboBox : ChoiceEditControl
+    {
+        protected override IEnumerable<object> GetChoices(object item)
+        {
+            yield return new TemplateProperties();
+            IItemDelayLoadService loader = BPItemDesigner.GetDesigner(item).GetService(typeof(IItemDelayLoadService)) as IItemDelayLoadService;
+            IEnumerable<TemplateProperties> templates = loader == null ? null : loader.GetDelayLoadedData("Template") as IEnumerable<TemplateProperties>;
+            foreach (TemplateProperties template in templates ?? new TemplateProperties[0])
+                yield return template;
+        }
+    }
+
+    /// <summary>
+    /// Chooses one of the repository's volumes.
+    /// </summary>
+    public class VolumeItemEditControl : ChoiceEditControl
+    {
+        protected override IEnumerable<object> GetChoices(object item)
+        {
+            IObnevioDocumentClass documentClass = BPManager.Instance.FindDocumentClass() as IObnevioDocumentClass;
+            if (documentClass == null)
+                yield break;
+            foreach (VolumeProperties volume in ObnevioDocumentClassHelper.GetVolumes(documentClass.ConnectionFactory, documentClass.ConnectionInfo))
+                yield return volume;
+        }
+    }
+
+    /// <summary>
+    /// The number of pages each scanned document gets (0: no limit).
+    /// </summary>
+    public class DocumentPageCountEditControl : NumericUpDown, IPropertyEditor
+    {
+        private object item;
+        private PropertyInfo property;
+
+        public new event EventHandler ValueChanged;
+
+        public void SetItem(object item, PropertyInfo property, bool readOnly)
+        {
+            this.item = item;
+            this.property = property;
+            Maximum = int.MaxValue;
+            Value = (int)property.GetValue(item, null);
+            ReadOnly = readOnly;
+            Increment = readOnly ? 0 : 1;
+            base.ValueChanged += (sender, e) => Save();
+        }
+
+        public void Save()
+        {
+            if (ReadOnly || (int)Value == (int)this.property.GetValue(this.item, null))
+                return;
+            this.property.SetValue(this.item, (int)Value, null);
+            if (ValueChanged != null)
+                ValueChanged(this, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>
+    /// Whether stored documents are signed, with the certificate (from the user's store) and the
+    /// comment of the signature.
+    /// </summary>
+    public class DigitalSignatureEditControl2 : TableLayoutPanel, IPropertyEditor
+    {
+        private readonly CheckBox sign = new CheckBox { AutoSize = true, Text = Properties.Resources.SignDocument };
+        private readonly ComboBox certificate = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 180 };
+        private readonly TextBox comment = new TextBox { Width = 180 };
+        private DigitalSignatureProperties signature;
+
+        public event EventHandler ValueChanged;
+
+        public DigitalSignatureEditControl2()
+        {
+            ColumnCount = 1;
+            AutoSize = true;
+            Controls.Add(this.sign);
+            Controls.Add(this.certificate);
+            Controls.Add(this.comment);
+        }
+
+        public void SetItem(object item, PropertyInfo property, bool readOnly)
+        {
+            this.signature = (DigitalSignatureProperties)property.GetValue(item, null);
+            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            try
+            {
+                store.Open(OpenFlags.ReadOnly);
+                foreach (X509Certificate2 each in store.Certificates)
+                {
+                    if (each.HasPrivateKey)
+                        this.certificate.Items.Add(each.Thumbprint);
+                }
+            }
+            catch (System.Security.Cryptography.CryptographicException)
+            {
+            }
+            finally
+            {
+                store.Close();
+            }
+            this.sign.Checked = this.signature.SignDocument;
+            this.certificate.SelectedItem = this.signature.CertificateKey;
+            this.comment.Text = this.signature.Comment;
+            this.sign.Enabled = this.certificate.Enabled = !readOnly;
+            this.comment.ReadOnly = readOnly;
+            this.sign.CheckedChanged += (sender, e) => Save();
+            this.certificate.SelectedIndexChanged += (sender, e) => Save();
+            this.comment.Leave += (sender, e) => Save();
+        }
+
+        public void Save()
+        {
+            string key = (string)this.certificate.SelectedItem;
+            if (this.comment.ReadOnly || (this.sign.Checked == this.signature.SignDocument && key == this.signature.CertificateKey && this.comment.Text == (this.signature.Comment ?? string.Empty)))
+                return;
+            this.signature.SignDocument = this.sign.Checked;
+            this.signature.CertificateKey = key;
+            this.signature.Comment = this.comment.Text;
             if (ValueChanged != null)
                 ValueChanged(this, EventArgs.Empty);
         }

@@ -143,10 +143,12 @@ namespace Obnevio.UI.Properties
     /// <summary>
     /// Shows an item's properties in categories (tabs), each property in its own panel, in the
     /// order of their Sortable attribute. Properties marked not browsable or not designer-visible
-    /// are left out.
+    /// are left out; those whose edit control sits in the title are shown above the categories.
+    /// A change to a property marked RefreshProperties shows the item again.
     /// </summary>
     public class PropertiesControl : UserControl
     {
+        private readonly Panel header = new Panel { Dock = DockStyle.Top, AutoSize = true };
         private readonly FlowLayoutPanel tabs = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
         private readonly Panel body = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
         private readonly List<string> categories = new List<string>();
@@ -165,6 +167,7 @@ namespace Obnevio.UI.Properties
             NoShowCategories = new List<string>();
             Controls.Add(this.body);
             Controls.Add(this.tabs);
+            Controls.Add(this.header);
         }
 
         /// <summary>
@@ -219,6 +222,7 @@ namespace Obnevio.UI.Properties
             this.designer = designer;
             this.tabs.Controls.Clear();
             this.body.Controls.Clear();
+            this.header.Controls.Clear();
             this.categories.Clear();
             this.panels.Clear();
             this.panelCategories.Clear();
@@ -246,10 +250,12 @@ namespace Obnevio.UI.Properties
             foreach (PropertyInfo property in properties)
             {
                 CategoryAttribute category = (CategoryAttribute)Attribute.GetCustomAttribute(property, typeof(CategoryAttribute));
-                string name = category == null ? CategoryAttribute.Default.Category : category.Category;
-                if (NoShowCategories.Contains(name))
+                EditControlAttribute edit = (EditControlAttribute)Attribute.GetCustomAttribute(property, typeof(EditControlAttribute));
+                string name = edit != null && edit.Location == EditPanelLocation.Title ? null
+                    : category == null ? CategoryAttribute.Default.Category : category.Category;
+                if (name != null && NoShowCategories.Contains(name))
                     continue;
-                if (!this.categories.Contains(name))
+                if (name != null && !this.categories.Contains(name))
                     this.categories.Add(name);
                 bool readOnly = designer != null && designer.IsPropertyReadOnly(property);
                 PropertyEditPanel panel;
@@ -265,16 +271,24 @@ namespace Obnevio.UI.Properties
                 panel.BackColor = theme == null ? SystemColors.Window : theme.BackColor;
                 PropertyInfo changed = property;
                 object before = property.GetValue(item, null);
+                RefreshPropertiesAttribute refresh = (RefreshPropertiesAttribute)Attribute.GetCustomAttribute(property, typeof(RefreshPropertiesAttribute));
                 panel.ValueChanged += (sender, e) =>
                 {
                     object after = changed.GetValue(this.item, null);
                     if (this.designer != null)
                         this.designer.NotifyPropertyChanged(changed.Name, before, after);
                     before = after;
+                    if (refresh != null && refresh.RefreshProperties != RefreshProperties.None)
+                        BeginInvoke(new MethodInvoker(() => ShowAgain(changed.Name)));
                 };
                 panel.Enter += (sender, e) => Select(panel);
                 this.panels.Add(panel);
                 this.panelCategories[panel] = name;
+                if (name == null)
+                {
+                    this.header.Controls.Add(panel);
+                    panel.BringToFront();
+                }
             }
             this.categories.RemoveAll(c => !this.panelCategories.ContainsValue(c) || NoShowCategories.Contains(c));
             foreach (string category in this.categories)
@@ -322,9 +336,21 @@ namespace Obnevio.UI.Properties
             PropertyEditPanel panel = this.panels.Find(p => p.PropertyInfo.Name == propertyName);
             if (panel != null)
             {
-                SelectedCategory = this.panelCategories[panel];
+                if (this.panelCategories[panel] != null)
+                    SelectedCategory = this.panelCategories[panel];
                 Select(panel);
             }
+        }
+
+        /// <summary>
+        /// Shows the item again (its properties changed with the one given), on the same category.
+        /// </summary>
+        private void ShowAgain(string propertyName)
+        {
+            string category = this.selectedCategory;
+            SetItem(this.item, this.designer);
+            SelectedCategory = category;
+            SelectProperty(propertyName);
         }
 
         public void SelectFirstProperty()

@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Obnevio.BatchProcessor;
+using Obnevio.BatchProcessor.ComponentModel;
+using Obnevio.BatchProcessor.UI;
+using Obnevio.UI.Properties;
+using Tests.Repository;
+using Tests.Scanning;
+using Xunit;
+
+namespace Tests.UI
+{
+    /// <summary>The property pane (J9): the item's properties with the edit controls and designer they name.</summary>
+    [Collection("Main window")]
+    public class PropertyPaneTests
+    {
+        /// <summary>The pane's panels: the title's, then each category's (selecting each in turn).</summary>
+        private static List<PropertyEditPanel> Panels(List<string> categories)
+        {
+            PropertiesControl pane = MainWindow.All(BPManager.Instance.PropertyViewer.Control).OfType<PropertiesControl>().Single();
+            List<PropertyEditPanel> panels = MainWindow.All(pane).OfType<PropertyEditPanel>().Where(p => !pane.SettingPanels.Contains(p)).ToList();
+            for (int i = 0; pane.CategoryAtIndex(i) != null; i++)
+            {
+                categories.Add(pane.CategoryAtIndex(i));
+                pane.SelectedCategory = pane.CategoryAtIndex(i);
+                panels.AddRange(pane.SettingPanels);
+            }
+            return panels;
+        }
+
+        private static IEnumerable<string> TreeTexts(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+                foreach (string text in new[] { node.Text }.Concat(TreeTexts(node.Nodes)))
+                    yield return text;
+        }
+
+        [Fact]
+        public void DefaultDocumentProperties_ShowWithTheirEditControls_AndTheNameTypedRenamesTheItem()
+        {
+            TestRepository.Connect();
+            MainWindow.Run(form =>
+            {
+                var item = (ScanningDocumentProperties)((PropertyViewer)BPManager.Instance.PropertyViewer).Item;
+                var categories = new List<string>();
+                List<PropertyEditPanel> panels = Panels(categories);
+                Dictionary<string, Control> editors = panels.ToDictionary(p => p.PropertyInfo.Name, p => p.EditControl);
+
+                // The controls named by type name ("…, Obnevio.BatchProcessor.UI") are created.
+                Assert.IsType<DocumentNameControl>(editors["DocumentName"]);
+                Assert.IsType<FolderPathEditControl>(editors["FolderPath"]);
+                Assert.IsType<TemplateComboBox>(editors["Template"]);
+                Assert.IsType<FieldViewerEditPanel>(editors["Fields"]);
+                Assert.IsType<TagsEditControl>(editors["Tags"]);
+                Assert.IsType<VolumeItemEditControl>(editors["Volume"]);
+                Assert.IsType<DigitalSignatureEditControl2>(editors["Signature"]);
+                Assert.IsType<DocumentPageCountEditControl>(editors["DocumentLength"]);
+                // The header's categories come first; the name sits in the title, above them;
+                // within a category the Sortable order holds.
+                Assert.Equal(new[] { "Fields", "Tags", "Settings" }, categories.Take(3));
+                Assert.Same(editors["DocumentName"], panels[0].EditControl);
+                Assert.True(panels.FindIndex(p => p.PropertyInfo.Name == "Template") < panels.FindIndex(p => p.PropertyInfo.Name == "Fields"));
+
+                var name = (DocumentNameControl)editors["DocumentName"];
+                name.InputControl.Text = "Invoices";
+                name.Save();
+                Assert.Equal("Invoices", item.DocumentName);
+                TreeView tree = MainWindow.All(BPManager.Instance.SessionTreeViewer.Control).OfType<TreeView>().Single();
+                Assert.Contains("Invoices", TreeTexts(tree.Nodes));
+            });
+        }
+    }
+}
