@@ -66,6 +66,7 @@ namespace Obnevio.BatchProcessor.Runtime
             application.AppInfo = info;
             instance = application;
             BaseProject.Name = info.ApplicationName;
+            BaseProject.CommandManager.DefaultCommandFile = info.SettingsPath + "Commands.xml";
             return application;
         }
 
@@ -87,6 +88,12 @@ namespace Obnevio.BatchProcessor.Runtime
             OnCreateMainForm();
             if (MainForm == null)
                 return;
+            // The shortcut keys the settings keep, written to the command file when they were read.
+            if (File.Exists(BaseProject.CommandManager.DefaultCommandFile))
+            {
+                using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(new StringReader(File.ReadAllText(BaseProject.CommandManager.DefaultCommandFile))))
+                    BaseProject.CommandManager.ReadXml(reader);
+            }
             MainForm.Load += (sender, e) => OnFormLoaded(MainForm);
             MainForm.FormClosed += (sender, e) => SaveSettings();
             System.Windows.Forms.Application.Run(MainForm);

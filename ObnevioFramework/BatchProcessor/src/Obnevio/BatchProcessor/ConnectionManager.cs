@@ -115,7 +115,8 @@ namespace Obnevio.BatchProcessor
                     items = new List<ConnectionCacheItem>();
                     cache[info.InstanceId] = items;
                 }
-                items.Add(item);
+                // The connection registered last is the program's.
+                items.Insert(0, item);
             }
             return factory;
         }

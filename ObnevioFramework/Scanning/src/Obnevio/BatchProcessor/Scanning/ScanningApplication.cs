@@ -89,6 +89,7 @@ namespace Obnevio.BatchProcessor.Scanning
             try
             {
                 Settings.SaveSettings(this.trusteeInfo, LfApiProvider.InfoProvider);
+                this.trusteeInfo.Update();
             }
             catch (Exception ex)
             {

@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Obnevio.BatchProcessor.Scanning;
+using Obnevio.UI;
+using Tests.Repository;
+using Xunit;
+
+namespace Tests.UI
+{
+    /// <summary>The options dialog (File.Options) and its pages; the settings they change are kept by the repository.</summary>
+    [Collection("Main window")]
+    public class OptionsTests
+    {
+        [Fact]
+        public void Options_ShowEachPage_AndAChangedOptionIsReadBackAtTheNextStart()
+        {
+            TestRepository.Connect();
+            var pages = new List<string>();
+            MainWindow.Run(form =>
+            {
+                MainWindow.Dialog<OptionsDialog>(() => MainWindow.Click("File.Options"), dialog =>
+                {
+                    ListBox list = MainWindow.All(dialog).OfType<ListBox>().Single();
+                    for (int i = 0; i < list.Items.Count; i++)
+                    {
+                        list.SelectedIndex = i;
+                        pages.Add(MainWindow.All(dialog).OfType<OptionsPageBase>().Single().GetType().Name);
+                        if (pages[i] == "NavigationOptions")
+                        {
+                            var fast = (CheckBox)MainWindow.All(dialog).Single(c => c.Name == "uxFastNavigation");
+                            Assert.False(fast.Checked);
+                            fast.Checked = true;
+                        }
+                    }
+                    MainWindow.All(dialog).OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
+                });
+                Assert.True(ScanSettings.Current.FastNavigation);
+            });
+            Assert.Equal(new[] { "ScanningOptions", "Toolbar", "NavigationOptions", "ViewOptions", "Prompts", "ScannedDocumentOptions" }, pages);
+            // Closing the window saved the settings in the user's attributes, in the repository's file.
+            Assert.Contains("FastNavigation", File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("LFSO_SERVERS"), "docs", "Records", "repository.xml")));
+
+            MainWindow.Run(form => Assert.True(ScanSettings.Current.FastNavigation));
+        }
+    }
+}
