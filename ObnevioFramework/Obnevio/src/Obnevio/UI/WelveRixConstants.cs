@@ -41,13 +41,14 @@ namespace Obnevio.UI
 namespace Obnevio.UI
 {
     /// <summary>
-    /// The items the image view adds to the viewer's context menu, by position.
+    /// The items the image view adds to the viewer's context menu, by the viewer's own command ids
+    /// (008's ImageContextID), so that the viewer carries them out itself.
     /// </summary>
     public enum ContextMenuIndexes : short
     {
-        ZoomIn,
-        ZoomOut,
-        ZoomFitWidth,
-        ZoomFitHeight
+        ZoomIn = 300,
+        ZoomOut = 301,
+        ZoomFitWidth = 302,
+        ZoomFitHeight = 303
     }
 }
