@@ -135,11 +135,17 @@ namespace Interop.AlleNia
         public int XOffset { get { return xOffset; } set { SetOffsets(value, yOffset); } }
         public int YOffset { get { return yOffset; } set { SetOffsets(xOffset, value); } }
 
+        /// <summary>
+        /// The zoom in percent; setting it ends the fit. A value below 1 (-1, the document's zoom)
+        /// leaves zoom and fit as they are.
+        /// </summary>
         public short ZoomPercent
         {
             get { return zoom; }
             set
             {
+                if (value < 1)
+                    return;
                 zoomFit = 0;
                 SetZoom(value);
             }
