@@ -113,6 +113,8 @@ namespace Obnevio.BatchProcessor
                     ImageViewer.CurrentImageFile = value.ImageFile;
                 if (value != null && TextViewer != null)
                     TextViewer.CurrentTextFile = value.TextFile;
+                if (value != null && ImageViewer is IAnnotationViewer)
+                    ((IAnnotationViewer)ImageViewer).LoadAnnotations(value.AnnotationFile);
             }
         }
 
