@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Obnevio.BatchProcessor;
+using Obnevio.BatchProcessor.ComponentModel;
+using Obnevio.BatchProcessor.Runtime;
+using Obnevio.BatchProcessor.Scanning;
+using Tests.Repository;
+
+namespace Tests.Display
+{
+    /// <summary>
+    /// The program in Standard mode on the repository stand-in, its window open on a thread of its
+    /// own; the tests act on that thread (OnUI) through the program's own classes.
+    /// </summary>
+    public sealed class RunningProgram : IDisposable
+    {
+        private readonly Thread thread;
+        private readonly ManualResetEvent shown = new ManualResetEvent(false);
+        private Exception error;
+        public readonly string Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "display-" + Guid.NewGuid().ToString("N"))).FullName;
+
+        /// <summary>
+        /// The errors the program reported through its error channel (its error log pane).
+        /// </summary>
+        public readonly List<Exception> Errors = new List<Exception>();
+
+        public RunningProgram()
+        {
+            TestRepository.Connect();
+            Obnevio.Project.BaseProject.ShowError += (sender, e) => Errors.Add(e.Exception);
+            this.thread = new Thread(() =>
+            {
+                try
+                {
+                    var commandLine = new CommandLineArgs { ConnectionMode = ConnectionMode.Client, ApplicationType = ScanningApplicationType.Standard, InsertAfterPageNumber = -1 };
+                    foreach (string arg in new[] { "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret", "-c" })
+                        commandLine.ParseCommand(arg.StartsWith("-") ? arg.Substring(1) : arg, arg.StartsWith("-"));
+                    Type program = Assembly.Load("ZalriRa").GetType("Obnevio.BatchProcessor.Scanning.Program", true);
+                    var app = (ScanningApplication)program.GetMethod("CreateApplication", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { commandLine });
+                    var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        if (BPManager.Instance.MainForm == null || !BPManager.Instance.MainForm.Visible)
+                            return;
+                        timer.Stop();
+                        this.shown.Set();
+                    };
+                    timer.Start();
+                    app.Run();
+                }
+                catch (Exception ex)
+                {
+                    this.error = ex;
+                    this.shown.Set();
+                }
+            });
+            this.thread.SetApartmentState(ApartmentState.STA);
+            this.thread.Start();
+            if (!this.shown.WaitOne(90000) || this.error != null)
+                throw new InvalidOperationException("the main window did not open", this.error);
+        }
+
+        public Obnevio.BatchProcessor.UI.DisplayControl Display
+        {
+            get { return (Obnevio.BatchProcessor.UI.DisplayControl)BPManager.Instance.ImageViewer; }
+        }
+
+        /// <summary>
+        /// Runs the action on the window's thread, after what the window has queued before it.
+        /// </summary>
+        public T OnUI<T>(Func<T> action)
+        {
+            Form form = BPManager.Instance.MainForm;
+            T result = (T)form.Invoke(action);
+            form.Invoke(new Action(Application.DoEvents));
+            return result;
+        }
+
+        public void OnUI(Action action)
+        {
+            OnUI(() => { action(); return 0; });
+        }
+
+        /// <summary>
+        /// A page image of the size, in a file of its own.
+        /// </summary>
+        public string Image(int width, int height)
+        {
+            string file = Path.Combine(Folder, Guid.NewGuid().ToString("N") + ".png");
+            using (Bitmap bitmap = new Bitmap(width, height))
+            {
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                {
+                    graphics.Clear(Color.White);
+                    graphics.FillRectangle(Brushes.Black, width / 8, height / 8, width / 2, height / 4);
+                }
+                bitmap.Save(file);
+            }
+            return file;
+        }
+
+        public string Text(string text)
+        {
+            string file = Path.Combine(Folder, Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(file, text);
+            return file;
+        }
+
+        /// <summary>
+        /// A new document of the session with one page a (image, text) pair, made as a scan run
+        /// makes it: the session processor creates the document and takes each page's XML.
+        /// </summary>
+        public Document Scan(params string[][] pages)
+        {
+            return OnUI(() =>
+            {
+                SessionProcessor processor = BPManager.Instance.SessionProcessor;
+                Document document = processor.CreateDocument("<Document Name='Scan'><DocumentProperties><Folder><Path>Records\\Scans</Path></Folder></DocumentProperties></Document>");
+                foreach (string[] page in pages)
+                    processor.ProcessScannedPage("<Page><ImageFile>" + page[0] + "</ImageFile>" + (page.Length > 1 ? "<TextFile>" + page[1] + "</TextFile>" : "") + "</Page>");
+                return document;
+            });
+        }
+
+        public void Dispose()
+        {
+            Form form = BPManager.Instance.MainForm;
+            if (form != null && this.thread.IsAlive)
+                form.BeginInvoke(new Action(form.Close));
+            this.thread.Join(30000);
+            Directory.Delete(Folder, true);
+        }
+    }
+}
