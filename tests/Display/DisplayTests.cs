@@ -163,5 +163,120 @@ namespace Tests.Display
             program.OnUI(() => zoom.SetTextFromUser("large"));
             Assert.Equal(100, program.OnUI(() => Display.ImageControl.Zoom));
         }
+    
+        [Fact]
+        public void PageAnnotations_AreMirroredIntoTheViewers_AndFollowTheAnnotationList()
+        {
+            string file = Path.Combine(program.Folder, "page.ann");
+            AnnotationUtility saved = new AnnotationUtility(file);
+            RectangleAnnotation box = new RectangleAnnotation { Id = 1, Rectangle = new Rectangle(10, 20, 30, 40), LineColor = Color.Red, Thickness = 3 };
+            RedactionAnnotation redaction = new RedactionAnnotation { Id = 4, Start = 0, End = 7, Color = Color.Black, IsSeeThru = true };
+            redaction.Rectangles.Add(new Rectangle(5, 5, 20, 10));
+            LineAnnotation line = new LineAnnotation { Id = 3 };
+            line.Points.AddRange(new[] { new Point(0, 0), new Point(100, 50) });
+            saved.AddAnnotations(new Annotation[] { box, new StickyNoteAnnotation { Id = 2, X = 50, Y = 60, Text = "check" }, line, redaction });
+            saved.Close();
+            Document document = program.Scan(new[] { program.Image(400, 200), program.Text("Invoice 4711"), file }, new[] { program.Image(400, 200) });
+
+            Select(document);
+            program.OnUI(() =>
+            {
+                Assert.Equal(4, ImageViewer.AnnCount);
+                int left = 0, top = 0, right = 0, bottom = 0;
+                ImageViewer.GetAnnPosition(1, ref left, ref top, ref right, ref bottom);
+                Assert.Equal(new[] { 10, 20, 40, 60 }, new[] { left, top, right, bottom });
+                Assert.Equal(Color.Red.ToArgb(), ImageViewer.get_AnnProperty(1, (int)ImageAnnotationDrawProperty.LineColor));
+                Assert.Equal("check", ImageViewer.get_AnnText(2));
+                ImageViewer.GetAnnPosition(3, ref left, ref top, ref right, ref bottom);
+                Assert.Equal(new[] { 0, 0, 100, 50 }, new[] { left, top, right, bottom });
+                Assert.Equal((int)ImageAnnoationState.SeeThru, ImageViewer.get_AnnStateFlags(4));
+                int style = 0, start = 0, end = 0, color = 0;
+                TextViewer.GetAnnotation(4, ref style, ref start, ref end, ref color);
+                Assert.Equal(new[] { 0, 7 }, new[] { start, end });
+
+                Display.Annotations.Remove(Display.Annotations.Single(a => a.Id == 1));
+                Assert.Equal(3, ImageViewer.AnnCount);
+                Click("Nagivate.NextPage");
+            });
+            Assert.Equal(new[] { 0, 0 }, program.OnUI(() => new[] { ImageViewer.AnnCount, Display.Annotations.Count }));
+        }
+
+        [Fact]
+        public void Zones_AreShownAsRectangles_AndTheUsersMoveSelectionAndDeletionGoBackIntoThem()
+        {
+            Document document = program.Scan(new[] { program.Image(400, 200) });
+            Select(document);
+            Page page = document[0];
+            page.ShowZones = true;
+            page.Zones.AddRange(new[] { new Zone { Id = 1, Name = "Amount", Left = 10, Top = 10, Right = 60, Bottom = 40 }, new Zone { Id = 2, Name = "Date", Left = 100, Top = 10, Right = 150, Bottom = 40 } });
+            program.OnUI(() =>
+            {
+                BPManager.Instance.ImageViewer.ZoneItem = page;
+                Display.ImageControl.CurrentTool = ImageControlTools.Normal;
+                Click("Image.Zoom.100");
+                ImageViewer.XOffset = ImageViewer.YOffset = 0;
+            });
+            Assert.Equal(new object[] { 2, "Amount" }, program.OnUI(() => new object[] { ImageViewer.AnnCount, ImageViewer.get_AnnText(1) }));
+
+            // The user drags the first zone 20 right and 10 down, then presses Delete on it.
+            program.OnUI(() => { Mouse("OnMouseDown", 20, 20); Mouse("OnMouseMove", 40, 30); Mouse("OnMouseUp", 40, 30); });
+            Assert.Equal(0, page.Zones.SelectedIndex);
+            Assert.Equal(new[] { 30, 20, 80, 50 }, new[] { page.Zones[0].Left, page.Zones[0].Top, page.Zones[0].Right, page.Zones[0].Bottom });
+            program.OnUI(() => Key(Keys.Delete));
+            Assert.Equal(new[] { 2 }, page.Zones.Select(z => z.Id).ToArray());
+
+            program.OnUI(() => page.Zones.Add(new Zone { Id = 3, Name = "Total", Left = 10, Top = 100, Right = 60, Bottom = 130 }));
+            Assert.Equal(new object[] { 2, "Total" }, program.OnUI(() => new object[] { ImageViewer.AnnCount, ImageViewer.get_AnnText(3) }));
+        }
+
+        [Fact]
+        public void DeletingAZone_IsRefused_WhenFewerThanTheItemsMinimumWouldRemain()
+        {
+            Select(program.Scan(new[] { program.Image(400, 200) }));
+            ZoneItem item = new ZoneItem { MinimumZones = 1 };
+            item.Zones.Add(new Zone { Id = 5, Name = "Only", Left = 10, Top = 10, Right = 60, Bottom = 40 });
+            program.OnUI(() =>
+            {
+                BPManager.Instance.ImageViewer.ZoneItem = item;
+                ImageViewer.AnnSelected = 5;
+                Key(Keys.Delete);
+            });
+            Assert.Equal(new[] { 1, 1 }, program.OnUI(() => new[] { item.Zones.Count, ImageViewer.AnnCount }));
+        }
+
+        [Fact]
+        public void TextViewer_ShowsThePagesText_InTheFontSet_AndKeepsItsFileWhenTheNextIsMissing()
+        {
+            string text = program.Text("Invoice 4711"), empty = program.Text("");
+            Document document = program.Scan(new[] { program.Image(400, 200), text }, new[] { program.Image(400, 200), Path.Combine(program.Folder, "missing.txt") },
+                new[] { program.Image(400, 200), empty });
+            ITextViewer viewer = BPManager.Instance.TextViewer;
+            Select(document);
+            program.OnUI(() =>
+            {
+                viewer.TextFont = new Font(FontFamily.GenericSerif, 12.5f, FontStyle.Bold);
+                RichTextBox shown = Display.TextControl.Controls.OfType<RichTextBox>().Single();
+                Assert.Equal(new object[] { 12f, true }, new object[] { shown.Font.SizeInPoints, shown.Font.Bold });
+                Assert.Equal(new[] { "Copy", "Select all" }, shown.ContextMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                Click("Nagivate.NextPage");
+            });
+            Assert.Equal(new[] { text, "Invoice 4711" }, program.OnUI(() => new[] { viewer.CurrentTextFile, TextViewer.PageText }));
+            program.OnUI(() => Click("Navigate.LastPage"));
+            Assert.Equal(new[] { empty, "" }, program.OnUI(() => new[] { viewer.CurrentTextFile, TextViewer.PageText }));
+        }
+
+        private void Key(Keys key)
+        {
+            Control shown = Display.ImageControl.Controls.Cast<Control>().Single(c => !(c is AxWelveRix));
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(shown, new object[] { new KeyEventArgs(key) });
+        }
+
+        private class ZoneItem : IZoneItem
+        {
+            private readonly Zones zones = new Zones();
+            public Zones Zones { get { return zones; } }
+            public bool ShowZones { get { return true; } }
+            public int MinimumZones { get; set; }
+        }
     }
 }

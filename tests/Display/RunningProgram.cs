@@ -112,7 +112,7 @@ namespace Tests.Display
         }
 
         /// <summary>
-        /// A new document of the session with one page a (image, text) pair, made as a scan run
+        /// A new document of the session with one page a (image, text, annotations) entry, made as a scan run
         /// makes it: the session processor creates the document and takes each page's XML.
         /// </summary>
         public Document Scan(params string[][] pages)
@@ -122,7 +122,8 @@ namespace Tests.Display
                 SessionProcessor processor = BPManager.Instance.SessionProcessor;
                 Document document = processor.CreateDocument("<Document Name='Scan'><DocumentProperties><Folder><Path>Records\\Scans</Path></Folder></DocumentProperties></Document>");
                 foreach (string[] page in pages)
-                    processor.ProcessScannedPage("<Page><ImageFile>" + page[0] + "</ImageFile>" + (page.Length > 1 ? "<TextFile>" + page[1] + "</TextFile>" : "") + "</Page>");
+                    processor.ProcessScannedPage("<Page><ImageFile>" + page[0] + "</ImageFile>" + (page.Length > 1 ? "<TextFile>" + page[1] + "</TextFile>" : "")
+                        + (page.Length > 2 ? "<AnnotationFile>" + page[2] + "</AnnotationFile>" : "") + "</Page>");
                 return document;
             });
         }
