@@ -66,6 +66,7 @@ namespace Obnevio.BatchProcessor.Runtime
             application.AppInfo = info;
             instance = application;
             BaseProject.Name = info.ApplicationName;
+            BaseProject.CommandManager.DefaultCommandFile = info.SettingsPath + "Commands.xml";
             return application;
         }
 
