@@ -83,9 +83,29 @@ namespace Obnevio.BatchProcessor.Scanning
             base.OnCreateMainForm();
         }
 
+        /// <summary>
+        /// The display shows the image and text in the layout and splitter place saved last.
+        /// </summary>
+        protected override void OnFormLoaded(AbstractUIForm form)
+        {
+            base.OnFormLoaded(form);
+            DisplayControl display = BPManager.Instance.ImageViewer as DisplayControl;
+            if (display != null)
+            {
+                display.DisplayStyle = Settings.DisplaySettings.ImageOrientation;
+                display.SplitterRatio = Settings.DisplaySettings.ImageTextSplitterDistance;
+            }
+        }
+
         protected override void SaveSettings()
         {
             base.SaveSettings();
+            DisplayControl display = BPManager.Instance.ImageViewer as DisplayControl;
+            if (display != null)
+            {
+                Settings.DisplaySettings.ImageOrientation = display.DisplayStyle;
+                Settings.DisplaySettings.ImageTextSplitterDistance = display.SplitterRatio;
+            }
             try
             {
                 Settings.SaveSettings(this.trusteeInfo, LfApiProvider.InfoProvider);
