@@ -30,8 +30,17 @@ namespace Tests.Display
         public readonly List<Exception> Errors = new List<Exception>();
 
         public RunningProgram()
+            : this(true)
         {
-            TestRepository.Connect();
+        }
+
+        /// <summary>
+        /// Starts the program on a new test repository, or on the one the last start used.
+        /// </summary>
+        public RunningProgram(bool newRepository)
+        {
+            if (newRepository)
+                TestRepository.Connect();
             Obnevio.Project.BaseProject.ShowError += (sender, e) => Errors.Add(e.Exception);
             this.thread = new Thread(() =>
             {
