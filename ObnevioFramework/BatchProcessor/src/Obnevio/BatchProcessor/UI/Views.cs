@@ -340,7 +340,18 @@ namespace Obnevio.BatchProcessor.UI
                     BPManager.Instance.CurrentPage = pages[0];
             };
             Controls.Add(this.list);
-            BPManager.Instance.CurrentItemChanged += (sender, e) => UpdateItem();
+            BPManager.Instance.CurrentItemChanged += OnCurrentItemChanged;
+        }
+
+        private void OnCurrentItemChanged(object sender, EventArgs e)
+        {
+            UpdateItem();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            BPManager.Instance.CurrentItemChanged -= OnCurrentItemChanged;
+            base.Dispose(disposing);
         }
 
         /// <summary>
