@@ -100,6 +100,12 @@ namespace Tests.Display
             {
                 Assert.True(panes.Panel1Collapsed && !panes.Panel2Collapsed);
                 Assert.Same(panes.Panel1, Display.ImageControl.Parent);
+                // A page to be shown brings the image back beside the text.
+                BPManager.Instance.ImageViewer.EnsureImageVisible();
+            });
+            program.OnUI(() =>
+            {
+                Assert.Equal(ImageTextDisplayStyle.ImageBeforeText, Display.DisplayStyle);
                 Click("View.ImageAfterText");
             });
             program.OnUI(() =>

@@ -35,9 +35,14 @@ namespace Tests.Display
         }
 
         /// <summary>
-        /// Starts the program on a new test repository, or on the one the last start used.
+        /// Starts the program again, on the repository the last start used.
         /// </summary>
-        public RunningProgram(bool newRepository)
+        public static RunningProgram Restart()
+        {
+            return new RunningProgram(false);
+        }
+
+        private RunningProgram(bool newRepository)
         {
             if (newRepository)
                 TestRepository.Connect();

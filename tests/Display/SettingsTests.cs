@@ -16,7 +16,7 @@ namespace Tests.Display
                 program.OnUI(() => BaseProject.CommandManager["View.ImageBelowText"].Click(null));
                 program.OnUI(() => ((SplitContainer)program.Display.ImageControl.Parent.Parent).SplitterDistance = 100);
             }
-            using (RunningProgram program = new RunningProgram(false))
+            using (RunningProgram program = RunningProgram.Restart())
             {
                 SplitContainer panes = program.OnUI(() => (SplitContainer)program.Display.ImageControl.Parent.Parent);
                 Assert.Equal(ImageTextDisplayStyle.ImageBelowtext, program.OnUI(() => program.Display.DisplayStyle));
