@@ -58,13 +58,24 @@ namespace Tests.Display
         }
 
         /// <summary>
-        /// The user's mouse on the viewer control shown in the image viewer's place.
+        /// The viewer control shown in the image viewer's place.
         /// </summary>
-        private void Mouse(string mouseEvent, int x, int y)
+        private Control Shown
         {
-            Control shown = Display.ImageControl.Controls.Cast<Control>().Single(c => !(c is AxWelveRix));
-            typeof(Control).GetMethod(mouseEvent, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(shown, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+            get { return Display.ImageControl.Controls.Cast<Control>().Single(c => !(c is AxWelveRix)); }
+        }
+
+        /// <summary>
+        /// The user's mouse (left button) or key on the shown viewer.
+        /// </summary>
+        private void User(string handler, System.EventArgs args)
+        {
+            typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Shown, new object[] { args });
+        }
+
+        private void Mouse(string handler, int x, int y)
+        {
+            User(handler, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
         }
 
         [Fact]
@@ -130,7 +141,7 @@ namespace Tests.Display
         {
             string file = program.Image(400, 200);
             Select(program.Scan(new[] { file }));
-            Size window = program.OnUI(() => Display.ImageControl.Controls.Cast<Control>().Single(c => !(c is AxWelveRix)).ClientSize);
+            Size window = program.OnUI(() => Shown.ClientSize);
             CommandChoice zoom = (CommandChoice)BaseProject.CommandManager["Image.Zoom"];
 
             program.OnUI(() => Click("Image.ZoomFitWidth"));
@@ -228,7 +239,7 @@ namespace Tests.Display
             program.OnUI(() => { Mouse("OnMouseDown", 20, 20); Mouse("OnMouseMove", 40, 30); Mouse("OnMouseUp", 40, 30); });
             Assert.Equal(0, page.Zones.SelectedIndex);
             Assert.Equal(new[] { 30, 20, 80, 50 }, new[] { page.Zones[0].Left, page.Zones[0].Top, page.Zones[0].Right, page.Zones[0].Bottom });
-            program.OnUI(() => Key(Keys.Delete));
+            program.OnUI(() => User("OnKeyDown", new KeyEventArgs(Keys.Delete)));
             Assert.Equal(new[] { 2 }, page.Zones.Select(z => z.Id).ToArray());
 
             program.OnUI(() => page.Zones.Add(new Zone { Id = 3, Name = "Total", Left = 10, Top = 100, Right = 60, Bottom = 130 }));
@@ -245,7 +256,7 @@ namespace Tests.Display
             {
                 BPManager.Instance.ImageViewer.ZoneItem = item;
                 ImageViewer.AnnSelected = 5;
-                Key(Keys.Delete);
+                User("OnKeyDown", new KeyEventArgs(Keys.Delete));
             });
             Assert.Equal(new[] { 1, 1 }, program.OnUI(() => new[] { item.Zones.Count, ImageViewer.AnnCount }));
         }
@@ -269,12 +280,6 @@ namespace Tests.Display
             Assert.Equal(new[] { text, "Invoice 4711" }, program.OnUI(() => new[] { viewer.CurrentTextFile, TextViewer.PageText }));
             program.OnUI(() => Click("Navigate.LastPage"));
             Assert.Equal(new[] { empty, "" }, program.OnUI(() => new[] { viewer.CurrentTextFile, TextViewer.PageText }));
-        }
-
-        private void Key(Keys key)
-        {
-            Control shown = Display.ImageControl.Controls.Cast<Control>().Single(c => !(c is AxWelveRix));
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(shown, new object[] { new KeyEventArgs(key) });
         }
 
         private class ZoneItem : IZoneItem
