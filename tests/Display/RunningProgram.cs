@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -42,7 +43,15 @@ namespace Tests.Display
             return new RunningProgram(false);
         }
 
-        private RunningProgram(bool newRepository)
+        /// <summary>
+        /// Starts the program on a new repository with the arguments given after the login.
+        /// </summary>
+        public static RunningProgram Start(params string[] args)
+        {
+            return new RunningProgram(true, args);
+        }
+
+        private RunningProgram(bool newRepository, params string[] args)
         {
             if (newRepository)
                 TestRepository.Connect();
@@ -52,7 +61,7 @@ namespace Tests.Display
                 try
                 {
                     var commandLine = new CommandLineArgs { ConnectionMode = ConnectionMode.Client, ApplicationType = ScanningApplicationType.Standard, InsertAfterPageNumber = -1 };
-                    foreach (string arg in new[] { "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret", "-c" })
+                    foreach (string arg in new[] { "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret" }.Concat(args.Length == 0 ? new[] { "-c" } : args))
                         commandLine.ParseCommand(arg.StartsWith("-") ? arg.Substring(1) : arg, arg.StartsWith("-"));
                     Type program = Assembly.Load("ZalriRa").GetType("Obnevio.BatchProcessor.Scanning.Program", true);
                     var app = (ScanningApplication)program.GetMethod("CreateApplication", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { commandLine });

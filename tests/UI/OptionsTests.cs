@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Obnevio.BatchProcessor.Scanning;
 using Obnevio.UI;
-using Tests.Repository;
+using Tests.Display;
 using Xunit;
 
 namespace Tests.UI
@@ -17,9 +17,9 @@ namespace Tests.UI
         [Fact]
         public void Options_ShowEachPage_AndAChangedOptionIsReadBackAtTheNextStart()
         {
-            TestRepository.Connect();
             var pages = new List<string>();
-            MainWindow.Run(form =>
+            using (var program = new RunningProgram())
+            program.OnUI(() =>
             {
                 MainWindow.Dialog<OptionsDialog>(() => MainWindow.Click("File.Options"), dialog =>
                 {
@@ -43,7 +43,8 @@ namespace Tests.UI
             // Closing the window saved the settings in the user's attributes, in the repository's file.
             Assert.Contains("FastNavigation", File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("LFSO_SERVERS"), "docs", "Records", "repository.xml")));
 
-            MainWindow.Run(form => Assert.True(ScanSettings.Current.FastNavigation));
+            using (RunningProgram.Restart())
+                Assert.True(ScanSettings.Current.FastNavigation);
         }
     }
 }

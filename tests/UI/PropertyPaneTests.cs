@@ -5,8 +5,7 @@ using Obnevio.BatchProcessor;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.BatchProcessor.UI;
 using Obnevio.UI.Properties;
-using Tests.Repository;
-using Tests.Scanning;
+using Tests.Display;
 using Xunit;
 
 namespace Tests.UI
@@ -39,8 +38,8 @@ namespace Tests.UI
         [Fact]
         public void DefaultDocumentProperties_ShowWithTheirEditControls_AndTheNameTypedRenamesTheItem()
         {
-            TestRepository.Connect();
-            MainWindow.Run(form =>
+            using (var program = new RunningProgram())
+            program.OnUI(() =>
             {
                 var item = (ScanningDocumentProperties)((PropertyViewer)BPManager.Instance.PropertyViewer).Item;
                 var categories = new List<string>();
