@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Obnevio.BatchProcessor.Scanning;
+using Obnevio.Project;
 using Obnevio.UI;
 using Tests.Display;
 using Xunit;
@@ -45,6 +46,25 @@ namespace Tests.UI
 
             using (RunningProgram.Restart())
                 Assert.True(ScanSettings.Current.FastNavigation);
+        }
+
+        [Fact]
+        public void ShortcutKeys_AreReadBackAtTheNextStart()
+        {
+            using (var program = new RunningProgram())
+                program.OnUI(() => BaseProject.CommandManager["Help.About"].Key = Keys.Control | Keys.J);
+            // As in a new process, which starts with the default keys.
+            BaseProject.CommandManager["Help.About"].Key = Keys.None;
+            try
+            {
+                using (RunningProgram.Restart())
+                    Assert.Equal(Keys.Control | Keys.J, BaseProject.CommandManager["Help.About"].Key);
+            }
+            finally
+            {
+                BaseProject.CommandManager["Help.About"].Key = Keys.None;
+                File.Delete(BaseProject.CommandManager.DefaultCommandFile);
+            }
         }
     }
 }

@@ -99,7 +99,6 @@ namespace Obnevio.Project
     /// </summary>
     public static class LfHelpProvider
     {
-        private static readonly HelpProvider provider = new HelpProvider();
         private static readonly System.Collections.Generic.Dictionary<Control, string> registered =
             new System.Collections.Generic.Dictionary<Control, string>();
 
@@ -122,14 +121,28 @@ namespace Obnevio.Project
 
         public static void RegisterControl(Control control, string keyword)
         {
+            if (!registered.ContainsKey(control))
+            {
+                control.HelpRequested += OnHelpRequested;
+                control.Disposed += (sender, e) => UnregisterControl(control);
+            }
             registered[control] = keyword;
-            provider.SetShowHelp(control, false);
-            control.Disposed += (sender, e) => UnregisterControl(control);
         }
 
         public static void UnregisterControl(Control control)
         {
+            control.HelpRequested -= OnHelpRequested;
             registered.Remove(control);
+        }
+
+        private static void OnHelpRequested(object sender, HelpEventArgs e)
+        {
+            string keyword;
+            if (registered.TryGetValue((Control)sender, out keyword))
+            {
+                ShowHelp(keyword);
+                e.Handled = true;
+            }
         }
 
         public static bool IsControlRegistered(Control control)
