@@ -156,5 +156,55 @@ namespace Tests.UI
             program.OnUI(() => Press(Keys.F1));
             Assert.True(fixture.Opened("Standard"));
         }
+
+        [Fact]
+        public void ChooseEngine_ListsTheEngines_AndTheOneChosenIsUsed()
+        {
+            program.OnUI(() =>
+            {
+                EngineManager engines = BPManager.Instance.CurrentSession.EngineManager;
+                string before = engines.CurrentEngineName;
+                string other = engines.AvailableEngineNames.First(n => n != before);
+                MainWindow.Dialog<ChooseEngineDialog>(() => MainWindow.Click("Scan.ChooseEngine"), dialog =>
+                {
+                    ComboBox list = MainWindow.All(dialog).OfType<ComboBox>().Single();
+                    Assert.Equal(engines.AvailableEngineNames, list.Items.Cast<string>());
+                    Assert.Equal(before, list.Text);
+                    list.SelectedItem = other;
+                    dialog.ShowEngineSetup = false;
+                    Button(dialog, DialogResult.OK).PerformClick();
+                });
+                Assert.Equal(other, engines.CurrentEngineName);
+                Assert.False(ScanSettings.Current.SetupAfterEngineChange);
+                BPManager.Instance.SessionProcessor.ChangeEngine(engines.GetEngineTypeFromName(before));
+            });
+        }
+
+        /// <summary>
+        /// The dialog the session processor shows when the back sides of a double-sided scan do
+        /// not match the fronts: its box keeps the blank pages only while finishing is chosen.
+        /// </summary>
+        [Fact]
+        public void DoubleSided_KeepsBlankPagesOnlyWhenFinishing()
+        {
+            program.OnUI(() =>
+            {
+                foreach (bool resume in new[] { false, true })
+                {
+                    using (var dialog = new DoubleSidedDialog())
+                    {
+                        dialog.Complete = true;
+                        dialog.SetMode(DoubleSidedDialog.Mode.Back, 4);
+                        MainWindow.Dialog<DoubleSidedDialog>(() => dialog.ShowDialog(), shown =>
+                        {
+                            MainWindow.All(shown).OfType<CheckBox>().Single().Checked = true;
+                            dialog.Continue = resume;
+                            Button(shown, DialogResult.OK).PerformClick();
+                        });
+                        Assert.Equal(resume, dialog.DeleteBlankPages);
+                    }
+                }
+            });
+        }
     }
 }
