@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Obnevio.BatchProcessor.ComponentModel;
@@ -109,6 +110,9 @@ namespace Obnevio.BatchProcessor.Runtime
                 if (AppInfo.ApplicationIcon != null)
                     MainForm.Icon = AppInfo.ApplicationIcon;
                 ArrangeDefaultLayout(MainForm);
+                BPManager manager = BPManager.Instance;
+                MainForm.LoadLayout(MainForm.LayoutPath, MainForm.SettingsFilePath, new object[] { manager.SessionTreeViewer, manager.PropertyViewer,
+                    manager.ThumbnailViewer, manager.OutputViewer, manager.ErrorLogView, manager.ImageViewer }.OfType<IBackendItemWithKey>());
             }
         }
 
@@ -118,6 +122,15 @@ namespace Obnevio.BatchProcessor.Runtime
         protected virtual void ArrangeDefaultLayout(AbstractUIForm form)
         {
             form.StartPosition = FormStartPosition.CenterScreen;
+        }
+
+        /// <summary>
+        /// Docks the views again as the default layout has them.
+        /// </summary>
+        public virtual void RestoreDefaultLayout()
+        {
+            MainForm.ClearLayout();
+            ArrangeDefaultLayout(MainForm);
         }
 
         protected virtual void OnFormLoaded(AbstractUIForm form)
@@ -131,8 +144,12 @@ namespace Obnevio.BatchProcessor.Runtime
         {
         }
 
+        /// <summary>
+        /// Saves the window's layout.
+        /// </summary>
         protected virtual void SaveSettings()
         {
+            MainForm.SaveLayout(MainForm.LayoutPath, MainForm.SettingsFilePath);
         }
 
         /// <summary>

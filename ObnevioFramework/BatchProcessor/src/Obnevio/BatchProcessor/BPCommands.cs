@@ -426,8 +426,7 @@ namespace Obnevio.BatchProcessor
             }
             else if (id == "View.RestoreDefault" && form != null)
             {
-                foreach (object pane in new object[] { manager.SessionTreeViewer, manager.PropertyViewer, manager.ThumbnailViewer, manager.OutputViewer })
-                    form.Activate(pane);
+                Runtime.BPApplication.Instance.RestoreDefaultLayout();
             }
         }
 

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Obnevio.BatchProcessor;
 using Obnevio.BatchProcessor.UI;
 using Obnevio.Project;
@@ -38,12 +41,15 @@ namespace Obnevio.UI
     /// <summary>
     /// A window whose views (IBackendItem) are docked to its sides or fill its middle. Each docked
     /// view sits in a pane with its name as title; panes docked against another view share that
-    /// view's side. Closed panes are hidden and come back with Activate.
+    /// view's side. Closed panes are hidden and come back with Activate. The layout (how each view
+    /// was docked, in order) is saved to a file and docked again from it.
     /// </summary>
     public abstract class AbstractUIForm : Form
     {
         private readonly ToolStripContainer container = new ToolStripContainer();
         private readonly Dictionary<IBackendItem, DockPane> panes = new Dictionary<IBackendItem, DockPane>();
+        private readonly List<Tuple<IBackendItem, IBackendItem, DockLocation>> dockings = new List<Tuple<IBackendItem, IBackendItem, DockLocation>>();
+        private readonly HashSet<IBackendItem> closed = new HashSet<IBackendItem>();
         private readonly Dictionary<IBackendItem, Size> dockedSizes = new Dictionary<IBackendItem, Size>();
         private readonly Dictionary<ToolWindowSetting, bool> toolWindowSettings = new Dictionary<ToolWindowSetting, bool>();
 
@@ -88,6 +94,8 @@ namespace Obnevio.UI
                 location = DockLocation.Left;
             else if (location == DockLocation.FloatingCenter)
                 location = DockLocation.Right;
+            this.dockings.RemoveAll(d => d.Item1 == item);
+            this.dockings.Add(Tuple.Create(item, relativeTo, location));
             DockPane existing;
             if (this.panes.TryGetValue(item, out existing) && existing.Parent != null)
                 existing.Parent.Controls.Remove(existing);
@@ -159,6 +167,8 @@ namespace Obnevio.UI
                 return;
             pane.ShowTitle = state != ToolWindowState.DocumentWindow;
             pane.Visible = state != ToolWindowState.Hidden;
+            if (state == ToolWindowState.Hidden)
+                this.closed.Add(item);
         }
 
         public void SetToolWindowSetting(ToolWindowSetting setting, bool value)
@@ -180,7 +190,10 @@ namespace Obnevio.UI
             DockPane pane;
             IBackendItem view = item as IBackendItem;
             if (view != null && this.panes.TryGetValue(view, out pane))
+            {
                 pane.Visible = false;
+                this.closed.Add(view);
+            }
         }
 
         /// <summary>
@@ -193,6 +206,7 @@ namespace Obnevio.UI
             if (view != null && this.panes.TryGetValue(view, out pane))
             {
                 pane.Visible = true;
+                this.closed.Remove(view);
                 view.Control.Focus();
             }
         }
@@ -202,6 +216,83 @@ namespace Obnevio.UI
             DockPane pane;
             IBackendItem view = item as IBackendItem;
             return view != null && this.panes.TryGetValue(view, out pane) && pane.Visible;
+        }
+
+        /// <summary>
+        /// Takes every view out of its place, shown and with its title, so that the views can be
+        /// docked anew.
+        /// </summary>
+        public void ClearLayout()
+        {
+            this.container.ContentPanel.Controls.Clear();
+            this.dockings.Clear();
+            this.closed.Clear();
+            foreach (DockPane pane in this.panes.Values)
+            {
+                pane.Visible = true;
+                pane.ShowTitle = true;
+            }
+        }
+
+        /// <summary>
+        /// Writes to layoutPath how each view with a key was docked, in order (its side, the view
+        /// it was docked against, its size, title and whether it is shown), and the window's place
+        /// to windowPath.
+        /// </summary>
+        public void SaveLayout(string layoutPath, string windowPath)
+        {
+            XElement layout = new XElement("Layout");
+            foreach (Tuple<IBackendItem, IBackendItem, DockLocation> docking in this.dockings)
+            {
+                IBackendItemWithKey item = docking.Item1 as IBackendItemWithKey;
+                IBackendItemWithKey relativeTo = docking.Item2 as IBackendItemWithKey;
+                DockPane pane = this.panes[docking.Item1];
+                // A pane others were docked against fills their side, which took its size.
+                Size size = pane.Parent is DockSide && pane.Dock == DockStyle.Fill ? pane.Parent.Size : pane.Size;
+                if (item != null)
+                    layout.Add(new XElement("Pane", new XAttribute("Key", item.Key), new XAttribute("Text", item.Name ?? string.Empty),
+                        new XAttribute("Dock", docking.Item3), new XAttribute("DockedTo", relativeTo == null ? string.Empty : relativeTo.Key),
+                        new XAttribute("Width", size.Width), new XAttribute("Height", size.Height),
+                        new XAttribute("Title", pane.ShowTitle), new XAttribute("Visible", !this.closed.Contains(item))));
+            }
+            File.WriteAllText(layoutPath, layout.ToString());
+            Rectangle bounds = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
+            File.WriteAllText(windowPath, new XElement("Window", new XAttribute("Left", bounds.Left), new XAttribute("Top", bounds.Top),
+                new XAttribute("Width", bounds.Width), new XAttribute("Height", bounds.Height), new XAttribute("State", WindowState)).ToString());
+        }
+
+        /// <summary>
+        /// Docks the views as SaveLayout wrote them, when it did, and puts the window back in its place.
+        /// </summary>
+        public void LoadLayout(string layoutPath, string windowPath, IEnumerable<IBackendItemWithKey> views)
+        {
+            Dictionary<string, IBackendItemWithKey> byKey = new Dictionary<string, IBackendItemWithKey>();
+            foreach (IBackendItemWithKey view in views)
+                byKey[view.Key] = view;
+            if (File.Exists(layoutPath))
+            {
+                ClearLayout();
+                foreach (XElement pane in XElement.Parse(File.ReadAllText(layoutPath)).Elements("Pane"))
+                {
+                    IBackendItemWithKey item, relativeTo;
+                    if (!byKey.TryGetValue((string)pane.Attribute("Key"), out item))
+                        continue;
+                    byKey.TryGetValue((string)pane.Attribute("DockedTo"), out relativeTo);
+                    SetDockedSize(item, new Size((int)pane.Attribute("Width"), (int)pane.Attribute("Height")));
+                    DockTo(item, relativeTo, (DockLocation)Enum.Parse(typeof(DockLocation), (string)pane.Attribute("Dock")));
+                    if (!(bool)pane.Attribute("Title"))
+                        SetToolWindowState(item, ToolWindowState.DocumentWindow);
+                    if (!(bool)pane.Attribute("Visible"))
+                        CloseWindow(item);
+                }
+            }
+            if (File.Exists(windowPath))
+            {
+                XElement window = XElement.Parse(File.ReadAllText(windowPath));
+                StartPosition = FormStartPosition.Manual;
+                Bounds = new Rectangle((int)window.Attribute("Left"), (int)window.Attribute("Top"), (int)window.Attribute("Width"), (int)window.Attribute("Height"));
+                WindowState = (FormWindowState)Enum.Parse(typeof(FormWindowState), (string)window.Attribute("State"));
+            }
         }
 
         /// <summary>
@@ -234,10 +325,12 @@ namespace Obnevio.UI
                 Controls.Add(this.title);
             }
 
+            private bool showTitle = true;
+
             public bool ShowTitle
             {
-                get { return this.title.Visible; }
-                set { this.title.Visible = value; }
+                get { return this.showTitle; }
+                set { this.title.Visible = this.showTitle = value; }
             }
         }
 

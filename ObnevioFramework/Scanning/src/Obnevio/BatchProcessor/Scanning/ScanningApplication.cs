@@ -97,6 +97,15 @@ namespace Obnevio.BatchProcessor.Scanning
             }
         }
 
+        /// <summary>
+        /// The default layout is docked even where the settings had a stored one.
+        /// </summary>
+        public override void RestoreDefaultLayout()
+        {
+            Settings.LoadDefaultLayout = true;
+            base.RestoreDefaultLayout();
+        }
+
         protected override void SaveSettings()
         {
             base.SaveSettings();

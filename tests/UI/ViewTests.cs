@@ -1,0 +1,67 @@
+using System.Linq;
+using Obnevio.BatchProcessor;
+using Obnevio.BatchProcessor.UI;
+using Obnevio.Project;
+using Tests.Display;
+using Xunit;
+
+namespace Tests.UI
+{
+    /// <summary>The View menu's commands and the window's layout.</summary>
+    [Collection("Main window")]
+    public class ViewTests
+    {
+        [Fact]
+        public void ViewCommands_ShowAndHideThePanesStatusBarAndToolbars()
+        {
+            using (var program = new RunningProgram())
+            program.OnUI(() =>
+            {
+                MainForm form = BPManager.Instance.MainForm;
+                Command properties = BaseProject.CommandManager["View.Properties"];
+                MainWindow.Click("View.Properties");
+                properties.RefreshState(form);
+                Assert.False(form.IsActive(BPManager.Instance.PropertyViewer) || properties.Checked);
+                MainWindow.Click("View.Properties");
+                properties.RefreshState(form);
+                Assert.True(form.IsActive(BPManager.Instance.PropertyViewer) && properties.Checked);
+
+                MainWindow.Click("View.StatusBar");
+                Assert.False(BPManager.Instance.StatusBar.Visible);
+                MainWindow.Click("View.StatusBar");
+                Assert.True(BPManager.Instance.StatusBar.Visible);
+
+                string id = BaseProject.ToolbarSystem.GetFrameToolbarIDs().First();
+                MainWindow.Click("View.Toolbar." + id);
+                Assert.False(BaseProject.ToolbarSystem.GetFrameToolbar(id).Visible);
+                MainWindow.Click("View.Toolbar." + id);
+                Assert.True(BaseProject.ToolbarSystem.GetFrameToolbar(id).Visible);
+            });
+        }
+
+        [Fact]
+        public void Layout_IsKeptForTheNextStart()
+        {
+            using (var program = new RunningProgram())
+            program.OnUI(() =>
+            {
+                MainWindow.Click("View.Properties");
+                MainWindow.Click("View.ErrorLog");
+                Assert.True(BPManager.Instance.MainForm.IsActive(BPManager.Instance.ErrorLogView));
+            });
+            using (var program = RunningProgram.Restart())
+            program.OnUI(() =>
+            {
+                MainForm form = BPManager.Instance.MainForm;
+                Assert.False(form.IsActive(BPManager.Instance.PropertyViewer));
+                Assert.True(form.IsActive(BPManager.Instance.ErrorLogView));
+                Assert.True(form.IsActive(BPManager.Instance.SessionTreeViewer) && form.IsActive(BPManager.Instance.ThumbnailViewer));
+                Assert.False(form.IsActive(BPManager.Instance.OutputViewer));
+
+                MainWindow.Click("View.RestoreDefault");
+                Assert.True(form.IsActive(BPManager.Instance.PropertyViewer));
+                Assert.False(form.IsActive(BPManager.Instance.ErrorLogView));
+            });
+        }
+    }
+}
