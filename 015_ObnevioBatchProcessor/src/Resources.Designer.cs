@@ -729,7 +729,7 @@ namespace Obnevio.BatchProcessor {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {0} document(s) containing {1} image(s) will be stored..
+        ///   Looks up a localized string similar to {0} document(s) stored..
         /// </summary>
         internal static string DocumentsStoredSummary {
             get {
@@ -1122,7 +1122,7 @@ namespace Obnevio.BatchProcessor {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Document(s) Containing {0} Page(s) in {1} Client Session(s) Will be Saved to {2}.
+        ///   Looks up a localized string similar to {0} page(s) stored..
         /// </summary>
         internal static string PagesStoredSummary {
             get {
@@ -1474,7 +1474,7 @@ namespace Obnevio.BatchProcessor {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Document storage location was totally unavailable for {0} client sessions.  Reverting to the local export taking place now. {1} client sessions also at least partially failed (document or page copy) and are present after the process has completed.
+        ///   Looks up a localized string similar to {0} storage error(s).
         ///.
         /// </summary>
         internal static string StorageErrorsSummary {
@@ -1484,7 +1484,7 @@ namespace Obnevio.BatchProcessor {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {0} document(s) containing {1} page(s) were saved to Server {2}..
+        ///   Looks up a localized string similar to Storage summary:.
         /// </summary>
         internal static string StorageSummary {
             get {

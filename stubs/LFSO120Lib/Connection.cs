@@ -2,6 +2,7 @@
 // repository of a server found through LFSO_SERVERS, see Repository.cs), the repository object
 // and its trustees.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -176,7 +177,7 @@ namespace LFSO120Lib
 
         public ILFTemplate GetTemplateByName(string name)
         {
-            return new LFTemplateClass(this.Named("Template", name));
+            return new LFTemplateClass(this.session, this.Named("Template", name));
         }
 
         public ILFTemplateField GetTemplateFieldByName(string name)
@@ -187,6 +188,26 @@ namespace LFSO120Lib
         public ILFTag GetTagByName(string name)
         {
             return new LFTagClass(this.Named("Tag", name));
+        }
+
+        public IEnumerable Volumes
+        {
+            get { return this.All("Volume", e => new LFVolumeClass(e)); }
+        }
+
+        public IEnumerable Templates
+        {
+            get { return this.All("Template", e => new LFTemplateClass(this.session, e)); }
+        }
+
+        public IEnumerable TemplateFields
+        {
+            get { return this.All("Field", e => new LFTemplateFieldClass(this.session, e)); }
+        }
+
+        public IEnumerable Tags
+        {
+            get { return this.All("Tag", e => new LFTagClass(e)); }
         }
 
         public object GetTrusteeByName(string name)
@@ -203,6 +224,15 @@ namespace LFSO120Lib
                 throw Errors.Error(Errors.EntryNotFound, string.Format("No account has the SID '{0}'.", sid));
             }
             return new LFTrusteeClass(this.session, trustee);
+        }
+
+        private IEnumerable All(string kind, Func<XElement, object> wrap)
+        {
+            this.session.Check();
+            lock (this.session.Store)
+            {
+                return this.session.Store.Root.Elements(kind).Select(wrap).ToList();
+            }
         }
 
         private XElement Named(string kind, string name)

@@ -144,7 +144,7 @@ namespace LFSO120Lib
             get
             {
                 string name = (string)(this.template ?? this.Element.Attribute("Template"));
-                return name == null ? null : new LFTemplateClass(this.document.session.Store.Named("Template", name));
+                return name == null ? null : new LFTemplateClass(this.document.session, this.document.session.Store.Named("Template", name));
             }
             set
             {
@@ -292,6 +292,11 @@ namespace LFSO120Lib
         public void RemoveTag(LFTag tag)
         {
             this.tags.RemoveAll(t => t.Key == tag.ID);
+        }
+
+        public string get_Notes(LFTag tag)
+        {
+            return this.tags.FirstOrDefault(t => t.Key == tag.ID).Value;
         }
 
         public void set_Notes(LFTag tag, string notes)

@@ -70,6 +70,11 @@ namespace LFSO120Lib
         ILFTemplate GetTemplateByName(string name);
         ILFTemplateField GetTemplateFieldByName(string name);
         ILFTag GetTagByName(string name);
+        /// <summary>The repository's volumes (ILFVolume), templates (ILFTemplate), fields (ILFTemplateField) and tags (ILFTag).</summary>
+        IEnumerable Volumes { get; }
+        IEnumerable Templates { get; }
+        IEnumerable TemplateFields { get; }
+        IEnumerable Tags { get; }
         object GetTrusteeByName(string name);
         object LookupDomainAccount(string sid);
     }
@@ -163,6 +168,8 @@ namespace LFSO120Lib
     {
         int ID { get; }
         string Name { get; }
+        /// <summary>The template's fields (ILFTemplateField), in their order.</summary>
+        IEnumerable Fields { get; }
     }
 
     public interface LFTemplate : ILFTemplate
@@ -171,6 +178,9 @@ namespace LFSO120Lib
 
     public interface ILFTemplateField
     {
+        int ID { get; }
+        string Name { get; }
+        Field_Type FieldType { get; }
         ILFEffectiveRights EffectiveRights { get; }
     }
 
@@ -195,6 +205,7 @@ namespace LFSO120Lib
         ILFTag get_Item(int index);
         void AddTag(LFTag tag, string notes);
         void RemoveTag(LFTag tag);
+        string get_Notes(LFTag tag);
         void set_Notes(LFTag tag, string notes);
         void Update();
     }

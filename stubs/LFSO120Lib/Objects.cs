@@ -2,6 +2,7 @@
 // rights of the user on them, tags, rectangles and signing key pairs (certificates with their
 // private key, loaded from a certificate store of the current user).
 using System;
+using System.Collections;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Xml.Linq;
@@ -28,12 +29,15 @@ namespace LFSO120Lib
         }
     }
 
+    /// <summary>A template; its Fields attribute names its fields, separated by semicolons.</summary>
     public class LFTemplateClass : LFTemplate
     {
+        private readonly Session session;
         private readonly XElement element;
 
-        internal LFTemplateClass(XElement element)
+        internal LFTemplateClass(Session session, XElement element)
         {
+            this.session = session;
             this.element = element;
         }
 
@@ -45,6 +49,17 @@ namespace LFSO120Lib
         public string Name
         {
             get { return (string)this.element.Attribute("Name"); }
+        }
+
+        public IEnumerable Fields
+        {
+            get
+            {
+                lock (this.session.Store)
+                {
+                    return ((string)this.element.Attribute("Fields") ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(name => new LFTemplateFieldClass(this.session, this.session.Store.Named("Field", name.Trim()))).ToList();
+                }
+            }
         }
     }
 
@@ -81,6 +96,21 @@ namespace LFSO120Lib
         {
             this.session = session;
             this.element = element;
+        }
+
+        public int ID
+        {
+            get { return (int)this.element.Attribute("Id"); }
+        }
+
+        public string Name
+        {
+            get { return (string)this.element.Attribute("Name"); }
+        }
+
+        public Field_Type FieldType
+        {
+            get { return LFFieldDataClass.FieldType(this.element); }
         }
 
         public ILFEffectiveRights EffectiveRights

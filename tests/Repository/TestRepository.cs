@@ -11,8 +11,9 @@ namespace Tests.Repository
   <Trustee Name='scanner' Password='secret' Groups='Scanners' />
   <Trustee Name='Scanners' Group='true' />
   <Volume Id='2' Name='Scans' />
-  <Template Id='3' Name='Invoice' Color='11665329' />
+  <Template Id='3' Name='Invoice' Color='11665329' Fields='Amount;Vendor' />
   <Field Id='4' Name='Amount' Type='Number' />
+  <Field Id='6' Name='Vendor' />
   <Tag Id='5' Name='Confidential' />
   <Entry Id='10' Parent='1' Name='Scans' Type='Folder' Volume='Scans' />
   <Entry Id='11' Parent='10' Name='Invoices' Type='Folder' Template='Invoice' />

@@ -28,7 +28,7 @@ namespace Tests.Scanning
     public class StartTests
     {
         /// <summary>Parses the arguments as Program.ProcessCommandLine does with a plain command line.</summary>
-        private static CommandLineArgs Parse(params string[] args)
+        internal static CommandLineArgs Parse(params string[] args)
         {
             CommandLineArgs element = new CommandLineArgs();
             element.ConnectionMode = ConnectionMode.Client;
@@ -40,7 +40,7 @@ namespace Tests.Scanning
         }
 
         /// <summary>Calls the exe's Program.CreateApplication (a private method of an internal class).</summary>
-        private static ScanningApplication CreateApplication(CommandLineArgs commandLine)
+        internal static ScanningApplication CreateApplication(CommandLineArgs commandLine)
         {
             Type program = Assembly.Load("ZalriRa").GetType("Obnevio.BatchProcessor.Scanning.Program", true);
             MethodInfo create = program.GetMethod("CreateApplication", BindingFlags.NonPublic | BindingFlags.Static);

@@ -115,7 +115,8 @@ namespace Obnevio.BatchProcessor
                     items = new List<ConnectionCacheItem>();
                     cache[info.InstanceId] = items;
                 }
-                items.Add(item);
+                // The latest connection registered under an id is the one its users get.
+                items.Insert(0, item);
             }
             return factory;
         }

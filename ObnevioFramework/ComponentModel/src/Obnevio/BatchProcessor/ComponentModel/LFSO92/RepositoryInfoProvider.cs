@@ -2,12 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using LFSO120Lib;
+using Obnevio.ComponentModel;
 
 namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
 {
     /// <summary>
-    /// Repository information read through the repository client library. Volumes, templates,
-    /// fields and tags are looked up by name; entries by id.
+    /// Repository information read through the repository client library: its volumes,
+    /// templates, fields and tags, and entries by id.
     /// </summary>
     internal class RepositoryInfoProvider : IRepositoryInfoProvider
     {
@@ -25,27 +26,40 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
             set { this.fieldFactory = value; }
         }
 
-        /// <summary>
-        /// The client library lists no volumes, templates, fields or tags; each is found by name.
-        /// </summary>
         public IEnumerable<VolumeProperties> Volumes
         {
-            get { return new VolumeProperties[0]; }
+            get
+            {
+                foreach (ILFVolume volume in Database.Volumes)
+                    yield return new VolumeProperties { Id = volume.ID, Name = volume.Name };
+            }
         }
 
         public IEnumerable<TemplateProperties> Templates
         {
-            get { return new TemplateProperties[0]; }
+            get
+            {
+                foreach (ILFTemplate template in Database.Templates)
+                    yield return new TemplateProperties { Id = template.ID, Name = template.Name };
+            }
         }
 
         public IEnumerable<FieldProperties> Fields
         {
-            get { return new FieldProperties[0]; }
+            get
+            {
+                foreach (ILFTemplateField templateField in Database.TemplateFields)
+                    yield return ToField(templateField);
+            }
         }
 
         public IEnumerable<TagProperties> Tags
         {
-            get { return new TagProperties[0]; }
+            get
+            {
+                foreach (ILFTag tag in Database.Tags)
+                    yield return new TagProperties { Id = tag.ID, Name = tag.Name };
+            }
         }
 
         public string RepositoryName
@@ -65,35 +79,41 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
 
         public UpdateResult<VolumeProperties> UpdateVolume(VolumeProperties volume)
         {
-            ILFVolume found = string.IsNullOrEmpty(volume.Name) ? null : Database.GetVolumeByName(volume.Name);
-            return Update(volume, found == null ? -1 : found.ID, found == null ? null : found.Name);
+            return Update(volume, Volumes);
         }
 
         public UpdateResult<TemplateProperties> UpdateTemplate(TemplateProperties template)
         {
-            ILFTemplate found = string.IsNullOrEmpty(template.Name) ? null : Database.GetTemplateByName(template.Name);
-            return Update(template, found == null ? -1 : found.ID, found == null ? null : found.Name);
+            return Update(template, Templates);
         }
 
         public UpdateResult<FieldProperties> UpdateField(FieldProperties field)
         {
-            // The library tells only whether the field exists; its id and type stay as they are.
-            ILFTemplateField found = string.IsNullOrEmpty(field.Name) ? null : Database.GetTemplateFieldByName(field.Name);
-            return Update(field, field.Id, found == null ? null : field.Name);
+            UpdateResult<FieldProperties> result = Update(field, Fields);
+            FieldProperties found = FindItem(field, Fields);
+            if (found != null)
+                field.Type = found.Type;
+            return result;
         }
 
         public UpdateResult<TagProperties> UpdateTag(TagProperties tag)
         {
-            ILFTag found = string.IsNullOrEmpty(tag.Name) ? null : Database.GetTagByName(tag.Name);
-            return Update(tag, found == null ? -1 : found.ID, found == null ? null : found.Name);
+            return Update(tag, Tags);
         }
 
+        /// <summary>
+        /// The template with its fields, in the template's order.
+        /// </summary>
         public TemplateProperties RetrieveFullTemplate(TemplateProperties template, bool getEditableFields, bool getCreatableFields, FieldValueStore fieldValues = null)
         {
             if (template == null || template.IsEmptyTemplate)
                 return template;
             TemplateProperties full = template.Clone();
-            UpdateTemplate(full);
+            if (!UpdateTemplate(full).Success)
+                return full;
+            full.Fields.Clear();
+            foreach (ILFTemplateField field in Database.GetTemplateByName(full.Name).Fields)
+                full.Fields.Add(ToField(field));
             full.IsInitialized = true;
             return full;
         }
@@ -128,13 +148,20 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
                 ILFFieldData fields = document.FieldData;
                 if (fields.Template != null)
                 {
-                    entry.Template = new TemplateProperties { Id = fields.Template.ID, Name = fields.Template.Name };
+                    entry.Template = RetrieveFullTemplate(new TemplateProperties { Id = fields.Template.ID, Name = fields.Template.Name }, true, true);
                     entry.FieldValues.TemplateProperties = entry.Template;
+                    foreach (FieldProperties field in entry.Template.Fields)
+                    {
+                        string value = fields.get_FieldAsString(field.Name);
+                        if (!string.IsNullOrEmpty(value))
+                            entry.FieldValues[field.Name] = new object[] { value };
+                    }
                 }
                 ILFTagData tags = document.TagData;
                 for (int i = 1; i <= tags.Count; i++)
                 {
-                    entry.TagValues[tags.get_Item(i).Name] = string.Empty;
+                    LFTag tag = (LFTag)tags.get_Item(i);
+                    entry.TagValues[tag.Name] = tags.get_Notes(tag);
                 }
             }
             return new UpdateResult<EntryProperties>(entry, found == null ? UpdateResults.DoesNotExist : UpdateResults.PropertyChanged, found != null);
@@ -150,9 +177,6 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
             return new LfsoEntryLock(entry, document.Dispose);
         }
 
-        /// <summary>
-        /// The client library offers no folder browser here; the caller keeps its folder.
-        /// </summary>
         /// <summary>
         /// Opens the repository's folder browser on this connection; the chosen folder's path,
         /// starting with the repository name, or null when none is chosen.
@@ -172,18 +196,53 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
             this.connection = null;
         }
 
-        private static UpdateResult<T> Update<T>(T item, int id, string name) where T : ObnevioItemProperties
+        /// <summary>
+        /// The repository's item of the item's name, or of its id when it has no name.
+        /// </summary>
+        private static T FindItem<T>(T item, IEnumerable<T> all) where T : ObnevioItemProperties
         {
-            if (name == null)
+            foreach (T found in all)
+            {
+                if (string.IsNullOrEmpty(item.Name) ? found.Id == item.Id : string.Equals(found.Name, item.Name, StringComparison.OrdinalIgnoreCase))
+                    return found;
+            }
+            return null;
+        }
+
+        private static UpdateResult<T> Update<T>(T item, IEnumerable<T> all) where T : ObnevioItemProperties
+        {
+            T found = FindItem(item, all);
+            if (found == null)
                 return new UpdateResult<T>(item, UpdateResults.DoesNotExist, false);
             UpdateResults results = UpdateResults.NoChange;
-            if (item.Id != id)
+            if (item.Id != found.Id)
                 results |= UpdateResults.IdChanged;
-            if (item.Name != name)
+            if (item.Name != found.Name)
                 results |= UpdateResults.NameChanged;
-            item.Id = id;
-            item.Name = name;
+            item.Id = found.Id;
+            item.Name = found.Name;
             return new UpdateResult<T>(item, results, true);
+        }
+
+        private static FieldProperties ToField(ILFTemplateField field)
+        {
+            FieldProperties properties = new FieldProperties { Id = field.ID, Name = field.Name };
+            switch (field.FieldType)
+            {
+                case Field_Type.FIELD_TYPE_NUMBER:
+                    properties.Type = FieldType.Numeric;
+                    break;
+                case Field_Type.FIELD_TYPE_DATE:
+                    properties.Type = FieldType.Date;
+                    break;
+                case Field_Type.FIELD_TYPE_TIME:
+                    properties.Type = FieldType.Time;
+                    break;
+                case Field_Type.FIELD_TYPE_TIMESTAMP:
+                    properties.Type = FieldType.DateTime;
+                    break;
+            }
+            return properties;
         }
 
         private class LfsoEntryLock : EntryLock

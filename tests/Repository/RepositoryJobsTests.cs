@@ -1,0 +1,133 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using LFSO120Lib;
+using Obnevio;
+using Obnevio.BatchProcessor;
+using Obnevio.BatchProcessor.ComponentModel;
+using Obnevio.BatchProcessor.ComponentModel.Design;
+using Obnevio.BatchProcessor.Scanning;
+using Tests.Scanning;
+using Xunit;
+
+namespace Tests.Repository
+{
+    /// <summary>The repository jobs as the program runs them, on a repository made for each test.</summary>
+    [Collection("Main window")]
+    public class RepositoryJobsTests
+    {
+        /// <summary>Starts the program with the arguments and runs it; shown runs once its window is shown, then the window closes.</summary>
+        internal static void RunProgram(Action shown, params string[] args)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    ScanningApplication app = StartTests.CreateApplication(StartTests.Parse(new[] { "ZalriRa.exe" }.Concat(args).ToArray()));
+                    var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form form = BPManager.Instance.MainForm;
+                        if (form == null || !form.Visible)
+                            return;
+                        timer.Stop();
+                        try
+                        {
+                            shown();
+                        }
+                        catch (Exception ex)
+                        {
+                            error = ex;
+                        }
+                        form.Close();
+                    };
+                    timer.Start();
+                    app.Run();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(90000), "the main window did not close");
+            Assert.Null(error);
+        }
+
+        private static IConnectionFactory Login()
+        {
+            TestRepository.Connect();
+            return ConnectionManager.CreateConnection(new ScanningConnectionFactory(), "docs", "Records", "scanner", new SecureString("secret"), false, false, null, false, true);
+        }
+
+        [Fact]
+        public void InfoProvider_ListsTheRepositorysVolumesTemplatesFieldsAndTags()
+        {
+            using (IRepositoryInfoProvider provider = Login().CreateRepositoryInformationProvider(null))
+            {
+                Assert.Equal(new[] { "Scans" }, provider.Volumes.Select(v => v.Name));
+                Assert.Equal(new[] { "Invoice" }, provider.Templates.Select(t => t.Name));
+                Assert.Equal(new[] { "Amount", "Vendor" }, provider.Fields.Select(f => f.Name));
+                Assert.Equal(new[] { "Confidential" }, provider.Tags.Select(t => t.Name));
+
+                TemplateProperties invoice = provider.RetrieveFullTemplate(new TemplateProperties { Name = "invoice" }, true, true);
+                Assert.Equal(3, invoice.Id);
+                Assert.Equal(new[] { "Amount", "Vendor" }, invoice.Fields.Select(f => f.Name));
+                Assert.Equal(Obnevio.ComponentModel.FieldType.Numeric, invoice.Fields[0].Type);
+
+                // A volume is found by id when it has no name; one that does not exist is reported so.
+                Assert.Equal("Scans", provider.UpdateVolume(new VolumeProperties { Id = 2, Name = string.Empty }).Item.Name);
+                Assert.False(provider.UpdateTag(new TagProperties { Name = "Draft" }).Success);
+            }
+        }
+
+        [Fact]
+        public void StoreItem_StoresTheDocumentWithItsPagesFieldsAndTagsInTheRepository()
+        {
+            TestRepository.Connect();
+            string pages = Path.Combine(Path.GetTempPath(), "pages-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pages);
+            bool stored = false;
+            VolumeProperties volume = null;
+            RunProgram(() =>
+            {
+                volume = ScanSettings.Current.Volume;
+                ScanningDocument document = (ScanningDocument)ScanSession.CurrentDocumentClass.CreateDocument();
+                document.Name = "Invoice 18";
+                document.Volume = volume;
+                foreach (int n in new[] { 1, 2 })
+                {
+                    string file = Path.Combine(pages, n + ".png");
+                    using (var bitmap = new Bitmap(40, 60))
+                        bitmap.Save(file, ImageFormat.Png);
+                    document.Add(new Obnevio.BatchProcessor.ComponentModel.Page { Name = "Page " + n, ImageFile = file });
+                }
+                document.Template = TemplateDesignHelper.GetFullTemplate(new TemplateProperties { Name = "Invoice" });
+                document.Fields.FieldValueStore["Amount"] = new object[] { "18.5" };
+                document.Tags.TagValueStore["Confidential"] = "until paid";
+                var folder = new Folder { Name = @"\Scans\2024" };
+                folder.Add(document);
+                stored = BPManager.Instance.SessionProcessor.StoreItem(document);
+            }, "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret", "-c");
+
+            Assert.True(stored);
+            Assert.Equal("Scans", volume.Name);
+            var connection = new LFConnectionClass { UserName = "scanner", Password = "secret" };
+            connection.Create("docs", "Records");
+            var stored18 = (ILFDocument)connection.Database.GetEntryByPath(@"\Scans\2024\Invoice 18");
+            Assert.Equal(2, stored18.Pages.Count);
+            Assert.Equal("18.5", stored18.FieldData.get_FieldAsString("Amount"));
+            Assert.Equal("Invoice", stored18.FieldData.Template.Name);
+            Assert.Equal("Confidential", stored18.TagData.get_Item(1).Name);
+            Assert.Equal("until paid", stored18.TagData.get_Notes((LFTag)stored18.TagData.get_Item(1)));
+            string volumeFolder = Path.Combine(Environment.GetEnvironmentVariable("LFSO_SERVERS"), "docs", "Records", "Scans");
+            Assert.Equal(2, Directory.GetFiles(volumeFolder, "*.png").Length);
+        }
+    }
+}
