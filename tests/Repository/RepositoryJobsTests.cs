@@ -88,6 +88,24 @@ namespace Tests.Repository
         }
 
         [Fact]
+        public void BasicMode_StartsWithTheRepositorysDefaultVolumeAndOpensItsWindow()
+        {
+            TestRepository.Connect();
+            string volume = null;
+            object[] volumeChoices = null;
+            RunProgram(() =>
+            {
+                volume = ScanSettings.Current.Volume.Name;
+                volumeChoices = BPManager.Instance.MainForm.Controls.OfType<ToolStripContainer>().SelectMany(c => c.TopToolStripPanel.Controls.OfType<ToolStrip>())
+                    .SelectMany(t => t.Items.OfType<ToolStripComboBox>()).SelectMany(c => c.Items.Cast<object>()).ToArray();
+            }, "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret", "-b");
+
+            Assert.IsType<Obnevio.BatchProcessor.Scanning.Basic.BasicApplication>(BPManager.Application);
+            Assert.Equal("Scans", volume);
+            Assert.Equal(new object[] { "Scans" }, volumeChoices);
+        }
+
+        [Fact]
         public void StoreItem_StoresTheDocumentWithItsPagesFieldsAndTagsInTheRepository()
         {
             TestRepository.Connect();

@@ -56,6 +56,9 @@ namespace Obnevio.BatchProcessor.Scanning.Basic
                 new BPToolbar[] { new BasicToolbar(), new SuperBasicToolbar() },
                 new BPToolbar[] { upper, lower },
                 new BPStatusBar());
+            // Basic mode's item processor brings the property viewer forward through its window
+            // when the session's first item is selected, so that window exists first.
+            BPManager.Instance.PropertyViewer.Control.CreateControl();
             BPManager.Instance.OpenNewSession();
             base.OnCreateMainForm();
         }
