@@ -281,7 +281,7 @@ namespace Obnevio.BatchProcessor.Scanning
                         }
                         break;
                     case (ConnectionMode.Client):
-                        factory = ConnectionManager.RegisterClientConnection(new ScanningConnectionFactory());
+                        factory = ConnectionManager.RegisterClientConnection(new ScanningConnectionFactory(), commandLine.SerializedConnection);
                         break;
                     default:
                         MessageBox.Show("Usage: ZalriRa.exe -c|-b|-i [-d] [-w|-l]");

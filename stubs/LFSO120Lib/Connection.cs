@@ -72,13 +72,14 @@ namespace LFSO120Lib
 
         public void CloneFromSerializedConnectionString(string serialized)
         {
-            string id = (serialized ?? "").Split(';').Select(p => p.Split(new[] { '=' }, 2)).Where(p => p.Length == 2 && p[0] == "Session").Select(p => p[1]).FirstOrDefault();
+            Dictionary<string, string> parts = (serialized ?? "").Split(';').Select(p => p.Split(new[] { '=' }, 2)).Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1]);
+            string server, repository, id;
             Guid guid;
-            if (!Guid.TryParse(id, out guid))
+            if (!parts.TryGetValue("Server", out server) || !parts.TryGetValue("Repository", out repository) || !parts.TryGetValue("Session", out id) || !Guid.TryParse(id, out guid))
             {
                 throw Errors.Error(Errors.BadArgument, "The serialized connection is not valid.");
             }
-            this.session = Session.Clone(guid);
+            this.session = Session.Clone(server, repository, guid);
             this.UserName = this.session.User.Attribute("Name").Value;
         }
 

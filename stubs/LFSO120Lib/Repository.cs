@@ -6,7 +6,7 @@
 // repository.xml is a repository of that name. The file lists the trustees (users and groups with
 // their passwords, groups and attributes), volumes, fields (with rights), templates and tags, and
 // holds the folders and documents; page images and texts are kept beside it, one folder per
-// volume. Errors are thrown as COMException with HRESULT 0x80040000 | code (see Errors).
+// volume, and the sessions logged in in its .sessions folder. Errors are thrown as COMException with HRESULT 0x80040000 | code (see Errors).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -158,11 +158,13 @@ namespace LFSO120Lib
         }
     }
 
-    /// <summary>A login to a repository; locks are held by a session.</summary>
+    /// <summary>
+    /// A login to a repository; locks are held by a session. While it lasts, the session is kept
+    /// as a file (holding the user name) in the repository's .sessions folder, so that another
+    /// program on this machine can clone it from its serialized connection.
+    /// </summary>
     internal sealed class Session
     {
-        private static readonly Dictionary<Guid, Session> Live = new Dictionary<Guid, Session>();
-
         public readonly Guid Id = Guid.NewGuid();
         public readonly string Server;
         public readonly Store Store;
@@ -173,10 +175,18 @@ namespace LFSO120Lib
             this.Server = server;
             this.Store = store;
             this.User = user;
-            lock (Live)
-            {
-                Live[this.Id] = this;
-            }
+            Directory.CreateDirectory(Path.GetDirectoryName(this.File));
+            System.IO.File.WriteAllText(this.File, (string)user.Attribute("Name"));
+        }
+
+        private string File
+        {
+            get { return SessionFile(this.Store, this.Id); }
+        }
+
+        private static string SessionFile(Store store, Guid id)
+        {
+            return Path.Combine(store.Directory, ".sessions", id.ToString());
         }
 
         public static Session Login(string server, string repository, string user, string password)
@@ -190,24 +200,21 @@ namespace LFSO120Lib
             return new Session(server, store, trustee);
         }
 
-        /// <summary>A new session of the same user, from a session that is still logged in.</summary>
-        public static Session Clone(Guid id)
+        /// <summary>A new session of the same user, from a session of the repository that is still logged in.</summary>
+        public static Session Clone(string server, string repository, Guid id)
         {
-            Session origin;
-            lock (Live)
-            {
-                Live.TryGetValue(id, out origin);
-            }
-            if (origin == null)
+            Store store = Store.Open(server, repository);
+            string file = SessionFile(store, id);
+            if (!System.IO.File.Exists(file))
             {
                 throw Errors.Error(Errors.InvalidHandle, "The connection is no longer valid.");
             }
-            return new Session(origin.Server, origin.Store, origin.User);
+            return new Session(server, store, store.Named("Trustee", System.IO.File.ReadAllText(file)));
         }
 
         public bool IsLive
         {
-            get { lock (Live) return Live.ContainsKey(this.Id); }
+            get { return System.IO.File.Exists(this.File); }
         }
 
         public void Check()
@@ -220,10 +227,7 @@ namespace LFSO120Lib
 
         public void End()
         {
-            lock (Live)
-            {
-                Live.Remove(this.Id);
-            }
+            System.IO.File.Delete(this.File);
             lock (this.Store)
             {
                 foreach (int id in this.Store.Locks.Where(l => l.Value == this).Select(l => l.Key).ToList())

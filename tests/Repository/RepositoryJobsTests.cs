@@ -20,10 +20,16 @@ namespace Tests.Repository
     [Collection("Main window")]
     public class RepositoryJobsTests
     {
-        /// <summary>Starts the program with the arguments and runs it; shown runs once its window is shown, then the window closes.</summary>
+        /// <summary>
+        /// Starts the program with the arguments and runs it; shown runs once its window is shown,
+        /// then the window closes. No error may be reported meanwhile.
+        /// </summary>
         internal static void RunProgram(Action shown, params string[] args)
         {
             Exception error = null;
+            var reported = new System.Collections.Generic.List<Exception>();
+            EventHandler<Obnevio.ErrorEventArgs> report = (sender, e) => reported.Add(e.Exception);
+            Obnevio.Project.BaseProject.ShowError += report;
             var thread = new Thread(() =>
             {
                 try
@@ -57,13 +63,53 @@ namespace Tests.Repository
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             Assert.True(thread.Join(90000), "the main window did not close");
+            Obnevio.Project.BaseProject.ShowError -= report;
             Assert.Null(error);
+            Assert.Empty(reported);
         }
 
         private static IConnectionFactory Login()
         {
             TestRepository.Connect();
             return ConnectionManager.CreateConnection(new ScanningConnectionFactory(), "docs", "Records", "scanner", new SecureString("secret"), false, false, null, false, true);
+        }
+
+        [Fact]
+        public void ClientMode_ConnectsThroughTheSessionTheClientHandsOverInAFile()
+        {
+            LFConnectionClass client = TestRepository.Connect();
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, client.SerializedConnectionString);
+
+            ScanningApplication app = StartTests.CreateApplication(StartTests.Parse("ZalriRa.exe", "-connstring", file, "-c"));
+
+            Assert.Equal(ConnectionMode.Client, app.Settings.CommandLine.ConnectionMode);
+            Assert.Equal("Records", app.Settings.CommandLine.Repository);
+            Assert.False(File.Exists(file));
+            using (IRepositoryInfoProvider provider = ScanningApplication.ConnectionFactory.CreateRepositoryInformationProvider(null))
+                Assert.Equal("Records", provider.RepositoryName);
+        }
+
+        [Fact]
+        public void Login_WithASerializedConnection_ConnectsWhileTheSessionLasts()
+        {
+            LFConnectionClass client = TestRepository.Connect();
+            string serialized = client.SerializedConnectionString;
+            Exception reported = null;
+            EventHandler<Obnevio.ErrorEventArgs> handler = (sender, e) => reported = e.Exception;
+
+            Assert.NotNull(StartTests.CreateApplication(StartTests.Parse("ZalriRa.exe", "-login", "-connstring", serialized, "-c")));
+            client.Terminate();
+            Obnevio.Project.BaseProject.ShowError += handler;
+            try
+            {
+                Assert.Null(StartTests.CreateApplication(StartTests.Parse("ZalriRa.exe", "-login", "-connstring", serialized, "-c")));
+            }
+            finally
+            {
+                Obnevio.Project.BaseProject.ShowError -= handler;
+            }
+            Assert.Equal(9013, new LFSOException((System.Runtime.InteropServices.COMException)reported).ErrorCode);
         }
 
         [Fact]
@@ -91,6 +137,8 @@ namespace Tests.Repository
         public void BasicMode_StartsWithTheRepositorysDefaultVolumeAndOpensItsWindow()
         {
             TestRepository.Connect();
+            // Basic mode has no session tree; the one of a Standard window run before in this process is gone.
+            BPManager.Instance.SessionTreeViewer = null;
             string volume = null;
             object[] volumeChoices = null;
             RunProgram(() =>

@@ -46,12 +46,12 @@ namespace Obnevio.BatchProcessor
         }
 
         /// <summary>
-        /// Connects through the repository client's own session: the serialized connection the
-        /// client library hands out when it is asked for none in particular.
+        /// Connects through the session of the repository client that started the program: the
+        /// serialized connection it handed over (-connstring).
         /// </summary>
-        public static IConnectionFactory RegisterClientConnection(IConnectionFactory factory)
+        public static IConnectionFactory RegisterClientConnection(IConnectionFactory factory, string serializedConnection)
         {
-            return CreateConnection(factory, null);
+            return CreateConnection(factory, serializedConnection);
         }
 
         /// <summary>
