@@ -30,8 +30,22 @@ namespace Tests.Display
         public readonly List<Exception> Errors = new List<Exception>();
 
         public RunningProgram()
+            : this(true)
         {
-            TestRepository.Connect();
+        }
+
+        /// <summary>
+        /// Starts the program again, on the repository the last start used.
+        /// </summary>
+        public static RunningProgram Restart()
+        {
+            return new RunningProgram(false);
+        }
+
+        private RunningProgram(bool newRepository)
+        {
+            if (newRepository)
+                TestRepository.Connect();
             Obnevio.Project.BaseProject.ShowError += (sender, e) => Errors.Add(e.Exception);
             this.thread = new Thread(() =>
             {
