@@ -1,6 +1,6 @@
 // Stand-in for the repository server's COM client library: documents of the file-kept repository
 // (Repository.cs) with their fields, tags, pages (image and text files kept in the folder of the
-// document's volume), word locations, versions and signatures.
+// document's volume), word locations, versions and signatures (each with its certificate).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -57,6 +57,16 @@ namespace LFSO120Lib
         public LFDocumentSignatureCollection GetSignatures(Document_Signature_Property properties)
         {
             return new LFDocumentSignatureCollectionClass(this);
+        }
+
+        /// <summary>The signature is kept with the signer, the time and the certificate's thumbprint.</summary>
+        public void AddSignature(byte[] certificate, byte[] value, string method, byte[] image, string imageMimeType, string comments)
+        {
+            string thumbprint = new System.Security.Cryptography.X509Certificates.X509Certificate2(certificate).Thumbprint;
+            this.Change(() => this.element.Add(new XElement("Signature", new XAttribute("Thumbprint", thumbprint), new XAttribute("Method", method ?? ""),
+                new XAttribute("User", this.session.User.Attribute("Name").Value), new XAttribute("Date", DateTime.Now.ToString("s")), new XAttribute("Comments", comments ?? ""),
+                new XAttribute("ImageMimeType", imageMimeType ?? ""), new XElement("Certificate", Convert.ToBase64String(certificate)),
+                new XElement("Value", Convert.ToBase64String(value ?? new byte[0])), new XElement("Image", Convert.ToBase64String(image ?? new byte[0])))));
         }
 
         /// <summary>Keeps the comment; a document under version control gets a new version with it.</summary>

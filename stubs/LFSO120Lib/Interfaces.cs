@@ -129,6 +129,8 @@ namespace LFSO120Lib
         ILFDocumentPages Pages { get; }
         object VersionControlInfo { get; }
         LFDocumentSignatureCollection GetSignatures(Document_Signature_Property properties);
+        /// <summary>Adds a signature made with the certificate (its DER form) by the method named.</summary>
+        void AddSignature(byte[] certificate, byte[] value, string method, byte[] image, string imageMimeType, string comments);
         void Update();
         void Delete();
     }

@@ -3,8 +3,11 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using LFSO120Lib;
 using Obnevio;
 using Obnevio.BatchProcessor;
@@ -153,39 +156,49 @@ namespace Tests.Repository
             Assert.Equal(new object[] { "Scans" }, volumeChoices);
         }
 
+        /// <summary>
+        /// A document of the session's document class, in a folder, with its page images made in
+        /// a folder of its own; the program stores it. True when it was stored.
+        /// </summary>
+        private static bool Store(string name, Action<ScanningDocument> fill)
+        {
+            string pages = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pages-" + Guid.NewGuid().ToString("N"))).FullName;
+            ScanningDocument document = (ScanningDocument)ScanSession.CurrentDocumentClass.CreateDocument();
+            document.Name = name;
+            document.Volume = ScanSettings.Current.Volume;
+            foreach (int n in new[] { 1, 2 })
+            {
+                string file = Path.Combine(pages, n + ".png");
+                using (var bitmap = new Bitmap(40, 60))
+                    bitmap.Save(file, ImageFormat.Png);
+                document.Add(new Obnevio.BatchProcessor.ComponentModel.Page { Name = "Page " + n, ImageFile = file });
+            }
+            fill(document);
+            new Folder { Name = @"\Scans\2024" }.Add(document);
+            return BPManager.Instance.SessionProcessor.StoreItem(document);
+        }
+
+        private static readonly string[] LoginArgs = { "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret", "-c" };
+
         [Fact]
         public void StoreItem_StoresTheDocumentWithItsPagesFieldsAndTagsInTheRepository()
         {
-            TestRepository.Connect();
-            string pages = Path.Combine(Path.GetTempPath(), "pages-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(pages);
+            LFConnectionClass connection = TestRepository.Connect();
             bool stored = false;
             VolumeProperties volume = null;
             RunProgram(() =>
             {
                 volume = ScanSettings.Current.Volume;
-                ScanningDocument document = (ScanningDocument)ScanSession.CurrentDocumentClass.CreateDocument();
-                document.Name = "Invoice 18";
-                document.Volume = volume;
-                foreach (int n in new[] { 1, 2 })
+                stored = Store("Invoice 18", document =>
                 {
-                    string file = Path.Combine(pages, n + ".png");
-                    using (var bitmap = new Bitmap(40, 60))
-                        bitmap.Save(file, ImageFormat.Png);
-                    document.Add(new Obnevio.BatchProcessor.ComponentModel.Page { Name = "Page " + n, ImageFile = file });
-                }
-                document.Template = TemplateDesignHelper.GetFullTemplate(new TemplateProperties { Name = "Invoice" });
-                document.Fields.FieldValueStore["Amount"] = new object[] { "18.5" };
-                document.Tags.TagValueStore["Confidential"] = "until paid";
-                var folder = new Folder { Name = @"\Scans\2024" };
-                folder.Add(document);
-                stored = BPManager.Instance.SessionProcessor.StoreItem(document);
-            }, "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret", "-c");
+                    document.Template = TemplateDesignHelper.GetFullTemplate(new TemplateProperties { Name = "Invoice" });
+                    document.Fields.FieldValueStore["Amount"] = new object[] { "18.5" };
+                    document.Tags.TagValueStore["Confidential"] = "until paid";
+                });
+            }, LoginArgs);
 
             Assert.True(stored);
             Assert.Equal("Scans", volume.Name);
-            var connection = new LFConnectionClass { UserName = "scanner", Password = "secret" };
-            connection.Create("docs", "Records");
             var stored18 = (ILFDocument)connection.Database.GetEntryByPath(@"\Scans\2024\Invoice 18");
             Assert.Equal(2, stored18.Pages.Count);
             Assert.Equal("18.5", stored18.FieldData.get_FieldAsString("Amount"));
@@ -194,6 +207,38 @@ namespace Tests.Repository
             Assert.Equal("until paid", stored18.TagData.get_Notes((LFTag)stored18.TagData.get_Item(1)));
             string volumeFolder = Path.Combine(Environment.GetEnvironmentVariable("LFSO_SERVERS"), "docs", "Records", "Scans");
             Assert.Equal(2, Directory.GetFiles(volumeFolder, "*.png").Length);
+        }
+
+        [Fact]
+        public void StoreItem_SignsTheStoredDocumentWithTheUsersCertificate()
+        {
+            LFConnectionClass connection = TestRepository.Connect();
+            X509Certificate2 certificate = TestCertificate.Add();
+            bool stored = false;
+            try
+            {
+                RunProgram(() =>
+                {
+                    ScanSession.CurrentSession.DocumentProperties.Signature = new DigitalSignatureProperties { SignDocument = true, CertificateKey = certificate.Thumbprint, Comment = "Checked" };
+                    stored = Store("Signed", document => { });
+                }, LoginArgs);
+            }
+            finally
+            {
+                TestCertificate.Remove(certificate);
+            }
+
+            Assert.True(stored);
+            var signed = (ILFDocument)connection.Database.GetEntryByPath(@"\Scans\2024\Signed");
+            Assert.Equal(certificate.Thumbprint, signed.GetSignatures(Document_Signature_Property.DOCUMENT_SIGNATURE_PROPERTY_ALL)[1].SigningCertificateThumbprint);
+            // The signature is the certificate's over the document's manifest and the comment.
+            XElement signature = XDocument.Load(Path.Combine(Environment.GetEnvironmentVariable("LFSO_SERVERS"), "docs", "Records", "repository.xml")).Descendants("Signature").Single();
+            Assert.Equal("RSA-SHA256", (string)signature.Attribute("Method"));
+            byte[] manifest;
+            using (var session = Obnevio.RepositoryAccess.Session.CreateFromSerializedLFConnectionString(connection.SerializedConnectionString))
+                manifest = new Obnevio.RepositoryAccess.DocumentInfo(signed.ID, session).GetManifest();
+            byte[] signedData = manifest.Concat(System.Text.Encoding.Unicode.GetBytes("Checked")).ToArray();
+            Assert.True(((RSACryptoServiceProvider)certificate.PublicKey.Key).VerifyData(signedData, "SHA256", Convert.FromBase64String(signature.Element("Value").Value)));
         }
     }
 }

@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using LFSO120Lib;
 
 namespace Tests.Repository
@@ -31,6 +34,58 @@ namespace Tests.Repository
             var connection = new LFConnectionClass { UserName = "scanner", Password = "secret" };
             connection.Create("DOCS", "Records");
             return connection;
+        }
+    }
+
+    /// <summary>A self-signed certificate with its private key (made with openssl) in the current user's personal store.</summary>
+    internal static class TestCertificate
+    {
+        public static X509Certificate2 Add()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "certificate-" + Guid.NewGuid().ToString("N"))).FullName;
+            OpenSsl(folder, "req -x509 -newkey rsa:2048 -nodes -days 30 -subj /CN=Scanning -keyout key.pem -out certificate.pem");
+            OpenSsl(folder, "pkcs12 -export -inkey key.pem -in certificate.pem -out certificate.pfx -passout pass: -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1");
+            var certificate = new X509Certificate2(Path.Combine(folder, "certificate.pfx"), "", X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
+            var store = new X509Store(StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadWrite);
+            store.Add(certificate);
+            store.Close();
+            // Mono's store finds a certificate's private key in the key container named by the hash of its signed part.
+            var key = new RSACryptoServiceProvider(KeyContainer(certificate));
+            key.ImportParameters(((RSA)certificate.PrivateKey).ExportParameters(true));
+            key.PersistKeyInCsp = true;
+            return certificate;
+        }
+
+        public static void Remove(X509Certificate2 certificate)
+        {
+            var store = new X509Store(StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadWrite);
+            store.Remove(certificate);
+            store.Close();
+            new RSACryptoServiceProvider(KeyContainer(certificate)) { PersistKeyInCsp = false }.Clear();
+        }
+
+        private static void OpenSsl(string folder, string arguments)
+        {
+            using (Process openssl = Process.Start(new ProcessStartInfo("openssl", arguments) { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardError = true }))
+            {
+                openssl.StandardError.ReadToEnd();
+                openssl.WaitForExit();
+            }
+        }
+
+        /// <summary>The container named by the SHA-256 hash (the certificate's signature hash) of the certificate's signed part, in hexadecimal.</summary>
+        private static CspParameters KeyContainer(X509Certificate2 certificate)
+        {
+            byte[] der = certificate.RawData;
+            int start = 2 + ((der[1] & 0x80) != 0 ? der[1] & 0x7f : 0);
+            int lengthBytes = (der[start + 1] & 0x80) != 0 ? der[start + 1] & 0x7f : 0;
+            int length = lengthBytes == 0 ? der[start + 1] : 0;
+            for (int i = 0; i < lengthBytes; i++)
+                length = length * 256 + der[start + 2 + i];
+            byte[] hash = SHA256.Create().ComputeHash(der, start, 2 + lengthBytes + length);
+            return new CspParameters { KeyContainerName = BitConverter.ToString(hash).Replace("-", "") };
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Xml.Linq;
 using LFSO120Lib;
 using Obnevio.RepositoryAccess.ComponentModel;
 
@@ -56,16 +57,15 @@ namespace Obnevio.RepositoryAccess
         }
 
         /// <summary>
-        /// What a signature of the document covers: its id, name, page count and field values,
-        /// one per line, in UTF-8.
+        /// What a signature of the document covers, as the signing code reads it: a
+        /// DocumentManifest element holding the electronic document (ElecDoc) with its id, name
+        /// and page count, in UTF-8.
         /// </summary>
         public byte[] GetManifest()
         {
-            StringBuilder manifest = new StringBuilder();
-            manifest.AppendLine(this.document.ID.ToString());
-            manifest.AppendLine(this.document.Name);
-            manifest.AppendLine(this.document.Pages.Count.ToString());
-            return Encoding.UTF8.GetBytes(manifest.ToString());
+            XElement manifest = new XElement("DocumentManifest", new XElement("ElecDoc",
+                new XAttribute("Id", this.document.ID), new XAttribute("Name", this.document.Name), new XAttribute("Pages", this.document.Pages.Count)));
+            return Encoding.UTF8.GetBytes(manifest.ToString(SaveOptions.DisableFormatting));
         }
     }
 
@@ -91,11 +91,12 @@ namespace Obnevio.RepositoryAccess
         public string Comments { get; set; }
 
         /// <summary>
-        /// The client library can list and delete a document's signatures but not add one.
+        /// Adds the signature to the document.
         /// </summary>
         public void Save()
         {
-            throw new NotSupportedException(string.Format("Signatures cannot be added to document {0} through the repository client library.", this.documentId));
+            ILFDocument document = (ILFDocument)this.session.Database.GetEntryByID(this.documentId);
+            document.AddSignature(Certificate.RawData, Value, Method, Image, ImageMimeType, Comments);
         }
     }
 }

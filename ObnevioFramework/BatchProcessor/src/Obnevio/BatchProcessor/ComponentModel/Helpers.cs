@@ -76,7 +76,8 @@ namespace Obnevio.BatchProcessor.ComponentModel
         {
             if (signature == null || string.IsNullOrEmpty(signature.CertificateKey))
                 return null;
-            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            // The personal store, under the name the signing code opens it by.
+            X509Store store = new X509Store(StoreLocation.CurrentUser);
             try
             {
                 store.Open(OpenFlags.ReadOnly);
