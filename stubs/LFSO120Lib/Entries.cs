@@ -46,6 +46,16 @@ namespace LFSO120Lib
 
         public abstract Entry_Type EntryType { get; }
 
+        /// <summary>The volume named by the entry, when the repository has it.</summary>
+        public LFVolume Volume
+        {
+            get
+            {
+                XElement volume = this.session.Store.Root.Elements("Volume").FirstOrDefault(v => string.Equals((string)v.Attribute("Name"), (string)this.Bound.Attribute("Volume"), StringComparison.OrdinalIgnoreCase));
+                return volume == null ? null : new LFVolumeClass(volume);
+            }
+        }
+
         public string FullPath
         {
             get

@@ -87,6 +87,8 @@ namespace LFSO120Lib
     {
         int ID { get; }
         string FullPath { get; }
+        /// <summary>The volume new documents of the folder go on, or null.</summary>
+        LFVolume Volume { get; }
         void Create(string name, LFFolder parent, bool inheritTemplate);
         void UnlockObject();
         LFEntryListing GetEntryListing(LFEntryListingParams listingParams, int preloadRows);
@@ -122,6 +124,7 @@ namespace LFSO120Lib
         int ID { get; }
         string Name { get; }
         string Comment { get; set; }
+        LFVolume Volume { get; }
         void Create(string name, LFFolder parent, LFVolume volume, bool autoRename);
         void LockObject(Lock_Type lockType);
         ILFFieldData FieldData { get; }

@@ -242,7 +242,12 @@ namespace LFSO120Lib
             lock (this.Store)
             {
                 this.CheckLock(entry);
-                this.Store.Locks[entry] = this;
+                Session holder;
+                // A lock another session of the same user holds stays with that session.
+                if (!this.Store.Locks.TryGetValue(entry, out holder) || !holder.IsLive)
+                {
+                    this.Store.Locks[entry] = this;
+                }
             }
         }
 
@@ -258,12 +263,12 @@ namespace LFSO120Lib
             }
         }
 
-        /// <summary>Refuses a change to an entry that another session has locked.</summary>
+        /// <summary>Refuses a change to an entry that a session of another user has locked.</summary>
         public void CheckLock(int entry)
         {
             this.Check();
             Session holder;
-            if (this.Store.Locks.TryGetValue(entry, out holder) && holder != this && holder.IsLive)
+            if (this.Store.Locks.TryGetValue(entry, out holder) && holder.User != this.User && holder.IsLive)
             {
                 throw Errors.Error(Errors.EntryLocked, "The entry is locked by another user.");
             }

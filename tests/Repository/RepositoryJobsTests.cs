@@ -33,6 +33,8 @@ namespace Tests.Repository
             var reported = new System.Collections.Generic.List<Exception>();
             EventHandler<Obnevio.ErrorEventArgs> report = (sender, e) => reported.Add(e.Exception);
             Obnevio.Project.BaseProject.ShowError += report;
+            // The repository information is read again, not kept from a program run before in this process.
+            LfApiProvider.Shutdown();
             var thread = new Thread(() =>
             {
                 try
@@ -207,6 +209,25 @@ namespace Tests.Repository
             Assert.Equal("until paid", stored18.TagData.get_Notes((LFTag)stored18.TagData.get_Item(1)));
             string volumeFolder = Path.Combine(Environment.GetEnvironmentVariable("LFSO_SERVERS"), "docs", "Records", "Scans");
             Assert.Equal(2, Directory.GetFiles(volumeFolder, "*.png").Length);
+        }
+
+        [Fact]
+        public void ScanIntoDocument_LocksTheDocumentAgainstOtherUsersAndAddsTheStoredPagesToIt()
+        {
+            LFConnectionClass connection = TestRepository.Connect();
+            var clerk = new LFConnectionClass { UserName = "clerk", Password = "clerk" };
+            clerk.Create("docs", "Records");
+            bool stored = false;
+            System.Runtime.InteropServices.COMException refused = null;
+            RunProgram(() =>
+            {
+                refused = Assert.Throws<System.Runtime.InteropServices.COMException>(() => ((ILFDocument)clerk.Database.GetEntryByID(13)).TagData.Update());
+                stored = Store("Letter", document => { });
+            }, LoginArgs.Concat(new[] { "-d", "13" }).ToArray());
+
+            Assert.Equal(9014, new LFSOException(refused).ErrorCode);
+            Assert.True(stored);
+            Assert.Equal(2, ((ILFDocument)connection.Database.GetEntryByID(13)).Pages.Count);
         }
 
         [Fact]

@@ -13,6 +13,7 @@ namespace Tests.Repository
         public const string Xml = @"<Repository>
   <Trustee Name='scanner' Password='secret' Groups='Scanners' />
   <Trustee Name='Scanners' Group='true' />
+  <Trustee Name='clerk' Password='clerk' />
   <Volume Id='2' Name='Scans' />
   <Template Id='3' Name='Invoice' Color='11665329' Fields='Amount;Vendor' />
   <Field Id='4' Name='Amount' Type='Number' />
@@ -21,7 +22,7 @@ namespace Tests.Repository
   <Entry Id='10' Parent='1' Name='Scans' Type='Folder' Volume='Scans' />
   <Entry Id='11' Parent='10' Name='Invoices' Type='Folder' Template='Invoice' />
   <Entry Id='12' Parent='1' Name='Archive' Type='Folder' />
-  <Entry Id='13' Parent='1' Name='Letter' Type='Document' />
+  <Entry Id='13' Parent='1' Name='Letter' Type='Document' Volume='Scans' />
 </Repository>";
 
         /// <summary>Creates the repository in a new folder named by LFSO_SERVERS and logs in to it.</summary>

@@ -134,6 +134,9 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
             object found = entry.Id > 0 ? Database.GetEntryByID(entry.Id) : null;
             ILFFolder folder = found as ILFFolder;
             ILFDocument document = found as ILFDocument;
+            LFVolume volume = folder != null ? folder.Volume : document != null ? document.Volume : null;
+            if (volume != null)
+                entry.Volume = new VolumeProperties { Id = volume.ID, Name = volume.Name };
             if (folder != null)
             {
                 entry.EntryType = EntryType.Folder;
@@ -173,7 +176,17 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
             ILFDocument document = Database.GetEntryByID(entry.Id) as ILFDocument;
             if (document == null)
                 return null;
-            document.LockObject(Lock_Type.LOCK_TYPE_WRITE);
+            try
+            {
+                document.LockObject(Lock_Type.LOCK_TYPE_WRITE);
+            }
+            catch (System.Runtime.InteropServices.COMException ex)
+            {
+                // The repository's refusal (a lock held by another user is 9014) as callers catch it.
+                if (LFSOException.IsLFSOException(ex))
+                    throw new LFSOException(ex);
+                throw;
+            }
             return new LfsoEntryLock(entry, document.Dispose);
         }
 
