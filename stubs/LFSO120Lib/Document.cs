@@ -1,6 +1,7 @@
 // Stand-in for the repository server's COM client library: documents of the file-kept repository
-// (Repository.cs) with their fields, tags, pages (image and text files kept in the folder of the
-// document's volume), word locations, versions and signatures (each with its certificate).
+// (Repository.cs) with their fields, tags, pages (image, text and annotation files kept in the
+// folder of the document's volume), word locations, versions and signatures (each with its
+// certificate).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -90,6 +91,7 @@ namespace LFSO120Lib
                 {
                     this.DeletePageFile(page, "Image");
                     this.DeletePageFile(page, "Text");
+                    this.DeletePageFile(page, "Annotations");
                 }
                 this.element.Remove();
             });
@@ -406,9 +408,14 @@ namespace LFSO120Lib
         {
             get { return new LFWordLocationsClass(this.document, this.page); }
         }
+
+        public void ImportAnnotations(string path)
+        {
+            new LFPageStreamClass(this.document, this.page, "Annotations").Import(path);
+        }
     }
 
-    /// <summary>The image or the text of a page, kept as a file in the folder of the document's volume.</summary>
+    /// <summary>The image, the text or the annotations of a page, kept as a file in the folder of the document's volume.</summary>
     public class LFPageStreamClass : IWelveRix, IWelveRixWriteStream, ILFText, ILFTextWriteStream
     {
         private readonly LFDocumentClass document;
@@ -441,7 +448,7 @@ namespace LFSO120Lib
             this.document.Change(() =>
             {
                 this.document.DeletePageFile(this.page, this.kind);
-                this.page.SetAttributeValue(this.kind, (string)this.page.Attribute("Id") + (this.kind == "Text" ? ".txt" : Path.GetExtension(path)));
+                this.page.SetAttributeValue(this.kind, (string)this.page.Attribute("Id") + (this.kind == "Image" ? Path.GetExtension(path) : this.kind == "Text" ? ".txt" : ".xml"));
                 string file = this.document.PageFile(this.page, this.kind);
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.Copy(path, file, true);

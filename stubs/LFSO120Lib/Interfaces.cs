@@ -227,6 +227,8 @@ namespace LFSO120Lib
         object Image { get; }
         object Text { get; }
         ILFWordLocations WordLocations { get; }
+        /// <summary>Keeps the annotations of the page, as written in the file, with the page.</summary>
+        void ImportAnnotations(string path);
     }
 
     public interface IWelveRix

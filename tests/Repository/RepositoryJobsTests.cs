@@ -196,6 +196,10 @@ namespace Tests.Repository
                     document.Template = TemplateDesignHelper.GetFullTemplate(new TemplateProperties { Name = "Invoice" });
                     document.Fields.FieldValueStore["Amount"] = new object[] { "18.5" };
                     document.Tags.TagValueStore["Confidential"] = "until paid";
+                    document[0].AnnotationFile = Path.Combine(Path.GetDirectoryName(document[0].ImageFile), "1.annotations");
+                    var annotations = new Obnevio.BatchProcessor.ComponentModel.LFSO92.AnnotationUtility(document[0].AnnotationFile);
+                    annotations.AddAnnotations(new[] { new Obnevio.UI.StickyNoteAnnotation { X = 5, Y = 9, Text = "Paid" } });
+                    annotations.Close();
                 });
             }, LoginArgs);
 
@@ -209,6 +213,7 @@ namespace Tests.Repository
             Assert.Equal("until paid", stored18.TagData.get_Notes((LFTag)stored18.TagData.get_Item(1)));
             string volumeFolder = Path.Combine(Environment.GetEnvironmentVariable("LFSO_SERVERS"), "docs", "Records", "Scans");
             Assert.Equal(2, Directory.GetFiles(volumeFolder, "*.png").Length);
+            Assert.Contains("Paid", File.ReadAllText(Directory.GetFiles(volumeFolder, "*.xml").Single()));
         }
 
         [Fact]

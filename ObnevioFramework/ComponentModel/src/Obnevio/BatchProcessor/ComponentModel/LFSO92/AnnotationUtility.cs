@@ -65,10 +65,12 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
         }
 
         /// <summary>
-        /// The client library takes no annotations on a page, so stored pages carry none.
+        /// Stores the annotations of the file with the page.
         /// </summary>
         internal void AddAnnotationsToPage(ILFPage page)
         {
+            if (File.Exists(this.file))
+                page.ImportAnnotations(this.file);
         }
 
         private void Read()
