@@ -109,6 +109,7 @@ namespace Obnevio.BatchProcessor.Scanning
             try
             {
                 Settings.SaveSettings(this.trusteeInfo, LfApiProvider.InfoProvider);
+                this.trusteeInfo.Update();
             }
             catch (Exception ex)
             {
