@@ -26,7 +26,7 @@ namespace Obnevio.BatchProcessor.Runtime
         /// <summary>
         /// A shared item addition options object to reduce allocations.
         /// </summary>
-        private static AddItemOptions options;
+        private static AddItemOptions options = new AddItemOptions();
 
         /// <summary>
         /// Holds documents to sent immediately if enabled.

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.Collections;
 using Obnevio.ComponentModel;
+using Obnevio.Project.Scanning.TwainApi;
 
 namespace Obnevio.BatchProcessor.Processes.Proxies
 {
@@ -144,15 +145,38 @@ namespace Obnevio.BatchProcessor.Processes.Proxies
     }
 
     /// <summary>
-    /// The scanner's device, reached through TWAIN. No device is reachable on this machine, so it
-    /// acquires no pages.
+    /// The scanner's device, reached through its TWAIN source. The first acquisition enables the
+    /// source, which loads its feeder; each one then transfers the next page, until the feeder is
+    /// empty. Paper left in the feeder when a scan stops is scanned by the next.
     /// </summary>
     [DisplayName("TWAIN")]
     public class TWAINProxy : EngineProxy
     {
+        private TwainSource source;
+        private bool enabled;
+
+        private TwainSource Source
+        {
+            get { return this.source ?? (this.source = TwainSource.Open(null)); }
+        }
+
         public override string AcquirePage()
         {
+            if (!this.enabled)
+            {
+                Source.Enable();
+                this.enabled = true;
+            }
+            string file = NewPageFile(UseJPEGCompression ? ".jpg" : ".tif");
+            if (Source.Transfer(file))
+                return file;
+            this.enabled = false;
             return null;
+        }
+
+        public override void ShowSetupDialog(IntPtr owner)
+        {
+            Source.ShowSetup(System.Windows.Forms.Control.FromHandle(owner));
         }
     }
 }
