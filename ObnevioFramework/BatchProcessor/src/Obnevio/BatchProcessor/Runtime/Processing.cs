@@ -152,14 +152,17 @@ namespace Obnevio.BatchProcessor.Runtime
         public virtual void SelectItem(ISessionItem item)
         {
             BPManager manager = BPManager.Instance;
+            // A page is selected within its document, which stays the current item.
+            Page page = item as Page;
+            if (page != null && page.Parent is Document)
+                item = page.Parent;
             manager.CurrentItem = item;
             if (manager.SessionTreeViewer != null)
                 manager.SessionTreeViewer.SelectedItem = item;
             if (manager.PropertyViewer != null)
                 manager.PropertyViewer.Item = item;
-            Page page = item as Page ?? manager.CurrentPage;
-            if (item is Page || item is Document)
-                manager.CurrentPage = page;
+            if (page != null || item is Document)
+                manager.CurrentPage = page ?? manager.CurrentPage;
         }
 
         public void UpdateItem(ISessionItem item)

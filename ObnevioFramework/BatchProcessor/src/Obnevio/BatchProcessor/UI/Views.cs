@@ -355,6 +355,11 @@ namespace Obnevio.BatchProcessor.UI
                 BeginInvoke(new Action<Page>(AddPage), page);
                 return;
             }
+            foreach (ListViewItem item in this.list.Items)
+            {
+                if (item.Tag == page)
+                    return;
+            }
             this.images.Images.Add(Thumbnail(page.ImageFile));
             this.list.Items.Add(new ListViewItem((this.list.Items.Count + 1).ToString(), this.images.Images.Count - 1) { Tag = page });
         }
