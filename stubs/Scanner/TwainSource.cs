@@ -109,7 +109,8 @@ namespace Obnevio.Project.Scanning.TwainApi
                 using (Image original = Image.FromStream(new MemoryStream(File.ReadAllBytes(this.feeder.Dequeue()))))
                 {
                     side = new Bitmap(original);
-                    side.SetResolution(original.HorizontalResolution, original.VerticalResolution);
+                    if (original.HorizontalResolution > 0 && original.VerticalResolution > 0)
+                        side.SetResolution(original.HorizontalResolution, original.VerticalResolution);
                 }
                 if (DuplexEnabled)
                     this.backSide = side.Size;

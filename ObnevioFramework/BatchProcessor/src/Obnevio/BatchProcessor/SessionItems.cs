@@ -184,9 +184,13 @@ namespace Obnevio.BatchProcessor.ComponentModel
             get { return false; }
         }
 
+        /// <summary>
+        /// Adds the item, once.
+        /// </summary>
         public virtual void Add(T item)
         {
-            this.items.Add(item);
+            if (!this.items.Contains(item))
+                this.items.Add(item);
             item.Parent = this;
         }
 

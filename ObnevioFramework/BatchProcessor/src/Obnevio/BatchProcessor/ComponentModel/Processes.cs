@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Xml;
 using Obnevio.BatchProcessor.Processes;
 
@@ -61,20 +64,92 @@ namespace Obnevio.BatchProcessor.ComponentModel
         }
 
         /// <summary>
-        /// Writes each readable setting declared by the process's own class and its bases below
-        /// ProcessProxy.
+        /// Writes each setting (a readable and writable property) declared by the process's own
+        /// class and its bases below ProcessProxy: a plain value as text, any other as one element
+        /// per setting of its own.
         /// </summary>
-        protected virtual void OnPublishProperties(XmlWriter writer, IServiceProvider provider)
+        protected internal virtual void OnPublishProperties(XmlWriter writer, IServiceProvider provider)
         {
-            foreach (PropertyInfo property in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            foreach (PropertyInfo property in Settings(GetType()))
+                WriteSetting(writer, property.Name, property.GetValue(this, null));
+        }
+
+        private static IEnumerable<PropertyInfo> Settings(Type type)
+        {
+            foreach (PropertyInfo property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (typeof(ProcessProxy).IsAssignableFrom(property.DeclaringType) && property.DeclaringType != typeof(ProcessProxy)
-                    && property.CanRead && property.GetIndexParameters().Length == 0)
-                {
-                    object value = property.GetValue(this, null);
-                    writer.WriteElementString(property.Name, value == null ? string.Empty : value.ToString());
-                }
+                if ((!typeof(ProcessProxy).IsAssignableFrom(type) || (typeof(ProcessProxy).IsAssignableFrom(property.DeclaringType) && property.DeclaringType != typeof(ProcessProxy)))
+                    && property.CanRead && property.CanWrite && property.GetIndexParameters().Length == 0)
+                    yield return property;
             }
+        }
+
+        private static bool IsPlain(Type type)
+        {
+            return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal);
+        }
+
+        private static void WriteSetting(XmlWriter writer, string name, object value)
+        {
+            writer.WriteStartElement(name);
+            if (value != null && IsPlain(value.GetType()))
+                writer.WriteString(Convert.ToString(value, CultureInfo.InvariantCulture));
+            else if (value != null)
+            {
+                foreach (PropertyInfo property in Settings(value.GetType()))
+                    WriteSetting(writer, property.Name, property.GetValue(value, null));
+            }
+            writer.WriteEndElement();
+        }
+
+        private static object ReadSetting(XmlElement element, Type type)
+        {
+            if (type == typeof(string))
+                return element.InnerText;
+            if (type.IsEnum)
+                return Enum.Parse(type, element.InnerText);
+            if (IsPlain(type))
+                return Convert.ChangeType(element.InnerText, type, CultureInfo.InvariantCulture);
+            if (!element.HasChildNodes)
+                return null;
+            object value = FormatterServices.GetUninitializedObject(type);
+            ReadSettings(element, value);
+            return value;
+        }
+
+        internal static void ReadSettings(XmlElement element, object target)
+        {
+            foreach (XmlElement child in element.SelectNodes("*"))
+            {
+                PropertyInfo property = target.GetType().GetProperty(child.Name, BindingFlags.Public | BindingFlags.Instance);
+                if (property != null && property.CanWrite)
+                    property.SetValue(target, ReadSetting(child, property.PropertyType), null);
+            }
+        }
+
+        /// <summary>
+        /// Makes the process a Process element published, with its settings; null when the type it
+        /// names is not a process.
+        /// </summary>
+        public static ProcessProxy ReadPublished(XmlElement element)
+        {
+            Type type = TypeGetter.GetType(element.GetAttribute("Type"));
+            if (type == null || !typeof(ProcessProxy).IsAssignableFrom(type) || type.IsAbstract)
+                return null;
+            ProcessProxy process = (ProcessProxy)Activator.CreateInstance(type);
+            process.Name = element.GetAttribute("Name");
+            process.IsTemporary = element.GetAttribute("Temporary") == bool.TrueString;
+            ReadSettings(element, process);
+            return process;
+        }
+
+        /// <summary>
+        /// Does the process's work on the page's image and returns the image it leaves (the one
+        /// given, changed in place, or a new one).
+        /// </summary>
+        internal virtual Bitmap Process(Bitmap image, ProcessedPage page)
+        {
+            return image;
         }
     }
 
@@ -127,6 +202,7 @@ namespace Obnevio.BatchProcessor.ComponentModel
                 writer.WriteAttributeString("Name", process.Name ?? string.Empty);
                 writer.WriteAttributeString("Enabled", process.Enabled.ToString());
                 writer.WriteAttributeString("Temporary", process.IsTemporary.ToString());
+                process.OnPublishProperties(writer, provider);
                 writer.WriteEndElement();
             }
         }
@@ -140,11 +216,12 @@ namespace Obnevio.BatchProcessor.ComponentModel
         {
             while (reader.NodeType == XmlNodeType.Element && reader.Name == "Process")
             {
-                string key = reader.GetAttribute("Key");
+                XmlElement element = (XmlElement)new XmlDocument().ReadNode(reader);
+                string key = element.GetAttribute("Key");
                 ProcessProxy process = string.IsNullOrEmpty(key) ? null : this[key];
                 if (process == null)
                 {
-                    Type type = TypeGetter.GetType(reader.GetAttribute("Type"));
+                    Type type = TypeGetter.GetType(element.GetAttribute("Type"));
                     if (type != null && typeof(ProcessProxy).IsAssignableFrom(type))
                     {
                         process = Factory != null ? (ProcessProxy)Factory.CreateProcess(type) : (ProcessProxy)Activator.CreateInstance(type);
@@ -154,14 +231,14 @@ namespace Obnevio.BatchProcessor.ComponentModel
                 }
                 if (process != null)
                 {
-                    process.Name = reader.GetAttribute("Name");
+                    process.Name = element.GetAttribute("Name");
                     bool value;
-                    if (bool.TryParse(reader.GetAttribute("Enabled"), out value))
+                    if (bool.TryParse(element.GetAttribute("Enabled"), out value))
                         process.Enabled = value;
-                    if (bool.TryParse(reader.GetAttribute("Temporary"), out value))
+                    if (bool.TryParse(element.GetAttribute("Temporary"), out value))
                         process.IsTemporary = value;
+                    ProcessProxy.ReadSettings(element, process);
                 }
-                reader.Skip();
                 while (reader.NodeType == XmlNodeType.Whitespace)
                     reader.Read();
             }

@@ -187,8 +187,19 @@ namespace Obnevio.BatchProcessor.Runtime
             AddItem(parent, item, new AddItemOptions());
         }
 
+        /// <summary>
+        /// Adds the item to its parent (at the suggested index, when there is one) and to the tree.
+        /// </summary>
         public virtual void AddItem(ISessionItem parent, ISessionItem item, AddItemOptions options)
         {
+            System.Collections.IList list = parent as System.Collections.IList;
+            if (list != null && !list.Contains(item))
+            {
+                if (options != null && options.SuggestedIndex >= 0 && options.SuggestedIndex <= list.Count)
+                    list.Insert(options.SuggestedIndex, item);
+                else
+                    list.Add(item);
+            }
             item.Parent = parent;
             if (BPManager.Instance.SessionTreeViewer != null)
                 BPManager.Instance.SessionTreeViewer.AddItem(parent, item);

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Xml;
 using BPIClientLib;
 using Obnevio.BatchProcessor.ComponentModel;
+using Obnevio.BatchProcessor.Processes;
 using Obnevio.Project;
 
 namespace Obnevio.BatchProcessor.Runtime
@@ -146,6 +147,7 @@ namespace Obnevio.BatchProcessor.Runtime
             this.tokenResolver = resolver;
             int count;
             DocumentClass documentClass = BPManager.Instance.FindDocumentClass();
+            this.processesXml = ProcessesXml(documentClass);
             this.documentsLeft = documentClass != null && int.TryParse(documentClass.Count, out count) && count > 0 ? count : int.MaxValue;
             ScanningStats = new ProcessingStats();
             IsProcessing = true;
@@ -155,6 +157,20 @@ namespace Obnevio.BatchProcessor.Runtime
         }
 
         private BPTokenResolver tokenResolver;
+        private string processesXml;
+
+        /// <summary>
+        /// The image processes the document class publishes for the engine to run on each page.
+        /// </summary>
+        private static string ProcessesXml(DocumentClass documentClass)
+        {
+            if (documentClass == null)
+                return null;
+            XmlDocument published = new XmlDocument();
+            published.LoadXml(Xml(writer => ((IBPPublisher)documentClass).Publish(writer, BPManager.Instance)));
+            XmlNode processes = published.SelectSingleNode("DocumentClass/ImageProcesses");
+            return processes == null ? null : processes.OuterXml;
+        }
 
         private void ScanNextPage()
         {
@@ -168,7 +184,11 @@ namespace Obnevio.BatchProcessor.Runtime
                     return;
                 }
                 DocumentClass documentClass = BPManager.Instance.FindDocumentClass();
-                if (this.currentScanDocument == null || IsDocumentFull(documentClass))
+                bool newDocument = this.currentScanDocument == null || IsDocumentFull(documentClass);
+                string pageXml = ProcessedPage.Run(this.processesXml, image, newDocument ? 1 : this.currentScanDocument.Count + 1);
+                if (pageXml == null)
+                    return;
+                if (newDocument)
                 {
                     FinishDocument();
                     if (this.documentsLeft-- <= 0)
@@ -179,7 +199,7 @@ namespace Obnevio.BatchProcessor.Runtime
                     CreateDocument(DocumentXml(documentClass));
                 }
                 ScanningStats.TotalPages++;
-                ProcessScannedPage(PageXml(image));
+                ProcessScannedPage(pageXml);
             }
             catch (Exception ex)
             {
@@ -226,16 +246,6 @@ namespace Obnevio.BatchProcessor.Runtime
             if (publisher == null)
                 return Xml(writer => { writer.WriteStartElement("Document"); writer.WriteAttributeString("Name", document.Name ?? string.Empty); writer.WriteEndElement(); });
             return Xml(writer => publisher.Publish(writer, BPManager.Instance));
-        }
-
-        private static string PageXml(string imageFile)
-        {
-            return Xml(writer =>
-            {
-                writer.WriteStartElement("Page");
-                writer.WriteElementString("ImageFile", imageFile);
-                writer.WriteEndElement();
-            });
         }
 
         private static string Xml(Action<XmlWriter> write)
@@ -377,18 +387,37 @@ namespace Obnevio.BatchProcessor.Runtime
         }
 
         /// <summary>
-        /// Scans one page and returns it, not added to any document; null when none came.
+        /// Scans one page and returns it, not added to any document; null when none came (an
+        /// engine error is reported).
         /// </summary>
         public Page ScanSinglePage()
         {
-            EngineProxy engine = Engines.CurrentEngine;
-            string image = engine == null ? null : engine.AcquirePage();
-            return image == null ? null : CreatePage(null, PageXml(image));
+            return ScanSinglePage(null, 1);
         }
 
+        private Page ScanSinglePage(string processes, int pageNumber)
+        {
+            EngineProxy engine = Engines.CurrentEngine;
+            string image;
+            try
+            {
+                image = engine == null ? null : engine.AcquirePage();
+            }
+            catch (Exception ex)
+            {
+                BaseProject.ShowErrorMessage(ex);
+                return null;
+            }
+            string pageXml = image == null ? null : ProcessedPage.Run(processes, image, pageNumber);
+            return pageXml == null ? null : CreatePage(null, pageXml);
+        }
+
+        /// <summary>
+        /// Scans the page to go in at the page number (from 1), through the rescan processes.
+        /// </summary>
         public Page ScanInsertPage(int pageNumber)
         {
-            return ScanSinglePage();
+            return ScanSinglePage(GenerateRescanPageXml(pageNumber), pageNumber);
         }
 
         /// <summary>
@@ -396,24 +425,25 @@ namespace Obnevio.BatchProcessor.Runtime
         /// </summary>
         public void RescanPage(Document document, Page page)
         {
-            Page scanned = ScanSinglePage();
+            int index = document.IndexOf(page);
+            Page scanned = ScanInsertPage(index + 1);
             if (scanned == null)
                 return;
-            int index = document.IndexOf(page);
             page.DeleteFiles();
             document[index] = scanned;
             BPManager.Instance.ItemProcessor.UpdateItem(document);
         }
 
         /// <summary>
-        /// Runs the processes on a copy of the image and returns the page made of it. The
-        /// processes are carried out by the scan engine, so the copy is unchanged here.
+        /// Runs the processes on a copy of the image and returns the page made of it; null when
+        /// they removed it.
         /// </summary>
         public Page TestProcesses(string processXml, string imageFile)
         {
             string copy = Path.Combine(Path.GetDirectoryName(imageFile), Guid.NewGuid().ToString("N") + Path.GetExtension(imageFile));
             File.Copy(imageFile, copy, true);
-            return CreatePage(null, PageXml(copy));
+            string pageXml = ProcessedPage.Run(processXml, copy, 1);
+            return pageXml == null ? null : CreatePage(null, pageXml);
         }
 
         /// <summary>
