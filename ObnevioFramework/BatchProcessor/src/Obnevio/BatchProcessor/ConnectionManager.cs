@@ -46,12 +46,12 @@ namespace Obnevio.BatchProcessor
         }
 
         /// <summary>
-        /// Connects through the repository client's own session: the serialized connection the
-        /// client library hands out when it is asked for none in particular.
+        /// Connects through the session of the repository client that started the program: the
+        /// serialized connection it handed over (-connstring).
         /// </summary>
-        public static IConnectionFactory RegisterClientConnection(IConnectionFactory factory)
+        public static IConnectionFactory RegisterClientConnection(IConnectionFactory factory, string serializedConnection)
         {
-            return CreateConnection(factory, null);
+            return CreateConnection(factory, serializedConnection);
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace Obnevio.BatchProcessor
                     items = new List<ConnectionCacheItem>();
                     cache[info.InstanceId] = items;
                 }
-                // The connection registered last is the program's.
+                // The latest connection registered under an id is the one its users get.
                 items.Insert(0, item);
             }
             return factory;
