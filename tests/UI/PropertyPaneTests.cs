@@ -69,5 +69,39 @@ namespace Tests.UI
                 Assert.Contains("Invoices", TreeTexts(tree.Nodes));
             });
         }
+
+        [Fact]
+        public void ATemplateChosen_ShowsItsFields_AndAValueTypedThereIsTheFields()
+        {
+            using (var program = new RunningProgram())
+            program.OnUI(() =>
+            {
+                var item = (ScanningDocumentProperties)((PropertyViewer)BPManager.Instance.PropertyViewer).Item;
+                var template = (TemplateComboBox)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Template").EditControl;
+                template.SelectedItem = template.Items.Cast<TemplateProperties>().Single(t => t.Name == "Invoice");
+                // The pane shows the item again with the template's fields.
+                Application.DoEvents();
+                var fields = (FieldViewerEditPanel)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Fields").EditControl;
+                Control amount = fields.Controls.OfType<Label>().Single(l => l.Text == "Amount");
+                fields.Controls[fields.Controls.GetChildIndex(amount) + 1].Text = "12";
+                fields.Save();
+                Assert.Equal("Invoice", item.Template.Name);
+                Assert.Equal(new object[] { "12" }, item.Fields.FieldValueStore["Amount"]);
+            });
+        }
+
+        /// <summary>The designer's rule: scanning into a document (-d) keeps its name, template, volume and folder.</summary>
+        [Fact]
+        public void ScanningIntoADocument_LeavesItsNameTemplateVolumeAndFolderReadOnly()
+        {
+            using (var program = RunningProgram.Start("-d", "13", "-c"))
+            program.OnUI(() =>
+            {
+                Dictionary<string, Control> editors = Panels(new List<string>()).ToDictionary(p => p.PropertyInfo.Name, p => p.EditControl);
+                Assert.True(((TextBox)((DocumentNameControl)editors["DocumentName"]).InputControl).ReadOnly);
+                Assert.False(editors["Template"].Enabled || editors["Volume"].Enabled);
+                Assert.True(MainWindow.All(editors["FolderPath"]).OfType<TextBox>().Single().ReadOnly);
+            });
+        }
     }
 }

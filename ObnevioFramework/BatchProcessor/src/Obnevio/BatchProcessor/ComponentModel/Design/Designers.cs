@@ -109,9 +109,13 @@ namespace Obnevio.BatchProcessor.ComponentModel.Design
             set { this.selectedCategory = value; }
         }
 
+        /// <summary>
+        /// Whether the property may not be changed in the pane; a property without a setter whose
+        /// value is edited in place (fields, tags) may still be.
+        /// </summary>
         public virtual bool IsPropertyReadOnly(PropertyInfo property)
         {
-            return !property.CanWrite;
+            return false;
         }
 
         /// <summary>

@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Obnevio.BatchProcessor.ComponentModel;
+using Obnevio.BatchProcessor.Processes.Proxies;
+using Obnevio.BatchProcessor.Scanning;
+using Obnevio.BatchProcessor.UI;
+using Obnevio.Collections;
+using Obnevio.UI;
+using Tests.Display;
+using Xunit;
+
+namespace Tests.UI
+{
+    /// <summary>The Basic mode's dialogs: its options pages and the OCR settings (Tools.OCR).</summary>
+    [Collection("Main window")]
+    public class BasicDialogTests
+    {
+        [Fact]
+        public void BasicOptions_AndTheOcrSettings_TurningOcrOnInTheLanguageChosen()
+        {
+            using (var program = RunningProgram.Start("-b"))
+            program.OnUI(() =>
+            {
+                var pages = new List<string>();
+                MainWindow.Dialog<OptionsDialog>(() => MainWindow.Click("File.Options"), dialog =>
+                {
+                    ListBox list = MainWindow.All(dialog).OfType<ListBox>().Single();
+                    for (int i = 0; i < list.Items.Count; i++, pages.Add(MainWindow.All(dialog).OfType<OptionsPageBase>().Single().GetType().Name))
+                        list.SelectedIndex = i;
+                });
+                Assert.Equal(new[] { "BasicOptions", "ScannedDocumentOptions" }, pages);
+
+                string language = null;
+                MainWindow.Dialog<OcrSettingsDialog>(() => MainWindow.Click("Tools.OCR"), dialog =>
+                {
+                    dialog.ShouldOcr = true;
+                    var languages = (ComboBox)MainWindow.All(dialog).Single(c => c.Name == "uxLanguageCombo");
+                    languages.SelectedIndex = languages.Items.Count - 1;
+                    language = ((Display<string>)languages.SelectedItem).DisplayValue;
+                    MainWindow.All(dialog).OfType<Button>().First(b => b.DialogResult == DialogResult.OK).PerformClick();
+                });
+                var ocr = (OCRProcessProxy)ScanSession.CurrentDocumentClass.ImageProcesses.Cast<ProcessProxy>().Single(p => p.IsOcrProcess);
+                Assert.True(ocr.Enabled);
+                Assert.Equal(language, ocr.CurrentLanguage);
+            });
+        }
+    }
+}
