@@ -56,6 +56,8 @@ namespace Tests.Display
             if (newRepository)
                 TestRepository.Connect();
             Obnevio.Project.BaseProject.ShowError += (sender, e) => Errors.Add(e.Exception);
+            // The repository information is read again, not kept from a program run before in this process.
+            LfApiProvider.Shutdown();
             this.thread = new Thread(() =>
             {
                 try

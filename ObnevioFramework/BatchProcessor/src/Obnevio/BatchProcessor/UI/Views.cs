@@ -84,7 +84,11 @@ namespace Obnevio.BatchProcessor.UI
         private string selectedKey;
         private TreeToggleState toggleState = TreeToggleState.Expand;
         private bool selecting;
+        private bool focusing;
 
+        /// <summary>
+        /// Raised when the tree takes the focus by itself (not through SetSelectionFocus).
+        /// </summary>
         public event EventHandler<Obnevio.EventArgs<Control>> StoleFocus;
 
         public SessionTreeViewer()
@@ -104,7 +108,7 @@ namespace Obnevio.BatchProcessor.UI
             };
             control.Enter += (sender, e) =>
             {
-                if (StoleFocus != null)
+                if (StoleFocus != null && !this.focusing)
                     StoleFocus(this, new Obnevio.EventArgs<Control>(control));
             };
             Controls.Add(control);
@@ -209,7 +213,9 @@ namespace Obnevio.BatchProcessor.UI
 
         public void SetSelectionFocus(bool selectAll)
         {
+            this.focusing = true;
             ((Control)this.tree).Focus();
+            this.focusing = false;
         }
 
         private static string Text(object item)

@@ -30,6 +30,8 @@ namespace Obnevio.BatchProcessor.Scanning.Basic
             System.IO.Directory.CreateDirectory(AppInfo.SettingsPath);
             MainForm = CreateScanningForm();
             IImageViewer display = CreateDisplayControl();
+            // Not shown in Basic mode; the property viewer moves the focus to it (ScanningPropertyViewer).
+            BPManager.Instance.SessionTreeViewer = CreateSessionTreeViewer();
             BPManager.Instance.OutputViewer = CreateOutputView();
             BPManager.Instance.OutputMessageViewer = (IOutputMessageView)BPManager.Instance.OutputViewer;
             BPManager.Instance.ImageViewer = display;
@@ -57,8 +59,10 @@ namespace Obnevio.BatchProcessor.Scanning.Basic
                 new BPToolbar[] { upper, lower },
                 new BPStatusBar());
             // Basic mode's item processor brings the property viewer forward through its window
-            // when the session's first item is selected, so that window exists first.
+            // when the session's first item is selected, and the display shows the page of a
+            // document kept from the last run through its own, so those windows exist first.
             BPManager.Instance.PropertyViewer.Control.CreateControl();
+            ((Control)display).CreateControl();
             BPManager.Instance.OpenNewSession();
             base.OnCreateMainForm();
         }
