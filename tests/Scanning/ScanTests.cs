@@ -3,152 +3,149 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Obnevio.BatchProcessor;
 using Obnevio.BatchProcessor.ComponentModel;
-using Obnevio.BatchProcessor.Scanning;
+using Obnevio.BatchProcessor.Processes.Proxies;
+using Obnevio.Collections;
+using Obnevio.ComponentModel;
 using Obnevio.Project;
-using Tests.Repository;
+using Tests.Display;
 using Xunit;
 
 namespace Tests.Scanning
 {
     /// <summary>
-    /// The program's main window, driven step by step on its own thread: each step runs on the
-    /// window's thread when the one before it is done (returns true).
+    /// Drives the running program as its user does: commands, and the dialogs they open.
     /// </summary>
-    internal static class MainWindow
+    internal static class User
     {
-        /// <summary>The errors reported through the program's error channel during the last run.</summary>
-        public static readonly System.Collections.Generic.List<string> Errors = new System.Collections.Generic.List<string>();
-
-        public static void Run(params Func<bool>[] steps)
+        public static void Click(this RunningProgram program, string command, object parameter = null)
         {
-            Errors.Clear();
-            // Documents left unstored by an earlier run would be recovered into this one.
-            string left = Path.Combine(Path.GetTempPath(), "Obnevio Scanning", "Documents");
-            if (Directory.Exists(left))
-                Directory.Delete(left, true);
-            EventHandler<Obnevio.ErrorEventArgs> handler = (sender, e) => Errors.Add(e.Exception != null ? e.Exception.ToString() : e.Message);
-            BaseProject.ShowError += handler;
-            TestRepository.Connect();
-            Exception error = null;
-            var thread = new Thread(() =>
-            {
-                try
-                {
-                    Type program = Assembly.Load("ZalriRa").GetType("Obnevio.BatchProcessor.Scanning.Program", true);
-                    CommandLineArgs commandLine = new CommandLineArgs { ConnectionMode = ConnectionMode.Client, ApplicationType = ScanningApplicationType.Standard, InsertAfterPageNumber = -1 };
-                    foreach (string arg in new[] { "ZalriRa.exe", "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret", "-c" })
-                        commandLine.ParseCommand(arg.StartsWith("-") ? arg.Substring(1) : arg, arg.StartsWith("-"));
-                    var app = (ScanningApplication)program.GetMethod("CreateApplication", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { commandLine });
-                    int step = 0;
-                    var timer = new System.Windows.Forms.Timer { Interval = 100 };
-                    timer.Tick += (sender, e) =>
-                    {
-                        Form form = BPManager.Instance.MainForm;
-                        if (form == null || !form.Visible)
-                            return;
-                        try
-                        {
-                            if (step < steps.Length && steps[step]())
-                                step++;
-                        }
-                        catch (Exception ex)
-                        {
-                            error = ex;
-                            step = steps.Length;
-                        }
-                        if (step == steps.Length)
-                        {
-                            timer.Stop();
-                            form.Close();
-                        }
-                    };
-                    timer.Start();
-                    app.Run();
-                }
-                catch (Exception ex)
-                {
-                    error = error ?? ex;
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            bool closed = thread.Join(120000);
-            BaseProject.ShowError -= handler;
-            Assert.True(closed, "the main window did not close");
-            if (error != null)
-                throw new Exception("In the main window: " + error + "\nReported: " + string.Join("\n", Errors), error);
+            program.OnUI(() => BaseProject.CommandManager[command].Click(BPManager.Instance.MainForm, parameter));
         }
 
-        /// <summary>Clicks the command once the step is over, so a dialog it opens does not hold the steps.</summary>
-        public static bool Click(string command, object parameter = null)
+        /// <summary>Clicks a command that opens a dialog: the click runs once this has returned.</summary>
+        public static void ClickLater(this RunningProgram program, string command)
         {
-            Form form = BPManager.Instance.MainForm;
-            form.BeginInvoke(new Action(() => BaseProject.CommandManager[command].Click(form, parameter)));
-            return true;
+            BPManager.Instance.MainForm.BeginInvoke(new Action(() => BaseProject.CommandManager[command].Click(BPManager.Instance.MainForm)));
         }
 
-        /// <summary>A step that waits for an open form of the type name, sets it up and presses its button.</summary>
-        public static Func<bool> Answer(string formType, string button, Action<Form> setUp = null)
+        public static void WaitFor(this RunningProgram program, Func<bool> condition)
         {
-            return () =>
+            for (int i = 0; i < 1200 && !program.OnUI(condition); i++)
+                Thread.Sleep(50);
+            Assert.True(program.OnUI(condition), "the program did not get there");
+        }
+
+        /// <summary>Waits for an open form of the type name (or title), sets it up and presses its button.</summary>
+        public static void Answer(this RunningProgram program, string formType, string button, Action<Form> setUp = null)
+        {
+            Func<Form> dialog = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => (f.GetType().Name == formType || f.Text == formType) && f.Visible);
+            program.WaitFor(() => dialog() != null);
+            program.OnUI(() =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formType && f.Visible);
-                if (dialog == null)
-                    return false;
+                Form form = dialog();
                 if (setUp != null)
-                    setUp(dialog);
-                Controls(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
-                return true;
-            };
+                    setUp(form);
+                Controls(form).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+            });
         }
 
-        public static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
+        private static IEnumerable<Control> Controls(Control parent)
         {
             foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control grandChild in Controls(child))
-                    yield return grandChild;
-            }
+                foreach (Control control in new[] { child }.Concat(Controls(child)))
+                    yield return control;
         }
 
-        public static bool ScanDone()
+        /// <summary>Clicks the scan command and waits for the scan to end.</summary>
+        public static void ScanWith(this RunningProgram program, string command)
         {
-            return !BPManager.Instance.SessionProcessor.IsProcessing;
+            program.Click(command);
+            program.WaitFor(() => !BPManager.Instance.SessionProcessor.IsProcessing);
         }
 
-        public static Document[] Documents()
+        public static Document[] Documents(this RunningProgram program)
         {
-            return BPManager.Instance.CurrentSession.DocumentManager.GetDocuments().ToArray();
+            return program.OnUI(() => BPManager.Instance.CurrentSession.DocumentManager.GetDocuments().ToArray());
         }
     }
 
     [Collection("Main window")]
     public class ScanTests
     {
-        /// <summary>A folder of page images for the scanner: widths 600, 610, ... tell the pages apart.</summary>
+        /// <summary>
+        /// A folder of page images for the scanner, SCANNER_PAGES set to it: text lines, and widths
+        /// 600, 610, ... that tell the pages apart. Documents a run left unstored are cleared, as the
+        /// next start would recover them.
+        /// </summary>
         internal static string Pages(int count)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "pages-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            for (int i = 0; i < count; i++)
+            return Pages(Enumerable.Repeat<Action<Graphics>>(TextLines, count).ToArray());
+        }
+
+        internal static string Pages(params Action<Graphics>[] pages)
+        {
+            string left = Path.Combine(Path.GetTempPath(), "Obnevio Scanning", "Documents");
+            if (Directory.Exists(left))
+                Directory.Delete(left, true);
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pages-" + Guid.NewGuid().ToString("N"))).FullName;
+            for (int i = 0; i < pages.Length; i++)
             {
                 using (Bitmap page = new Bitmap(600 + 10 * i, 800))
                 using (Graphics graphics = Graphics.FromImage(page))
                 {
                     graphics.Clear(Color.White);
-                    for (int line = 0; line < 20; line++)
-                        graphics.FillRectangle(Brushes.Black, 60, 80 + line * 30, 400, 8);
+                    pages[i](graphics);
                     page.Save(Path.Combine(folder, "page" + i + ".png"));
                 }
             }
             Environment.SetEnvironmentVariable("SCANNER_PAGES", folder);
             return folder;
+        }
+
+        private static void TextLines(Graphics graphics)
+        {
+            for (int line = 0; line < 20; line++)
+                graphics.FillRectangle(Brushes.Black, 60, 80 + line * 30, 400, 8);
+        }
+
+        private static void Blank(Graphics graphics)
+        {
+        }
+
+        private static Bitmap Load(Page page)
+        {
+            using (Image image = Image.FromFile(page.ImageFile))
+                return new Bitmap(image);
+        }
+
+        private static bool IsInk(Color color)
+        {
+            return color.GetBrightness() < 0.5;
+        }
+
+        private static int InkRows(Bitmap image)
+        {
+            return Enumerable.Range(0, image.Height).Count(y => Enumerable.Range(0, image.Width).Any(x => IsInk(image.GetPixel(x, y))));
+        }
+
+        /// <summary>
+        /// Starts the program with the TWAIN engine current and no image processes (the engine
+        /// and processes of an earlier test stay chosen in this process).
+        /// </summary>
+        private static RunningProgram Start()
+        {
+            RunningProgram program = new RunningProgram();
+            program.OnUI(() =>
+            {
+                BPManager.Instance.SessionProcessor.ChangeEngine(typeof(TWAINProxy));
+                BPManager.Instance.FindDocumentClass().ImageProcesses.Clear();
+            });
+            return program;
         }
 
         private static int Width(Page page)
@@ -162,58 +159,179 @@ namespace Tests.Scanning
             return document.Select(Width).ToArray();
         }
 
-        /// <summary>A step that notes the width of the current page.</summary>
-        private static Func<bool> Note(List<int> widths)
-        {
-            return () => { widths.Add(Width(BPManager.Instance.CurrentPage)); return true; };
-        }
-
         [Fact]
         public void Start_ScansThePagesInOrder_AndTheNavigateCommandsMoveThroughThem()
         {
             Pages(3);
-            var widths = new List<int>();
-            Document[] documents = null;
-            object previousDocument = null;
-            MainWindow.Run(
-                () => MainWindow.Click("Scan.Start"), MainWindow.ScanDone,
-                () => { documents = MainWindow.Documents(); return true; },
-                () => MainWindow.Click("Navigate.LastPage"), Note(widths),
-                () => MainWindow.Click("Navigate.PreviousPage"), Note(widths),
-                () => MainWindow.Click("Navigate.FirstPage"), Note(widths),
-                () => MainWindow.Click("Nagivate.NextPage"), Note(widths),
-                () => MainWindow.Click("Navigate.GotoPage"), MainWindow.Answer("GotoPageDialog", "OK", d => ((Obnevio.UI.GotoPageDialog)d).PageNumber = 3), Note(widths),
-                // The feeder is empty: a second scan loads it again and makes a second document.
-                () => MainWindow.Click("Scan.Start"), MainWindow.ScanDone,
-                () => MainWindow.Click("Navigate.PrevDocument"), () => { previousDocument = BPManager.Instance.CurrentItem; return true; });
-            Assert.Single(documents);
-            Assert.Equal(new[] { 600, 610, 620 }, Widths(documents[0]));
-            Assert.Equal(new[] { 620, 610, 600, 610, 620 }, widths);
-            Assert.Same(documents[0], previousDocument);
+            using (RunningProgram program = Start())
+            {
+                program.ScanWith("Scan.Start");
+                Document[] documents = program.Documents();
+                Assert.Single(documents);
+                Assert.Equal(new[] { 600, 610, 620 }, Widths(documents[0]));
+                Assert.Same(documents[0], program.OnUI(() => BPManager.Instance.CurrentItem));
+
+                var widths = new List<int>();
+                foreach (string command in new[] { "Navigate.LastPage", "Navigate.PreviousPage", "Navigate.FirstPage", "Nagivate.NextPage" })
+                {
+                    program.Click(command);
+                    widths.Add(Width(BPManager.Instance.CurrentPage));
+                }
+                program.ClickLater("Navigate.GotoPage");
+                program.Answer("GotoPageDialog", "OK", d => ((Obnevio.UI.GotoPageDialog)d).PageNumber = 3);
+                widths.Add(program.OnUI(() => Width(BPManager.Instance.CurrentPage)));
+                Assert.Equal(new[] { 620, 610, 600, 610, 620 }, widths);
+
+                // The feeder is empty: a second scan loads it again, into a second document.
+                program.ScanWith("Scan.Start");
+                Assert.Equal(2, program.Documents().Length);
+                program.Click("Navigate.PrevDocument");
+                Assert.Same(documents[0], program.OnUI(() => BPManager.Instance.CurrentItem));
+            }
         }
 
         [Fact]
         public void DeletePage_Rescan_AndInsertPage_ChangeTheScannedDocument()
         {
             Pages(3);
-            Document document = null;
-            string rescanned = null;
-            int[] afterDelete = null;
-            MainWindow.Run(
-                () => MainWindow.Click("Scan.Start"), MainWindow.ScanDone,
-                () => { document = MainWindow.Documents()[0]; return MainWindow.Click("Navigate.LastPage"); },
-                () => MainWindow.Click("Edit.DeletePage"),
-                () => { afterDelete = Widths(document); rescanned = document[0].ImageFile; return MainWindow.Click("Navigate.FirstPage"); },
+            using (RunningProgram program = Start())
+            {
+                program.ScanWith("Scan.Start");
+                Document document = program.Documents()[0];
+                program.Click("Navigate.LastPage");
+                program.Click("Edit.DeletePage");
+                Assert.Equal(new[] { 600, 610 }, Widths(document));
+
                 // The rescan takes the first sheet again, in the first page's place.
-                () => MainWindow.Click("Scan.Rescan"),
-                () => MainWindow.Click("Scan.InsertPage"),
-                MainWindow.Answer("InsertNewPageDialog", "OK", d => ((Obnevio.BatchProcessor.UI.InsertNewPageDialog)d).AfterLast = true),
-                MainWindow.Answer("MessageBoxForm", "OK"),
-                () => document.Count == 3);
-            Assert.Equal(new[] { 600, 610 }, afterDelete);
-            Assert.NotEqual(rescanned, document[0].ImageFile);
-            Assert.False(File.Exists(rescanned));
-            Assert.Equal(new[] { 600, 610, 610 }, Widths(document));
+                string first = document[0].ImageFile;
+                program.Click("Navigate.FirstPage");
+                program.Click("Scan.Rescan");
+                Assert.NotEqual(first, document[0].ImageFile);
+                Assert.False(File.Exists(first));
+
+                program.ClickLater("Scan.InsertPage");
+                program.Answer("InsertNewPageDialog", "OK", d => ((Obnevio.BatchProcessor.UI.InsertNewPageDialog)d).AfterLast = true);
+                program.Answer("MessageBoxForm", "OK");
+                program.WaitFor(() => document.Count == 3);
+                Assert.Equal(new[] { 600, 610, 610 }, Widths(document));
+            }
+        }
+
+        [Fact]
+        public void Stop_EndsTheScanAtOnce_AndResumeGoesOnIntoTheSameDocument()
+        {
+            Pages(5);
+            using (RunningProgram program = Start())
+            {
+                // The user stops the scan as its first page is shown.
+                bool stopped = false;
+                program.OnUI(() => BPManager.Instance.CurrentItemChanged += (sender, e) =>
+                {
+                    if (!stopped && BPManager.Instance.CurrentPage != null)
+                    {
+                        stopped = true;
+                        BaseProject.CommandManager["Scan.Stop"].Click(null);
+                    }
+                });
+                program.ScanWith("Scan.Start");
+                int stoppedAt = program.Documents().Single().Count;
+                Assert.InRange(stoppedAt, 1, 4);
+
+                program.ScanWith("Scan.Resume");
+                Assert.Equal(new[] { 600, 610, 620, 630, 640 }, Widths(program.Documents().Single()));
+            }
+        }
+
+        [Fact]
+        public void ChooseEngine_WithItsSetup_AndDuplexPagesThroughBlankPageRemoval()
+        {
+            Pages(Blank, TextLines);
+            using (RunningProgram program = Start())
+            {
+                program.ClickLater("Scan.ChooseEngine");
+                program.Answer("ChooseEngineDialog", "OK", d => ((CheckBox)d.Controls.Find("uxShowEngineSetup", true)[0]).Checked = true);
+                program.Answer("Folder Scanner", "OK", d => d.Controls.OfType<CheckBox>().Single().Checked = true);
+                program.Click("Action.AddProcess", typeof(PageRemovalProcessProxy));
+                program.OnUI(() => ((PageRemovalProcessProxy)BPManager.Instance.FindDocumentClass().ImageProcesses.Single()).PageRemovalCriteria =
+                    new EnumWithData<RemovalCriteria, Pair<int, int>>(RemovalCriteria.AfterPageN, new Pair<int, int>(1, 3000)));
+                program.ScanWith("Scan.Start");
+
+                // Sides: the blank first sheet, its back, the text sheet, its back. Blank pages
+                // after the first are removed.
+                Document document = program.Documents().Single();
+                Assert.Equal(new[] { 600, 610 }, Widths(document));
+                Assert.Equal(0, InkRows(Load(document[0])));
+            }
+        }
+
+        [Fact]
+        public void ChooseEngine_Wia_ScansNothingWithoutItsDevice()
+        {
+            Pages(1);
+            using (RunningProgram program = Start())
+            {
+                program.ClickLater("Scan.ChooseEngine");
+                program.Answer("ChooseEngineDialog", "OK", d =>
+                {
+                    ((ComboBox)d.Controls.Find("comboBoxEngines", true)[0]).SelectedItem = "WIA";
+                    ((CheckBox)d.Controls.Find("uxShowEngineSetup", true)[0]).Checked = false;
+                });
+                program.WaitFor(() => BPManager.Instance.CurrentSession.EngineManager.CurrentEngineName == "WIA");
+                program.ScanWith("Scan.Start");
+                Assert.Empty(program.Documents());
+            }
+        }
+
+        [Fact]
+        public void Start_WithAnEmptyFeeder_ReportsNoPaper_AndStops()
+        {
+            Pages(0);
+            using (RunningProgram program = Start())
+            {
+                program.ScanWith("Scan.Start");
+                Assert.Empty(program.Documents());
+                Assert.False(program.OnUI(() => BPManager.Instance.CurrentSession.EngineManager.IsEngineRunning));
+                Assert.Contains(program.Errors, e => e != null && e.Message == "No paper in the feeder.");
+            }
+        }
+
+        [Fact]
+        public void Processes_CleanEachScannedPage_AndOcrReportsTheEnginesLicenceRefusal()
+        {
+            Pages(g => { TextLines(g); g.FillRectangle(Brushes.Black, 500, 700, 2, 2); });
+            using (RunningProgram program = Start())
+            {
+                program.Click("Action.AddProcess", typeof(DespecklePagedProcessProxy));
+                program.Click("Action.AddOcr");
+                program.ScanWith("Scan.Start");
+
+                Page page = program.Documents().Single().Single();
+                using (Bitmap image = Load(page))
+                {
+                    Assert.False(IsInk(image.GetPixel(500, 700)), "the speck is left");
+                    Assert.True(IsInk(image.GetPixel(100, 82)), "the text is gone");
+                }
+                Assert.Null(page.TextFile);
+                Assert.Contains(program.Errors, e => e is COMException && ((COMException)e).ErrorCode == unchecked((int)0x80040112));
+            }
+        }
+
+        [Fact]
+        public void Deskew_TurnsASkewedPageStraight()
+        {
+            Pages(g =>
+            {
+                g.RotateTransform(4);
+                for (int line = 1; line <= 3; line++)
+                    g.FillRectangle(Brushes.Black, 100, line * 200, 400, 8);
+            });
+            using (RunningProgram program = Start())
+            {
+                program.Click("Action.AddProcess", typeof(DeskewPagedProcessProxy));
+                program.ScanWith("Scan.Start");
+                // Three lines of 400 by 8 pixels cover about 3 x 36 rows at 4 degrees, 3 x 12 at most straightened.
+                Assert.InRange(InkRows(Load(program.Documents().Single()[0])), 24, 45);
+            }
         }
     }
 }

@@ -562,7 +562,8 @@ namespace Obnevio.BatchProcessor
                     manager.SessionProcessor.StoreItem(manager.CurrentSession.DocumentManager);
                     break;
                 case "Action.AddProcess":
-                    Type type = args.Parameter as Type;
+                    // The process type comes as the click's parameter, or as its only argument.
+                    Type type = (args.Parameter ?? sender) as Type;
                     if (type != null)
                         OnActionAddProcess(type);
                     break;

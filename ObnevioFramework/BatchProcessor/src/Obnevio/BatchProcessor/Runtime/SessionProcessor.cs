@@ -215,7 +215,7 @@ namespace Obnevio.BatchProcessor.Runtime
 
         private void FinishDocument()
         {
-            if (this.currentScanDocument != null && !IsResumeScanning && this.currentScanDocument.Count > 0)
+            if (this.currentScanDocument != null && this.currentScanDocument.Count > 0)
             {
                 Document document = this.currentScanDocument;
                 CompleteDocument(DocumentXml(document));

@@ -171,6 +171,8 @@ namespace Obnevio.BatchProcessor.Processes.Proxies
 
         internal override Bitmap Process(Bitmap image, ProcessedPage page)
         {
+            if (PageRemovalCriteria == null)
+                return image;
             Pair<int, int> limits = PageRemovalCriteria.EnumData;
             if (PageRemovalCriteria.EnumValue == RemovalCriteria.BlankPage || page.PageNumber > limits.First)
                 page.Removed = ProcessedPage.CountInk(ProcessedPage.Pixels(image)) < limits.Second;
