@@ -421,17 +421,24 @@ namespace Obnevio.BatchProcessor.Runtime
         }
 
         /// <summary>
-        /// Scans the page again, in its place.
+        /// Scans the page again, in its place: the page takes the new scan's files.
         /// </summary>
         public void RescanPage(Document document, Page page)
         {
-            int index = document.IndexOf(page);
-            Page scanned = ScanInsertPage(index + 1);
+            Page scanned = ScanInsertPage(document.IndexOf(page) + 1);
             if (scanned == null)
                 return;
             page.DeleteFiles();
-            document[index] = scanned;
+            page.ImageFile = scanned.ImageFile;
+            page.TextFile = scanned.TextFile;
+            page.LocationFile = scanned.LocationFile;
+            page.AnnotationFile = scanned.AnnotationFile;
+            ((IStorageItem)document).Save();
             BPManager.Instance.ItemProcessor.UpdateItem(document);
+            if (BPManager.Instance.ThumbnailViewer != null)
+                BPManager.Instance.ThumbnailViewer.UpdatePage(page);
+            if (BPManager.Instance.CurrentPage == page)
+                BPManager.Instance.CurrentPage = page;
         }
 
         /// <summary>
