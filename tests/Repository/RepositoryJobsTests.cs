@@ -138,31 +138,59 @@ namespace Tests.Repository
             }
         }
 
+        /// <summary>
+        /// Basic mode runs in an application domain of its own, so that its commands, menus and
+        /// toolbars stay apart from those of the Standard windows opened in this process. The
+        /// repository client library is entered in this domain's class-id table first (under Mono
+        /// its classes are entered once, in the first domain that loads it).
+        /// </summary>
         [Fact]
         public void BasicMode_StartsWithTheRepositorysDefaultVolumeAndOpensItsWindow()
         {
             TestRepository.Connect();
-            // Basic mode has no session tree; the one of a Standard window run before in this process is gone.
-            BPManager.Instance.SessionTreeViewer = null;
-            string volume = null;
-            object[] volumeChoices = null;
-            RunProgram(() =>
+            AppDomain domain = AppDomain.CreateDomain("Basic mode", null, AppDomain.CurrentDomain.SetupInformation);
+            try
             {
-                volume = ScanSettings.Current.Volume.Name;
-                volumeChoices = BPManager.Instance.MainForm.Controls.OfType<ToolStripContainer>().SelectMany(c => c.TopToolStripPanel.Controls.OfType<ToolStrip>())
-                    .SelectMany(t => t.Items.OfType<ToolStripComboBox>()).SelectMany(c => c.Items.Cast<object>()).ToArray();
-            }, "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret", "-b");
+                var run = (BasicModeRun)domain.CreateInstanceAndUnwrap(typeof(BasicModeRun).Assembly.FullName, typeof(BasicModeRun).FullName);
+                Assert.Equal(new[] { "Scans", "Scans" }, run.Start());
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
 
-            Assert.IsType<Obnevio.BatchProcessor.Scanning.Basic.BasicApplication>(BPManager.Application);
-            Assert.Equal("Scans", volume);
-            Assert.Equal(new object[] { "Scans" }, volumeChoices);
+        /// <summary>Starts Basic mode; the settings' volume, then the choices of the volume box on its toolbar.</summary>
+        public class BasicModeRun : MarshalByRefObject
+        {
+            /// <remarks>A failure comes back as its text (the test framework's exceptions stay in this domain).</remarks>
+            public string[] Start()
+            {
+                TestRepository.Connect();
+                string[] seen = null;
+                try
+                {
+                    RunProgram(() =>
+                    {
+                        Assert.IsType<Obnevio.BatchProcessor.Scanning.Basic.BasicApplication>(BPManager.Application);
+                        seen = new[] { ScanSettings.Current.Volume.Name }.Concat(BPManager.Instance.MainForm.Controls.OfType<ToolStripContainer>().SelectMany(c => c.TopToolStripPanel.Controls.OfType<ToolStrip>())
+                            .SelectMany(t => t.Items.OfType<ToolStripComboBox>()).SelectMany(c => c.Items.Cast<string>())).ToArray();
+                    }, "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret", "-b");
+                }
+                catch (Exception ex)
+                {
+                    return new[] { ex.ToString() };
+                }
+                return seen;
+            }
         }
 
         /// <summary>
         /// A document of the session's document class, in a folder, with its page images made in
-        /// a folder of its own; the program stores it. True when it was stored.
+        /// a folder of its own; the program stores it. Null when it was stored, else what the
+        /// program wrote in its output pane.
         /// </summary>
-        private static bool Store(string name, Action<ScanningDocument> fill)
+        private static string Store(string name, Action<ScanningDocument> fill)
         {
             string pages = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pages-" + Guid.NewGuid().ToString("N"))).FullName;
             ScanningDocument document = (ScanningDocument)ScanSession.CurrentDocumentClass.CreateDocument();
@@ -177,7 +205,7 @@ namespace Tests.Repository
             }
             fill(document);
             new Folder { Name = @"\Scans\2024" }.Add(document);
-            return BPManager.Instance.SessionProcessor.StoreItem(document);
+            return BPManager.Instance.SessionProcessor.StoreItem(document) ? null : ((Control)BPManager.Instance.OutputViewer).Controls[0].Text;
         }
 
         private static readonly string[] LoginArgs = { "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret", "-c" };
@@ -186,12 +214,12 @@ namespace Tests.Repository
         public void StoreItem_StoresTheDocumentWithItsPagesFieldsAndTagsInTheRepository()
         {
             LFConnectionClass connection = TestRepository.Connect();
-            bool stored = false;
+            string notStored = "not run";
             VolumeProperties volume = null;
             RunProgram(() =>
             {
                 volume = ScanSettings.Current.Volume;
-                stored = Store("Invoice 18", document =>
+                notStored = Store("Invoice 18", document =>
                 {
                     document.Template = TemplateDesignHelper.GetFullTemplate(new TemplateProperties { Name = "Invoice" });
                     document.Fields.FieldValueStore["Amount"] = new object[] { "18.5" };
@@ -203,7 +231,7 @@ namespace Tests.Repository
                 });
             }, LoginArgs);
 
-            Assert.True(stored);
+            Assert.Null(notStored);
             Assert.Equal("Scans", volume.Name);
             var stored18 = (ILFDocument)connection.Database.GetEntryByPath(@"\Scans\2024\Invoice 18");
             Assert.Equal(2, stored18.Pages.Count);
@@ -222,16 +250,16 @@ namespace Tests.Repository
             LFConnectionClass connection = TestRepository.Connect();
             var clerk = new LFConnectionClass { UserName = "clerk", Password = "clerk" };
             clerk.Create("docs", "Records");
-            bool stored = false;
+            string notStored = "not run";
             System.Runtime.InteropServices.COMException refused = null;
             RunProgram(() =>
             {
                 refused = Assert.Throws<System.Runtime.InteropServices.COMException>(() => ((ILFDocument)clerk.Database.GetEntryByID(13)).TagData.Update());
-                stored = Store("Letter", document => { });
+                notStored = Store("Letter", document => { });
             }, LoginArgs.Concat(new[] { "-d", "13" }).ToArray());
 
             Assert.Equal(9014, new LFSOException(refused).ErrorCode);
-            Assert.True(stored);
+            Assert.Null(notStored);
             Assert.Equal(2, ((ILFDocument)connection.Database.GetEntryByID(13)).Pages.Count);
         }
 
@@ -240,13 +268,13 @@ namespace Tests.Repository
         {
             LFConnectionClass connection = TestRepository.Connect();
             X509Certificate2 certificate = TestCertificate.Add();
-            bool stored = false;
+            string notStored = "not run";
             try
             {
                 RunProgram(() =>
                 {
                     ScanSession.CurrentSession.DocumentProperties.Signature = new DigitalSignatureProperties { SignDocument = true, CertificateKey = certificate.Thumbprint, Comment = "Checked" };
-                    stored = Store("Signed", document => { });
+                    notStored = Store("Signed", document => { });
                 }, LoginArgs);
             }
             finally
@@ -254,7 +282,7 @@ namespace Tests.Repository
                 TestCertificate.Remove(certificate);
             }
 
-            Assert.True(stored);
+            Assert.Null(notStored);
             var signed = (ILFDocument)connection.Database.GetEntryByPath(@"\Scans\2024\Signed");
             Assert.Equal(certificate.Thumbprint, signed.GetSignatures(Document_Signature_Property.DOCUMENT_SIGNATURE_PROPERTY_ALL)[1].SigningCertificateThumbprint);
             // The signature is the certificate's over the document's manifest and the comment.

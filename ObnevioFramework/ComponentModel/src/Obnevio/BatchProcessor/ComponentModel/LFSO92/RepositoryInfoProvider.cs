@@ -79,26 +79,25 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
 
         public UpdateResult<VolumeProperties> UpdateVolume(VolumeProperties volume)
         {
-            return Update(volume, Volumes);
+            return Update(volume, FindItem(volume, Volumes));
         }
 
         public UpdateResult<TemplateProperties> UpdateTemplate(TemplateProperties template)
         {
-            return Update(template, Templates);
+            return Update(template, FindItem(template, Templates));
         }
 
         public UpdateResult<FieldProperties> UpdateField(FieldProperties field)
         {
-            UpdateResult<FieldProperties> result = Update(field, Fields);
             FieldProperties found = FindItem(field, Fields);
             if (found != null)
                 field.Type = found.Type;
-            return result;
+            return Update(field, found);
         }
 
         public UpdateResult<TagProperties> UpdateTag(TagProperties tag)
         {
-            return Update(tag, Tags);
+            return Update(tag, FindItem(tag, Tags));
         }
 
         /// <summary>
@@ -222,9 +221,11 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
             return null;
         }
 
-        private static UpdateResult<T> Update<T>(T item, IEnumerable<T> all) where T : ObnevioItemProperties
+        /// <summary>
+        /// Takes the id and name of the repository's item found for the item, telling what changed.
+        /// </summary>
+        private static UpdateResult<T> Update<T>(T item, T found) where T : ObnevioItemProperties
         {
-            T found = FindItem(item, all);
             if (found == null)
                 return new UpdateResult<T>(item, UpdateResults.DoesNotExist, false);
             UpdateResults results = UpdateResults.NoChange;
