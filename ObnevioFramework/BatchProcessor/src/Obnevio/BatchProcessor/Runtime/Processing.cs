@@ -152,14 +152,17 @@ namespace Obnevio.BatchProcessor.Runtime
         public virtual void SelectItem(ISessionItem item)
         {
             BPManager manager = BPManager.Instance;
+            // A page is selected within its document, which stays the current item.
+            Page page = item as Page;
+            if (page != null && page.Parent is Document)
+                item = page.Parent;
             manager.CurrentItem = item;
             if (manager.SessionTreeViewer != null)
                 manager.SessionTreeViewer.SelectedItem = item;
             if (manager.PropertyViewer != null)
                 manager.PropertyViewer.Item = item;
-            Page page = item as Page ?? manager.CurrentPage;
-            if (item is Page || item is Document)
-                manager.CurrentPage = page;
+            if (page != null || item is Document)
+                manager.CurrentPage = page ?? manager.CurrentPage;
         }
 
         public void UpdateItem(ISessionItem item)
@@ -184,8 +187,19 @@ namespace Obnevio.BatchProcessor.Runtime
             AddItem(parent, item, new AddItemOptions());
         }
 
+        /// <summary>
+        /// Adds the item to its parent (at the suggested index, when there is one) and to the tree.
+        /// </summary>
         public virtual void AddItem(ISessionItem parent, ISessionItem item, AddItemOptions options)
         {
+            System.Collections.IList list = parent as System.Collections.IList;
+            if (list != null && !list.Contains(item))
+            {
+                if (options != null && options.SuggestedIndex >= 0 && options.SuggestedIndex <= list.Count)
+                    list.Insert(options.SuggestedIndex, item);
+                else
+                    list.Add(item);
+            }
             item.Parent = parent;
             if (BPManager.Instance.SessionTreeViewer != null)
                 BPManager.Instance.SessionTreeViewer.AddItem(parent, item);
