@@ -1,6 +1,7 @@
 // Stand-in for the repository server's COM client library: documents of the file-kept repository
-// (Repository.cs) with their fields, tags, pages (image and text files kept in the folder of the
-// document's volume), word locations, versions and signatures.
+// (Repository.cs) with their fields, tags, pages (image, text and annotation files kept in the
+// folder of the document's volume), word locations, versions and signatures (each with its
+// certificate).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -59,6 +60,16 @@ namespace LFSO120Lib
             return new LFDocumentSignatureCollectionClass(this);
         }
 
+        /// <summary>The signature is kept with the signer, the time and the certificate's thumbprint.</summary>
+        public void AddSignature(byte[] certificate, byte[] value, string method, byte[] image, string imageMimeType, string comments)
+        {
+            string thumbprint = new System.Security.Cryptography.X509Certificates.X509Certificate2(certificate).Thumbprint;
+            this.Change(() => this.element.Add(new XElement("Signature", new XAttribute("Thumbprint", thumbprint), new XAttribute("Method", method ?? ""),
+                new XAttribute("User", this.session.User.Attribute("Name").Value), new XAttribute("Date", DateTime.Now.ToString("s")), new XAttribute("Comments", comments ?? ""),
+                new XAttribute("ImageMimeType", imageMimeType ?? ""), new XElement("Certificate", Convert.ToBase64String(certificate)),
+                new XElement("Value", Convert.ToBase64String(value ?? new byte[0])), new XElement("Image", Convert.ToBase64String(image ?? new byte[0])))));
+        }
+
         /// <summary>Keeps the comment; a document under version control gets a new version with it.</summary>
         public void Update()
         {
@@ -80,6 +91,7 @@ namespace LFSO120Lib
                 {
                     this.DeletePageFile(page, "Image");
                     this.DeletePageFile(page, "Text");
+                    this.DeletePageFile(page, "Annotations");
                 }
                 this.element.Remove();
             });
@@ -144,7 +156,7 @@ namespace LFSO120Lib
             get
             {
                 string name = (string)(this.template ?? this.Element.Attribute("Template"));
-                return name == null ? null : new LFTemplateClass(this.document.session.Store.Named("Template", name));
+                return name == null ? null : new LFTemplateClass(this.document.session, this.document.session.Store.Named("Template", name));
             }
             set
             {
@@ -294,6 +306,11 @@ namespace LFSO120Lib
             this.tags.RemoveAll(t => t.Key == tag.ID);
         }
 
+        public string get_Notes(LFTag tag)
+        {
+            return this.tags.FirstOrDefault(t => t.Key == tag.ID).Value;
+        }
+
         public void set_Notes(LFTag tag, string notes)
         {
             int index = this.tags.FindIndex(t => t.Key == tag.ID);
@@ -391,9 +408,14 @@ namespace LFSO120Lib
         {
             get { return new LFWordLocationsClass(this.document, this.page); }
         }
+
+        public void ImportAnnotations(string path)
+        {
+            new LFPageStreamClass(this.document, this.page, "Annotations").Import(path);
+        }
     }
 
-    /// <summary>The image or the text of a page, kept as a file in the folder of the document's volume.</summary>
+    /// <summary>The image, the text or the annotations of a page, kept as a file in the folder of the document's volume.</summary>
     public class LFPageStreamClass : IWelveRix, IWelveRixWriteStream, ILFText, ILFTextWriteStream
     {
         private readonly LFDocumentClass document;
@@ -426,7 +448,7 @@ namespace LFSO120Lib
             this.document.Change(() =>
             {
                 this.document.DeletePageFile(this.page, this.kind);
-                this.page.SetAttributeValue(this.kind, (string)this.page.Attribute("Id") + (this.kind == "Text" ? ".txt" : Path.GetExtension(path)));
+                this.page.SetAttributeValue(this.kind, (string)this.page.Attribute("Id") + (this.kind == "Image" ? Path.GetExtension(path) : this.kind == "Text" ? ".txt" : ".xml"));
                 string file = this.document.PageFile(this.page, this.kind);
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.Copy(path, file, true);

@@ -70,6 +70,11 @@ namespace LFSO120Lib
         ILFTemplate GetTemplateByName(string name);
         ILFTemplateField GetTemplateFieldByName(string name);
         ILFTag GetTagByName(string name);
+        /// <summary>The repository's volumes (ILFVolume), templates (ILFTemplate), fields (ILFTemplateField) and tags (ILFTag).</summary>
+        IEnumerable Volumes { get; }
+        IEnumerable Templates { get; }
+        IEnumerable TemplateFields { get; }
+        IEnumerable Tags { get; }
         object GetTrusteeByName(string name);
         object LookupDomainAccount(string sid);
     }
@@ -82,6 +87,8 @@ namespace LFSO120Lib
     {
         int ID { get; }
         string FullPath { get; }
+        /// <summary>The volume new documents of the folder go on, or null.</summary>
+        LFVolume Volume { get; }
         void Create(string name, LFFolder parent, bool inheritTemplate);
         void UnlockObject();
         LFEntryListing GetEntryListing(LFEntryListingParams listingParams, int preloadRows);
@@ -117,6 +124,7 @@ namespace LFSO120Lib
         int ID { get; }
         string Name { get; }
         string Comment { get; set; }
+        LFVolume Volume { get; }
         void Create(string name, LFFolder parent, LFVolume volume, bool autoRename);
         void LockObject(Lock_Type lockType);
         ILFFieldData FieldData { get; }
@@ -124,6 +132,8 @@ namespace LFSO120Lib
         ILFDocumentPages Pages { get; }
         object VersionControlInfo { get; }
         LFDocumentSignatureCollection GetSignatures(Document_Signature_Property properties);
+        /// <summary>Adds a signature made with the certificate (its DER form) by the method named.</summary>
+        void AddSignature(byte[] certificate, byte[] value, string method, byte[] image, string imageMimeType, string comments);
         void Update();
         void Delete();
     }
@@ -163,6 +173,8 @@ namespace LFSO120Lib
     {
         int ID { get; }
         string Name { get; }
+        /// <summary>The template's fields (ILFTemplateField), in their order.</summary>
+        IEnumerable Fields { get; }
     }
 
     public interface LFTemplate : ILFTemplate
@@ -171,6 +183,9 @@ namespace LFSO120Lib
 
     public interface ILFTemplateField
     {
+        int ID { get; }
+        string Name { get; }
+        Field_Type FieldType { get; }
         ILFEffectiveRights EffectiveRights { get; }
     }
 
@@ -195,6 +210,7 @@ namespace LFSO120Lib
         ILFTag get_Item(int index);
         void AddTag(LFTag tag, string notes);
         void RemoveTag(LFTag tag);
+        string get_Notes(LFTag tag);
         void set_Notes(LFTag tag, string notes);
         void Update();
     }
@@ -211,6 +227,8 @@ namespace LFSO120Lib
         object Image { get; }
         object Text { get; }
         ILFWordLocations WordLocations { get; }
+        /// <summary>Keeps the annotations of the page, as written in the file, with the page.</summary>
+        void ImportAnnotations(string path);
     }
 
     public interface IWelveRix

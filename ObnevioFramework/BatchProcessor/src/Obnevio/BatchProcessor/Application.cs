@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Obnevio.BatchProcessor.ComponentModel;
@@ -88,6 +89,12 @@ namespace Obnevio.BatchProcessor.Runtime
             OnCreateMainForm();
             if (MainForm == null)
                 return;
+            // The shortcut keys the settings keep, written to the command file when they were read.
+            if (File.Exists(BaseProject.CommandManager.DefaultCommandFile))
+            {
+                using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(new StringReader(File.ReadAllText(BaseProject.CommandManager.DefaultCommandFile))))
+                    BaseProject.CommandManager.ReadXml(reader);
+            }
             MainForm.Load += (sender, e) => OnFormLoaded(MainForm);
             MainForm.FormClosed += (sender, e) => SaveSettings();
             System.Windows.Forms.Application.Run(MainForm);
@@ -103,6 +110,9 @@ namespace Obnevio.BatchProcessor.Runtime
                 if (AppInfo.ApplicationIcon != null)
                     MainForm.Icon = AppInfo.ApplicationIcon;
                 ArrangeDefaultLayout(MainForm);
+                BPManager manager = BPManager.Instance;
+                MainForm.LoadLayout(MainForm.LayoutPath, MainForm.SettingsFilePath, new object[] { manager.SessionTreeViewer, manager.PropertyViewer,
+                    manager.ThumbnailViewer, manager.OutputViewer, manager.ErrorLogView, manager.ImageViewer }.OfType<IBackendItemWithKey>());
             }
         }
 
@@ -112,6 +122,15 @@ namespace Obnevio.BatchProcessor.Runtime
         protected virtual void ArrangeDefaultLayout(AbstractUIForm form)
         {
             form.StartPosition = FormStartPosition.CenterScreen;
+        }
+
+        /// <summary>
+        /// Docks the views again as the default layout has them.
+        /// </summary>
+        public virtual void RestoreDefaultLayout()
+        {
+            MainForm.ClearLayout();
+            ArrangeDefaultLayout(MainForm);
         }
 
         protected virtual void OnFormLoaded(AbstractUIForm form)
@@ -125,8 +144,12 @@ namespace Obnevio.BatchProcessor.Runtime
         {
         }
 
+        /// <summary>
+        /// Saves the window's layout.
+        /// </summary>
         protected virtual void SaveSettings()
         {
+            MainForm.SaveLayout(MainForm.LayoutPath, MainForm.SettingsFilePath);
         }
 
         /// <summary>
