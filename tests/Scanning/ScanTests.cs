@@ -52,6 +52,7 @@ namespace Tests.Scanning
                     setUp(form);
                 Controls(form).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
             });
+            program.WaitFor(() => dialog() == null);
         }
 
         private static IEnumerable<Control> Controls(Control parent)
