@@ -6,6 +6,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
+using LFSO120Lib;
 using Obnevio.BatchProcessor;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.BatchProcessor.Processes.Proxies;
@@ -13,6 +14,7 @@ using Obnevio.Collections;
 using Obnevio.ComponentModel;
 using Obnevio.Project;
 using Tests.Display;
+using Tests.Repository;
 using Xunit;
 
 namespace Tests.Scanning
@@ -80,8 +82,7 @@ namespace Tests.Scanning
     {
         /// <summary>
         /// A folder of page images for the scanner, SCANNER_PAGES set to it: text lines, and widths
-        /// 600, 610, ... that tell the pages apart. Documents a run left unstored are cleared, as the
-        /// next start would recover them.
+        /// 600, 610, ... that tell the pages apart.
         /// </summary>
         internal static string Pages(int count)
         {
@@ -90,9 +91,6 @@ namespace Tests.Scanning
 
         internal static string Pages(params Action<Graphics>[] pages)
         {
-            string left = Path.Combine(Path.GetTempPath(), "Obnevio Scanning", "Documents");
-            if (Directory.Exists(left))
-                Directory.Delete(left, true);
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pages-" + Guid.NewGuid().ToString("N"))).FullName;
             for (int i = 0; i < pages.Length; i++)
             {
@@ -135,16 +133,22 @@ namespace Tests.Scanning
         }
 
         /// <summary>
-        /// Starts the program with the TWAIN engine current and no image processes (the engine
-        /// and processes of an earlier test stay chosen in this process).
+        /// Starts the program with the TWAIN engine current, no image processes, and documents kept
+        /// until stored (an earlier test's choices stay in this process), on a new repository.
         /// </summary>
         private static RunningProgram Start()
         {
-            RunningProgram program = new RunningProgram();
+            // Scans and the documents kept until stored go to a folder of this run's own, so no
+            // other run's documents are recovered into it.
+            LFTrusteeClass user = (LFTrusteeClass)TestRepository.Connect().Database.GetTrusteeByName("scanner");
+            user.set_Attribute("[Scanning-" + Environment.UserName.ToUpper() + "]TempDirectory", Path.Combine(Path.GetTempPath(), "scans-" + Guid.NewGuid().ToString("N")));
+            user.Update();
+            RunningProgram program = RunningProgram.Restart();
             program.OnUI(() =>
             {
                 BPManager.Instance.SessionProcessor.ChangeEngine(typeof(TWAINProxy));
                 BPManager.Instance.FindDocumentClass().ImageProcesses.Clear();
+                BPManager.Instance.CurrentSession.SendImmediately = false;
             });
             return program;
         }
@@ -333,6 +337,44 @@ namespace Tests.Scanning
                 // Three lines of 400 by 8 pixels cover about 3 x 36 rows at 4 degrees, 3 x 12 at most straightened.
                 Assert.InRange(InkRows(Load(program.Documents().Single()[0])), 24, 45);
             }
+        }
+
+        [Fact]
+        public void ScannedPages_AreProcessedAndSentStraightToTheRepository()
+        {
+            Pages(2);
+            using (RunningProgram program = Start())
+            {
+                var repository = new LFConnectionClass { UserName = "scanner", Password = "secret" };
+                repository.Create("docs", "Records");
+                program.Click("Action.AddProcess", typeof(RotatePagedProcessProxy));
+                program.OnUI(() =>
+                {
+                    DocumentClass documentClass = BPManager.Instance.FindDocumentClass();
+                    ((RotateProcessProxy)documentClass.ImageProcesses.Single()).Rotation = Rotation.Right;
+                    documentClass.DocumentProperties.DocumentName = "Invoice";
+                    documentClass.DocumentProperties.FolderPath = @"\Scans";
+                });
+                program.Click("Action.SendImmediately");
+                program.ScanWith("Scan.Start");
+
+                // The window is disabled until the documents are sent.
+                program.WaitFor(() => BPManager.Instance.MainForm.ToolStripContainer.ContentPanel.Enabled);
+                Assert.Equal(2, ((ILFDocument)repository.Database.GetEntryByPath(@"\Scans\Invoice")).Pages.Count);
+                string volume = Path.Combine(Environment.GetEnvironmentVariable("LFSO_SERVERS"), "docs", "Records", "Scans");
+                Assert.Equal(new[] { 800, 800 }, Directory.GetFiles(volume, "*.tif").Select(file => { using (Image page = Image.FromFile(file)) return page.Width; }));
+                Assert.Empty(program.Documents());
+            }
+        }
+
+        [Fact]
+        public void ADocumentLeftUnstored_IsRecoveredWithItsPagesAtTheNextStart()
+        {
+            Pages(2);
+            using (RunningProgram program = Start())
+                program.ScanWith("Scan.Start");
+            using (RunningProgram program = RunningProgram.Restart())
+                Assert.Equal(new[] { 600, 610 }, Widths(program.Documents().Single()));
         }
     }
 }

@@ -656,6 +656,9 @@ namespace Obnevio.BatchProcessor.Scanning
                     if ((BPManager.Instance.CurrentSession != null) && (BPManager.Instance.CurrentSession.EngineManager.CurrentEngine != null))
                     {
                         BPManager.Instance.CurrentSession.EngineManager.CurrentEngine.ScanDirectory = this.scanEngineDirectory;
+                    }
+                    if (BPManager.Instance.SessionProcessor != null)
+                    {
                         BPManager.Instance.SessionProcessor.StorageManager.StorageDirectory = this.scanEngineDirectory;
                     }
 
