@@ -36,11 +36,12 @@ namespace Tests.Display
         }
 
         /// <summary>
-        /// Starts the program again, on the repository the last start used.
+        /// Starts the program again, on the repository the last start used (with the arguments
+        /// given after the login).
         /// </summary>
-        public static RunningProgram Restart()
+        public static RunningProgram Restart(params string[] args)
         {
-            return new RunningProgram(false);
+            return new RunningProgram(false, args);
         }
 
         /// <summary>

@@ -10,11 +10,13 @@ using LFSO120Lib;
 using Obnevio.BatchProcessor;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.BatchProcessor.Processes.Proxies;
+using Obnevio.BatchProcessor.Scanning.Basic;
 using Obnevio.Collections;
 using Obnevio.ComponentModel;
 using Obnevio.Project;
 using Tests.Display;
 using Tests.Repository;
+using Tests.UI;
 using Xunit;
 
 namespace Tests.Scanning
@@ -24,9 +26,13 @@ namespace Tests.Scanning
     /// </summary>
     internal static class User
     {
+        /// <summary>Clicks the command as its menu item does (it must be enabled), or with a parameter.</summary>
         public static void Click(this RunningProgram program, string command, object parameter = null)
         {
-            program.OnUI(() => BaseProject.CommandManager[command].Click(BPManager.Instance.MainForm, parameter));
+            if (parameter == null)
+                program.OnUI(() => MainWindow.Click(command));
+            else
+                program.OnUI(() => BaseProject.CommandManager[command].Click(BPManager.Instance.MainForm, parameter));
         }
 
         /// <summary>Clicks a command that opens a dialog: the click runs once this has returned.</summary>
@@ -42,7 +48,10 @@ namespace Tests.Scanning
             Assert.True(program.OnUI(condition), "the program did not get there");
         }
 
-        /// <summary>Waits for an open form of the type name (or title), sets it up and presses its button.</summary>
+        /// <summary>
+        /// Waits for an open form of the type name (or title), sets it up and presses its button
+        /// (by text or dialog result).
+        /// </summary>
         public static void Answer(this RunningProgram program, string formType, string button, Action<Form> setUp = null)
         {
             Func<Form> dialog = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => (f.GetType().Name == formType || f.Text == formType) && f.Visible);
@@ -52,16 +61,9 @@ namespace Tests.Scanning
                 Form form = dialog();
                 if (setUp != null)
                     setUp(form);
-                Controls(form).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+                MainWindow.All(form).OfType<Button>().First(b => b.Text.Replace("&", "") == button || b.DialogResult.ToString() == button).PerformClick();
             });
             program.WaitFor(() => dialog() == null);
-        }
-
-        private static IEnumerable<Control> Controls(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-                foreach (Control control in new[] { child }.Concat(Controls(child)))
-                    yield return control;
         }
 
         /// <summary>Clicks the scan command and waits for the scan to end.</summary>
@@ -133,21 +135,23 @@ namespace Tests.Scanning
         }
 
         /// <summary>
-        /// Starts the program with the TWAIN engine current, no image processes, and documents kept
-        /// until stored (an earlier test's choices stay in this process), on a new repository.
+        /// Starts the program with the TWAIN engine current, no image processes (Standard mode), and
+        /// documents kept until stored (an earlier test's choices stay in this process), on a new
+        /// repository.
         /// </summary>
-        private static RunningProgram Start()
+        private static RunningProgram Start(params string[] args)
         {
             // Scans and the documents kept until stored go to a folder of this run's own, so no
             // other run's documents are recovered into it.
             LFTrusteeClass user = (LFTrusteeClass)TestRepository.Connect().Database.GetTrusteeByName("scanner");
-            user.set_Attribute("[Scanning-" + Environment.UserName.ToUpper() + "]TempDirectory", Path.Combine(Path.GetTempPath(), "scans-" + Guid.NewGuid().ToString("N")));
+            user.set_Attribute((args.Length == 0 ? "[Scanning-" : "[BasicScanning-") + Environment.UserName.ToUpper() + "]TempDirectory", Path.Combine(Path.GetTempPath(), "scans-" + Guid.NewGuid().ToString("N")));
             user.Update();
-            RunningProgram program = RunningProgram.Restart();
+            RunningProgram program = RunningProgram.Restart(args);
             program.OnUI(() =>
             {
                 BPManager.Instance.SessionProcessor.ChangeEngine(typeof(TWAINProxy));
-                BPManager.Instance.FindDocumentClass().ImageProcesses.Clear();
+                if (args.Length == 0)
+                    BPManager.Instance.FindDocumentClass().ImageProcesses.Clear();
                 BPManager.Instance.CurrentSession.SendImmediately = false;
             });
             return program;
@@ -375,6 +379,42 @@ namespace Tests.Scanning
                 program.ScanWith("Scan.Start");
             using (RunningProgram program = RunningProgram.Restart())
                 Assert.Equal(new[] { 600, 610 }, Widths(program.Documents().Single()));
+        }
+
+        [Fact]
+        public void Basic_EnhancementsForOcrOnly_LeaveTheStoredImage_AndDeleteAllPagesDeletesTheDocument()
+        {
+            Pages(g => { TextLines(g); g.FillRectangle(Brushes.Black, 500, 700, 2, 2); });
+            // Views the Standard window of an earlier test left; Basic mode makes none of them.
+            BPManager.Instance.SessionTreeViewer = null;
+            BPManager.Instance.ThumbnailViewer = null;
+            using (RunningProgram program = Start("-b"))
+            {
+                program.ClickLater("Tools.Enhancements");
+                program.Answer("EnhancementsDialog", "OK", d =>
+                {
+                    var dialog = (Obnevio.BatchProcessor.Scanning.Basic.EnhancementsDialog)d;
+                    dialog.EnableProcess(Enhancements.Despeckle, true, 3);
+                    dialog.EnableProcess(Enhancements.Invert, true);
+                    dialog.OcrOnlyProcesses = new List<Enhancements> { Enhancements.Invert };
+                });
+                program.ClickLater("Tools.OCR");
+                program.Answer("OcrSettingsDialog", "OK", d => ((Obnevio.BatchProcessor.UI.OcrSettingsDialog)d).ShouldOcr = true);
+                program.ScanWith("Scan.Start");
+
+                // The speck is gone from the stored image, which is not inverted: the inverted copy
+                // went only to OCR, which the engine refused.
+                using (Bitmap image = Load(program.Documents().Single().Single()))
+                {
+                    Assert.False(IsInk(image.GetPixel(500, 700)) || IsInk(image.GetPixel(10, 10)));
+                    Assert.True(IsInk(image.GetPixel(100, 82)));
+                }
+                Assert.Contains(program.Errors, e => e is COMException);
+
+                program.ClickLater("Edit.DeleteAllPages");
+                program.Answer("MessageBoxForm", "Yes");
+                program.WaitFor(() => BPManager.Instance.CurrentSession.DocumentManager.GetDocuments().Count == 0);
+            }
         }
     }
 }
