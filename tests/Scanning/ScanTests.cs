@@ -416,5 +416,23 @@ namespace Tests.Scanning
                 program.WaitFor(() => BPManager.Instance.CurrentSession.DocumentManager.GetDocuments().Count == 0);
             }
         }
+
+        [Fact]
+        public void ProcessSettings_AreKeptForTheNextStart()
+        {
+            Pages(1);
+            using (RunningProgram program = Start())
+            {
+                program.Click("Action.AddProcess", typeof(PageRemovalProcessProxy));
+                program.OnUI(() => ((PageRemovalProcessProxy)BPManager.Instance.FindDocumentClass().ImageProcesses.Single()).PageRemovalCriteria =
+                    new EnumWithData<RemovalCriteria, Pair<int, int>>(RemovalCriteria.BlankPage, new Pair<int, int>(2, 4000)));
+            }
+            using (RunningProgram program = RunningProgram.Restart())
+            {
+                var criteria = program.OnUI(() => ((PageRemovalProcessProxy)BPManager.Instance.FindDocumentClass().ImageProcesses.Single()).PageRemovalCriteria);
+                Assert.Equal(RemovalCriteria.BlankPage, criteria.EnumValue);
+                Assert.Equal(4000, criteria.EnumData.Second);
+            }
+        }
     }
 }
