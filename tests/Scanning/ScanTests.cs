@@ -86,12 +86,12 @@ namespace Tests.Scanning
         /// A folder of page images for the scanner, SCANNER_PAGES set to it: text lines, and widths
         /// 600, 610, ... that tell the pages apart.
         /// </summary>
-        internal static string Pages(int count)
+        private static void Pages(int count)
         {
-            return Pages(Enumerable.Repeat<Action<Graphics>>(TextLines, count).ToArray());
+            Pages(Enumerable.Repeat<Action<Graphics>>(TextLines, count).ToArray());
         }
 
-        internal static string Pages(params Action<Graphics>[] pages)
+        private static void Pages(params Action<Graphics>[] pages)
         {
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pages-" + Guid.NewGuid().ToString("N"))).FullName;
             for (int i = 0; i < pages.Length; i++)
@@ -105,7 +105,6 @@ namespace Tests.Scanning
                 }
             }
             Environment.SetEnvironmentVariable("SCANNER_PAGES", folder);
-            return folder;
         }
 
         private static void TextLines(Graphics graphics)
