@@ -152,7 +152,8 @@ namespace Tests.Repository
             try
             {
                 var run = (BasicModeRun)domain.CreateInstanceAndUnwrap(typeof(BasicModeRun).Assembly.FullName, typeof(BasicModeRun).FullName);
-                Assert.Equal(new[] { "Scans", "Scans" }, run.Start());
+                string[] seen = run.Start();
+                Assert.True(seen.SequenceEqual(new[] { "Scans", "Scans" }), string.Join(" | ", seen));
             }
             finally
             {

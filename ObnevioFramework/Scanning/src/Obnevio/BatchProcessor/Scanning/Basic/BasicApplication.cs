@@ -56,9 +56,10 @@ namespace Obnevio.BatchProcessor.Scanning.Basic
                 new BPToolbar[] { new BasicToolbar(), new SuperBasicToolbar() },
                 new BPToolbar[] { upper, lower },
                 new BPStatusBar());
-            // Basic mode's item processor brings the property viewer forward through its window
-            // when the session's first item is selected, so that window exists first.
+            // Basic mode's item processor shows the session's first item (a recovered document's
+            // page) through the property viewer's and the display's windows, so they exist first.
             BPManager.Instance.PropertyViewer.Control.CreateControl();
+            ((Control)display).CreateControl();
             BPManager.Instance.OpenNewSession();
             base.OnCreateMainForm();
         }
