@@ -426,8 +426,7 @@ namespace Obnevio.BatchProcessor
             }
             else if (id == "View.RestoreDefault" && form != null)
             {
-                foreach (object pane in new object[] { manager.SessionTreeViewer, manager.PropertyViewer, manager.ThumbnailViewer, manager.OutputViewer })
-                    form.Activate(pane);
+                Runtime.BPApplication.Instance.RestoreDefaultLayout();
             }
         }
 
@@ -562,7 +561,8 @@ namespace Obnevio.BatchProcessor
                     manager.SessionProcessor.StoreItem(manager.CurrentSession.DocumentManager);
                     break;
                 case "Action.AddProcess":
-                    Type type = args.Parameter as Type;
+                    // The process type comes as the click's parameter, or as its only argument.
+                    Type type = (args.Parameter ?? sender) as Type;
                     if (type != null)
                         OnActionAddProcess(type);
                     break;
