@@ -35,6 +35,8 @@ namespace Obnevio.BatchProcessor.Scanning.Basic
             BPManager.Instance.ImageViewer = display;
             BPManager.Instance.TextViewer = display as ITextViewer;
             BPManager.Instance.PropertyViewer = CreatePropertyViewer();
+            // Not shown in basic mode; the property viewer gives the focus back to it.
+            BPManager.Instance.SessionTreeViewer = CreateSessionTreeViewer();
 
             BasicScanningCommands commands = new BasicScanningCommands(MainForm.RightToLeft);
             commands.Create();
