@@ -70,6 +70,7 @@ namespace LFSO120Lib
             this.CloneFromSerializedConnectionString(serialized as string);
         }
 
+        /// <summary>A new session of the serialized connection's user; it must name its server, repository and session.</summary>
         public void CloneFromSerializedConnectionString(string serialized)
         {
             Dictionary<string, string> parts = (serialized ?? "").Split(';').Select(p => p.Split(new[] { '=' }, 2)).Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1]);
