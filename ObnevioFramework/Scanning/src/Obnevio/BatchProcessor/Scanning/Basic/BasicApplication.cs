@@ -35,6 +35,8 @@ namespace Obnevio.BatchProcessor.Scanning.Basic
             BPManager.Instance.ImageViewer = display;
             BPManager.Instance.TextViewer = display as ITextViewer;
             BPManager.Instance.PropertyViewer = CreatePropertyViewer();
+            // Not shown in basic mode; the property viewer gives the focus back to it.
+            BPManager.Instance.SessionTreeViewer = CreateSessionTreeViewer();
 
             BasicScanningCommands commands = new BasicScanningCommands(MainForm.RightToLeft);
             commands.Create();
@@ -56,9 +58,10 @@ namespace Obnevio.BatchProcessor.Scanning.Basic
                 new BPToolbar[] { new BasicToolbar(), new SuperBasicToolbar() },
                 new BPToolbar[] { upper, lower },
                 new BPStatusBar());
-            // Basic mode's item processor brings the property viewer forward through its window
-            // when the session's first item is selected, so that window exists first.
+            // Basic mode's item processor shows the session's first item (a recovered document's
+            // page) through the property viewer's and the display's windows, so they exist first.
             BPManager.Instance.PropertyViewer.Control.CreateControl();
+            ((Control)display).CreateControl();
             BPManager.Instance.OpenNewSession();
             base.OnCreateMainForm();
         }
