@@ -384,9 +384,6 @@ namespace Tests.Scanning
         public void Basic_EnhancementsForOcrOnly_LeaveTheStoredImage_AndDeleteAllPagesDeletesTheDocument()
         {
             Pages(g => { TextLines(g); g.FillRectangle(Brushes.Black, 500, 700, 2, 2); });
-            // Views the Standard window of an earlier test left; Basic mode makes none of them.
-            BPManager.Instance.SessionTreeViewer = null;
-            BPManager.Instance.ThumbnailViewer = null;
             using (RunningProgram program = Start("-b"))
             {
                 program.ClickLater("Tools.Enhancements");
