@@ -30,13 +30,13 @@ namespace Obnevio.BatchProcessor.Scanning.Basic
             System.IO.Directory.CreateDirectory(AppInfo.SettingsPath);
             MainForm = CreateScanningForm();
             IImageViewer display = CreateDisplayControl();
-            // Not shown in Basic mode; the property viewer moves the focus to it (ScanningPropertyViewer).
-            BPManager.Instance.SessionTreeViewer = CreateSessionTreeViewer();
             BPManager.Instance.OutputViewer = CreateOutputView();
             BPManager.Instance.OutputMessageViewer = (IOutputMessageView)BPManager.Instance.OutputViewer;
             BPManager.Instance.ImageViewer = display;
             BPManager.Instance.TextViewer = display as ITextViewer;
             BPManager.Instance.PropertyViewer = CreatePropertyViewer();
+            // Not shown in basic mode; the property viewer gives the focus back to it.
+            BPManager.Instance.SessionTreeViewer = CreateSessionTreeViewer();
 
             BasicScanningCommands commands = new BasicScanningCommands(MainForm.RightToLeft);
             commands.Create();
@@ -58,9 +58,8 @@ namespace Obnevio.BatchProcessor.Scanning.Basic
                 new BPToolbar[] { new BasicToolbar(), new SuperBasicToolbar() },
                 new BPToolbar[] { upper, lower },
                 new BPStatusBar());
-            // Basic mode's item processor brings the property viewer forward through its window
-            // when the session's first item is selected, and the display shows the page of a
-            // document kept from the last run through its own, so those windows exist first.
+            // Basic mode's item processor shows the session's first item (a recovered document's
+            // page) through the property viewer's and the display's windows, so they exist first.
             BPManager.Instance.PropertyViewer.Control.CreateControl();
             ((Control)display).CreateControl();
             BPManager.Instance.OpenNewSession();
