@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Obnevio.BatchProcessor;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.BatchProcessor.Processes.Proxies;
 using Obnevio.BatchProcessor.Scanning;
@@ -20,10 +19,6 @@ namespace Tests.UI
         [Fact]
         public void BasicOptions_AndTheOcrSettings_TurningOcrOnInTheLanguageChosen()
         {
-            // A Basic window has no thumbnails or error log: those of an earlier window of this
-            // process are gone.
-            BPManager.Instance.ThumbnailViewer = null;
-            BPManager.Instance.ErrorLogView = null;
             using (var program = RunningProgram.Start("-b"))
             program.OnUI(() =>
             {
