@@ -206,5 +206,20 @@ namespace Tests.UI
                 }
             });
         }
+
+        [Fact]
+        public void StoringADocument_ShowsItsProgress()
+        {
+            Document document = program.Scan(new[] { program.Image(100, 100) }, new[] { program.Image(100, 100) });
+            string shown = null;
+            program.OnUI(() =>
+            {
+                BPManager.Instance.ItemProcessor.SelectItem(document);
+                MainWindow.Dialog<DocumentProgressDialog>(() => MainWindow.Click("Action.StoreItem"),
+                    dialog => shown = string.Join(" ", MainWindow.All(dialog).OfType<Label>().Select(l => l.Text)));
+            });
+            Assert.Contains(document.Name, shown);
+            Assert.Contains("2", shown);
+        }
     }
 }

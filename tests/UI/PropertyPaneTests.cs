@@ -60,6 +60,10 @@ namespace Tests.UI
                 Assert.Equal(new[] { "Fields", "Tags", "Settings" }, categories.Take(3));
                 Assert.Same(editors["DocumentName"], panels[0].EditControl);
                 Assert.True(panels.FindIndex(p => p.PropertyInfo.Name == "Template") < panels.FindIndex(p => p.PropertyInfo.Name == "Fields"));
+                // Their display options: the fields have no title, the template's is bold.
+                Label Title(string property) => panels.Single(p => p.PropertyInfo.Name == property).Controls.OfType<Label>().Single();
+                Assert.True(Title("Fields").Height <= 1);
+                Assert.True(Title("Template").Font.Bold);
 
                 var name = (DocumentNameControl)editors["DocumentName"];
                 name.InputControl.Text = "Invoices";

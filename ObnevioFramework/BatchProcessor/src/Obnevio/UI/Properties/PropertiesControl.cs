@@ -38,6 +38,15 @@ namespace Obnevio.UI.Properties
             Padding = new Padding(4, 2, 4, 4);
             DisplayNameAttribute display = (DisplayNameAttribute)Attribute.GetCustomAttribute(property, typeof(DisplayNameAttribute));
             this.title.Text = display != null ? display.DisplayName : property.Name;
+            // The title's height (0: none) and font, and the margins above and below, as the property asks.
+            EditPanelDisplayOptionsAttribute look = (EditPanelDisplayOptionsAttribute)Attribute.GetCustomAttribute(property, typeof(EditPanelDisplayOptionsAttribute));
+            if (look != null)
+            {
+                if (look.TitleBarHeight >= 0)
+                    this.title.Height = look.TitleBarHeight;
+                this.title.Font = new Font(this.title.Font.FontFamily, look.TitleFontSize, look.TitleFontStyle);
+                Padding = new Padding(Padding.Left, Padding.Top + look.MarginTop, Padding.Right, Padding.Bottom + look.MarginBottom);
+            }
             EditControlAttribute edit = (EditControlAttribute)Attribute.GetCustomAttribute(property, typeof(EditControlAttribute));
             Type type = edit == null ? null : edit.EditControlType;
             IPropertyEditor editor = type != null && typeof(IPropertyEditor).IsAssignableFrom(type)
