@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.BatchProcessor.Processes.Proxies;
 using Obnevio.BatchProcessor.Scanning;
+using Obnevio.BatchProcessor.Scanning.Basic;
 using Obnevio.BatchProcessor.UI;
 using Obnevio.Collections;
 using Obnevio.UI;
@@ -12,12 +13,12 @@ using Xunit;
 
 namespace Tests.UI
 {
-    /// <summary>The Basic mode's dialogs: its options pages and the OCR settings (Tools.OCR).</summary>
+    /// <summary>The Basic mode's dialogs: its options pages, the OCR settings (Tools.OCR) and the enhancements (Tools.Enhancements).</summary>
     [Collection("Main window")]
     public class BasicDialogTests
     {
         [Fact]
-        public void BasicOptions_AndTheOcrSettings_TurningOcrOnInTheLanguageChosen()
+        public void BasicOptions_OcrSettings_AndEnhancementsForOcrOnly()
         {
             using (var program = RunningProgram.Start("-b"))
             program.OnUI(() =>
@@ -43,6 +44,23 @@ namespace Tests.UI
                 var ocr = (OCRProcessProxy)ScanSession.CurrentDocumentClass.ImageProcesses.Cast<ProcessProxy>().Single(p => p.IsOcrProcess);
                 Assert.True(ocr.Enabled);
                 Assert.Equal(language, ocr.CurrentLanguage);
+
+                // The enhancements run only for OCR are chosen among those that run.
+                MainWindow.Dialog<EnhancementsDialog>(() => MainWindow.Click("Tools.Enhancements"), enhancements =>
+                {
+                    enhancements.EnableProcess(Enhancements.Invert, true);
+                    enhancements.EnableProcess(Enhancements.Despeckle, true, 3);
+                    MainWindow.Dialog<ForOcrOnly>(() => MainWindow.All(enhancements).OfType<Button>().Single(b => b.Text == "For OCR Only").PerformClick(), ocrOnly =>
+                    {
+                        Assert.Equal(new object[] { Enhancements.Despeckle, Enhancements.Invert }, ocrOnly.Items.OrderBy(e => e.ToString()));
+                        ocrOnly.CheckedItems = new object[] { Enhancements.Invert };
+                        MainWindow.All(ocrOnly).OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
+                    });
+                    MainWindow.All(enhancements).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                });
+                ProcessList processes = ScanSession.CurrentDocumentClass.ImageProcesses;
+                Assert.True(processes["Invert"].IsTemporary);
+                Assert.False(processes["Despeckle"].IsTemporary);
             });
         }
     }

@@ -20,7 +20,9 @@ namespace Tests.UI
         {
             T found = null;
             Exception error = null;
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            // A short interval, so that a dialog shown only while the program works (a progress
+            // dialog, while the program lets messages run) is seen too.
+            var timer = new System.Windows.Forms.Timer { Interval = 10 };
             timer.Tick += (sender, e) =>
             {
                 found = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);

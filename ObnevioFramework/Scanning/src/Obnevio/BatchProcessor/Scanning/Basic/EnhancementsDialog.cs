@@ -2,18 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using Obnevio.BatchProcessor.UI;
 
 namespace Obnevio.BatchProcessor.Scanning.Basic
 {
     /// <summary>
-    /// Chooses the image enhancements of basic mode: for each, whether it runs, its value (size,
-    /// angle, page number) and whether it runs only for OCR; a sample image shows the effect.
+    /// Chooses the image enhancements of basic mode: for each, whether it runs and its value (size,
+    /// angle, page number), and which of them run only for OCR (in the ForOcrOnly dialog); a
+    /// sample image shows the effect.
     /// </summary>
     public class EnhancementsDialog : Form
     {
         private readonly Dictionary<Enhancements, CheckBox> enabled = new Dictionary<Enhancements, CheckBox>();
         private readonly Dictionary<Enhancements, NumericUpDown> values = new Dictionary<Enhancements, NumericUpDown>();
-        private readonly Dictionary<Enhancements, CheckBox> ocrOnly = new Dictionary<Enhancements, CheckBox>();
+        private List<Enhancements> ocrOnly = new List<Enhancements>();
         private readonly PictureBox sample = new PictureBox { Dock = DockStyle.Right, Width = 220, SizeMode = PictureBoxSizeMode.Zoom, BorderStyle = BorderStyle.FixedSingle };
         private string sampleImageFile;
 
@@ -26,18 +28,15 @@ namespace Obnevio.BatchProcessor.Scanning.Basic
             Text = Resources.Command_Enhancements;
             ClientSize = new Size(560, 300);
             StartPosition = FormStartPosition.CenterParent;
-            TableLayoutPanel table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 3, AutoScroll = true };
+            TableLayoutPanel table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, AutoScroll = true };
             foreach (Enhancements enhancement in Enum.GetValues(typeof(Enhancements)))
             {
                 CheckBox box = new CheckBox { Text = enhancement.ToString(), AutoSize = true };
                 NumericUpDown value = new NumericUpDown { Maximum = 10000, Width = 70 };
-                CheckBox ocr = new CheckBox { Text = "OCR", AutoSize = true };
                 this.enabled[enhancement] = box;
                 this.values[enhancement] = value;
-                this.ocrOnly[enhancement] = ocr;
                 table.Controls.Add(box);
                 table.Controls.Add(value);
-                table.Controls.Add(ocr);
             }
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
             buttons.Controls.Add(Button("OK", (s, e) => DialogResult = DialogResult.OK));
@@ -45,6 +44,7 @@ namespace Obnevio.BatchProcessor.Scanning.Basic
             buttons.Controls.Add(Button("Test", (s, e) => Raise(Test)));
             buttons.Controls.Add(Button("Scan Sample", (s, e) => Raise(ScanSampleImage)));
             buttons.Controls.Add(Button("Import Sample", (s, e) => Raise(ImportSampleImage)));
+            buttons.Controls.Add(Button("For OCR Only", (s, e) => ChooseOcrOnly()));
             Controls.Add(table);
             Controls.Add(this.sample);
             Controls.Add(buttons);
@@ -55,6 +55,20 @@ namespace Obnevio.BatchProcessor.Scanning.Basic
             Button button = new Button { Text = text, AutoSize = true };
             button.Click += click;
             return button;
+        }
+
+        /// <summary>
+        /// Lets the user check, among the enhancements that run, those that run only for OCR.
+        /// </summary>
+        private void ChooseOcrOnly()
+        {
+            using (ForOcrOnly dialog = new ForOcrOnly())
+            {
+                dialog.Items = EnabledProcesses.ConvertAll(e => (object)e).ToArray();
+                dialog.CheckedItems = this.ocrOnly.ConvertAll(e => (object)e).ToArray();
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                    this.ocrOnly = new List<object>(dialog.CheckedItems).ConvertAll(e => (Enhancements)e);
+            }
         }
 
         private void Raise(EventHandler handler)
@@ -108,21 +122,8 @@ namespace Obnevio.BatchProcessor.Scanning.Basic
         /// </summary>
         public List<Enhancements> OcrOnlyProcesses
         {
-            get
-            {
-                List<Enhancements> result = new List<Enhancements>();
-                foreach (KeyValuePair<Enhancements, CheckBox> pair in this.ocrOnly)
-                {
-                    if (pair.Value.Checked)
-                        result.Add(pair.Key);
-                }
-                return result;
-            }
-            set
-            {
-                foreach (KeyValuePair<Enhancements, CheckBox> pair in this.ocrOnly)
-                    pair.Value.Checked = value != null && value.Contains(pair.Key);
-            }
+            get { return new List<Enhancements>(this.ocrOnly); }
+            set { this.ocrOnly = value == null ? new List<Enhancements>() : new List<Enhancements>(value); }
         }
 
         public string SampleImageFile
