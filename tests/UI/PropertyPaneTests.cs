@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Obnevio.BatchProcessor;
 using Obnevio.BatchProcessor.ComponentModel;
+using Obnevio.BatchProcessor.Scanning;
 using Obnevio.BatchProcessor.UI;
 using Obnevio.UI.Properties;
 using Tests.Display;
@@ -106,6 +107,36 @@ namespace Tests.UI
                 Assert.False(editors["Template"].Enabled || editors["Volume"].Enabled);
                 Assert.True(MainWindow.All(editors["FolderPath"]).OfType<TextBox>().Single().ReadOnly);
             });
+        }
+
+        [Fact]
+        public void AScannedDocument_ShowsItsNameTemplateAndFields_AndWhatIsTypedThereIsItsOwn()
+        {
+            using (var program = new RunningProgram())
+            {
+                Document document = program.Scan(new[] { program.Image(100, 100) });
+                program.OnUI(() =>
+                {
+                    // The Navigation option "select the current field" (not the name) shows a
+                    // document's fields once it has a template.
+                    ScanSettings.Current.SelectDocumentName = false;
+                    BPManager.Instance.ItemProcessor.SelectItem(document);
+                    var template = (TemplateComboBox)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Template").EditControl;
+                    template.SelectedItem = template.Items.Cast<TemplateProperties>().Single(t => t.Name == "Invoice");
+                    Application.DoEvents();
+                    Dictionary<string, Control> editors = Panels(new List<string>()).ToDictionary(p => p.PropertyInfo.Name, p => p.EditControl);
+                    var fields = (FieldViewerEditPanel)editors["Fields"];
+                    Control amount = fields.Controls.OfType<Label>().Single(l => l.Text == "Amount");
+                    fields.Controls[fields.Controls.GetChildIndex(amount) + 1].Text = "12";
+                    fields.Save();
+                    var name = (DocumentNameControl)editors["Name"];
+                    name.InputControl.Text = "Invoice 12";
+                    name.Save();
+                });
+                Assert.Equal("Invoice", document.Template.Name);
+                Assert.Equal(new object[] { "12" }, document.Fields.FieldValueStore["Amount"]);
+                Assert.Equal("Invoice 12", document.Name);
+            }
         }
     }
 }

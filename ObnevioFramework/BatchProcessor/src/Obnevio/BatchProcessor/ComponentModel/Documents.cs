@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Xml;
+using Obnevio.ComponentModel;
 using Obnevio.UI;
 
 namespace Obnevio.BatchProcessor.ComponentModel
@@ -83,7 +84,9 @@ namespace Obnevio.BatchProcessor.ComponentModel
 
     /// <summary>
     /// A document made of pages, with the metadata it is stored with: template and field values,
-    /// tags, volume and signature. While it waits to be stored it is kept in an XML file.
+    /// tags, volume and signature. While it waits to be stored it is kept in an XML file. The
+    /// property pane shows its name and template in the title and the rest by category, each
+    /// named as its property (the scanning property viewer shows the one the user is on).
     /// </summary>
     public class Document : SessionItemCollection<Page>, IStorageItem, IRevisionItem
     {
@@ -91,17 +94,27 @@ namespace Obnevio.BatchProcessor.ComponentModel
         private readonly Tags tags = new Tags();
         private List<string> validationMessages = new List<string>();
 
+        [Browsable(true), EditControl(typeof(UI.DocumentNameControl), false, Location = EditPanelLocation.Title), Sortable(0)]
+        public override string Name
+        {
+            get { return base.Name; }
+            set { base.Name = value; }
+        }
+
+        [Category("Fields"), EditControl(typeof(UI.FieldViewerEditPanel), false), Sortable(100)]
         public BPFields Fields
         {
             get { return this.fields; }
             set { this.fields = value; }
         }
 
+        [Category("Tags"), EditControl(typeof(UI.TagsEditControl), false)]
         public Tags Tags
         {
             get { return this.tags; }
         }
 
+        [EditControl(typeof(UI.TemplateComboBox), false, Location = EditPanelLocation.Title), RefreshProperties(RefreshProperties.All), Sortable(1)]
         public TemplateProperties Template
         {
             get { return this.fields.Template; }
@@ -122,8 +135,10 @@ namespace Obnevio.BatchProcessor.ComponentModel
             return errorMessage == null;
         }
 
+        [Category("Volume"), EditControl(typeof(UI.VolumeItemEditControl), false)]
         public VolumeProperties Volume { get; set; }
 
+        [Category("Settings"), EditControl(typeof(UI.DigitalSignatureEditControl2), false)]
         public DigitalSignatureProperties Signature { get; set; }
 
         /// <summary>

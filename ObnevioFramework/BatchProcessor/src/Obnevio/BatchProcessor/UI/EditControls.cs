@@ -350,6 +350,12 @@ namespace Obnevio.BatchProcessor.UI
         public void SetItem(object item, PropertyInfo property, bool readOnly)
         {
             this.signature = (DigitalSignatureProperties)property.GetValue(item, null);
+            if (this.signature == null)
+            {
+                // An item that is not signed yet gets the signature it will be changed in.
+                this.signature = new DigitalSignatureProperties();
+                property.SetValue(item, this.signature, null);
+            }
             X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
             try
             {

@@ -25,6 +25,7 @@ namespace Obnevio.BatchProcessor.UI
             Controls.Add(this.properties);
             Controls.Add(this.processList);
             Controls.Add(this.title);
+            this.properties.RefreshRequired += (sender, e) => Item = this.item;
             this.processList.ItemCheck += (sender, e) =>
             {
                 ((ProcessProxy)this.processList.Items[e.Index]).Enabled = e.NewValue == CheckState.Checked;

@@ -153,7 +153,7 @@ namespace Obnevio.UI.Properties
     /// Shows an item's properties in categories (tabs), each property in its own panel, in the
     /// order of their Sortable attribute. Properties marked not browsable or not designer-visible
     /// are left out; those whose edit control sits in the title are shown above the categories.
-    /// A change to a property marked RefreshProperties shows the item again.
+    /// A change to a property marked RefreshProperties asks for the item to be shown again.
     /// </summary>
     public class PropertiesControl : UserControl
     {
@@ -169,6 +169,11 @@ namespace Obnevio.UI.Properties
         private PropertyEditPanel selectedProperty;
 
         public event EventHandler CategoryChanged;
+
+        /// <summary>
+        /// Raised after a property marked RefreshProperties changed: the item is to be shown again.
+        /// </summary>
+        public event EventHandler RefreshRequired;
         public event EventHandler<Obnevio.ChangedEventArgs<PropertyEditPanel>> SelectedPropertyChanged;
 
         public PropertiesControl()
@@ -287,8 +292,8 @@ namespace Obnevio.UI.Properties
                     if (this.designer != null)
                         this.designer.NotifyPropertyChanged(changed.Name, before, after);
                     before = after;
-                    if (refresh != null && refresh.RefreshProperties != RefreshProperties.None)
-                        BeginInvoke(new MethodInvoker(() => ShowAgain(changed.Name)));
+                    if (refresh != null && refresh.RefreshProperties != RefreshProperties.None && RefreshRequired != null)
+                        BeginInvoke(RefreshRequired, this, EventArgs.Empty);
                 };
                 panel.Enter += (sender, e) => Select(panel);
                 this.panels.Add(panel);
@@ -349,17 +354,6 @@ namespace Obnevio.UI.Properties
                     SelectedCategory = this.panelCategories[panel];
                 Select(panel);
             }
-        }
-
-        /// <summary>
-        /// Shows the item again (its properties changed with the one given), on the same category.
-        /// </summary>
-        private void ShowAgain(string propertyName)
-        {
-            string category = this.selectedCategory;
-            SetItem(this.item, this.designer);
-            SelectedCategory = category;
-            SelectProperty(propertyName);
         }
 
         public void SelectFirstProperty()
