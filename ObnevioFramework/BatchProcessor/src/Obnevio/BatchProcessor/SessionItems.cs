@@ -174,11 +174,13 @@ namespace Obnevio.BatchProcessor.ComponentModel
             set { this.items[index] = value; value.Parent = this; }
         }
 
+        [Browsable(false)]
         public int Count
         {
             get { return this.items.Count; }
         }
 
+        [Browsable(false)]
         public bool IsReadOnly
         {
             get { return false; }
