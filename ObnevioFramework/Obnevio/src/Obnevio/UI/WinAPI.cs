@@ -4,8 +4,8 @@ using System.Runtime.InteropServices;
 namespace Obnevio.UI
 {
     /// <summary>
-    /// The few window functions of user32 the program calls. Where user32 is not there (Mono on
-    /// Linux), no other window is found and messages go nowhere.
+    /// The few window functions of user32 the program calls (under Mono, stubs/user32's libuser32.so
+    /// beside the program). Where user32 is not there, no other window is found and messages go nowhere.
     /// </summary>
     public static class WinAPI
     {
