@@ -33,8 +33,20 @@ namespace DormeTra.RendaVan
 	public enum UDSAVESTYLE { }
 	public enum TColorQValues { }
 	public enum TMRCTypeValues { }
-	/// <summary>The engine's error codes; none is named by the code.</summary>
-	public enum RECERR { }
+	/// <summary>
+	/// The engine's error codes, as far as the stand-in engine raises them: its licence refusal, what
+	/// it cannot do, a bad argument, and the HRESULTs of the input it cannot read (a file that is not
+	/// an image, a missing file, a bad setting value).
+	/// </summary>
+	public enum RECERR
+	{
+		CLASS_E_NOTLICENSED = unchecked((int)0x80040112),
+		E_NOTIMPL = unchecked((int)0x80004001),
+		E_INVALIDARG = unchecked((int)0x80070057),
+		E_OUTOFMEMORY = unchecked((int)0x8007000E),
+		COR_E_FILENOTFOUND = unchecked((int)0x80070002),
+		COR_E_FORMAT = unchecked((int)0x80131537)
+	}
 
 	/// <summary>A workflow step or object parameter: its name and value.</summary>
 	public struct WFPARAMETER

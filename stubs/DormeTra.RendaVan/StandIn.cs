@@ -2,8 +2,10 @@
 // activation at all). CActivationContext.CoCreateInstance hands the wrapper these objects off
 // Windows. Each engine object is a plain class of StandInEngine.cs seen through a proxy of the
 // engine interface the wrapper asks for: a call runs the member of the same name and parameter
-// count (properties through their get_/set_ accessors); a member the stand-in does not have fails
-// with E_NOTIMPL. The objects are connection point containers, so the wrapper's events connect.
+// count (properties through their get_/set_ accessors); a member the stand-in does not have is
+// refused as unlicensed (CLASS_E_NOTLICENSED), as its other licensed members are, and an error
+// the member meets leaves as a COMException with its HRESULT. The objects are connection point
+// containers, so the wrapper's events connect.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,7 +60,7 @@ namespace DormeTra.RendaVan
 			object[] args = call.Args.Select(a => a == Missing.Value ? null : Unwrap(a)).ToArray();
 			MethodInfo target = Target.GetType().GetMethods().FirstOrDefault(m => m.Name == call.MethodName && m.GetParameters().Length == args.Length);
 			if (target == null)
-				return new ReturnMessage(new COMException(call.MethodName + " is not available in the stand-in engine.", E_NOTIMPL), call);
+				return new ReturnMessage(StandInEngine.NotLicensed(), call);
 			object result;
 			try
 			{
@@ -66,7 +68,7 @@ namespace DormeTra.RendaVan
 			}
 			catch (TargetInvocationException e)
 			{
-				return new ReturnMessage(e.InnerException, call);
+				return new ReturnMessage(e.InnerException as COMException ?? new COMException(e.InnerException.Message, e.InnerException.HResult), call);
 			}
 			MethodInfo method = (MethodInfo)call.MethodBase;
 			ParameterInfo[] parameters = method.GetParameters();

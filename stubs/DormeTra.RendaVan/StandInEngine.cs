@@ -68,8 +68,8 @@ namespace DormeTra.RendaVan
 
 		public string GetErrorInfo(int Error, out string Name)
 		{
-			Name = Error == StandInEngine.CLASS_E_NOTLICENSED ? "CLASS_E_NOTLICENSED" : Error == StandInProxy.E_NOTIMPL ? "E_NOTIMPL" : "";
-			return Name == "CLASS_E_NOTLICENSED" ? StandInEngine.NotLicensed().Message : Name == "E_NOTIMPL" ? "Not available in the stand-in engine." : "";
+			Name = Enum.IsDefined(typeof(RECERR), Error) ? ((RECERR)Error).ToString() : "";
+			return Error == StandInEngine.CLASS_E_NOTLICENSED ? StandInEngine.NotLicensed().Message : Name == "" ? "" : Marshal.GetExceptionForHR(Error).Message;
 		}
 	}
 

@@ -86,7 +86,9 @@ namespace Tests.RendaVan
         {
             XElement result = XDocument.Load(responseFile).Root.Element("JobResult");
             Assert.Equal("2", result.Element("Pages").Value);
-            Assert.Equal("0x80040112", result.Element("RuntimeErrors").Element("RuntimeError").Attribute("code").Value);
+            XElement error = result.Element("RuntimeErrors").Element("RuntimeError");
+            Assert.Equal("0x80040112", error.Attribute("code").Value);
+            Assert.Equal("CLASS_E_NOTLICENSED", error.Attribute("token").Value);
         }
 
         [Fact]
