@@ -118,7 +118,7 @@ namespace DormeTra.RendaVan
                                 // connection point.
                                 if (count == 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -166,7 +166,7 @@ namespace DormeTra.RendaVan
                                 // and everything is released. A later add re-runs Init.
                                 if (count == 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }

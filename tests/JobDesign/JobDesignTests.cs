@@ -21,7 +21,7 @@ namespace Tests.JobDesign
 	{
 		/// <summary>
 		/// The launcher's path through the job service: its licence (the service takes none) and a run
-		/// whose answer comes back through Done, one start error a job item.
+		/// whose answer comes back through Done, one start error a job item; then the handler is removed.
 		/// </summary>
 		[Fact]
 		public void JobServiceAnswersARunThroughDone()
@@ -32,15 +32,17 @@ namespace Tests.JobDesign
 			int start = 0;
 			Array starts = null;
 			ManualResetEventSlim done = new ManualResetEventSlim();
-			service.Done += (ID, StartError, StartErrors, RuntimeErrors, RuntimeErrorDescriptions, ResponseXMLFiles) =>
+			IOCRServiceEvents_DoneEventHandler handler = (ID, StartError, StartErrors, RuntimeErrors, RuntimeErrorDescriptions, ResponseXMLFiles) =>
 			{
 				id = ID;
 				start = StartError;
 				starts = StartErrors;
 				done.Set();
 			};
+			service.Done += handler;
 			service.Run("<OCRJob><JobItem id='a'/><JobItem id='b'/></OCRJob>", "job-1");
 			Assert.True(done.Wait(10000));
+			service.Done -= handler;
 			Assert.Equal("job-1", id);
 			Assert.Equal(OCRServiceClass.NotLicensed, start);
 			Assert.Equal(new[] { OCRServiceClass.NotLicensed, OCRServiceClass.NotLicensed }, (int[])starts);
