@@ -71,7 +71,12 @@ namespace DormeTra.RendaVan
         /// Count sentinel that follows the last real format; it is not a format a file can be saved
         /// in.
         /// </summary>
-        FF_SIZE
+        FF_SIZE,
+        /// <summary>
+        /// The image's own format, the default DstFormat of the page-creating calls; 46, as the
+        /// ImageFile wrapper's defaults give it, so it aliases FF_SIZE.
+        /// </summary>
+        IMF_NATIVE = 46
     }
 
     public enum IMF_IMAGEQUALITY

@@ -243,26 +243,26 @@ namespace DormeTra.RendaVan
 		/// </summary>
 		[DispId(54)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		void CreatePage([In] IImageInfo Info, [In][Optional][DefaultParameterValue(-1)] int Page, [In][Optional][DefaultParameterValue((IMF_FORMAT)46)] IMF_FORMAT DstFormat);
+		void CreatePage([In] IImageInfo Info, [In][Optional][DefaultParameterValue(-1)] int Page, [In][Optional][DefaultParameterValue(IMF_FORMAT.IMF_NATIVE)] IMF_FORMAT DstFormat);
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(55)]
-		void CreatePageFromBitmap([In] IMemoryBitmap Bitmap, [In][Optional][DefaultParameterValue(-1)] int Page, [In][Optional][DefaultParameterValue((IMF_FORMAT)46)] IMF_FORMAT DstFormat);
+		void CreatePageFromBitmap([In] IMemoryBitmap Bitmap, [In][Optional][DefaultParameterValue(-1)] int Page, [In][Optional][DefaultParameterValue(IMF_FORMAT.IMF_NATIVE)] IMF_FORMAT DstFormat);
 
 		[DispId(56)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		void UpdatePageFromBitmap([In] IMemoryBitmap Bitmap, [In][Optional][DefaultParameterValue(0)] int Page, [In][Optional][DefaultParameterValue((IMF_FORMAT)46)] IMF_FORMAT DstFormat);
+		void UpdatePageFromBitmap([In] IMemoryBitmap Bitmap, [In][Optional][DefaultParameterValue(0)] int Page, [In][Optional][DefaultParameterValue(IMF_FORMAT.IMF_NATIVE)] IMF_FORMAT DstFormat);
 
 		/// <summary>
 		/// SrcPage defaults to -1 and DstFormat to IMF_NATIVE.
 		/// </summary>
 		[DispId(57)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		void AppendPage([In] IImageFile SrcImage, [In][Optional][DefaultParameterValue(-1)] int SrcPage, [In][Optional][DefaultParameterValue((IMF_FORMAT)46)] IMF_FORMAT DstFormat);
+		void AppendPage([In] IImageFile SrcImage, [In][Optional][DefaultParameterValue(-1)] int SrcPage, [In][Optional][DefaultParameterValue(IMF_FORMAT.IMF_NATIVE)] IMF_FORMAT DstFormat);
 
 		[DispId(58)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		void InsertPage([In] int Page, [In] IImageFile SrcImage, [In][Optional][DefaultParameterValue(-1)] int SrcPage, [In][Optional][DefaultParameterValue((IMF_FORMAT)46)] IMF_FORMAT DstFormat);
+		void InsertPage([In] int Page, [In] IImageFile SrcImage, [In][Optional][DefaultParameterValue(-1)] int SrcPage, [In][Optional][DefaultParameterValue(IMF_FORMAT.IMF_NATIVE)] IMF_FORMAT DstFormat);
 
 		/// <summary>
 		/// Both Page and SrcPage are required here, unlike AppendPage and InsertPage, where SrcPage
@@ -270,7 +270,7 @@ namespace DormeTra.RendaVan
 		/// </summary>
 		[DispId(59)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		void UpdatePage([In] int Page, [In] IImageFile SrcImage, [In] int SrcPage, [In][Optional][DefaultParameterValue((IMF_FORMAT)46)] IMF_FORMAT DstFormat);
+		void UpdatePage([In] int Page, [In] IImageFile SrcImage, [In] int SrcPage, [In][Optional][DefaultParameterValue(IMF_FORMAT.IMF_NATIVE)] IMF_FORMAT DstFormat);
 
 		[DispId(60)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
