@@ -89,7 +89,7 @@ namespace DormeTra.RendaVan
         }
 
         /// <summary>
-        /// Image defaults to IMGI_CURRENT. The same default applies to Paletted, Palette, Render
+        /// Image defaults to II_CURRENT. The same default applies to Paletted, Palette, Render
         /// and RenderToMemory.
         /// </summary>
         [SecuritySafeCritical]

@@ -223,7 +223,7 @@ namespace Obnevio.BatchProcessor.Scanning
                     app = Obnevio.BatchProcessor.Scanning.Basic.BasicApplication.Create();
                     break;
                 case ScanningApplicationType.Intuition:
-                    // Advanced mode falls back to Standard only if the user agrees; Cancel leaves
+                    // Intuition mode falls back to Standard only if the user agrees; Cancel leaves
                     // app null.
                     if (MessageBox.Show("Intuition mode is not ready yet. Would you like to use Standard Mode?",
                                     "", MessageBoxButtons.OKCancel) == DialogResult.OK)

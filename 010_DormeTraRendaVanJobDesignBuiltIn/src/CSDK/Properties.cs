@@ -433,7 +433,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                 {
                     // A String property counts as a secured string only when its editor is
                     // PasswordPropertyValueEditor. CreateClassProperty attaches that editor to
-                    // properties in the AuthenticationProps category.
+                    // properties in the PROPERTYCATEGORY_PASSWORD category.
                     if (propertyinfo.Attributes[typeof(EditorAttribute)] is EditorAttribute editor && editor.EditorTypeName == typeof(PasswordPropertyValueEditor).AssemblyQualifiedName)
                         type = "securedstring";
                     else
@@ -569,8 +569,8 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                 converter.PorpertyType = converterproperty.Type;
                 try
                 {
-                    // When Category throws, the default GeneralProps stays, and the property is
-                    // never treated as a password.
+                    // When Category throws, the default PROPERTYCATEGORY_GENERAL stays, and the
+                    // property is never treated as a password.
                     converter.PropertyCategory = converterproperty.Category;
                 }
                 catch
@@ -592,7 +592,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                     case PROPERTYTYPE.PROPERTY_DOUBLE:
                         converter.Value = converterproperty.Value;
                         break;
-                    // Only RangeProperty gets a value list; it later becomes a generated enum
+                    // Only PROPERTY_ENUM gets a value list; it later becomes a generated enum
                     // instead of a plain Int32.
                     case PROPERTYTYPE.PROPERTY_ENUM:
                         converter.Value = converterproperty.Value;
