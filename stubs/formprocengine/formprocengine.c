@@ -3,12 +3,14 @@
  * DormeTra.FormProc.Engine (019) P/Invokes. The real engine cannot be had; this plain library
  * keeps its entry points and does the plainest work their names imply: Init records the company,
  * product and log level, and every other call fails until it is made; processing a page reads the
- * image file and writes a result file for it into the output folder; processing a folder does
- * that for each file in it. It recognises no form and applies no rule. Strings are UTF-16, as the
+ * image file and writes a result file for it into the output folder (a page the image does not
+ * have is an invalid argument); processing a folder does that for each image file in it, skipping
+ * other files. It recognises no form and applies no rule. Strings are UTF-16, as the
  * wrapper marshals them (LPWStr). Built by DormeTra.FormProc.csproj into libformprocengine.so.
  *
  * Result codes: 0 success, else one of the OPFP_E_* values below.
  */
+#define _GNU_SOURCE /* memmem */
 #include <dirent.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -106,6 +108,57 @@ static const char *image_format(const unsigned char *h, size_t n)
     return "unknown";
 }
 
+/* The value of n bytes of a TIFF file in its byte order. */
+static uint32_t tiff_value(const unsigned char *b, int n, int big)
+{
+    uint32_t v = 0;
+    for (int i = 0; i < n; i++)
+        v = v << 8 | b[big ? i : n - 1 - i];
+    return v;
+}
+
+/* Pages of an image file: a TIFF has one for each image directory that can be read, a PDF one for
+ * each page object, the other image formats one; a file that is not an image has none. */
+static int page_count(const char *img)
+{
+    unsigned char b[8];
+    char *data, *p, *q;
+    int pages = 0, big;
+    size_t n;
+    uint32_t offset;
+    FILE *f = fopen(img, "rb");
+    const char *format;
+    if (!f)
+        return 0;
+    n = fread(b, 1, sizeof b, f);
+    format = image_format(b, n);
+    if (!strcmp(format, "TIFF")) {
+        big = b[0] == 'M';
+        offset = n == 8 ? tiff_value(b + 4, 4, big) : 0;
+        while (offset && pages < 65536 && !fseek(f, offset, SEEK_SET) && fread(b, 1, 2, f) == 2
+               && !fseek(f, tiff_value(b, 2, big) * 12L, SEEK_CUR) && fread(b, 1, 4, f) == 4) {
+            pages++;
+            offset = tiff_value(b, 4, big);
+        }
+    } else if (!strcmp(format, "PDF")) {
+        fseek(f, 0, SEEK_END);
+        n = (size_t)ftell(f);
+        data = malloc(n + 1);
+        fseek(f, 0, SEEK_SET);
+        n = fread(data, 1, n, f);
+        for (p = data; (p = memmem(p, data + n - p, "/Type", 5)); p += 5) {
+            for (q = p + 5; q < data + n && *q && strchr(" \t\r\n", *q); q++)
+                ;
+            if (data + n - q > 5 && !memcmp(q, "/Page", 5) && q[5] != 's')
+                pages++;
+        }
+        free(data);
+    } else if (strcmp(format, "unknown"))
+        pages = 1;
+    fclose(f);
+    return pages;
+}
+
 /* Reads one image file and writes <outdir>/<image name>.<page>.xml. Definitions are UTF-8 paths. */
 static int process_file(const char *img, int page, char **defs, const char *outdir, const char *locale, const char *settings)
 {
@@ -121,6 +174,8 @@ static int process_file(const char *img, int page, char **defs, const char *outd
     for (char **d = defs; d && *d; d++)
         if (!is_file(*d))
             return OPFP_E_NOFILE;
+    if (page >= page_count(img))
+        return OPFP_E_ARG;
     if (!(f = fopen(img, "rb")))
         return OPFP_E_NOFILE;
     n = fread(head, 1, sizeof head, f);
@@ -240,7 +295,7 @@ int OPFP_ProcessW(const wchar16 *inputFolder, const wchar16 **opfdFiles, const w
         while (r == OPFP_OK && (e = readdir(dir))) {
             path = malloc(strlen(in) + strlen(e->d_name) + 2);
             sprintf(path, "%s/%s", in, e->d_name);
-            if (is_file(path))
+            if (is_file(path) && page_count(path) > 0)
                 r = process_file(path, 0, defs, out, loc, 0);
             free(path);
         }
