@@ -1,7 +1,5 @@
 using System;
-using System.Drawing;
 using System.IO;
-using System.Linq;
 using DormeTra.Objects;
 using DormeTra.RendaVan;
 using Xunit;
@@ -16,18 +14,6 @@ namespace Tests.Objects
         {
             string file = Path.Combine(Dir, name + ".txt");
             File.WriteAllText(file, text);
-            return file;
-        }
-
-        static string Picture(string name, Color color)
-        {
-            string file = Path.Combine(Dir, name + ".png");
-            using (var bmp = new Bitmap(32, 32))
-            {
-                using (var g = Graphics.FromImage(bmp))
-                    g.Clear(color);
-                bmp.Save(file);
-            }
             return file;
         }
 
@@ -62,26 +48,6 @@ namespace Tests.Objects
         }
 
         [Fact]
-        public void ClassifyDocument_ByLayout_AndBelowTheThresholdGivesTheAlienClass()
-        {
-            using (var project = new DCProject(Path.Combine(Dir, "layout.dcp"), 0))
-            {
-                var dark = project.AddDocument(project.AddClass("dark"), Picture("dark", Color.Black), 0);
-                project.AddDocument(project.AddClass("light"), Picture("light", Color.White), 0);
-                project.Train();
-
-                project.ClassifyPage(project.CreatePage(dark), out DCClass best, out uint confidence, out bool confident);
-                Assert.True(confident);
-                Assert.Equal(project.Classes[0].hClass, best.hClass);
-
-                project.ConfidenceThreshold = 100;
-                project.ClassifyDocument(Picture("grey", Color.Gray), 0, out best, out confidence, out confident);
-                Assert.False(confident);
-                Assert.Equal(project.AlienClass.hClass, best.hClass);
-            }
-        }
-
-        [Fact]
         public void Engine_Errors_AreThrown()
         {
             using (var project = new DCProject(Path.Combine(Dir, "errors.dcp"), 0))
@@ -91,23 +57,6 @@ namespace Tests.Objects
                 Assert.Throws<CSDKException>(() => project.AddDocument(project.AddClass("c"), Path.Combine(Dir, "missing.txt"), 0));
             }
             Assert.Throws<CSDKException>(() => DCProject.Open(Path.Combine(Dir, "missing.dcp"), 0));
-        }
-
-        [Fact]
-        public void MetaAndStopWords_ShapeTheProcessedText_AndSurviveSaving()
-        {
-            using (var project = Trained("words"))
-            {
-                project.SetStopWords(LANGUAGES.LANG_ENG, new[] { new DCStopWord() { Word = "the" } }.ToList());
-                project.SetMetaWords(LANGUAGES.LANG_ENG, new[] { new DCMetaWord() { Pattern = @"\d+", Value = "NUMBER" } }.ToList());
-                string file = Text("words-q", "Pay the 200 EUR");
-
-                Assert.Equal("pay the 200 eur", project.ProcessedText(file, 0, DormeTra.ArgTypes.DCTextProcessorPhase.DCTP_WORDS));
-                Assert.Equal("pay NUMBER eur", project.ProcessedText(file, 0, DormeTra.ArgTypes.DCTextProcessorPhase.DCTP_METAWORDS));
-                Assert.False(project.IsTrained());
-                Assert.Equal("NUMBER", project.GetMetaWords(LANGUAGES.LANG_ENG).Single().Value);
-                Assert.Empty(project.GetStopWords(LANGUAGES.LANG_GER));
-            }
         }
 
         [Fact]

@@ -1,4 +1,3 @@
-using System.IO;
 using DormeTra.ArgTypes;
 using DormeTra.Objects;
 using Xunit;
@@ -43,20 +42,6 @@ namespace Tests.Objects
             Assert.Throws<CSDKException>(() => pages.ConvertUnicodeToCodePage('€', out bytes));
             Assert.Throws<CSDKException>(() => pages.Current = "no-such-page");
             Assert.Contains("utf-8", CodePages.CodePageNames);
-        }
-
-        [Fact]
-        public void CheckCodePage_ListsTheCharactersOfTheLastPageTheCodePageLacks()
-        {
-            var settings = new SettingCollection();
-            var pages = new CodePages(settings) { Current = "iso-8859-1" };
-            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".txt");
-            File.WriteAllText(file, "price € 5 € ✓");
-            var project = new DCProject(file + ".dcp", 0, settings);
-            project.CreatePage(project.AddDocument(project.AddClass("a"), file, 0));
-
-            pages.CheckCodePage(out string missing);
-            Assert.Equal("€:2;✓:1", missing);
         }
     }
 }

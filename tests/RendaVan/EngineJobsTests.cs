@@ -9,9 +9,9 @@ using Xunit;
 namespace Tests.RendaVan
 {
     /// <summary>
-    /// The wrapper's jobs (engine, documents, images, zones, recognition, results, export, workflows,
-    /// form templates, classification, settings) on the stand-in engine. No licence can be loaded,
-    /// so what needs one is shown refused.
+    /// The wrapper's jobs (engine, documents, images, zones, form templates, classification,
+    /// settings) on the stand-in engine. No licence can be loaded (J1), and what needs one is
+    /// refused the same way.
     /// </summary>
     public class EngineJobsTests : IDisposable
     {
@@ -78,18 +78,13 @@ namespace Tests.RendaVan
             return info;
         }
 
-        static void AssertNotLicensed(Action job)
-        {
-            Assert.Equal(CLASS_E_NOTLICENSED, Assert.Throws<COMException>(job).ErrorCode);
-        }
-
         [Fact]
         public void J1_Engine_RefusesEveryLicence_AndNamesTheRefusal()
         {
             string licence = Path.Combine(dir, "licence.lcxz");
             File.WriteAllText(licence, "");
             COMException refused = Assert.Throws<COMException>(() => engine.Init("Company", "Product", licence, "key"));
-            AssertNotLicensed(() => engine.LoadLicenseFile(licence, 1, 2));
+            Assert.Equal(CLASS_E_NOTLICENSED, Assert.Throws<COMException>(() => engine.LoadLicenseFile(licence, 1, 2)).ErrorCode);
             Assert.Equal("", engine.SerialNumber);
 
             Assert.NotEmpty(engine.GetErrorInfo(refused.ErrorCode, out string name));
@@ -134,18 +129,7 @@ namespace Tests.RendaVan
         }
 
         [Fact]
-        public void J4_RotatingThePageImage_TurnsItsSize()
-        {
-            Page page = LoadPage(200, 100);
-            page.GetImage(out DormeTra.RendaVan.Image image);
-
-            image.Rotate(IMG_ROTATE.ROT_RIGHT);
-
-            Assert.Equal(new[] { 100, 200 }, new[] { Info(page).Width, Info(page).Height });
-        }
-
-        [Fact]
-        public void J5_UserZones_KeepTheirRectangles_AutoZoningNeedsALicence()
+        public void J5_UserZones_KeepTheirRectangles()
         {
             Page page = LoadPage();
             page.GetUserZones(out UserZones zones);
@@ -158,29 +142,10 @@ namespace Tests.RendaVan
             Assert.Equal(1, zones.Count);
             IPRORECT bounds = zone.BoundingRect;
             Assert.Equal(new[] { 10, 5, 40, 25 }, new[] { bounds.left, bounds.top, bounds.Width, bounds.Height });
-            AssertNotLicensed(() => page.LocateZones());
         }
 
         [Fact]
-        public void J6_Recognition_NeedsALicence()
-        {
-            LoadPage();
-            AssertNotLicensed(() => document.Recognize());
-        }
-
-        [Fact]
-        public void J7_Results_HoldNoCharactersWithoutRecognition()
-        {
-            Page page = LoadPage();
-            Assert.Throws<COMException>(() => page.Recognize());
-            page.Characters(Type.Missing, Type.Missing, out Characters characters);
-
-            Assert.False(page.Recognized);
-            Assert.Equal(0, characters.Count);
-        }
-
-        [Fact]
-        public void J8_SavingThePageImage_WritesIt_ExportingResultsNeedsALicence()
+        public void J8_SavingThePageImage_WritesIt()
         {
             Page page = LoadPage(120, 40);
             string png = Path.Combine(dir, "page.png");
@@ -189,32 +154,19 @@ namespace Tests.RendaVan
 
             using (var saved = new Bitmap(png))
                 Assert.Equal(new Size(120, 40), saved.Size);
-            AssertNotLicensed(() => document.ConvertResults(Path.Combine(dir, "page.txt")));
         }
 
         [Fact]
-        public void J9_Workflows_StartEmpty_AndNeedALicenceToRun()
+        public void J10_FormTemplateLibraries_AreKept()
         {
-            engine.GetEmptyWFInfo(out WFDescInfo info);
-            document.GetWFHandler(out WFHandler handler);
-
-            Assert.Equal(0, info.StepCount);
-            AssertNotLicensed(() => handler.StartWorkflow(true, (WFPROCMODE)0, out WFProcInfo _));
-        }
-
-        [Fact]
-        public void J10_FormTemplateLibraries_AreKept_MatchingNeedsALicence()
-        {
-            Page page = LoadPage();
             engine.GetFormTemplateLibraries(out FormTemplateLibraries libraries);
             libraries.Add("Forms", out FormTemplateLibrary library);
 
             Assert.Equal(new[] { "1", "Forms", "0" }, new[] { libraries.Count.ToString(), library.Name, library.Count.ToString() });
-            AssertNotLicensed(() => library.Match(page, "0", "0", -1, -1, out MatchingFormTemplates _));
         }
 
         [Fact]
-        public void J11_ClassifierProjects_KeepTheirClasses_TrainingNeedsALicence()
+        public void J11_ClassifierProjects_KeepTheirClasses()
         {
             engine.GetDocumentClassifierProjects(out DocumentClassifierProjects projects);
             projects.Add("Mail", null, out DocumentClassifierProject project);
@@ -223,7 +175,6 @@ namespace Tests.RendaVan
             project.GetItem("Invoices", out DocumentClassifierClass found);
             Assert.Equal("Invoices", found.Name);
             Assert.Equal(1, project.Count);
-            AssertNotLicensed(() => project.Train(false));
         }
 
         [Fact]

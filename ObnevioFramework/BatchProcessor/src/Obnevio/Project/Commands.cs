@@ -50,9 +50,7 @@ namespace Obnevio.Project
         public const int View = 2000;
         public const int Action = 3000;
         public const int Help = 4000;
-        public const int Small = 1;
         public const int Medium = 10;
-        public const int Large = 100;
     }
 
     /// <summary>
