@@ -126,7 +126,8 @@ namespace DormeTra.RendaVan
 				{
 					image.SelectActiveFrame(FrameDimension.Page, frame);
 					Bitmap bitmap = new Bitmap(image);
-					bitmap.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+					if (image.HorizontalResolution > 0 && image.VerticalResolution > 0)
+						bitmap.SetResolution(image.HorizontalResolution, image.VerticalResolution);
 					loaded.Add(new SPage(this, bitmap, System.Drawing.Image.GetPixelFormatSize(image.PixelFormat)));
 				}
 			}
