@@ -1,4 +1,6 @@
+using System.Drawing;
 using System.Linq;
+using System.Windows.Forms;
 using Obnevio.BatchProcessor;
 using Obnevio.BatchProcessor.UI;
 using Obnevio.Project;
@@ -36,6 +38,23 @@ namespace Tests.UI
                 Assert.False(BaseProject.ToolbarSystem.GetFrameToolbar(id).Visible);
                 MainWindow.Click("View.Toolbar." + id);
                 Assert.True(BaseProject.ToolbarSystem.GetFrameToolbar(id).Visible);
+            });
+        }
+
+        [Fact]
+        public void PanesDockedAgainstAnother_AreEachShownInsideTheWindow()
+        {
+            using (var program = new RunningProgram())
+            program.OnUI(() =>
+            {
+                MainWindow.Click("View.Output");
+                MainWindow.Click("View.ErrorLog");
+                MainForm form = BPManager.Instance.MainForm;
+                foreach (Control pane in new[] { BPManager.Instance.ThumbnailViewer, (Control)BPManager.Instance.ErrorLogView, (Control)BPManager.Instance.OutputViewer })
+                {
+                    Rectangle shown = form.RectangleToClient(pane.RectangleToScreen(pane.ClientRectangle));
+                    Assert.True(shown.Height > 0 && form.ClientRectangle.Contains(shown), pane.Name + " at " + shown);
+                }
             });
         }
 

@@ -127,13 +127,19 @@ namespace Obnevio.UI
                     target.Dock = DockStyle.Fill;
                     side.Controls.Add(target);
                     host = side;
+                    if (this.closed.Contains(relativeTo))
+                        Grow(target, side, -1);
                 }
                 else
                 {
                     target.Dock = DockStyle.Fill;
                 }
+                Splitter divider = new Splitter { Dock = pane.Dock };
+                // The side grows by the pane and its splitter, so that each pane keeps its own size.
+                Grow(pane, host, 1);
+                Grow(divider, host, 1);
                 host.Controls.Add(pane);
-                host.Controls.Add(new Splitter { Dock = pane.Dock });
+                host.Controls.Add(divider);
                 pane.SendToBack();
                 return;
             }
@@ -167,8 +173,8 @@ namespace Obnevio.UI
                 return;
             pane.ShowTitle = state != ToolWindowState.DocumentWindow;
             pane.Visible = state != ToolWindowState.Hidden;
-            if (state == ToolWindowState.Hidden)
-                this.closed.Add(item);
+            if (state == ToolWindowState.Hidden && this.closed.Add(item))
+                Grow(pane, pane.Parent, -1);
         }
 
         public void SetToolWindowSetting(ToolWindowSetting setting, bool value)
@@ -183,6 +189,24 @@ namespace Obnevio.UI
         }
 
         /// <summary>
+        /// Makes a side of stacked panes larger (sign 1) or smaller (-1) by a control in it shown or
+        /// hidden, where the control is stacked along the side's depth (or fills it). A pane is
+        /// hidden before and shown after, so that the one filling the side keeps its size.
+        /// </summary>
+        private static void Grow(Control control, Control side, int sign)
+        {
+            if (!(side is DockSide))
+                return;
+            bool tall = side.Dock == DockStyle.Top || side.Dock == DockStyle.Bottom;
+            if (control.Dock != DockStyle.Fill && tall != (control.Dock == DockStyle.Top || control.Dock == DockStyle.Bottom))
+                return;
+            if (tall)
+                side.Height += sign * control.Height;
+            else
+                side.Width += sign * control.Width;
+        }
+
+        /// <summary>
         /// Hides the view's pane.
         /// </summary>
         public void CloseWindow(object item)
@@ -192,7 +216,8 @@ namespace Obnevio.UI
             if (view != null && this.panes.TryGetValue(view, out pane))
             {
                 pane.Visible = false;
-                this.closed.Add(view);
+                if (this.closed.Add(view))
+                    Grow(pane, pane.Parent, -1);
             }
         }
 
@@ -205,8 +230,9 @@ namespace Obnevio.UI
             IBackendItem view = item as IBackendItem;
             if (view != null && this.panes.TryGetValue(view, out pane))
             {
+                if (this.closed.Remove(view))
+                    Grow(pane, pane.Parent, 1);
                 pane.Visible = true;
-                this.closed.Remove(view);
                 view.Control.Focus();
             }
         }
@@ -247,8 +273,7 @@ namespace Obnevio.UI
                 IBackendItemWithKey item = docking.Item1 as IBackendItemWithKey;
                 IBackendItemWithKey relativeTo = docking.Item2 as IBackendItemWithKey;
                 DockPane pane = this.panes[docking.Item1];
-                // A pane others were docked against fills their side, which took its size.
-                Size size = pane.Parent is DockSide && pane.Dock == DockStyle.Fill ? pane.Parent.Size : pane.Size;
+                Size size = pane.Size;
                 if (item != null)
                     layout.Add(new XElement("Pane", new XAttribute("Key", item.Key), new XAttribute("Text", item.Name ?? string.Empty),
                         new XAttribute("Dock", docking.Item3), new XAttribute("DockedTo", relativeTo == null ? string.Empty : relativeTo.Key),
