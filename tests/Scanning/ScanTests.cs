@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -11,6 +12,7 @@ using Obnevio.BatchProcessor;
 using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.BatchProcessor.Processes.Proxies;
 using Obnevio.BatchProcessor.Scanning.Basic;
+using Obnevio.BatchProcessor.UI;
 using Obnevio.Collections;
 using Obnevio.ComponentModel;
 using Obnevio.Project;
@@ -325,7 +327,7 @@ namespace Tests.Scanning
         }
 
         [Fact]
-        public void Deskew_TurnsASkewedPageStraight()
+        public void Deskew_ChosenFromTheProcessListsMenu_TurnsASkewedPageStraight_ThenIsDeleted()
         {
             Pages(g =>
             {
@@ -335,10 +337,24 @@ namespace Tests.Scanning
             });
             using (RunningProgram program = Start())
             {
-                program.Click("Action.AddProcess", typeof(DeskewPagedProcessProxy));
+                // Right-clicked in the session tree, the process list offers the processes of its factory.
+                program.OnUI(() =>
+                {
+                    BPManager.Instance.ItemProcessor.SelectItem(BPManager.Instance.FindDocumentClass().ImageProcesses);
+                    TreeView tree = MainWindow.All(BPManager.Instance.SessionTreeViewer.Control).OfType<TreeView>().Single();
+                    typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(tree.SelectedNode, MouseButtons.Right, 1, 0, 0) });
+                    var menu = (ContextMenuStrip)typeof(SessionTreeViewer).GetField("contextMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(BPManager.Instance.SessionTreeViewer);
+                    menu.Items.Cast<ToolStripItem>().Single(item => item.Text == "Deskew").PerformClick();
+                });
                 program.ScanWith("Scan.Start");
                 // Three lines of 400 by 8 pixels cover about 3 x 36 rows at 4 degrees, 3 x 12 at most straightened.
                 Assert.InRange(InkRows(Load(program.Documents().Single()[0])), 24, 45);
+
+                // A process of the list is deleted as other items are.
+                program.OnUI(() => BPManager.Instance.ItemProcessor.SelectItem(BPManager.Instance.FindDocumentClass().ImageProcesses.Single()));
+                program.Click("Edit.Delete");
+                Assert.Empty(program.OnUI(() => BPManager.Instance.FindDocumentClass().ImageProcesses.ToList()));
             }
         }
 

@@ -150,6 +150,29 @@ namespace Obnevio.BatchProcessor
             command.Name = toolbar.Name;
         }
 
+        /// <summary>
+        /// Makes, once each, the command that adds a process of the factory's type to the
+        /// document class (Action.AddProcess.type): it clicks Action.AddProcess with its type, and
+        /// the process list's context menu offers it.
+        /// </summary>
+        public void CreateProcessCommands(DocumentClass documentClass)
+        {
+            if (documentClass == null || documentClass.ImageProcesses.Factory == null)
+                return;
+            foreach (Type type in documentClass.ImageProcesses.Factory.Processes)
+            {
+                string id = "Action.AddProcess." + type.Name;
+                if (BaseProject.CommandManager[id] != null)
+                    continue;
+                Type process = type;
+                Command command = Make(id, ActionCommand, (sender, args) => BaseProject.CommandManager["Action.AddProcess"].Click(sender, process),
+                    ActionItemUpdated, CommandAreaOrder.Action + 20);
+                System.ComponentModel.DisplayNameAttribute name = (System.ComponentModel.DisplayNameAttribute)Attribute.GetCustomAttribute(type, typeof(System.ComponentModel.DisplayNameAttribute));
+                command.Name = command.Description = name == null ? type.Name : name.DisplayName;
+                command.AddMetadata(SessionItemType.ProcessList.ToString());
+            }
+        }
+
         protected virtual void CreateNavigateCommands()
         {
             Make("Navigate.PrevDocument", NavigateCommand, NavigateItemClicked, NavigateItemUpdate, 1, Keys.Control | Keys.PageUp);

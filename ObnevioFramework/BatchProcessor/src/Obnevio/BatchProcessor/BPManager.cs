@@ -178,6 +178,8 @@ namespace Obnevio.BatchProcessor
             CurrentSession = SessionFactory.CreateSession();
             foreach (DocumentClass documentClass in CurrentSession.ClassManager)
                 documentClass.Initialize();
+            if (Commands != null)
+                Commands.CreateProcessCommands(FindDocumentClass());
             if (SessionTreeViewer != null)
             {
                 SessionTreeViewer.Clear();

@@ -80,6 +80,7 @@ namespace Obnevio.BatchProcessor.UI
         private readonly Dictionary<object, string> keys = new Dictionary<object, string>();
         private readonly Dictionary<string, object> items = new Dictionary<string, object>();
         private readonly List<string> roots = new List<string>();
+        private readonly ContextMenuStrip contextMenu = new ContextMenuStrip();
         private int lastKey;
         private string selectedKey;
         private TreeToggleState toggleState = TreeToggleState.Expand;
@@ -105,6 +106,24 @@ namespace Obnevio.BatchProcessor.UI
                 if (!this.selecting && itemKey != null && this.items.TryGetValue(itemKey, out item)
                     && item is ISessionItem && BPManager.Instance.ItemProcessor != null)
                     BPManager.Instance.ItemProcessor.SelectItem((ISessionItem)item);
+            };
+            // An item's context menu: the commands whose metadata names the item's type, on the
+            // item, which is selected first.
+            this.tree.ShowContextMenu += (itemKey, left, top, width, height) =>
+            {
+                object item;
+                if (itemKey == null || !this.items.TryGetValue(itemKey, out item) || !(item is ISessionItem) || BPManager.Instance.ItemProcessor == null)
+                    return;
+                BPManager.Instance.ItemProcessor.SelectItem((ISessionItem)item);
+                BaseProject.CommandManager.UpdateCommands(this);
+                this.contextMenu.Items.Clear();
+                foreach (Command command in BaseProject.CommandManager.Commands)
+                {
+                    if (command.HasMetadata(((ISessionItem)item).ItemType.ToString()))
+                        this.contextMenu.Items.Add(new CommandMenuItem(command));
+                }
+                if (this.contextMenu.Items.Count > 0)
+                    this.contextMenu.Show(new Point(left, top + height));
             };
             control.Enter += (sender, e) =>
             {
