@@ -390,8 +390,9 @@ namespace Obnevio.Project
         public CommandToolStripTextBox(CommandText command, LfToolbarItem item)
         {
             this.command = command;
+            // The strip sizes the box by its preferred width, which under Mono is the box's minimum.
             if (item.Size > 0)
-                Size = new Size(item.Size, Height);
+                TextBox.MinimumSize = Size = new Size(item.Size, Height);
             Text = command.SelectedText ?? string.Empty;
             ToolTipText = command.Description ?? command.Name;
             Enabled = item.Enabled;
