@@ -54,7 +54,7 @@ namespace Obnevio.UI
     }
 
     /// <summary>
-    /// The options dialog: one page per type, listed on the left.
+    /// The options dialog: one page per type, listed on the left by its text or its name.
     /// </summary>
     public class OptionsDialog : Form
     {
@@ -78,7 +78,7 @@ namespace Obnevio.UI
                 OptionsPageBase page = (OptionsPageBase)Activator.CreateInstance(type);
                 page.Dock = DockStyle.Fill;
                 this.pages.Add(page);
-                list.Items.Add(string.IsNullOrEmpty(page.Text) ? type.Name : page.Text);
+                list.Items.Add(string.IsNullOrEmpty(page.Text) ? page.Name : page.Text);
             }
             list.SelectedIndexChanged += (sender, e) =>
             {
@@ -199,7 +199,7 @@ namespace Obnevio.UI
             {
                 if (command.HasMetadata(HideIndicator) || string.IsNullOrEmpty(command.Name))
                     continue;
-                ListViewItem item = new ListViewItem(new[] { command.Name, command.Key == Keys.None ? string.Empty : command.Key.ToString() }) { Tag = command };
+                ListViewItem item = new ListViewItem(new[] { command.Name.Replace("&", string.Empty), command.Key == Keys.None ? string.Empty : command.Key.ToString() }) { Tag = command };
                 list.Items.Add(item);
             }
             // The key pressed while a command is selected becomes its shortcut.
