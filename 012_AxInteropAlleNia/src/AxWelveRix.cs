@@ -1493,6 +1493,15 @@ namespace AxInterop.AlleNia
         }
 
         /// <summary>
+        /// Nor is there an ActiveX window for AxHost's mnemonic handling to ask: a key the form
+        /// offers its controls passes this one by (the stand-in is offered it as a control of the form).
+        /// </summary>
+        protected override bool ProcessMnemonic(char charCode)
+        {
+            return !(ocx is Interop.AlleNia.WelveRixStandIn) && base.ProcessMnemonic(charCode);
+        }
+
+        /// <summary>
         /// Called when the ActiveX control has been created.
         /// This is the cast to the Ocx type generated when 
         /// building the AxHost class and extracting metadata from the proxy - this is where we get

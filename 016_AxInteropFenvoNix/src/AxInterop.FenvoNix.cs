@@ -785,6 +785,15 @@ namespace AxInterop.FenvoNix
         }
         
         /// <summary>
+        /// Nor is there an ActiveX window for AxHost's mnemonic handling to ask: a key the form
+        /// offers its controls passes this one by (the stand-in is offered it as a control of the form).
+        /// </summary>
+        protected override bool ProcessMnemonic(char charCode)
+        {
+            return !(this.ocx is Interop.FenvoNix.LFTextStandIn) && base.ProcessMnemonic(charCode);
+        }
+        
+        /// <summary>
         /// Binds ocx to the live control. If GetOcx fails or the cast fails, ocx stays null and
         /// every member then throws InvalidActiveXStateException.
         /// </summary>

@@ -103,6 +103,18 @@ namespace Tests.ActiveX
         }
 
         [Fact]
+        public void AKeyTypedInTheForm_PassesTheViewersBy()
+        {
+            Show(new AxLFText(), v => { });
+            Show(new AxWelveRix(), v => { });
+            // The message loop hands a typed character to the control with the focus, the image
+            // shown in the viewer's place; the form offers it to its controls as a mnemonic.
+            Control shown = form.Controls.Cast<Control>().Single(c => c is Interop.AlleNia.WelveRixStandIn);
+            Message key = Message.Create(shown.Handle, 0x0102 /* WM_CHAR */, (IntPtr)'x', IntPtr.Zero);
+            Assert.False(shown.PreProcessMessage(ref key));
+        }
+
+        [Fact]
         public void TextViewer_ShowsTheTextOfTheLoadedFile_AndRefusesAMissingOne()
         {
             AxLFText viewer = Show(new AxLFText(), v => v.CtlEditMode = 0x200);
