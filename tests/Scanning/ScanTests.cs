@@ -225,6 +225,29 @@ namespace Tests.Scanning
             }
         }
 
+        /// <summary>Edit, Append Page: the page is scanned after the document's last page.</summary>
+        private static void AppendPage(RunningProgram program, Document document)
+        {
+            int count = document.Count;
+            program.ClickLater("Scan.InsertPage");
+            program.Answer("InsertNewPageDialog", "OK", d => ((Obnevio.BatchProcessor.UI.InsertNewPageDialog)d).AfterLast = true);
+            program.Answer("MessageBoxForm", "OK");
+            program.WaitFor(() => document.Count == count + 1);
+        }
+
+        [Fact]
+        public void Start_AfterAnAppendedPageTookTheLastSheet_LoadsTheFeederAgain()
+        {
+            Pages(1);
+            using (RunningProgram program = Start())
+            {
+                program.ScanWith("Scan.Start");
+                AppendPage(program, program.Documents().Single());
+                program.ScanWith("Scan.Start");
+                Assert.Equal(new[] { 600 }, Widths(program.Documents()[1]));
+            }
+        }
+
         [Fact]
         public void Stop_EndsTheScanAtOnce_AndResumeGoesOnIntoTheSameDocument()
         {

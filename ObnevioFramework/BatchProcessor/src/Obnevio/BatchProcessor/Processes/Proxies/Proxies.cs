@@ -297,7 +297,12 @@ namespace Obnevio.BatchProcessor.Processes.Proxies
             }
             string file = NewPageFile(UseJPEGCompression ? ".jpg" : ".tif");
             if (Source.Transfer(file))
+            {
+                // Once the feeder ran out the source is disabled, so the next acquisition loads it
+                // again; a running scan keeps it for its next acquisition, which ends the scan.
+                this.enabled = Source.FeederLoaded || BPManager.Instance.CurrentSession.EngineManager.IsEngineRunning;
                 return file;
+            }
             this.enabled = false;
             return null;
         }
