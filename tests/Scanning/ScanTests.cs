@@ -249,6 +249,19 @@ namespace Tests.Scanning
         }
 
         [Fact]
+        public void AnAppendedPage_IsKeptForTheNextStart()
+        {
+            Pages(2);
+            using (RunningProgram program = Start())
+            {
+                program.ScanWith("Scan.Start");
+                AppendPage(program, program.Documents().Single());
+            }
+            using (RunningProgram program = RunningProgram.Restart())
+                Assert.Equal(new[] { 600, 610, 600 }, Widths(program.Documents().Single()));
+        }
+
+        [Fact]
         public void Stop_EndsTheScanAtOnce_AndResumeGoesOnIntoTheSameDocument()
         {
             Pages(5);

@@ -468,6 +468,8 @@ namespace Obnevio.BatchProcessor.Scanning
 							Page page = BPManager.Instance.SessionProcessor.ScanInsertPage(insertIndex + 1);
 							if (page == null) return;
 							currDoc.Insert(insertIndex, page);
+							// The kept copy, which the next start recovers, gets the page too.
+							((IStorageItem)currDoc).Save();
                             BPManager.Instance.ItemProcessor.SelectItem(page);
 							if (BPManager.Instance.ThumbnailViewer != null)
 								BPManager.Instance.ThumbnailViewer.UpdateItem();
