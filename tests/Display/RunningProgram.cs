@@ -158,7 +158,13 @@ namespace Tests.Display
         {
             Form form = BPManager.Instance.MainForm;
             if (form != null && this.thread.IsAlive)
-                form.BeginInvoke(new Action(form.Close));
+                form.BeginInvoke(new Action(() =>
+                {
+                    // Asked whether to exit with documents not stored (Store On Close), the user exits.
+                    var answer = new System.Windows.Forms.Timer { Interval = 50, Enabled = true };
+                    answer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
+                    form.Close();
+                }));
             this.thread.Join(30000);
             Directory.Delete(Folder, true);
         }

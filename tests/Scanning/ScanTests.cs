@@ -262,6 +262,22 @@ namespace Tests.Scanning
         }
 
         [Fact]
+        public void Delete_OfADocument_AsksFirst()
+        {
+            Pages(1);
+            using (RunningProgram program = Start())
+            {
+                program.ScanWith("Scan.Start");
+                program.ClickLater("Edit.Delete");
+                program.Answer("MessageBoxForm", "No");
+                Assert.Single(program.Documents());
+                program.ClickLater("Edit.Delete");
+                program.Answer("MessageBoxForm", "Yes");
+                Assert.Empty(program.Documents());
+            }
+        }
+
+        [Fact]
         public void Stop_EndsTheScanAtOnce_AndResumeGoesOnIntoTheSameDocument()
         {
             Pages(5);
@@ -414,6 +430,36 @@ namespace Tests.Scanning
                 program.ScanWith("Scan.Start");
             using (RunningProgram program = RunningProgram.Restart())
                 Assert.Equal(new[] { 600, 610 }, Widths(program.Documents().Single()));
+        }
+
+        [Fact]
+        public void Exit_WithADocumentNotStored_AsksFirst()
+        {
+            Pages(1);
+            using (RunningProgram program = Start())
+            {
+                program.ScanWith("Scan.Start");
+                program.ClickLater("File.Exit");
+                program.Answer("MessageBoxForm", "No");
+                Assert.Single(program.Documents());
+            }
+        }
+
+        [Fact]
+        public void ADocumentLeftAtExit_KeepsItsFileForTheNextStart()
+        {
+            string kept = Path.GetTempFileName();
+            // At exit the runtime finalizes what is left, as it does in a domain that is unloaded.
+            AppDomain run = AppDomain.CreateDomain("run", null, AppDomain.CurrentDomain.SetupInformation);
+            run.SetData("kept", kept);
+            run.DoCallBack(LeaveADocument);
+            AppDomain.Unload(run);
+            Assert.True(File.Exists(kept));
+        }
+
+        private static void LeaveADocument()
+        {
+            ((IStorageItem)new ScanningDocument()).XmlFile = (string)AppDomain.CurrentDomain.GetData("kept");
         }
 
         [Fact]

@@ -53,6 +53,11 @@ namespace Obnevio.BatchProcessor.Scanning.StandardMode
 
 			ScanningMainForm form = CreateScanningForm();
 			MainForm = form;
+			// With Store On Close on, closing while documents wait to be stored asks first; those
+			// left stay for the next start.
+			form.FormClosing += (sender, e) => e.Cancel |= ScanSettings.Current.GetUISetting(ScanningUISettings.PromptStoreDocuments)
+				&& BPManager.Instance.CurrentSession.DocumentManager.GetDocuments().Count > 0
+				&& BPManager.ShowMessageBox(Resources.ClosingMessage, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes;
 
 			// Built before the managers so ImageViewer and TextViewer share the same control.
 			IImageViewer ibv = CreateDisplayControl();

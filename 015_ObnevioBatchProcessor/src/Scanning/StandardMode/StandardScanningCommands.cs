@@ -115,6 +115,17 @@ namespace Obnevio.BatchProcessor.Scanning.StandardMode
             }
         }
 
+        protected override void EditItemClicked( object sender, CommandClickedArgs args )
+        {
+            // With Confirm Delete on, a document is deleted only once the user agrees.
+            if (args.Command.ID == "Edit.Delete" && BPManager.Instance.CurrentItem is Document && ScanSettings.Current.ConfirmDelete
+                && BPManager.ShowMessageBox( Resources.ConfirmDeleteDocument, MessageBoxButtons.YesNo, MessageBoxIcon.Question ) != DialogResult.Yes)
+            {
+                return;
+            }
+            base.EditItemClicked( sender, args );
+        }
+
         protected override void CreateViewCommands()
         {
             base.CreateViewCommands();

@@ -94,6 +94,16 @@ namespace Obnevio.BatchProcessor.ComponentModel
         private readonly Tags tags = new Tags();
         private List<string> validationMessages = new List<string>();
 
+        /// <summary>
+        /// A document left when the run ends stays for the next start: the runtime, finalizing
+        /// what is left at exit, does not dispose it (a scanning document's Dispose deletes its
+        /// kept files).
+        /// </summary>
+        public Document()
+        {
+            GC.SuppressFinalize(this);
+        }
+
         [Browsable(true), EditControl(typeof(UI.DocumentNameControl), false, Location = EditPanelLocation.Title), Sortable(0)]
         public override string Name
         {
