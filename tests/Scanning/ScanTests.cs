@@ -227,6 +227,58 @@ namespace Tests.Scanning
             }
         }
 
+        /// <summary>Edit, Append Page: the page is scanned after the document's last page.</summary>
+        private static void AppendPage(RunningProgram program, Document document)
+        {
+            int count = document.Count;
+            program.ClickLater("Scan.InsertPage");
+            program.Answer("InsertNewPageDialog", "OK", d => ((Obnevio.BatchProcessor.UI.InsertNewPageDialog)d).AfterLast = true);
+            program.Answer("MessageBoxForm", "OK");
+            program.WaitFor(() => document.Count == count + 1);
+        }
+
+        [Fact]
+        public void Start_AfterAnAppendedPageTookTheLastSheet_LoadsTheFeederAgain()
+        {
+            Pages(1);
+            using (RunningProgram program = Start())
+            {
+                program.ScanWith("Scan.Start");
+                AppendPage(program, program.Documents().Single());
+                program.ScanWith("Scan.Start");
+                Assert.Equal(new[] { 600 }, Widths(program.Documents()[1]));
+            }
+        }
+
+        [Fact]
+        public void AnAppendedPage_IsKeptForTheNextStart()
+        {
+            Pages(2);
+            using (RunningProgram program = Start())
+            {
+                program.ScanWith("Scan.Start");
+                AppendPage(program, program.Documents().Single());
+            }
+            using (RunningProgram program = RunningProgram.Restart())
+                Assert.Equal(new[] { 600, 610, 600 }, Widths(program.Documents().Single()));
+        }
+
+        [Fact]
+        public void Delete_OfADocument_AsksFirst()
+        {
+            Pages(1);
+            using (RunningProgram program = Start())
+            {
+                program.ScanWith("Scan.Start");
+                program.ClickLater("Edit.Delete");
+                program.Answer("MessageBoxForm", "No");
+                Assert.Single(program.Documents());
+                program.ClickLater("Edit.Delete");
+                program.Answer("MessageBoxForm", "Yes");
+                Assert.Empty(program.Documents());
+            }
+        }
+
         [Fact]
         public void Stop_EndsTheScanAtOnce_AndResumeGoesOnIntoTheSameDocument()
         {
@@ -394,6 +446,36 @@ namespace Tests.Scanning
                 program.ScanWith("Scan.Start");
             using (RunningProgram program = RunningProgram.Restart())
                 Assert.Equal(new[] { 600, 610 }, Widths(program.Documents().Single()));
+        }
+
+        [Fact]
+        public void Exit_WithADocumentNotStored_AsksFirst()
+        {
+            Pages(1);
+            using (RunningProgram program = Start())
+            {
+                program.ScanWith("Scan.Start");
+                program.ClickLater("File.Exit");
+                program.Answer("MessageBoxForm", "No");
+                Assert.Single(program.Documents());
+            }
+        }
+
+        [Fact]
+        public void ADocumentLeftAtExit_KeepsItsFileForTheNextStart()
+        {
+            string kept = Path.GetTempFileName();
+            // At exit the runtime finalizes what is left, as it does in a domain that is unloaded.
+            AppDomain run = AppDomain.CreateDomain("run", null, AppDomain.CurrentDomain.SetupInformation);
+            run.SetData("kept", kept);
+            run.DoCallBack(LeaveADocument);
+            AppDomain.Unload(run);
+            Assert.True(File.Exists(kept));
+        }
+
+        private static void LeaveADocument()
+        {
+            ((IStorageItem)new ScanningDocument()).XmlFile = (string)AppDomain.CurrentDomain.GetData("kept");
         }
 
         [Fact]
