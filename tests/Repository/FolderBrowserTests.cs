@@ -40,7 +40,7 @@ namespace Tests.Repository
         public void BrowseFolders_ListsTheFoldersAndReturnsTheOneChosen()
         {
             var connection = TestRepository.Connect();
-            var browser = new LFFolderBrowserCtrl { DatabaseObject = connection.Database, InitialPath = @"Records\Scans\Invoices" };
+            var browser = new LFFolderBrowserCtrl { DatabaseObject = connection.Database, InitialPath = @"Records\Scans\Invoices", PrefixPathWithRepository = true };
             string[] top = null;
             string[] inScans = null;
             string chosen = null;

@@ -371,6 +371,40 @@ namespace Tests.Scanning
         }
 
         [Fact]
+        public void AFolderChosenInTheFolderBrowser_IsTheExistingOneTheScanIsStoredIn()
+        {
+            Pages(1);
+            using (RunningProgram program = Start())
+            {
+                var repository = new LFConnectionClass { UserName = "scanner", Password = "secret" };
+                repository.Create("docs", "Records");
+                BPManager.Instance.MainForm.BeginInvoke(new Action(() => ScanSession.CurrentDocumentClass.BrowseForFolder()));
+                program.Answer("frmBrowseFolders", "OK", d =>
+                {
+                    TreeNode scans = ((TreeView)d.Controls["tvwFolders"]).Nodes[0].Nodes[0];
+                    scans.Expand();
+                    scans.TreeView.SelectedNode = scans.Nodes[0];
+                });
+                program.Click("Action.SendImmediately");
+                program.ScanWith("Scan.Start");
+
+                Assert.Equal(@"\Scans\Invoices", program.OnUI(() => ScanSession.CurrentDocumentClass.DocumentProperties.FolderPath));
+                string name = program.OnUI(() => ScanSession.CurrentDocumentClass.DocumentProperties.DocumentName);
+                program.WaitFor(() =>
+                {
+                    try
+                    {
+                        return repository.Database.GetEntryByPath(@"\Scans\Invoices\" + name) != null;
+                    }
+                    catch (COMException)
+                    {
+                        return false;
+                    }
+                });
+            }
+        }
+
+        [Fact]
         public void ADocumentLeftUnstored_IsRecoveredWithItsPagesAtTheNextStart()
         {
             Pages(2);

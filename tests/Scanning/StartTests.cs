@@ -153,7 +153,7 @@ namespace Tests.Scanning
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             Assert.True(thread.Join(60000), "the dialog did not close");
-            Assert.Equal(@"Records\Scans", path);
+            Assert.Equal(@"\Scans", path);
         }
     }
 }

@@ -190,15 +190,15 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
         }
 
         /// <summary>
-        /// Opens the repository's folder browser on this connection; the chosen folder's path,
-        /// starting with the repository name, or null when none is chosen.
+        /// Opens the repository's folder browser on this connection; the chosen folder's path in
+        /// the repository (as the document store finds it), or null when none is chosen.
         /// </summary>
         public string BrowseForFolder(IWin32Window parent)
         {
             LFSOFolderBrowser.LFFolderBrowserCtrl browser = new LFSOFolderBrowser.LFFolderBrowserCtrl();
             browser.DatabaseObject = Database;
             browser.InitialPath = string.Empty;
-            browser.PrefixPathWithRepository = true;
+            browser.PrefixPathWithRepository = false;
             string path = browser.BrowseFolders();
             return string.IsNullOrEmpty(path) ? null : path;
         }
