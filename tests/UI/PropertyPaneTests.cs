@@ -109,33 +109,78 @@ namespace Tests.UI
             });
         }
 
+        /// <summary>The text box of the field in the pane's fields editor.</summary>
+        private static TextBox FieldBox(FieldViewerEditPanel fields, string field)
+        {
+            return (TextBox)fields.Controls[fields.Controls.GetChildIndex(fields.Controls.OfType<Label>().Single(l => l.Text == field)) + 1];
+        }
+
+        /// <summary>The names of the category buttons the pane shows.</summary>
+        private static string[] Tabs()
+        {
+            PropertiesControl pane = MainWindow.All(BPManager.Instance.PropertyViewer.Control).OfType<PropertiesControl>().Single();
+            return MainWindow.All(pane).OfType<RadioButton>().Where(t => t.Visible).Select(t => t.Text).ToArray();
+        }
+
+        /// <summary>
+        /// With the Navigation options as they start (the document name selected, no tree item), a
+        /// document shows its fields once a template is chosen; the pane's Save (as a scan starts)
+        /// applies what is typed, an untouched empty field staying unset; the default properties
+        /// shown next have their own categories.
+        /// </summary>
         [Fact]
         public void AScannedDocument_ShowsItsNameTemplateAndFields_AndWhatIsTypedThereIsItsOwn()
         {
             using (var program = new RunningProgram())
             {
                 Document document = program.Scan(new[] { program.Image(100, 100) });
+                string[] defaultsTabs = null;
                 program.OnUI(() =>
                 {
-                    // The Navigation option "select the current field" (not the name) shows a
-                    // document's fields once it has a template.
-                    ScanSettings.Current.SelectDocumentName = false;
                     BPManager.Instance.ItemProcessor.SelectItem(document);
                     var template = (TemplateComboBox)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Template").EditControl;
                     template.SelectedItem = template.Items.Cast<TemplateProperties>().Single(t => t.Name == "Invoice");
                     Application.DoEvents();
                     Dictionary<string, Control> editors = Panels(new List<string>()).ToDictionary(p => p.PropertyInfo.Name, p => p.EditControl);
-                    var fields = (FieldViewerEditPanel)editors["Fields"];
-                    Control amount = fields.Controls.OfType<Label>().Single(l => l.Text == "Amount");
-                    fields.Controls[fields.Controls.GetChildIndex(amount) + 1].Text = "12";
-                    fields.Save();
-                    var name = (DocumentNameControl)editors["Name"];
-                    name.InputControl.Text = "Invoice 12";
-                    name.Save();
+                    FieldBox((FieldViewerEditPanel)editors["Fields"], "Amount").Text = "12";
+                    ((DocumentNameControl)editors["Name"]).InputControl.Text = "Invoice 12";
+                    BPManager.Instance.PropertyViewer.Save();
+                    BPManager.Instance.ItemProcessor.SelectItem(ScanSession.CurrentDocumentClass.DocumentProperties);
+                    defaultsTabs = Tabs();
                 });
                 Assert.Equal("Invoice", document.Template.Name);
                 Assert.Equal(new object[] { "12" }, document.Fields.FieldValueStore["Amount"]);
+                Assert.False(document.Fields.FieldValueStore.ContainsField("Vendor"));
                 Assert.Equal("Invoice 12", document.Name);
+                Assert.Equal(new[] { "Fields", "Tags", "Settings", "Misc" }, defaultsTabs);
+            }
+        }
+
+        /// <summary>Letters in a Number field are refused as they are typed, and Navigate → Next Error goes to their document.</summary>
+        [Fact]
+        public void ANumberFieldsLetters_AreMarkedAsTyped_AndNextErrorFindsTheirDocument()
+        {
+            using (var program = new RunningProgram())
+            {
+                Document first = program.Scan(new[] { program.Image(100, 100) });
+                Document second = program.Scan(new[] { program.Image(100, 100) });
+                program.OnUI(() =>
+                {
+                    BPManager.Instance.ItemProcessor.SelectItem(second);
+                    var template = (TemplateComboBox)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Template").EditControl;
+                    template.SelectedItem = template.Items.Cast<TemplateProperties>().Single(t => t.Name == "Invoice");
+                    Application.DoEvents();
+                    var fields = (FieldViewerEditPanel)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Fields").EditControl;
+                    TextBox amount = FieldBox(fields, "Amount");
+                    amount.Text = "12";
+                    Assert.NotEqual(System.Drawing.Color.MistyRose, amount.BackColor);
+                    amount.Text = "12a";
+                    Assert.Equal(System.Drawing.Color.MistyRose, amount.BackColor);
+                    fields.Save();
+                    BPManager.Instance.ItemProcessor.SelectItem(first);
+                    MainWindow.Click("Navigate.NextError");
+                });
+                Assert.Same(second, BPManager.Instance.CurrentItem);
             }
         }
     }

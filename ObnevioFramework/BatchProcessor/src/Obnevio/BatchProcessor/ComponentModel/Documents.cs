@@ -301,7 +301,8 @@ namespace Obnevio.BatchProcessor.ComponentModel
     }
 
     /// <summary>
-    /// The fields of a document: its template, the values and the validator that checks them.
+    /// The fields of a document: its template, the values and the validator that checks them
+    /// (the program's own, unless another is set).
     /// </summary>
     public class BPFields
     {
@@ -328,7 +329,7 @@ namespace Obnevio.BatchProcessor.ComponentModel
         }
 
         [Browsable(false)]
-        public Obnevio.BatchProcessor.ComponentModel.Design.IFieldValidator Validator { get; set; }
+        public Obnevio.BatchProcessor.ComponentModel.Design.IFieldValidator Validator { get; set; } = new FieldValidator();
 
         /// <summary>
         /// Drops the values of fields the new template does not have.

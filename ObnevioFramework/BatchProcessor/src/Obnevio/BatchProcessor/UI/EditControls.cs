@@ -12,11 +12,13 @@ namespace Obnevio.BatchProcessor.UI
     /// <summary>
     /// Edits the field values of an item's template: a labelled text box per field (several
     /// values of a multi-value field separated by ';'). Hidden and read-only fields follow the
-    /// item's designer.
+    /// item's designer. A value the fields' validator refuses is marked as it is typed (its box
+    /// turns red, with the validator's message as its tip).
     /// </summary>
     public class FieldViewerEditPanel : TableLayoutPanel, IPropertyEditor
     {
         private readonly Dictionary<FieldProperties, TextBox> boxes = new Dictionary<FieldProperties, TextBox>();
+        private readonly ToolTip refusals = new ToolTip();
         private BPFields fields;
 
         public event EventHandler ValueChanged;
@@ -47,6 +49,8 @@ namespace Obnevio.BatchProcessor.UI
                 };
                 FieldProperties boxField = field;
                 box.Leave += (sender, e) => Store(boxField, box);
+                box.TextChanged += (sender, e) => Mark(boxField, box);
+                Mark(field, box);
                 Controls.Add(new Label { Text = field.DisplayName ?? field.Name, AutoSize = true, Anchor = AnchorStyles.Left });
                 Controls.Add(box);
                 this.boxes[field] = box;
@@ -55,15 +59,28 @@ namespace Obnevio.BatchProcessor.UI
                 Controls.Add(new Label { Text = Properties.Resources.NoFields, AutoSize = true });
         }
 
+        private static object[] Values(string text)
+        {
+            return text.Length == 0 ? new object[0] : Array.ConvertAll(text.Split(';'), v => (object)v);
+        }
+
+        private void Mark(FieldProperties field, TextBox box)
+        {
+            List<Obnevio.ComponentModel.FieldValidationError> errors = new List<Obnevio.ComponentModel.FieldValidationError>();
+            if (this.fields.Validator != null)
+                this.fields.Validator.ValidateField(field, Values(box.Text), errors);
+            box.BackColor = errors.Count == 0 ? System.Drawing.Color.Empty : System.Drawing.Color.MistyRose;
+            this.refusals.SetToolTip(box, errors.Count == 0 ? null : errors[0].Message);
+        }
+
         private void Store(FieldProperties field, TextBox box)
         {
             if (box.ReadOnly)
                 return;
-            object[] values = box.Text.Length == 0 ? new object[0] : Array.ConvertAll(box.Text.Split(';'), v => (object)v);
-            object[] old = this.fields.FieldValueStore[field.Name];
-            if (old != null && string.Join(";", Array.ConvertAll(old, v => v == null ? string.Empty : v.ToString())) == box.Text)
+            object[] old = this.fields.FieldValueStore[field.Name] ?? new object[0];
+            if (string.Join(";", Array.ConvertAll(old, v => v == null ? string.Empty : v.ToString())) == box.Text)
                 return;
-            this.fields.FieldValueStore[field.Name] = values;
+            this.fields.FieldValueStore[field.Name] = Values(box.Text);
             if (ValueChanged != null)
                 ValueChanged(this, EventArgs.Empty);
         }

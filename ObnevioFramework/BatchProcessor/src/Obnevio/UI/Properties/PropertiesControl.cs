@@ -185,7 +185,8 @@ namespace Obnevio.UI.Properties
         }
 
         /// <summary>
-        /// Categories that are not shown.
+        /// Categories whose tabs are not shown (their panels still are, when selected); they
+        /// apply to the item shown until another item is.
         /// </summary>
         public List<string> NoShowCategories { get; set; }
 
@@ -232,6 +233,8 @@ namespace Obnevio.UI.Properties
         /// </summary>
         public void SetItem(object item, BPItemDesigner designer)
         {
+            if (item != this.item)
+                NoShowCategories = new List<string>();
             this.item = item;
             this.designer = designer;
             this.tabs.Controls.Clear();
@@ -267,8 +270,6 @@ namespace Obnevio.UI.Properties
                 EditControlAttribute edit = (EditControlAttribute)Attribute.GetCustomAttribute(property, typeof(EditControlAttribute));
                 string name = edit != null && edit.Location == EditPanelLocation.Title ? null
                     : category == null ? CategoryAttribute.Default.Category : category.Category;
-                if (name != null && NoShowCategories.Contains(name))
-                    continue;
                 if (name != null && !this.categories.Contains(name))
                     this.categories.Add(name);
                 bool readOnly = designer != null && designer.IsPropertyReadOnly(property);
@@ -304,10 +305,10 @@ namespace Obnevio.UI.Properties
                     panel.BringToFront();
                 }
             }
-            this.categories.RemoveAll(c => !this.panelCategories.ContainsValue(c) || NoShowCategories.Contains(c));
+            this.categories.RemoveAll(c => !this.panelCategories.ContainsValue(c));
             foreach (string category in this.categories)
             {
-                RadioButton tab = new RadioButton { Text = category, Appearance = Appearance.Button, AutoSize = true };
+                RadioButton tab = new RadioButton { Text = category, Appearance = Appearance.Button, AutoSize = true, Visible = !NoShowCategories.Contains(category) };
                 string name = category;
                 tab.CheckedChanged += (sender, e) =>
                 {
@@ -377,11 +378,12 @@ namespace Obnevio.UI.Properties
         }
 
         /// <summary>
-        /// Applies what is still being typed in the shown panels.
+        /// Applies what is still being typed in the shown panels (a value applied may have the
+        /// item shown again, with new panels).
         /// </summary>
         public void Save()
         {
-            foreach (PropertyEditPanel panel in this.panels)
+            foreach (PropertyEditPanel panel in new List<PropertyEditPanel>(this.panels))
                 panel.Editor.Save();
         }
     }
