@@ -464,5 +464,29 @@ namespace Tests.Scanning
                 Assert.Equal(4000, criteria.EnumData.Second);
             }
         }
+
+        /// <summary>
+        /// With Options → Scanned Document remembering the last document name and template, the
+        /// default properties start with them again (their template's fields shown).
+        /// </summary>
+        [Fact]
+        public void TheDefaultNameAndTemplate_AreKeptForTheNextStart_WhenTheOptionsRememberThem()
+        {
+            LFTrusteeClass user = (LFTrusteeClass)TestRepository.Connect().Database.GetTrusteeByName("scanner");
+            foreach (string setting in new[] { "DocumentNameSetting", "TemplateSetting" })
+                user.set_Attribute("[Scanning-" + Environment.UserName.ToUpper() + "]" + setting, "LastScanValue");
+            user.Update();
+            using (RunningProgram program = RunningProgram.Restart())
+                program.OnUI(() =>
+                {
+                    ScanSession.CurrentSession.DocumentProperties.DocumentName = "Invoices";
+                    ScanSession.CurrentSession.DocumentProperties.Template = Obnevio.BatchProcessor.ComponentModel.Design.TemplateDesignHelper.GetFullTemplate(new TemplateProperties { Name = "Invoice" });
+                });
+            using (RunningProgram program = RunningProgram.Restart())
+            {
+                Assert.Equal("Invoices", program.OnUI(() => ScanSession.CurrentSession.DocumentProperties.DocumentName));
+                Assert.Equal("Invoice", program.OnUI(() => ScanSession.CurrentSession.DocumentProperties.Template.Name));
+            }
+        }
     }
 }
