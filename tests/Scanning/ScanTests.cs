@@ -439,6 +439,40 @@ namespace Tests.Scanning
         }
 
         [Fact]
+        public void AFolderChosenInTheFolderBrowser_IsTheExistingOneTheScanIsStoredIn()
+        {
+            Pages(1);
+            using (RunningProgram program = Start())
+            {
+                var repository = new LFConnectionClass { UserName = "scanner", Password = "secret" };
+                repository.Create("docs", "Records");
+                BPManager.Instance.MainForm.BeginInvoke(new Action(() => ScanSession.CurrentDocumentClass.BrowseForFolder()));
+                program.Answer("frmBrowseFolders", "OK", d =>
+                {
+                    TreeNode scans = ((TreeView)d.Controls["tvwFolders"]).Nodes[0].Nodes[0];
+                    scans.Expand();
+                    scans.TreeView.SelectedNode = scans.Nodes[0];
+                });
+                program.Click("Action.SendImmediately");
+                program.ScanWith("Scan.Start");
+
+                Assert.Equal(@"\Scans\Invoices", program.OnUI(() => ScanSession.CurrentDocumentClass.DocumentProperties.FolderPath));
+                string name = program.OnUI(() => ScanSession.CurrentDocumentClass.DocumentProperties.DocumentName);
+                program.WaitFor(() =>
+                {
+                    try
+                    {
+                        return repository.Database.GetEntryByPath(@"\Scans\Invoices\" + name) != null;
+                    }
+                    catch (COMException)
+                    {
+                        return false;
+                    }
+                });
+            }
+        }
+
+        [Fact]
         public void ADocumentLeftUnstored_IsRecoveredWithItsPagesAtTheNextStart()
         {
             Pages(2);
@@ -526,6 +560,30 @@ namespace Tests.Scanning
                 var criteria = program.OnUI(() => ((PageRemovalProcessProxy)BPManager.Instance.FindDocumentClass().ImageProcesses.Single()).PageRemovalCriteria);
                 Assert.Equal(RemovalCriteria.BlankPage, criteria.EnumValue);
                 Assert.Equal(4000, criteria.EnumData.Second);
+            }
+        }
+
+        /// <summary>
+        /// With Options → Scanned Document remembering the last document name and template, the
+        /// default properties start with them again (their template's fields shown).
+        /// </summary>
+        [Fact]
+        public void TheDefaultNameAndTemplate_AreKeptForTheNextStart_WhenTheOptionsRememberThem()
+        {
+            LFTrusteeClass user = (LFTrusteeClass)TestRepository.Connect().Database.GetTrusteeByName("scanner");
+            foreach (string setting in new[] { "DocumentNameSetting", "TemplateSetting" })
+                user.set_Attribute("[Scanning-" + Environment.UserName.ToUpper() + "]" + setting, "LastScanValue");
+            user.Update();
+            using (RunningProgram program = RunningProgram.Restart())
+                program.OnUI(() =>
+                {
+                    ScanSession.CurrentSession.DocumentProperties.DocumentName = "Invoices";
+                    ScanSession.CurrentSession.DocumentProperties.Template = Obnevio.BatchProcessor.ComponentModel.Design.TemplateDesignHelper.GetFullTemplate(new TemplateProperties { Name = "Invoice" });
+                });
+            using (RunningProgram program = RunningProgram.Restart())
+            {
+                Assert.Equal("Invoices", program.OnUI(() => ScanSession.CurrentSession.DocumentProperties.DocumentName));
+                Assert.Equal("Invoice", program.OnUI(() => ScanSession.CurrentSession.DocumentProperties.Template.Name));
             }
         }
     }
