@@ -75,6 +75,20 @@ namespace Tests.UI
             });
         }
 
+        /// <summary>A name set elsewhere (as Basic mode's name box sets it) while the pane shows the older one is kept when the pane saves as another item is selected.</summary>
+        [Fact]
+        public void ANameSetElsewhere_IsKeptWhenThePaneSaves()
+        {
+            using (var program = new RunningProgram())
+            program.OnUI(() =>
+            {
+                var item = (ScanningDocumentProperties)((PropertyViewer)BPManager.Instance.PropertyViewer).Item;
+                item.DocumentName = "Invoices";
+                BPManager.Instance.ItemProcessor.SelectItem(BPManager.Instance.CurrentSession.DocumentManager);
+                Assert.Equal("Invoices", item.DocumentName);
+            });
+        }
+
         [Fact]
         public void ATemplateChosen_ShowsItsFields_AndAValueTypedThereIsTheFields()
         {

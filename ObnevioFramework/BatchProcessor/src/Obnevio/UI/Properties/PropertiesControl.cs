@@ -28,11 +28,14 @@ namespace Obnevio.UI.Properties
     public class PropertyEditPanel : Panel
     {
         private readonly Label title = new Label { Dock = DockStyle.Top, Height = 18 };
+        private readonly object item;
+        private object shown;
 
         public event EventHandler ValueChanged;
 
         public PropertyEditPanel(object item, PropertyInfo property, bool readOnly)
         {
+            this.item = item;
             PropertyInfo = property;
             Dock = DockStyle.Top;
             Padding = new Padding(4, 2, 4, 4);
@@ -53,8 +56,10 @@ namespace Obnevio.UI.Properties
                 ? (IPropertyEditor)Activator.CreateInstance(type)
                 : new ValueEditor();
             editor.SetItem(item, property, readOnly);
+            this.shown = property.GetValue(item, null);
             editor.ValueChanged += (sender, e) =>
             {
+                this.shown = property.GetValue(item, null);
                 if (ValueChanged != null)
                     ValueChanged(this, e);
             };
@@ -71,6 +76,16 @@ namespace Obnevio.UI.Properties
         public PropertyInfo PropertyInfo { get; private set; }
         public Control EditControl { get; private set; }
         public IPropertyEditor Editor { get; private set; }
+
+        /// <summary>
+        /// Applies what is still being typed, unless the value was set elsewhere since the editor
+        /// showed it (its text is then older than the value).
+        /// </summary>
+        public void Save()
+        {
+            if (object.Equals(PropertyInfo.GetValue(this.item, null), this.shown))
+                Editor.Save();
+        }
 
         public void ShowSelected(bool selected, Color back, Color selectedBack)
         {
@@ -384,7 +399,7 @@ namespace Obnevio.UI.Properties
         public void Save()
         {
             foreach (PropertyEditPanel panel in new List<PropertyEditPanel>(this.panels))
-                panel.Editor.Save();
+                panel.Save();
         }
     }
 }
