@@ -389,16 +389,20 @@ namespace Tests.Scanning
             });
             using (RunningProgram program = Start())
             {
-                // Right-clicked in the session tree, the process list offers the processes of its factory.
-                program.OnUI(() =>
+                // Right-clicked in the session tree, the process list offers the processes of its
+                // factory; the one added shows in the tree by its display name.
+                string shown = program.OnUI(() =>
                 {
                     BPManager.Instance.ItemProcessor.SelectItem(BPManager.Instance.FindDocumentClass().ImageProcesses);
                     TreeView tree = MainWindow.All(BPManager.Instance.SessionTreeViewer.Control).OfType<TreeView>().Single();
+                    TreeNode list = tree.SelectedNode;
                     typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(tree.SelectedNode, MouseButtons.Right, 1, 0, 0) });
+                        .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(list, MouseButtons.Right, 1, 0, 0) });
                     var menu = (ContextMenuStrip)typeof(SessionTreeViewer).GetField("contextMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(BPManager.Instance.SessionTreeViewer);
                     menu.Items.Cast<ToolStripItem>().Single(item => item.Text == "Deskew").PerformClick();
+                    return list.Nodes.Cast<TreeNode>().Single().Text;
                 });
+                Assert.Equal("Deskew", shown);
                 program.ScanWith("Scan.Start");
                 // Three lines of 400 by 8 pixels cover about 3 x 36 rows at 4 degrees, 3 x 12 at most straightened.
                 Assert.InRange(InkRows(Load(program.Documents().Single()[0])), 24, 45);

@@ -19,7 +19,8 @@ namespace Obnevio.BatchProcessor.ComponentModel
         protected ProcessProxy()
         {
             Enabled = true;
-            Name = GetType().Name;
+            DisplayNameAttribute name = (DisplayNameAttribute)Attribute.GetCustomAttribute(GetType(), typeof(DisplayNameAttribute));
+            Name = name == null ? GetType().Name : name.DisplayName;
         }
 
         [Browsable(false)]
