@@ -7,13 +7,15 @@ using Obnevio.BatchProcessor.Scanning;
 using Obnevio.BatchProcessor.Scanning.Basic;
 using Obnevio.BatchProcessor.UI;
 using Obnevio.Collections;
+using Obnevio.Project;
 using Obnevio.UI;
 using Tests.Display;
+using Tests.Scanning;
 using Xunit;
 
 namespace Tests.UI
 {
-    /// <summary>The Basic mode's dialogs: its options pages, the OCR settings (Tools.OCR) and the enhancements (Tools.Enhancements).</summary>
+    /// <summary>The Basic mode's dialogs: its options pages, the OCR settings (Tools.OCR) and the enhancements (Tools.Enhancements); its toolbar's boxes.</summary>
     [Collection("Main window")]
     public class BasicDialogTests
     {
@@ -62,6 +64,18 @@ namespace Tests.UI
                 Assert.True(processes["Invert"].IsTemporary);
                 Assert.False(processes["Despeckle"].IsTemporary);
             });
+        }
+
+        /// <summary>The toolbar's document name and folder boxes show the document class's, as they change.</summary>
+        [Fact]
+        public void Toolbar_ShowsTheDocumentClasssNameAndFolder()
+        {
+            using (var program = RunningProgram.Start("-b"))
+            {
+                program.OnUI(() => ScanSession.CurrentDocumentClass.DocumentProperties.DocumentName = "Invoices");
+                program.WaitFor(() => BaseProject.ToolbarSystem.GetFrameToolbar("LfFolderBrowserToolbar").ToolStrip.Items.OfType<ToolStripTextBox>()
+                    .Select(box => box.Text).SequenceEqual(new[] { "Invoices", "\\" }));
+            }
         }
     }
 }

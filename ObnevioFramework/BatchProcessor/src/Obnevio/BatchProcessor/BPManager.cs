@@ -160,10 +160,18 @@ namespace Obnevio.BatchProcessor
                 this.toolbars[toolbar.Id] = toolbar;
             if (MainForm != null)
                 MainForm.SetMenuAndToolbars(mainMenu.MainMenu.GenerateMenuStrip(), frameToolbars, statusBar);
-            // Commands show their state through their items; refresh it while the program idles.
+            // Commands show their state through their items; refresh it while the program idles,
+            // also of the commands a toolbar holds itself (its text boxes and lists).
             this.updateTimer = new Timer();
             this.updateTimer.Interval = 300;
-            this.updateTimer.Tick += (sender, e) => BaseProject.CommandManager.UpdateCommands(this);
+            this.updateTimer.Tick += (sender, e) =>
+            {
+                BaseProject.CommandManager.UpdateCommands(this);
+                foreach (LfToolbar toolbar in this.toolbars.Values)
+                    foreach (LfToolbarItem item in toolbar.Items)
+                        if (item.Command != null && BaseProject.CommandManager[item.Command.ID] != item.Command)
+                            item.Command.RefreshState(this);
+            };
             this.updateTimer.Start();
         }
 
