@@ -307,6 +307,10 @@ namespace Obnevio.Project
             strip.Name = toolbar.Name;
             strip.Text = toolbar.Name;
             strip.AllowItemReorder = allowItemReorder;
+            // A strip takes its row's width: under Mono a panel sizes a strip once, as it joins, by
+            // its buttons measured before they are laid out (without their images), and the last
+            // ones did not fit.
+            strip.Stretch = true;
             strip.Visible = toolbar.Visible;
             strip.ImageScalingSize = toolbar.LargeIcon ? new Size(32, 32) : new Size(16, 16);
             foreach (LfToolbarItem item in toolbar.items)
