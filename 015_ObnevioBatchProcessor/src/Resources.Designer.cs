@@ -656,7 +656,7 @@ namespace Obnevio.BatchProcessor {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Blank.
+        ///   Looks up a localized string similar to Remember the last document name.
         /// </summary>
         internal static string DocumentNameOption_Blank {
             get {
