@@ -59,6 +59,9 @@ namespace Tests.Display
             Obnevio.Project.BaseProject.ShowError += (sender, e) => Errors.Add(e.Exception);
             // The repository information is read again, not kept from a program run before in this process.
             LfApiProvider.Shutdown();
+            // Only Standard mode has thumbnail and error log panes: a Basic mode run does not get those a run before left.
+            BPManager.Instance.ThumbnailViewer = null;
+            BPManager.Instance.ErrorLogView = null;
             this.thread = new Thread(() =>
             {
                 try
