@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Obnevio.BatchProcessor;
@@ -11,6 +10,7 @@ using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.BatchProcessor.Runtime;
 using Obnevio.BatchProcessor.Scanning;
 using Tests.Repository;
+using Tests.Scanning;
 
 namespace Tests.Display
 {
@@ -66,11 +66,8 @@ namespace Tests.Display
             {
                 try
                 {
-                    var commandLine = new CommandLineArgs { ConnectionMode = ConnectionMode.Client, ApplicationType = ScanningApplicationType.Standard, InsertAfterPageNumber = -1 };
-                    foreach (string arg in new[] { "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret" }.Concat(args.Length == 0 ? new[] { "-c" } : args))
-                        commandLine.ParseCommand(arg.StartsWith("-") ? arg.Substring(1) : arg, arg.StartsWith("-"));
-                    Type program = Assembly.Load("ZalriRa").GetType("Obnevio.BatchProcessor.Scanning.Program", true);
-                    var app = (ScanningApplication)program.GetMethod("CreateApplication", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { commandLine });
+                    ScanningApplication app = StartTests.CreateApplication(StartTests.Parse(
+                        new[] { "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret" }.Concat(args.Length == 0 ? new[] { "-c" } : args).ToArray()));
                     var timer = new System.Windows.Forms.Timer { Interval = 100 };
                     timer.Tick += (sender, e) =>
                     {

@@ -92,38 +92,12 @@ namespace Tests.Scanning
         {
             TestRepository.Connect();
             string[] menus = null, panes = null;
-            Exception error = null;
-            // The program's message loop runs on a thread of its own; a timer looks at the window
-            // once it is shown, then closes it.
-            var thread = new Thread(() =>
+            RepositoryJobsTests.RunProgram(() =>
             {
-                try
-                {
-                    ScanningApplication app = CreateApplication(Parse("ZalriRa.exe", "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret", "-c"));
-                    var timer = new System.Windows.Forms.Timer { Interval = 200 };
-                    timer.Tick += (sender, e) =>
-                    {
-                        Form form = BPManager.Instance.MainForm;
-                        if (form == null || !form.Visible)
-                            return;
-                        timer.Stop();
-                        menus = form.MainMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
-                        panes = new Control[] { BPManager.Instance.SessionTreeViewer.Control, BPManager.Instance.PropertyViewer.Control, (Control)BPManager.Instance.ImageViewer }
-                            .Where(c => c.Visible).Select(c => c.GetType().Name).ToArray();
-                        form.Close();
-                    };
-                    timer.Start();
-                    app.Run();
-                }
-                catch (Exception ex)
-                {
-                    error = ex;
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(90000), "the main window did not close");
-            Assert.Null(error);
+                menus = BPManager.Instance.MainForm.MainMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+                panes = new Control[] { BPManager.Instance.SessionTreeViewer.Control, BPManager.Instance.PropertyViewer.Control, (Control)BPManager.Instance.ImageViewer }
+                    .Where(c => c.Visible).Select(c => c.GetType().Name).ToArray();
+            }, "-login", "-s", "docs", "-r", "Records", "-u", "scanner", "-pw", "secret", "-c");
             Assert.Equal(new[] { "File", "Edit", "View", "Actions", "Help" }, menus);
             Assert.Equal(3, panes.Length);
         }
