@@ -58,14 +58,17 @@ namespace Tests.Scanning
         {
             Func<Form> dialog = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => (f.GetType().Name == formType || f.Text == formType) && f.Visible);
             program.WaitFor(() => dialog() != null);
+            Form form = null;
             program.OnUI(() =>
             {
-                Form form = dialog();
+                form = dialog();
                 if (setUp != null)
                     setUp(form);
                 MainWindow.All(form).OfType<Button>().First(b => b.Text.Replace("&", "") == button || b.DialogResult.ToString() == button).PerformClick();
             });
-            program.WaitFor(() => dialog() == null);
+            // Under Mono a closed dialog leaves OpenForms at once, while its modal loop still runs
+            // what is invoked; the command that showed it goes on once that loop has ended.
+            program.WaitFor(() => !form.Modal);
         }
 
         /// <summary>Clicks the scan command and waits for the scan to end.</summary>
@@ -315,13 +318,13 @@ namespace Tests.Scanning
                 program.Answer("Folder Scanner", "OK", d => d.Controls.OfType<CheckBox>().Single().Checked = true);
                 program.Click("Action.AddProcess", typeof(PageRemovalProcessProxy));
                 program.OnUI(() => ((PageRemovalProcessProxy)BPManager.Instance.FindDocumentClass().ImageProcesses.Single()).PageRemovalCriteria =
-                    new EnumWithData<RemovalCriteria, Pair<int, int>>(RemovalCriteria.AfterPageN, new Pair<int, int>(1, 3000)));
+                    new EnumWithData<RemovalCriteria, Pair<int, int>>(RemovalCriteria.AfterPageN, new Pair<int, int>(2, 3000)));
                 program.ScanWith("Scan.Start");
 
                 // Sides: the blank first sheet, its back, the text sheet, its back. Blank pages
-                // after the first are removed.
+                // after the second are removed.
                 Document document = program.Documents().Single();
-                Assert.Equal(new[] { 600, 610 }, Widths(document));
+                Assert.Equal(new[] { 600, 600, 610 }, Widths(document));
                 Assert.Equal(0, InkRows(Load(document[0])));
             }
         }
