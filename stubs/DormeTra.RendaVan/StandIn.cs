@@ -4,8 +4,9 @@
 // engine interface the wrapper asks for: a call runs the member of the same name and parameter
 // count (properties through their get_/set_ accessors); a member the stand-in does not have is
 // refused as unlicensed (CLASS_E_NOTLICENSED), as its other licensed members are, and an error
-// the member meets leaves as a COMException with its HRESULT. The objects are connection point
-// containers, so the wrapper's events connect.
+// the member meets leaves as a COMException with its HRESULT (an argument error as E_INVALIDARG, a
+// missing folder as COR_E_FILENOTFOUND). The objects are connection point containers, so the
+// wrapper's events connect.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -68,7 +69,9 @@ namespace DormeTra.RendaVan
 			}
 			catch (TargetInvocationException e)
 			{
-				return new ReturnMessage(e.InnerException as COMException ?? new COMException(e.InnerException.Message, e.InnerException.HResult), call);
+				Exception error = e.InnerException;
+				return new ReturnMessage(error as COMException ?? new COMException(error.Message, error is ArgumentException ? (int)RECERR.E_INVALIDARG
+					: error is System.IO.DirectoryNotFoundException ? (int)RECERR.COR_E_FILENOTFOUND : error.HResult), call);
 			}
 			MethodInfo method = (MethodInfo)call.MethodBase;
 			ParameterInfo[] parameters = method.GetParameters();

@@ -61,8 +61,6 @@ namespace DormeTra.RendaVan
 
 		public SEngine() { Documents = new SDocuments(this); }
 
-		public void Init(string CompanyName, string ProductName, string OEMLicenseFileName, string OEMLicenseKey) { throw StandInEngine.NotLicensed(); }
-		public void LoadLicenseFile(string FileName, int OEMID, int OEMPW) { throw StandInEngine.NotLicensed(); }
 		public string SerialNumber { get { return ""; } }
 		public SWFDescInfo GetEmptyWFInfo() { return new SWFDescInfo(); }
 
@@ -134,9 +132,6 @@ namespace DormeTra.RendaVan
 			Pages.Items.InsertRange(InsertPos < 0 ? Pages.Items.Count : InsertPos, loaded);
 			return loaded[0];
 		}
-
-		public void Recognize(object Pages) { throw StandInEngine.NotLicensed(); }
-		public void ConvertResults(string FileName, object Converter, object Pages) { throw StandInEngine.NotLicensed(); }
 	}
 
 	internal class SPages : StandInObject
@@ -173,8 +168,6 @@ namespace DormeTra.RendaVan
 		public SImage Image { get { return new SImage(this); } }
 		public SUserZones UserZones { get { return userZones; } }
 		public SCharacters Characters(object OCRZoneIndex, object CellNumber) { return new SCharacters(); }
-		public void Recognize() { throw StandInEngine.NotLicensed(); }
-		public void LocateZones(int Flags) { throw StandInEngine.NotLicensed(); }
 
 		public void SaveImage(string FileName, IMF_FORMAT Format, IMAGEINDEX IMAGEINDEX, bool Append)
 		{
@@ -183,7 +176,9 @@ namespace DormeTra.RendaVan
 				: Format == IMF_FORMAT.FF_PNG ? ImageFormat.Png : Format == IMF_FORMAT.FF_GIF ? ImageFormat.Gif : name.StartsWith("FF_JPG_") ? ImageFormat.Jpeg : null;
 			if (format == null || Append)
 				throw StandInEngine.NotAvailable("Saving as " + name + (Append ? " (append)" : ""));
-			Bitmap.Save(FileName, format);
+			// Through a file of its own: a missing folder is met as such (GDI+ gives a generic error).
+			using (System.IO.Stream file = System.IO.File.Create(FileName))
+				Bitmap.Save(file, format);
 		}
 	}
 
@@ -263,7 +258,6 @@ namespace DormeTra.RendaVan
 
 	internal class SWFHandler : StandInObject
 	{
-		public object StartWorkflow(bool SyncMode, WFPROCMODE procMode) { throw StandInEngine.NotLicensed(); }
 	}
 
 	internal class SWFDescInfo : StandInObject
@@ -360,7 +354,6 @@ namespace DormeTra.RendaVan
 	{
 		public string Name { get; set; }
 		public int Count { get { return 0; } }
-		public object Match(object Page, string Folder, string Name, int FirstPage, int LastPage) { throw StandInEngine.NotLicensed(); }
 	}
 
 	internal class SDocumentClassifierProjects : StandInObject
@@ -384,7 +377,6 @@ namespace DormeTra.RendaVan
 		public string Name { get; set; }
 		public int Count { get { return classes.Count; } }
 		public SDocumentClassifierClass get_Item(object Index) { return Index is string ? classes.First(c => c.Name == (string)Index) : classes[Convert.ToInt32(Index)]; }
-		public void Train(bool Async) { throw StandInEngine.NotLicensed(); }
 
 		public SDocumentClassifierClass Add(string Name)
 		{
