@@ -135,7 +135,7 @@ static int page_count(const char *img)
     if (!strcmp(format, "TIFF")) {
         big = b[0] == 'M';
         offset = n == 8 ? tiff_value(b + 4, 4, big) : 0;
-        while (offset && pages < 65536 && !fseek(f, offset, SEEK_SET) && fread(b, 1, 2, f) == 2
+        while (offset && !fseek(f, offset, SEEK_SET) && fread(b, 1, 2, f) == 2
                && !fseek(f, tiff_value(b, 2, big) * 12L, SEEK_CUR) && fread(b, 1, 4, f) == 4) {
             pages++;
             offset = tiff_value(b, 4, big);

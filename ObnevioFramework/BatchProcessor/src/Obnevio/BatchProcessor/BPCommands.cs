@@ -167,8 +167,7 @@ namespace Obnevio.BatchProcessor
                 Type process = type;
                 Command command = Make(id, ActionCommand, (sender, args) => BaseProject.CommandManager["Action.AddProcess"].Click(sender, process),
                     ActionItemUpdated, CommandAreaOrder.Action + 20);
-                System.ComponentModel.DisplayNameAttribute name = (System.ComponentModel.DisplayNameAttribute)Attribute.GetCustomAttribute(type, typeof(System.ComponentModel.DisplayNameAttribute));
-                command.Name = command.Description = name == null ? type.Name : name.DisplayName;
+                command.Name = command.Description = ProcessProxy.NameOf(type);
                 command.AddMetadata(SessionItemType.ProcessList.ToString());
             }
         }

@@ -19,8 +19,16 @@ namespace Obnevio.BatchProcessor.ComponentModel
         protected ProcessProxy()
         {
             Enabled = true;
-            DisplayNameAttribute name = (DisplayNameAttribute)Attribute.GetCustomAttribute(GetType(), typeof(DisplayNameAttribute));
-            Name = name == null ? GetType().Name : name.DisplayName;
+            Name = NameOf(GetType());
+        }
+
+        /// <summary>
+        /// The name a process of the type is shown by: its display name, or else its type's name.
+        /// </summary>
+        public static string NameOf(Type type)
+        {
+            DisplayNameAttribute name = (DisplayNameAttribute)Attribute.GetCustomAttribute(type, typeof(DisplayNameAttribute));
+            return name == null ? type.Name : name.DisplayName;
         }
 
         [Browsable(false)]
