@@ -50,6 +50,10 @@ namespace Tests.UI
                 MainWindow.Click("View.Output");
                 MainWindow.Click("View.ErrorLog");
                 MainForm form = BPManager.Instance.MainForm;
+                Control side = BPManager.Instance.ThumbnailViewer.Parent.Parent;
+                // The side takes at most half the window's room, the rest is the viewer's; dragged down to half, its panes share what is left.
+                Assert.True(2 * side.Height <= side.Parent.Height, "the side takes " + side.Height + " of " + side.Parent.Height);
+                side.Height /= 2;
                 foreach (Control pane in new[] { BPManager.Instance.ThumbnailViewer, (Control)BPManager.Instance.ErrorLogView, (Control)BPManager.Instance.OutputViewer })
                 {
                     Rectangle shown = form.RectangleToClient(pane.RectangleToScreen(pane.ClientRectangle));

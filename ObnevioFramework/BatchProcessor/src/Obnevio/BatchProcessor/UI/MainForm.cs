@@ -135,7 +135,7 @@ namespace Obnevio.UI
                     target.Dock = DockStyle.Fill;
                 }
                 Splitter divider = new Splitter { Dock = pane.Dock };
-                // The side grows by the pane and its splitter, so that each pane keeps its own size.
+                // The side grows by the pane and its splitter, so that each pane keeps its own size where the window has room.
                 Grow(pane, host, 1);
                 Grow(divider, host, 1);
                 host.Controls.Add(pane);
@@ -190,7 +190,8 @@ namespace Obnevio.UI
 
         /// <summary>
         /// Makes a side of stacked panes larger (sign 1) or smaller (-1) by a control in it shown or
-        /// hidden, where the control is stacked along the side's depth (or fills it). A pane is
+        /// hidden, where the control is stacked along the side's depth (or fills it), up to half the
+        /// window's room: the other half is left to the filled view. A pane is
         /// hidden before and shown after, so that the one filling the side keeps its size.
         /// </summary>
         private static void Grow(Control control, Control side, int sign)
@@ -201,9 +202,9 @@ namespace Obnevio.UI
             if (control.Dock != DockStyle.Fill && tall != (control.Dock == DockStyle.Top || control.Dock == DockStyle.Bottom))
                 return;
             if (tall)
-                side.Height += sign * control.Height;
+                side.Height = Math.Min(side.Height + sign * control.Height, side.Parent.ClientSize.Height / 2);
             else
-                side.Width += sign * control.Width;
+                side.Width = Math.Min(side.Width + sign * control.Width, side.Parent.ClientSize.Width / 2);
         }
 
         /// <summary>
@@ -360,10 +361,26 @@ namespace Obnevio.UI
         }
 
         /// <summary>
-        /// A side of the window holding several panes stacked.
+        /// A side of the window holding several panes stacked. When the side is smaller than its shown
+        /// panes, their splitters and what a splitter leaves the filling pane (MinExtra, 25), the panes
+        /// share its depth evenly, so that none is pushed out.
         /// </summary>
         private class DockSide : Panel
         {
+            protected override void OnLayout(LayoutEventArgs levent)
+            {
+                bool tall = Dock == DockStyle.Top || Dock == DockStyle.Bottom;
+                Func<Control, int> depth = c => tall ? c.Height : c.Width;
+                List<Control> shown = Controls.Cast<Control>().Where(c => c.Visible).ToList();
+                List<Control> panes = shown.Where(c => c is DockPane).ToList();
+                if (panes.Count > 0 && shown.Sum(c => c.Dock == DockStyle.Fill ? 25 : depth(c)) > depth(this))
+                {
+                    int share = (depth(this) - shown.OfType<Splitter>().Sum(depth)) / panes.Count;
+                    foreach (Control pane in panes.Where(p => p.Dock != DockStyle.Fill))
+                        pane.Size = tall ? new Size(pane.Width, Math.Min(pane.Height, share)) : new Size(Math.Min(pane.Width, share), pane.Height);
+                }
+                base.OnLayout(levent);
+            }
         }
     }
 }
