@@ -170,6 +170,41 @@ namespace Tests.UI
             }
         }
 
+        /// <summary>
+        /// Amount typed, then the Vendor box clicked: the value applied as Amount is left does not
+        /// take that box away; what is typed in it, not left, is stored by Store All.
+        /// </summary>
+        [Fact]
+        public void TheBoxClickedAfterAValueIsApplied_KeepsTheTyping_AndStoreAllStoresWhatIsStillTyped()
+        {
+            using (var program = new RunningProgram())
+            {
+                Document document = program.Scan(new[] { program.Image(100, 100) });
+                program.OnUI(() =>
+                {
+                    BPManager.Instance.ItemProcessor.SelectItem(document);
+                    var template = (TemplateComboBox)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Template").EditControl;
+                    template.SelectedItem = template.Items.Cast<TemplateProperties>().Single(t => t.Name == "Invoice");
+                    Application.DoEvents();
+                    var fields = (FieldViewerEditPanel)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Fields").EditControl;
+                    TextBox amount = FieldBox(fields, "Amount"), vendor = FieldBox(fields, "Vendor");
+                    ((PropertyViewer)BPManager.Instance.PropertyViewer).SelectProperty("Fields");
+                    amount.Focus();
+                    amount.Text = "7";
+                    vendor.Focus();
+                    Application.DoEvents();
+                    Assert.True(vendor.Focused);
+                    vendor.Text = "ACME";
+                    MainWindow.Click("Action.StoreAll");
+                });
+                var repository = new LFSO120Lib.LFConnectionClass { UserName = "scanner", Password = "secret" };
+                repository.Create("docs", "Records");
+                var stored = (LFSO120Lib.ILFDocument)repository.Database.GetEntryByPath(@"\Records\Scans\" + document.Name);
+                Assert.Equal("7", stored.FieldData.get_FieldAsString("Amount"));
+                Assert.Equal("ACME", stored.FieldData.get_FieldAsString("Vendor"));
+            }
+        }
+
         /// <summary>Letters in a Number field are refused as they are typed, and Navigate → Next Error goes to their document.</summary>
         [Fact]
         public void ANumberFieldsLetters_AreMarkedAsTyped_AndNextErrorFindsTheirDocument()

@@ -574,6 +574,9 @@ namespace Obnevio.BatchProcessor
         {
             BPManager manager = BPManager.Instance;
             ISessionItem item = manager.CurrentItem;
+            // What is still being typed in the property pane is stored with the item.
+            if (args.Command.ID.StartsWith("Action.Store") && manager.PropertyViewer != null)
+                manager.PropertyViewer.Save();
             switch (args.Command.ID)
             {
                 case "Action.StoreItem":

@@ -144,9 +144,11 @@ namespace Obnevio.BatchProcessor.ComponentModel.Design
             SessionItem item = ItemObject as SessionItem;
             if (item != null)
                 item.MarkModified();
+            // The pane shows the value it applied: only the tree is updated (showing the item again
+            // would rebuild the pane's boxes as the focus moves into one of them).
             ISessionItem sessionItem = ItemObject as ISessionItem;
-            if (sessionItem != null && BPManager.Instance.ItemProcessor != null)
-                BPManager.Instance.ItemProcessor.UpdateItem(sessionItem, propertyName);
+            if (sessionItem != null && BPManager.Instance.SessionTreeViewer != null)
+                BPManager.Instance.SessionTreeViewer.UpdateItem(sessionItem);
         }
 
         /// <summary>
