@@ -223,6 +223,12 @@ namespace Obnevio.BatchProcessor.Runtime
                 storage.Delete();
             if (BPManager.Instance.SessionTreeViewer != null)
                 BPManager.Instance.SessionTreeViewer.RemoveItem(item);
+            if (BPManager.Instance.CurrentPage != null && BPManager.Instance.CurrentPage.Parent == item)
+            {
+                BPManager.Instance.CurrentPage = null;
+                if (BPManager.Instance.ImageViewer != null)
+                    BPManager.Instance.ImageViewer.CurrentImageFile = string.Empty;
+            }
             if (BPManager.Instance.CurrentItem == item)
                 SelectItem(item.Parent);
             return true;
