@@ -54,7 +54,7 @@ namespace Obnevio.UI
     }
 
     /// <summary>
-    /// The options dialog: one page per type, listed on the left by its text or its name.
+    /// The options dialog: one page per type, listed on the left by its text or its name, with its image.
     /// </summary>
     public class OptionsDialog : Form
     {
@@ -65,7 +65,7 @@ namespace Obnevio.UI
             Text = Obnevio.BatchProcessor.Properties.Resources.OptionsTitle;
             ClientSize = new Size(640, 460);
             StartPosition = FormStartPosition.CenterParent;
-            ListBox list = new ListBox { Dock = DockStyle.Left, Width = 150 };
+            ListBox list = new ListBox { Dock = DockStyle.Left, Width = 150, DrawMode = DrawMode.OwnerDrawFixed, ItemHeight = 20 };
             Panel host = new Panel { Dock = DockStyle.Fill };
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, AutoSize = true };
             Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
@@ -80,6 +80,17 @@ namespace Obnevio.UI
                 this.pages.Add(page);
                 list.Items.Add(string.IsNullOrEmpty(page.Text) ? page.Name : page.Text);
             }
+            // Each page is listed with its 16x16 image beside its title.
+            list.DrawItem += (sender, e) =>
+            {
+                e.DrawBackground();
+                if (e.Index < 0)
+                    return;
+                if (this.pages[e.Index].Image != null)
+                    e.Graphics.DrawImage(this.pages[e.Index].Image, e.Bounds.Left + 2, e.Bounds.Top + 2, 16, 16);
+                TextRenderer.DrawText(e.Graphics, list.Items[e.Index].ToString(), e.Font, new Point(e.Bounds.Left + 22, e.Bounds.Top + 3), e.ForeColor);
+                e.DrawFocusRectangle();
+            };
             list.SelectedIndexChanged += (sender, e) =>
             {
                 host.Controls.Clear();
