@@ -157,7 +157,7 @@ namespace Tests.Display
         public void Dispose()
         {
             Form form = BPManager.Instance.MainForm;
-            if (form != null && this.thread.IsAlive)
+            if (form != null && !form.IsDisposed && this.thread.IsAlive)
                 form.BeginInvoke(new Action(() =>
                 {
                     // Asked whether to exit with documents not stored (Store On Close), the user exits.

@@ -550,6 +550,24 @@ namespace Tests.Scanning
         }
 
         [Fact]
+        public void Basic_NewPageDocument_AndDone_StoreEachDocumentWithItsOwnPages_AndDoneEnds()
+        {
+            Pages(2);
+            using (RunningProgram program = Start("-b"))
+            {
+                program.ScanWith("Scan.Start");
+                program.Click("Action.NewDocument");
+                program.ScanWith("Scan.Start");
+                program.ClickLater("Action.Done");
+                Assert.True(SpinWait.SpinUntil(() => BPManager.Instance.MainForm.IsDisposed, 30000), "Done did not end the program");
+                Assert.Empty(program.Errors);
+            }
+            var stored = System.Xml.Linq.XDocument.Load(Path.Combine(Environment.GetEnvironmentVariable("LFSO_SERVERS"), "docs", "Records", "repository.xml"))
+                .Descendants("Entry").Select(entry => entry.Elements("Page").Count()).Where(pages => pages > 0);
+            Assert.Equal(new[] { 2, 2 }, stored);
+        }
+
+        [Fact]
         public void ProcessSettings_AreKeptForTheNextStart()
         {
             Pages(1);

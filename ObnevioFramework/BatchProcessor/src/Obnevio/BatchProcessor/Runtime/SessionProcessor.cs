@@ -590,8 +590,12 @@ namespace Obnevio.BatchProcessor.Runtime
                 {
                     BPManager.Instance.ItemProcessor.DeleteItem(folder);
                     repository.Remove(folder);
+                    if (repository.Count == 0)
+                        BPManager.Instance.ItemProcessor.DeleteItem(repository);
                 }
             }
+            if (this.currentScanDocument == document)
+                CurrentScanDocument = null;
         }
 
         public virtual void StartedStoringDocument(string documentName, int totalPageCount)
