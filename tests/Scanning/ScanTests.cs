@@ -142,12 +142,7 @@ namespace Tests.Scanning
         /// </summary>
         private static RunningProgram Start(params string[] args)
         {
-            // Scans and the documents kept until stored go to a folder of this run's own, so no
-            // other run's documents are recovered into it.
-            LFTrusteeClass user = (LFTrusteeClass)TestRepository.Connect().Database.GetTrusteeByName("scanner");
-            user.set_Attribute((args.Length == 0 ? "[Scanning-" : "[BasicScanning-") + Environment.UserName.ToUpper() + "]TempDirectory", Path.Combine(Path.GetTempPath(), "scans-" + Guid.NewGuid().ToString("N")));
-            user.Update();
-            RunningProgram program = RunningProgram.Restart(args);
+            RunningProgram program = RunningProgram.Start(args);
             program.OnUI(() =>
             {
                 BPManager.Instance.SessionProcessor.ChangeEngine(typeof(TWAINProxy));
