@@ -274,22 +274,27 @@ namespace Tests.Scanning
             }
         }
 
+        /// <summary>The user stops the scan as its first page is shown.</summary>
+        private static void StopAtTheFirstPage(RunningProgram program)
+        {
+            bool stopped = false;
+            program.OnUI(() => BPManager.Instance.CurrentItemChanged += (sender, e) =>
+            {
+                if (!stopped && BPManager.Instance.CurrentPage != null)
+                {
+                    stopped = true;
+                    BaseProject.CommandManager["Scan.Stop"].Click(null);
+                }
+            });
+        }
+
         [Fact]
         public void Stop_EndsTheScanAtOnce_AndResumeGoesOnIntoTheSameDocument()
         {
             Pages(5);
             using (RunningProgram program = Start())
             {
-                // The user stops the scan as its first page is shown.
-                bool stopped = false;
-                program.OnUI(() => BPManager.Instance.CurrentItemChanged += (sender, e) =>
-                {
-                    if (!stopped && BPManager.Instance.CurrentPage != null)
-                    {
-                        stopped = true;
-                        BaseProject.CommandManager["Scan.Stop"].Click(null);
-                    }
-                });
+                StopAtTheFirstPage(program);
                 program.ScanWith("Scan.Start");
                 int stoppedAt = program.Documents().Single().Count;
                 Assert.InRange(stoppedAt, 1, 4);
@@ -479,6 +484,34 @@ namespace Tests.Scanning
                 program.ScanWith("Scan.Start");
             using (RunningProgram program = RunningProgram.Restart())
                 Assert.Equal(new[] { 600, 610 }, Widths(program.Documents().Single()));
+        }
+
+        [Fact]
+        public void AStoppedScan_RenamedWithATemplateAndAmount_IsRecoveredSoAtTheNextStart()
+        {
+            Pages(5);
+            int stoppedAt;
+            using (RunningProgram program = Start())
+            {
+                StopAtTheFirstPage(program);
+                program.ScanWith("Scan.Start");
+                Document document = program.Documents().Single();
+                stoppedAt = document.Count;
+                program.OnUI(() =>
+                {
+                    document.Name = "Invoice 42";
+                    document.Template = Obnevio.BatchProcessor.ComponentModel.Design.TemplateDesignHelper.GetFullTemplate(new TemplateProperties { Name = "Invoice" });
+                    document.Fields.FieldValueStore["Amount"] = new object[] { "99" };
+                });
+            }
+            using (RunningProgram program = RunningProgram.Restart())
+            {
+                Document document = program.Documents().Single();
+                Assert.Equal(new[] { 600, 610, 620, 630 }.Take(stoppedAt), Widths(document));
+                Assert.Equal("Invoice 42", document.Name);
+                Assert.True(document.Template.ContainsField("Amount"));
+                Assert.Equal(new object[] { "99" }, document.Fields.FieldValueStore["Amount"]);
+            }
         }
 
         [Fact]

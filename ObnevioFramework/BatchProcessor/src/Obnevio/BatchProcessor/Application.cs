@@ -97,6 +97,8 @@ namespace Obnevio.BatchProcessor.Runtime
             }
             MainForm.Load += (sender, e) => OnFormLoaded(MainForm);
             MainForm.FormClosed += (sender, e) => SaveSettings();
+            // The documents left stay for the next start as they are now (name, template, fields, pages).
+            MainForm.FormClosed += (sender, e) => BPManager.Instance.CurrentSession.DocumentManager.GetDocuments().ForEach(document => ((IStorageItem)document).Save());
             System.Windows.Forms.Application.Run(MainForm);
         }
 

@@ -314,8 +314,8 @@ namespace Obnevio.BatchProcessor.Runtime
         }
 
         /// <summary>
-        /// Reads the document's name and destination folder from its XML, and its pages when
-        /// readPages is set.
+        /// Reads the document's name, destination folder, template and field values from its XML,
+        /// and its pages when readPages is set.
         /// </summary>
         protected virtual void SetDocumentProperties(DocumentClass documentClass, Document document, TextReader documentXml, bool readPages, out string folderPath)
         {
@@ -330,6 +330,11 @@ namespace Obnevio.BatchProcessor.Runtime
                         document.Name = reader.GetAttribute("Name");
                     else if (reader.Name == "Path" && folderPath == null)
                         folderPath = reader.ReadElementContentAsString();
+                    else if (reader.Name == "Fields" && !string.IsNullOrEmpty(reader.GetAttribute("Template")))
+                    {
+                        document.Fields.FieldValueStore.ReadXml(reader, null, null);
+                        document.Template = Obnevio.BatchProcessor.ComponentModel.Design.TemplateDesignHelper.GetFullTemplate(document.Fields.FieldValueStore.TemplateProperties);
+                    }
                     else if (reader.Name == "Page" && readPages)
                     {
                         Page page = new Page();
