@@ -145,12 +145,7 @@ namespace Tests.Scanning
         /// </summary>
         private static RunningProgram Start(params string[] args)
         {
-            // Scans and the documents kept until stored go to a folder of this run's own, so no
-            // other run's documents are recovered into it.
-            LFTrusteeClass user = (LFTrusteeClass)TestRepository.Connect().Database.GetTrusteeByName("scanner");
-            user.set_Attribute((args.Length == 0 ? "[Scanning-" : "[BasicScanning-") + Environment.UserName.ToUpper() + "]TempDirectory", Path.Combine(Path.GetTempPath(), "scans-" + Guid.NewGuid().ToString("N")));
-            user.Update();
-            RunningProgram program = RunningProgram.Restart(args);
+            RunningProgram program = RunningProgram.Start(args);
             program.OnUI(() =>
             {
                 BPManager.Instance.SessionProcessor.ChangeEngine(typeof(TWAINProxy));
@@ -282,22 +277,27 @@ namespace Tests.Scanning
             }
         }
 
+        /// <summary>The user stops the scan as its first page is shown.</summary>
+        private static void StopAtTheFirstPage(RunningProgram program)
+        {
+            bool stopped = false;
+            program.OnUI(() => BPManager.Instance.CurrentItemChanged += (sender, e) =>
+            {
+                if (!stopped && BPManager.Instance.CurrentPage != null)
+                {
+                    stopped = true;
+                    BaseProject.CommandManager["Scan.Stop"].Click(null);
+                }
+            });
+        }
+
         [Fact]
         public void Stop_EndsTheScanAtOnce_AndResumeGoesOnIntoTheSameDocument()
         {
             Pages(5);
             using (RunningProgram program = Start())
             {
-                // The user stops the scan as its first page is shown.
-                bool stopped = false;
-                program.OnUI(() => BPManager.Instance.CurrentItemChanged += (sender, e) =>
-                {
-                    if (!stopped && BPManager.Instance.CurrentPage != null)
-                    {
-                        stopped = true;
-                        BaseProject.CommandManager["Scan.Stop"].Click(null);
-                    }
-                });
+                StopAtTheFirstPage(program);
                 program.ScanWith("Scan.Start");
                 int stoppedAt = program.Documents().Single().Count;
                 Assert.InRange(stoppedAt, 1, 4);
@@ -490,6 +490,34 @@ namespace Tests.Scanning
         }
 
         [Fact]
+        public void AStoppedScan_RenamedWithATemplateAndAmount_IsRecoveredSoAtTheNextStart()
+        {
+            Pages(5);
+            int stoppedAt;
+            using (RunningProgram program = Start())
+            {
+                StopAtTheFirstPage(program);
+                program.ScanWith("Scan.Start");
+                Document document = program.Documents().Single();
+                stoppedAt = document.Count;
+                program.OnUI(() =>
+                {
+                    document.Name = "Invoice 42";
+                    document.Template = Obnevio.BatchProcessor.ComponentModel.Design.TemplateDesignHelper.GetFullTemplate(new TemplateProperties { Name = "Invoice" });
+                    document.Fields.FieldValueStore["Amount"] = new object[] { "99" };
+                });
+            }
+            using (RunningProgram program = RunningProgram.Restart())
+            {
+                Document document = program.Documents().Single();
+                Assert.Equal(new[] { 600, 610, 620, 630 }.Take(stoppedAt), Widths(document));
+                Assert.Equal("Invoice 42", document.Name);
+                Assert.True(document.Template.ContainsField("Amount"));
+                Assert.Equal(new object[] { "99" }, document.Fields.FieldValueStore["Amount"]);
+            }
+        }
+
+        [Fact]
         public void Exit_WithADocumentNotStored_AsksFirst()
         {
             Pages(1);
@@ -550,6 +578,24 @@ namespace Tests.Scanning
                 program.Answer("MessageBoxForm", "Yes");
                 program.WaitFor(() => BPManager.Instance.CurrentSession.DocumentManager.GetDocuments().Count == 0);
             }
+        }
+
+        [Fact]
+        public void Basic_NewPageDocument_AndDone_StoreEachDocumentWithItsOwnPages_AndDoneEnds()
+        {
+            Pages(2);
+            using (RunningProgram program = Start("-b"))
+            {
+                program.ScanWith("Scan.Start");
+                program.Click("Action.NewDocument");
+                program.ScanWith("Scan.Start");
+                program.ClickLater("Action.Done");
+                Assert.True(SpinWait.SpinUntil(() => BPManager.Instance.MainForm.IsDisposed, 30000), "Done did not end the program");
+                Assert.Empty(program.Errors);
+            }
+            var stored = System.Xml.Linq.XDocument.Load(Path.Combine(Environment.GetEnvironmentVariable("LFSO_SERVERS"), "docs", "Records", "repository.xml"))
+                .Descendants("Entry").Select(entry => entry.Elements("Page").Count()).Where(pages => pages > 0);
+            Assert.Equal(new[] { 2, 2 }, stored);
         }
 
         [Fact]
