@@ -96,11 +96,7 @@ namespace Tests.UI
             program.OnUI(() =>
             {
                 var item = (ScanningDocumentProperties)((PropertyViewer)BPManager.Instance.PropertyViewer).Item;
-                var template = (TemplateComboBox)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Template").EditControl;
-                template.SelectedItem = template.Items.Cast<TemplateProperties>().Single(t => t.Name == "Invoice");
-                // The pane shows the item again with the template's fields.
-                Application.DoEvents();
-                var fields = (FieldViewerEditPanel)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Fields").EditControl;
+                FieldViewerEditPanel fields = ChooseInvoice();
                 Control amount = fields.Controls.OfType<Label>().Single(l => l.Text == "Amount");
                 fields.Controls[fields.Controls.GetChildIndex(amount) + 1].Text = "12";
                 fields.Save();
@@ -121,6 +117,15 @@ namespace Tests.UI
                 Assert.False(editors["Template"].Enabled || editors["Volume"].Enabled);
                 Assert.True(MainWindow.All(editors["FolderPath"]).OfType<TextBox>().Single().ReadOnly);
             });
+        }
+
+        /// <summary>Chooses template Invoice in the pane, which shows the item again with its fields: their editor.</summary>
+        private static FieldViewerEditPanel ChooseInvoice()
+        {
+            var template = (TemplateComboBox)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Template").EditControl;
+            template.SelectedItem = template.Items.Cast<TemplateProperties>().Single(t => t.Name == "Invoice");
+            Application.DoEvents();
+            return (FieldViewerEditPanel)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Fields").EditControl;
         }
 
         /// <summary>The text box of the field in the pane's fields editor.</summary>
@@ -152,9 +157,7 @@ namespace Tests.UI
                 program.OnUI(() =>
                 {
                     BPManager.Instance.ItemProcessor.SelectItem(document);
-                    var template = (TemplateComboBox)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Template").EditControl;
-                    template.SelectedItem = template.Items.Cast<TemplateProperties>().Single(t => t.Name == "Invoice");
-                    Application.DoEvents();
+                    ChooseInvoice();
                     Dictionary<string, Control> editors = Panels(new List<string>()).ToDictionary(p => p.PropertyInfo.Name, p => p.EditControl);
                     FieldBox((FieldViewerEditPanel)editors["Fields"], "Amount").Text = "12";
                     ((DocumentNameControl)editors["Name"]).InputControl.Text = "Invoice 12";
@@ -183,10 +186,7 @@ namespace Tests.UI
                 program.OnUI(() =>
                 {
                     BPManager.Instance.ItemProcessor.SelectItem(document);
-                    var template = (TemplateComboBox)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Template").EditControl;
-                    template.SelectedItem = template.Items.Cast<TemplateProperties>().Single(t => t.Name == "Invoice");
-                    Application.DoEvents();
-                    var fields = (FieldViewerEditPanel)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Fields").EditControl;
+                    FieldViewerEditPanel fields = ChooseInvoice();
                     TextBox amount = FieldBox(fields, "Amount"), vendor = FieldBox(fields, "Vendor");
                     ((PropertyViewer)BPManager.Instance.PropertyViewer).SelectProperty("Fields");
                     amount.Focus();
@@ -216,10 +216,7 @@ namespace Tests.UI
                 program.OnUI(() =>
                 {
                     BPManager.Instance.ItemProcessor.SelectItem(second);
-                    var template = (TemplateComboBox)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Template").EditControl;
-                    template.SelectedItem = template.Items.Cast<TemplateProperties>().Single(t => t.Name == "Invoice");
-                    Application.DoEvents();
-                    var fields = (FieldViewerEditPanel)Panels(new List<string>()).Single(p => p.PropertyInfo.Name == "Fields").EditControl;
+                    FieldViewerEditPanel fields = ChooseInvoice();
                     TextBox amount = FieldBox(fields, "Amount");
                     amount.Text = "12";
                     Assert.NotEqual(System.Drawing.Color.MistyRose, amount.BackColor);
