@@ -2,9 +2,9 @@
 // the members the wrapper's jobs call. It loads image files for real (System.Drawing), one page per
 // frame, reports their size, resolution and pages, rotates and saves page images, keeps documents,
 // user zones, settings, form template libraries and classifier projects. It recognises nothing:
-// no licence can be loaded (Init and LoadLicenseFile always refuse), and everything that needs
-// the recognition modules (recognition, auto zoning, export of results, workflows, form matching,
-// classification) is refused with CLASS_E_NOTLICENSED.
+// it has no licence members, and a member it does not have (loading a licence, recognition, auto
+// zoning, export of results, workflows, form matching, classification) is refused with
+// CLASS_E_NOTLICENSED.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -125,7 +125,7 @@ static int page_count(const char *img)
     char *data, *p, *q;
     int pages = 0, big;
     size_t n;
-    uint32_t offset;
+    uint32_t offset, *seen = NULL;
     FILE *f = fopen(img, "rb");
     const char *format;
     if (!f)
@@ -137,9 +137,16 @@ static int page_count(const char *img)
         offset = n == 8 ? tiff_value(b + 4, 4, big) : 0;
         while (offset && !fseek(f, offset, SEEK_SET) && fread(b, 1, 2, f) == 2
                && !fseek(f, tiff_value(b, 2, big) * 12L, SEEK_CUR) && fread(b, 1, 4, f) == 4) {
-            pages++;
+            int i = 0;
+            while (i < pages && seen[i] != offset)
+                i++;
+            if (i < pages)
+                break; /* the chain points back to a page already counted */
+            seen = realloc(seen, (pages + 1) * sizeof *seen);
+            seen[pages++] = offset;
             offset = tiff_value(b, 4, big);
         }
+        free(seen);
     } else if (!strcmp(format, "PDF")) {
         fseek(f, 0, SEEK_END);
         n = (size_t)ftell(f);

@@ -341,8 +341,6 @@ namespace Obnevio.BatchProcessor.Runtime
         public override void StopProcessing()
         {
             base.CancelProcessing();
-            if (CurrentScanDocument != null)
-                ((IStorageItem)CurrentScanDocument).Save();
         }
 
         private void ResetDoubleSidedScanning()

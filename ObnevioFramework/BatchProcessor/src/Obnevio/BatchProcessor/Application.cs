@@ -98,7 +98,11 @@ namespace Obnevio.BatchProcessor.Runtime
             MainForm.Load += (sender, e) => OnFormLoaded(MainForm);
             MainForm.FormClosed += (sender, e) => SaveSettings();
             // The documents left stay for the next start as they are now (name, template, fields, pages).
-            MainForm.FormClosed += (sender, e) => BPManager.Instance.CurrentSession.DocumentManager.GetDocuments().ForEach(document => ((IStorageItem)document).Save());
+            MainForm.FormClosed += (sender, e) =>
+            {
+                foreach (Document document in BPManager.Instance.CurrentSession.DocumentManager.GetDocuments())
+                    ((IStorageItem)document).Save();
+            };
             System.Windows.Forms.Application.Run(MainForm);
         }
 

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Xml;
 using BPIClientLib;
 using Obnevio.BatchProcessor.ComponentModel;
+using Obnevio.BatchProcessor.ComponentModel.Design;
 using Obnevio.BatchProcessor.Processes;
 using Obnevio.Project;
 
@@ -333,7 +334,7 @@ namespace Obnevio.BatchProcessor.Runtime
                     else if (reader.Name == "Fields" && !string.IsNullOrEmpty(reader.GetAttribute("Template")))
                     {
                         document.Fields.FieldValueStore.ReadXml(reader, null, null);
-                        document.Template = Obnevio.BatchProcessor.ComponentModel.Design.TemplateDesignHelper.GetFullTemplate(document.Fields.FieldValueStore.TemplateProperties);
+                        document.Template = TemplateDesignHelper.GetFullTemplate(document.Fields.FieldValueStore.TemplateProperties);
                     }
                     else if (reader.Name == "Page" && readPages)
                     {
