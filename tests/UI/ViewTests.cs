@@ -86,5 +86,26 @@ namespace Tests.UI
                 Assert.False(form.IsActive(BPManager.Instance.ErrorLogView));
             });
         }
+
+        [Fact]
+        public void PanesShownAndClosed_AndRestoreDefaultAfterARestart_LeaveThumbnailsTheirSize()
+        {
+            using (var program = new RunningProgram())
+            program.OnUI(() =>
+            {
+                Assert.Equal(200, BPManager.Instance.ThumbnailViewer.Parent.Height);
+                foreach (string id in new[] { "View.Output", "View.ErrorLog", "View.Output", "View.ErrorLog" })
+                    MainWindow.Click(id);
+                Assert.Equal(200, BPManager.Instance.ThumbnailViewer.Parent.Height);
+                // Dragged smaller, as its splitter is; kept for the next start.
+                BPManager.Instance.ThumbnailViewer.Parent.Height = 120;
+            });
+            using (var program = RunningProgram.Restart())
+            program.OnUI(() =>
+            {
+                MainWindow.Click("View.RestoreDefault");
+                Assert.Equal(200, BPManager.Instance.ThumbnailViewer.Parent.Height);
+            });
+        }
     }
 }

@@ -135,15 +135,13 @@ namespace Obnevio.BatchProcessor.Scanning.StandardMode
 					form.SetDockedSize(BPManager.Instance.PropertyViewer, new System.Drawing.Size(250, 400));
 					form.DockTo(BPManager.Instance.PropertyViewer, null, DockLocation.Left);
 				}
-				// Error log and output are closed as they are docked (as a saved layout docks them), so
-				// that panes not shown do not make the thumbnails share the side's bounded depth.
 				form.DockTo(BPManager.Instance.OutputViewer, null, DockLocation.Bottom);
-				BPManager.Instance.MainForm.CloseWindow(BPManager.Instance.OutputMessageViewer);
 				form.DockTo(BPManager.Instance.ErrorLogView, BPManager.Instance.OutputViewer, DockLocation.Top);
-				BPManager.Instance.MainForm.CloseWindow(BPManager.Instance.ErrorLogView);
 				// Thumbnails dock against the message view, the same object as the output viewer,
 				// and stay open while error log and output are closed.
 				form.DockTo(BPManager.Instance.ThumbnailViewer, BPManager.Instance.OutputMessageViewer, DockLocation.Top);
+				BPManager.Instance.MainForm.CloseWindow(BPManager.Instance.ErrorLogView);
+				BPManager.Instance.MainForm.CloseWindow(BPManager.Instance.OutputMessageViewer);
 				form.DockTo(BPManager.Instance.ImageViewer, null, DockLocation.Fill);
 				form.SetToolWindowState(BPManager.Instance.ImageViewer, ToolWindowState.DocumentWindow);
 			}

@@ -58,6 +58,13 @@ namespace Obnevio.UI
             this.container.Dock = DockStyle.Fill;
             Controls.Add(this.container);
             ClientSize = new Size(1000, 700);
+            // A side of stacked panes is laid out at most half the window's room deep: the other half is left to the filled view.
+            Control content = this.container.ContentPanel;
+            content.Layout += (sender, e) =>
+            {
+                foreach (DockSide side in content.Controls.OfType<DockSide>())
+                    side.Fit(new Size(content.ClientSize.Width / 2, content.ClientSize.Height / 2));
+            };
         }
 
         /// <summary>
@@ -190,8 +197,8 @@ namespace Obnevio.UI
 
         /// <summary>
         /// Makes a side of stacked panes larger (sign 1) or smaller (-1) by a control in it shown or
-        /// hidden, where the control is stacked along the side's depth (or fills it), up to half the
-        /// window's room: the other half is left to the filled view. A pane is
+        /// hidden, where the control is stacked along the side's depth (or fills it): the side's own
+        /// size changes by the control's own size. A pane is
         /// hidden before and shown after, so that the one filling the side keeps its size.
         /// </summary>
         private static void Grow(Control control, Control side, int sign)
@@ -202,9 +209,18 @@ namespace Obnevio.UI
             if (control.Dock != DockStyle.Fill && tall != (control.Dock == DockStyle.Top || control.Dock == DockStyle.Bottom))
                 return;
             if (tall)
-                side.Height = Math.Min(side.Height + sign * control.Height, side.Parent.ClientSize.Height / 2);
+                side.Height = Own(side).Height + sign * Own(control).Height;
             else
-                side.Width = Math.Min(side.Width + sign * control.Width, side.Parent.ClientSize.Width / 2);
+                side.Width = Own(side).Width + sign * Own(control).Width;
+        }
+
+        /// <summary>
+        /// The size a pane or side was given (docked, grown or dragged to), which the layout may show smaller.
+        /// </summary>
+        private static Size Own(Control control)
+        {
+            DockPanel panel = control as DockPanel;
+            return panel == null ? control.Size : panel.Own;
         }
 
         /// <summary>
@@ -246,14 +262,15 @@ namespace Obnevio.UI
         }
 
         /// <summary>
-        /// Takes every view out of its place, shown and with its title, so that the views can be
-        /// docked anew.
+        /// Takes every view out of its place, shown and with its title, and forgets the sizes they
+        /// were given, so that the views can be docked anew.
         /// </summary>
         public void ClearLayout()
         {
             this.container.ContentPanel.Controls.Clear();
             this.dockings.Clear();
             this.closed.Clear();
+            this.dockedSizes.Clear();
             foreach (DockPane pane in this.panes.Values)
             {
                 pane.Visible = true;
@@ -274,7 +291,7 @@ namespace Obnevio.UI
                 IBackendItemWithKey item = docking.Item1 as IBackendItemWithKey;
                 IBackendItemWithKey relativeTo = docking.Item2 as IBackendItemWithKey;
                 DockPane pane = this.panes[docking.Item1];
-                Size size = pane.Size;
+                Size size = pane.Own;
                 if (item != null)
                     layout.Add(new XElement("Pane", new XAttribute("Key", item.Key), new XAttribute("Text", item.Name ?? string.Empty),
                         new XAttribute("Dock", docking.Item3), new XAttribute("DockedTo", relativeTo == null ? string.Empty : relativeTo.Key),
@@ -324,7 +341,7 @@ namespace Obnevio.UI
         /// <summary>
         /// A docked view's pane: a title bar with a close button over the view's control.
         /// </summary>
-        private class DockPane : Panel
+        private class DockPane : DockPanel
         {
             private readonly Panel title = new Panel();
 
@@ -361,24 +378,47 @@ namespace Obnevio.UI
         }
 
         /// <summary>
-        /// A side of the window holding several panes stacked. When the side is smaller than its shown
-        /// panes, their splitters and what a splitter leaves the filling pane (MinExtra, 25), the panes
-        /// share its depth evenly, so that none is pushed out.
+        /// A pane or a side of panes: it keeps the size it was given (Own) where the layout shows it smaller.
         /// </summary>
-        private class DockSide : Panel
+        private class DockPanel : Panel
+        {
+            public Size Own { get; private set; }
+
+            /// <summary>
+            /// Shows the panel at its own depth along the side it is docked to, or at the room's where that is less.
+            /// </summary>
+            public void Fit(Size room)
+            {
+                bool tall = Dock == DockStyle.Top || Dock == DockStyle.Bottom;
+                base.SetBoundsCore(Left, Top, tall ? Width : Math.Min(Own.Width, room.Width), tall ? Math.Min(Own.Height, room.Height) : Height, BoundsSpecified.None);
+            }
+
+            protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+            {
+                if ((specified & BoundsSpecified.Size) != 0)
+                    Own = new Size(width, height);
+                base.SetBoundsCore(x, y, width, height, specified);
+            }
+        }
+
+        /// <summary>
+        /// A side of the window holding several panes stacked. When the side is smaller than its shown
+        /// panes' own depths, their splitters and what a splitter leaves the filling pane (MinExtra, 25),
+        /// the panes share its depth evenly, so that none is pushed out; with room, each has its own.
+        /// </summary>
+        private class DockSide : DockPanel
         {
             protected override void OnLayout(LayoutEventArgs levent)
             {
                 bool tall = Dock == DockStyle.Top || Dock == DockStyle.Bottom;
-                Func<Control, int> depth = c => tall ? c.Height : c.Width;
+                Func<Control, int> depth = c => tall ? Own(c).Height : Own(c).Width;
                 List<Control> shown = Controls.Cast<Control>().Where(c => c.Visible).ToList();
                 List<Control> panes = shown.Where(c => c is DockPane).ToList();
-                if (panes.Count > 0 && shown.Sum(c => c.Dock == DockStyle.Fill ? 25 : depth(c)) > depth(this))
-                {
-                    int share = (depth(this) - shown.OfType<Splitter>().Sum(depth)) / panes.Count;
-                    foreach (Control pane in panes.Where(p => p.Dock != DockStyle.Fill))
-                        pane.Size = tall ? new Size(pane.Width, Math.Min(pane.Height, share)) : new Size(Math.Min(pane.Width, share), pane.Height);
-                }
+                int room = tall ? Height : Width, share = room;
+                if (panes.Count > 0 && shown.Sum(c => c.Dock == DockStyle.Fill ? 25 : depth(c)) > room)
+                    share = (room - shown.OfType<Splitter>().Sum(depth)) / panes.Count;
+                foreach (DockPane pane in panes.Where(p => p.Dock != DockStyle.Fill))
+                    pane.Fit(new Size(share, share));
                 base.OnLayout(levent);
             }
         }
