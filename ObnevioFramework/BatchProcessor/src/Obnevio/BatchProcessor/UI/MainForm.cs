@@ -201,13 +201,15 @@ namespace Obnevio.UI
         /// size changes by the control's own size. A pane is
         /// hidden before and shown after, so that the one filling the side keeps its size.
         /// </summary>
-        private static void Grow(Control control, Control side, int sign)
+        private void Grow(Control control, Control side, int sign)
         {
             if (!(side is DockSide))
                 return;
             bool tall = side.Dock == DockStyle.Top || side.Dock == DockStyle.Bottom;
             if (control.Dock != DockStyle.Fill && tall != (control.Dock == DockStyle.Top || control.Dock == DockStyle.Bottom))
                 return;
+            if (sign < 0 && control is DockPane)
+                ((DockPane)control).Own = Own((DockPane)control);
             if (tall)
                 side.Height = Own(side).Height + sign * Own(control).Height;
             else
@@ -221,6 +223,20 @@ namespace Obnevio.UI
         {
             DockPanel panel = control as DockPanel;
             return panel == null ? control.Size : panel.Own;
+        }
+
+        /// <summary>
+        /// The size of a pane as it was given, and of the pane filling a side of stacked panes, what
+        /// the side's own size leaves it after its other shown panes and splitters (also after the
+        /// side's splitter was dragged).
+        /// </summary>
+        private Size Own(DockPane pane)
+        {
+            if (pane.Dock != DockStyle.Fill || !(pane.Parent is DockSide))
+                return pane.Own;
+            List<Control> others = pane.Parent.Controls.Cast<Control>().Except(this.closed.Select(item => this.panes[item])).Where(c => c != pane).ToList();
+            return new Size(Own(pane.Parent).Width - others.Where(c => c.Dock == DockStyle.Left || c.Dock == DockStyle.Right).Sum(c => Own(c).Width),
+                Own(pane.Parent).Height - others.Where(c => c.Dock == DockStyle.Top || c.Dock == DockStyle.Bottom).Sum(c => Own(c).Height));
         }
 
         /// <summary>
@@ -291,7 +307,7 @@ namespace Obnevio.UI
                 IBackendItemWithKey item = docking.Item1 as IBackendItemWithKey;
                 IBackendItemWithKey relativeTo = docking.Item2 as IBackendItemWithKey;
                 DockPane pane = this.panes[docking.Item1];
-                Size size = pane.Own;
+                Size size = Own(pane);
                 if (item != null)
                     layout.Add(new XElement("Pane", new XAttribute("Key", item.Key), new XAttribute("Text", item.Name ?? string.Empty),
                         new XAttribute("Dock", docking.Item3), new XAttribute("DockedTo", relativeTo == null ? string.Empty : relativeTo.Key),
@@ -382,7 +398,7 @@ namespace Obnevio.UI
         /// </summary>
         private class DockPanel : Panel
         {
-            public Size Own { get; private set; }
+            public Size Own { get; set; }
 
             /// <summary>
             /// Shows the panel at its own depth along the side it is docked to, or at the room's where that is less.
