@@ -16,6 +16,7 @@ namespace Obnevio.BatchProcessor.Scanning
     public abstract class ScanningApplication : BPApplication
     {
         private ITrusteeInfoProvider trusteeInfo;
+        private ScanningSplashScreen splash;
 
         /// <summary>
         /// The connection to the repository the scanned documents are stored in.
@@ -28,6 +29,10 @@ namespace Obnevio.BatchProcessor.Scanning
 
         public override void Run()
         {
+            // The splash shows each step of the start until the main window is shown.
+            this.splash = new ScanningSplashScreen { StartPosition = FormStartPosition.CenterScreen };
+            this.splash.Show();
+            ShowStep(Resources.SplashScreenCreateUI);
             ScanSettings.Current = Settings;
             BPManager.Instance.Options = Settings;
             LfHelpProvider.HelpUrl = Settings.CommandLine.CustomHelpUrl;
@@ -52,6 +57,7 @@ namespace Obnevio.BatchProcessor.Scanning
         {
             if (this.trusteeInfo == null)
             {
+                ShowStep(Resources.SplashScreenLoadSettings);
                 this.trusteeInfo = ConnectionFactory.CreateTrusteeInfoProvider(null);
                 Settings.ReadSettings(this.trusteeInfo, LfApiProvider.InfoProvider);
             }
@@ -63,6 +69,8 @@ namespace Obnevio.BatchProcessor.Scanning
         /// </summary>
         protected override void OnCreateMainForm()
         {
+            MainForm.Shown += (sender, e) => this.splash.Close();
+            ShowStep(Resources.SplashScreenStarting);
             EngineManager engines = BPManager.Instance.CurrentSession.EngineManager;
             if (!string.IsNullOrEmpty(Settings.EngineXml))
             {
@@ -79,8 +87,20 @@ namespace Obnevio.BatchProcessor.Scanning
                 }
             }
             BPManager.Instance.SessionProcessor.ChangeEngine(engine);
+            ShowStep(Resources.SplashScreenInitializing);
             OnLoadProcesses(Settings.ProcessXml);
+            ShowStep(Resources.SplashScreenLoadUISettings);
             base.OnCreateMainForm();
+        }
+
+        /// <summary>
+        /// Shows the step the start is at on the splash screen, which paints (and its dots move)
+        /// as the messages waiting on this thread are handled.
+        /// </summary>
+        private void ShowStep(string message)
+        {
+            this.splash.StatusMessage = message;
+            Application.DoEvents();
         }
 
         /// <summary>
