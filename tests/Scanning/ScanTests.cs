@@ -517,6 +517,29 @@ namespace Tests.Scanning
             }
         }
 
+        /// <summary>After Store, and after Store All, F5 pressed where the focus is scans again.</summary>
+        [Fact]
+        public void F5_ScansAfterStore_AndAfterStoreAll()
+        {
+            Pages(1);
+            using (RunningProgram program = Start())
+            {
+                program.ScanWith("Scan.Start");
+                foreach (string store in new[] { "Action.StoreItem", "Action.StoreAll" })
+                {
+                    program.Click(store);
+                    program.OnUI(() =>
+                    {
+                        Control focused = MainWindow.All(BPManager.Instance.MainForm).First(c => c.Focused);
+                        Message key = Message.Create(focused.Handle, 0x100, (IntPtr)(int)Keys.F5, IntPtr.Zero);
+                        focused.PreProcessMessage(ref key);
+                    });
+                    program.WaitFor(() => !BPManager.Instance.SessionProcessor.IsProcessing);
+                    Assert.Single(program.Documents());
+                }
+            }
+        }
+
         [Fact]
         public void Exit_WithADocumentNotStored_AsksFirst()
         {

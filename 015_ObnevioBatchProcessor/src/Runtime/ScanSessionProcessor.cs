@@ -333,6 +333,8 @@ namespace Obnevio.BatchProcessor.Runtime
             BPManager.Instance.MainForm.ToolStripContainer.ContentPanel.Enabled = true;
             // make sure we have the focus back
             BPManager.Instance.MainForm.Activate();
+            // Without a window manager, Activate gives it to no control once the progress dialog that had it has closed.
+            BPManager.Instance.MainForm.Focus();
         }
 
         /// <summary>
