@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Obnevio.BatchProcessor;
@@ -90,19 +92,58 @@ namespace Tests.UI
         [Fact]
         public void PanesShownAndClosed_AndRestoreDefaultAfterARestart_LeaveThumbnailsTheirSize()
         {
+            // The depths of the bottom side's panes (Thumbnails, Error Log, Output; 0 where closed) and of the side.
+            Func<int[]> depths = () => new[] { BPManager.Instance.ThumbnailViewer, (Control)BPManager.Instance.ErrorLogView, (Control)BPManager.Instance.OutputViewer,
+                BPManager.Instance.ThumbnailViewer.Parent }.Select(c => c.Parent.Visible ? c.Parent.Height : 0).ToArray();
+            int[] fresh = null;
+            int dragged = 0;
             using (var program = new RunningProgram())
             program.OnUI(() =>
             {
                 Assert.Equal(200, BPManager.Instance.ThumbnailViewer.Parent.Height);
-                foreach (string id in new[] { "View.Output", "View.ErrorLog", "View.Output", "View.ErrorLog" })
+                foreach (string id in new[] { "View.Output", "View.ErrorLog", "View.Output", "View.ErrorLog", "View.Output" })
                     MainWindow.Click(id);
-                Assert.Equal(200, BPManager.Instance.ThumbnailViewer.Parent.Height);
-                // Dragged smaller, as its splitter is; kept for the next start.
-                BPManager.Instance.ThumbnailViewer.Parent.Height = 120;
+                fresh = depths();
+                MainWindow.Click("View.Output");
+                // Thumbnails alone fill the side: no splitter of a closed pane is left under them.
+                Assert.Equal(new[] { 200, 0, 0, 200 }, depths());
             });
             using (var program = RunningProgram.Restart())
             program.OnUI(() =>
             {
+                // Output shown after a restart gets the room it gets after the first start.
+                MainWindow.Click("View.Output");
+                Assert.Equal(fresh, depths());
+                // The side dragged smaller than its panes' own sizes: Error Log, or Output, closed leaves the
+                // other panes shown and the side no deeper; the depth is kept for the next start.
+                MainWindow.Click("View.ErrorLog");
+                BPManager.Instance.ThumbnailViewer.Parent.Parent.Height -= 80;
+                dragged = depths()[3];
+                MainWindow.Click("View.ErrorLog");
+                int[] shown = depths();
+                Assert.True(shown[0] >= 20 && shown[2] >= 20 && shown[3] <= dragged, string.Join(" ", shown));
+                MainWindow.Click("View.ErrorLog");
+                MainWindow.Click("View.Output");
+                shown = depths();
+                Assert.True(shown[0] >= 20 && shown[1] >= 20 && shown[3] <= dragged, string.Join(" ", shown));
+                MainWindow.Click("View.Output");
+            });
+            Assert.DoesNotContain("Height=\"-", File.ReadAllText(BPManager.Instance.MainForm.LayoutPath));
+            using (var program = RunningProgram.Restart())
+            program.OnUI(() =>
+            {
+                Assert.Equal(dragged, depths()[3]);
+                // Thumbnails alone, the side dragged deeper: they fill it, also after the next start.
+                MainWindow.Click("View.ErrorLog");
+                MainWindow.Click("View.Output");
+                BPManager.Instance.ThumbnailViewer.Parent.Parent.Height += 80;
+                dragged = depths()[0];
+                Assert.Equal(dragged, depths()[3]);
+            });
+            using (var program = RunningProgram.Restart())
+            program.OnUI(() =>
+            {
+                Assert.Equal(new[] { dragged, 0, 0, dragged }, depths());
                 MainWindow.Click("View.RestoreDefault");
                 Assert.Equal(200, BPManager.Instance.ThumbnailViewer.Parent.Height);
             });

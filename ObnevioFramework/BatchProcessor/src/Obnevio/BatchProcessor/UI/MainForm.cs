@@ -63,7 +63,7 @@ namespace Obnevio.UI
             content.Layout += (sender, e) =>
             {
                 foreach (DockSide side in content.Controls.OfType<DockSide>())
-                    side.Fit(new Size(content.ClientSize.Width / 2, content.ClientSize.Height / 2));
+                    side.Fit(Math.Min(side.Depth(side.Own), side.Depth(content.ClientSize) / 2));
             };
         }
 
@@ -127,27 +127,22 @@ namespace Obnevio.UI
                 {
                     DockSide side = new DockSide();
                     side.Dock = target.Dock;
-                    side.Size = target.Size;
                     int index = host.Controls.GetChildIndex(target);
                     host.Controls.Add(side);
                     host.Controls.SetChildIndex(side, index);
                     target.Dock = DockStyle.Fill;
                     side.Controls.Add(target);
                     host = side;
-                    if (this.closed.Contains(relativeTo))
-                        Grow(target, side, -1);
                 }
                 else
                 {
                     target.Dock = DockStyle.Fill;
                 }
                 Splitter divider = new Splitter { Dock = pane.Dock };
-                // The side grows by the pane and its splitter, so that each pane keeps its own size where the window has room.
-                Grow(pane, host, 1);
-                Grow(divider, host, 1);
                 host.Controls.Add(pane);
                 host.Controls.Add(divider);
                 pane.SendToBack();
+                Refit();
                 return;
             }
             Control content = this.container.ContentPanel;
@@ -181,7 +176,7 @@ namespace Obnevio.UI
             pane.ShowTitle = state != ToolWindowState.DocumentWindow;
             pane.Visible = state != ToolWindowState.Hidden;
             if (state == ToolWindowState.Hidden && this.closed.Add(item))
-                Grow(pane, pane.Parent, -1);
+                Refit();
         }
 
         public void SetToolWindowSetting(ToolWindowSetting setting, bool value)
@@ -196,47 +191,34 @@ namespace Obnevio.UI
         }
 
         /// <summary>
-        /// Makes a side of stacked panes larger (sign 1) or smaller (-1) by a control in it shown or
-        /// hidden, where the control is stacked along the side's depth (or fills it): the side's own
-        /// size changes by the control's own size. A pane is
-        /// hidden before and shown after, so that the one filling the side keeps its size.
+        /// Shows each splitter whose pane (or side of panes) is shown and, in a side of stacked panes,
+        /// has a shown pane docked after it, and gives each side the depth of its shown panes and splitters.
         /// </summary>
-        private void Grow(Control control, Control side, int sign)
+        private void Refit()
         {
-            if (!(side is DockSide))
-                return;
-            bool tall = side.Dock == DockStyle.Top || side.Dock == DockStyle.Bottom;
-            if (control.Dock != DockStyle.Fill && tall != (control.Dock == DockStyle.Top || control.Dock == DockStyle.Bottom))
-                return;
-            if (sign < 0 && control is DockPane)
-                ((DockPane)control).Own = Own((DockPane)control);
-            if (tall)
-                side.Height = Own(side).Height + sign * Own(control).Height;
-            else
-                side.Width = Own(side).Width + sign * Own(control).Width;
+            Control content = this.container.ContentPanel;
+            Func<Control, bool> shown = null;
+            shown = c => c is DockSide ? c.Controls.Cast<Control>().Any(shown) : c is DockPane && !this.closed.Any(item => this.panes[item] == c);
+            foreach (Control host in content.Controls.OfType<DockSide>().Concat(new[] { content }))
+            {
+                List<Control> controls = host.Controls.Cast<Control>().ToList();
+                List<Control> showing = controls.Where((c, i) => c is Splitter ? i + 1 < controls.Count && shown(controls[i + 1]) && (host == content || controls.Take(i).Any(shown)) : shown(c)).ToList();
+                foreach (Splitter splitter in controls.OfType<Splitter>())
+                    splitter.Visible = showing.Contains(splitter);
+                DockSide side = host as DockSide;
+                if (side != null)
+                    side.Own = new Size(showing.Sum(c => side.Depth(Own(c))), showing.Sum(c => side.Depth(Own(c))));
+            }
+            content.PerformLayout();
         }
 
         /// <summary>
-        /// The size a pane or side was given (docked, grown or dragged to), which the layout may show smaller.
+        /// The size a pane or side was given (docked or dragged to; a side, the depth of its shown panes), which the layout may show smaller.
         /// </summary>
         private static Size Own(Control control)
         {
             DockPanel panel = control as DockPanel;
             return panel == null ? control.Size : panel.Own;
-        }
-
-        /// <summary>
-        /// The size of a pane as it was given, and of the pane filling a side of stacked panes, what
-        /// the side's own size leaves it after its other shown panes and splitters (also after the
-        /// side's splitter was dragged).
-        /// </summary>
-        private Size Own(DockPane pane)
-        {
-            if (pane.Dock != DockStyle.Fill || !(pane.Parent is DockSide))
-                return pane.Own;
-            List<Control> others = pane.Parent.Controls.Cast<Control>().Except(this.closed.Select(item => this.panes[item])).Where(c => c != pane).ToList();
-            return new Size(Own(pane.Parent).Width - others.Where(c => c.Dock == DockStyle.Left || c.Dock == DockStyle.Right).Sum(c => Own(c).Width),
-                Own(pane.Parent).Height - others.Where(c => c.Dock == DockStyle.Top || c.Dock == DockStyle.Bottom).Sum(c => Own(c).Height));
         }
 
         /// <summary>
@@ -250,7 +232,7 @@ namespace Obnevio.UI
             {
                 pane.Visible = false;
                 if (this.closed.Add(view))
-                    Grow(pane, pane.Parent, -1);
+                    Refit();
             }
         }
 
@@ -264,7 +246,7 @@ namespace Obnevio.UI
             if (view != null && this.panes.TryGetValue(view, out pane))
             {
                 if (this.closed.Remove(view))
-                    Grow(pane, pane.Parent, 1);
+                    Refit();
                 pane.Visible = true;
                 view.Control.Focus();
             }
@@ -401,40 +383,73 @@ namespace Obnevio.UI
             public Size Own { get; set; }
 
             /// <summary>
-            /// Shows the panel at its own depth along the side it is docked to, or at the room's where that is less.
+            /// A size's depth along the side the panel is docked to.
             /// </summary>
-            public void Fit(Size room)
+            public int Depth(Size size)
+            {
+                return Dock == DockStyle.Top || Dock == DockStyle.Bottom ? size.Height : size.Width;
+            }
+
+            /// <summary>
+            /// Shows the panel depth deep along the side it is docked to; its own size stays.
+            /// </summary>
+            public void Fit(int depth)
             {
                 bool tall = Dock == DockStyle.Top || Dock == DockStyle.Bottom;
-                base.SetBoundsCore(Left, Top, tall ? Width : Math.Min(Own.Width, room.Width), tall ? Math.Min(Own.Height, room.Height) : Height, BoundsSpecified.None);
+                base.SetBoundsCore(Left, Top, tall ? Width : depth, tall ? depth : Height, BoundsSpecified.None);
             }
 
             protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
             {
                 if ((specified & BoundsSpecified.Size) != 0)
+                {
                     Own = new Size(width, height);
+                    // A side dragged (or a pane in it) gives its shown panes the depths they are laid out at.
+                    DockSide side = this as DockSide ?? Parent as DockSide;
+                    if (side != null)
+                        side.Give();
+                }
                 base.SetBoundsCore(x, y, width, height, specified);
             }
         }
 
         /// <summary>
-        /// A side of the window holding several panes stacked. When the side is smaller than its shown
-        /// panes' own depths, their splitters and what a splitter leaves the filling pane (MinExtra, 25),
-        /// the panes share its depth evenly, so that none is pushed out; with room, each has its own.
+        /// A side of the window holding several panes stacked. Its shown panes have their own depths and the
+        /// innermost (docked last) what the others and the splitters leave it; where that is less than a
+        /// splitter leaves the filling pane (MinExtra, 25), the panes share the side's depth evenly, so that
+        /// none is pushed out.
         /// </summary>
         private class DockSide : DockPanel
         {
+            /// <summary>
+            /// Hands each shown pane its depth in the side laid out room deep.
+            /// </summary>
+            private void Share(int room, Action<DockPanel, int> hand)
+            {
+                List<Control> shown = Controls.Cast<Control>().Where(c => c.Visible).ToList();
+                List<DockPanel> panes = shown.OfType<DockPanel>().ToList();
+                if (panes.Count == 0)
+                    return;
+                int share = room;
+                if (shown.Sum(c => c == panes[0] ? 25 : Depth(Own(c))) > room)
+                    share = (room - shown.OfType<Splitter>().Sum(c => Depth(c.Size))) / panes.Count;
+                Func<Control, int> depth = c => c is DockPanel ? Math.Min(Depth(Own(c)), share) : Depth(c.Size);
+                foreach (DockPanel pane in panes.Skip(1))
+                    hand(pane, depth(pane));
+                hand(panes[0], room - shown.Where(c => c != panes[0]).Sum(depth));
+            }
+
+            /// <summary>
+            /// Gives the shown panes, as their own, the depths they have in the side's own depth.
+            /// </summary>
+            public void Give()
+            {
+                Share(Depth(Own), (pane, depth) => pane.Own = Dock == DockStyle.Top || Dock == DockStyle.Bottom ? new Size(pane.Own.Width, depth) : new Size(depth, pane.Own.Height));
+            }
+
             protected override void OnLayout(LayoutEventArgs levent)
             {
-                bool tall = Dock == DockStyle.Top || Dock == DockStyle.Bottom;
-                Func<Control, int> depth = c => tall ? Own(c).Height : Own(c).Width;
-                List<Control> shown = Controls.Cast<Control>().Where(c => c.Visible).ToList();
-                List<Control> panes = shown.Where(c => c is DockPane).ToList();
-                int room = tall ? Height : Width, share = room;
-                if (panes.Count > 0 && shown.Sum(c => c.Dock == DockStyle.Fill ? 25 : depth(c)) > room)
-                    share = (room - shown.OfType<Splitter>().Sum(depth)) / panes.Count;
-                foreach (DockPane pane in panes.Where(p => p.Dock != DockStyle.Fill))
-                    pane.Fit(new Size(share, share));
+                Share(Depth(Size), (pane, depth) => pane.Fit(depth));
                 base.OnLayout(levent);
             }
         }
