@@ -540,6 +540,40 @@ namespace Tests.Scanning
             }
         }
 
+        /// <summary>
+        /// A store refused for an Amount that is no number shows the error log pane that lists why;
+        /// with Options > View "Auto Show Output Pane" unticked, it opens nothing.
+        /// </summary>
+        [Fact]
+        public void ARefusedStore_ShowsTheErrorLogPane_UnlessAutoShowOutputPaneIsOff()
+        {
+            Pages(1);
+            using (RunningProgram program = Start())
+            {
+                program.ScanWith("Scan.Start");
+                program.OnUI(() =>
+                {
+                    Document document = BPManager.Instance.CurrentSession.DocumentManager.GetDocuments().Single();
+                    document.Template = Obnevio.BatchProcessor.ComponentModel.Design.TemplateDesignHelper.GetFullTemplate(new TemplateProperties { Name = "Invoice" });
+                    document.Fields.FieldValueStore["Amount"] = new object[] { "abc" };
+                });
+                Func<bool> shown = () => BPManager.Instance.MainForm.IsActive(BPManager.Instance.ErrorLogView);
+                Assert.False(program.OnUI(shown));
+                program.Click("Action.StoreItem");
+                Assert.True(program.OnUI(shown));
+                program.Click("View.ErrorLog");
+                program.OnUI(() => MainWindow.Dialog<Obnevio.UI.OptionsDialog>(() => MainWindow.Click("File.Options"), dialog =>
+                {
+                    MainWindow.All(dialog).OfType<ListBox>().Single().SelectedIndex = 3;
+                    ((CheckBox)MainWindow.All(dialog).Single(c => c.Name == "uxAutoShowOutputPane")).Checked = false;
+                    MainWindow.All(dialog).OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
+                }));
+                program.Click("Action.StoreItem");
+                Assert.False(program.OnUI(shown));
+                Assert.Single(program.Documents());
+            }
+        }
+
         [Fact]
         public void Exit_WithADocumentNotStored_AsksFirst()
         {

@@ -64,6 +64,17 @@ namespace Obnevio.BatchProcessor.UI
         {
             get { return GetType().Name; }
         }
+
+        /// <summary>
+        /// Shows this view's pane, as View > Panes does, when the option asks for it; on the
+        /// window's thread, as a view never shown has no handle and does not ask other threads to invoke.
+        /// </summary>
+        protected void ShowPaneIf(bool option)
+        {
+            MainForm form = BPManager.Instance.MainForm;
+            if (option && form != null && form.IsHandleCreated)
+                form.BeginInvoke(new Action<object>(form.Activate), this);
+        }
     }
 
     /// <summary>
@@ -304,8 +315,13 @@ namespace Obnevio.BatchProcessor.UI
                 BeginInvoke(new Action<IEnumerable<OutputMessage>>(AddMessages), new List<OutputMessage>(items));
                 return;
             }
+            IBPOptions options = BPManager.Instance.Options;
             foreach (OutputMessage message in items)
+            {
                 this.messages.Items.Add(message);
+                ShowPaneIf(options != null && (message.Type == OutputMessageType.Error ? options.ShowOutputPaneOnError
+                    : message.Type == OutputMessageType.Warning && options is IBPOptionsEx && ((IBPOptionsEx)options).ShowOutputPaneOnWarning));
+            }
         }
     }
 
@@ -334,6 +350,7 @@ namespace Obnevio.BatchProcessor.UI
             }
             this.errors.Items.Add(string.Format("{0:T}  {1}", DateTime.Now, e.Message));
             this.errors.SelectedIndex = this.errors.Items.Count - 1;
+            ShowPaneIf(BPManager.Instance.Options != null && BPManager.Instance.Options.ShowOutputPaneOnError);
         }
 
         protected override void Dispose(bool disposing)
