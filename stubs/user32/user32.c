@@ -35,15 +35,25 @@ static Window find_child(Display *display, Window parent, const char *caption)
     return found;
 }
 
+/* Errors of the walk are left out: a window may be destroyed while it is asked (BadWindow). */
+static int ignore_error(Display *display, XErrorEvent *error)
+{
+    return 0;
+}
+
 /* The window named caption, walking the window tree from the root; the class name is not used. */
 void *FindWindow(void *className, const char *caption)
 {
     Display *display = XOpenDisplay(NULL);
     Window found;
+    XErrorHandler handler;
 
     if (display == NULL)
         return 0;
+    handler = XSetErrorHandler(ignore_error);
     found = find_child(display, DefaultRootWindow(display), caption);
+    XSync(display, False);
+    XSetErrorHandler(handler);
     XCloseDisplay(display);
     return (void *)(uintptr_t)found;
 }

@@ -55,13 +55,7 @@ namespace Tests.Display
         private RunningProgram(bool newRepository, params string[] args)
         {
             if (newRepository)
-            {
-                // Scans and the documents kept until stored (those left at exit too) go to a folder of
-                // this run's own, so no other run's documents are recovered into it.
-                var user = (LFSO120Lib.LFTrusteeClass)TestRepository.Connect().Database.GetTrusteeByName("scanner");
-                user.set_Attribute((args.Contains("-b") ? "[BasicScanning-" : "[Scanning-") + Environment.UserName.ToUpper() + "]TempDirectory", Path.Combine(Path.GetTempPath(), "scans-" + Guid.NewGuid().ToString("N")));
-                user.Update();
-            }
+                TestRepository.Connect();
             Obnevio.Project.BaseProject.ShowError += (sender, e) => Errors.Add(e.Exception);
             // The repository information is read again, not kept from a program run before in this process.
             LfApiProvider.Shutdown();

@@ -34,6 +34,13 @@ namespace Tests.Repository
             Environment.SetEnvironmentVariable("LFSO_SERVERS", servers);
             var connection = new LFConnectionClass { UserName = "scanner", Password = "secret" };
             connection.Create("DOCS", "Records");
+            // Scans and the documents kept until stored (those left at exit too) go to a folder of
+            // this repository's own, so no other run's documents are recovered into it.
+            var user = (LFTrusteeClass)connection.Database.GetTrusteeByName("scanner");
+            string scans = Path.Combine(Path.GetTempPath(), "scans-" + Guid.NewGuid().ToString("N"));
+            foreach (string mode in new[] { "[Scanning-", "[BasicScanning-" })
+                user.set_Attribute(mode + Environment.UserName.ToUpper() + "]TempDirectory", scans);
+            user.Update();
             return connection;
         }
     }
