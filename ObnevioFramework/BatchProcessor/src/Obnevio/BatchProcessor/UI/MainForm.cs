@@ -207,7 +207,10 @@ namespace Obnevio.UI
                     splitter.Visible = showing.Contains(splitter);
                 DockSide side = host as DockSide;
                 if (side != null)
-                    side.Own = new Size(showing.Sum(c => side.Depth(Own(c))), showing.Sum(c => side.Depth(Own(c))));
+                {
+                    int depth = showing.Sum(c => side.Depth(Own(c)));
+                    side.Own = new Size(depth, depth);
+                }
             }
             content.PerformLayout();
         }
