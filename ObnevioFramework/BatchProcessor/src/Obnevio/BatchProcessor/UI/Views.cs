@@ -289,13 +289,22 @@ namespace Obnevio.BatchProcessor.UI
     public class OutputView : BackendItemControl, IOutputView, IOutputMessageView
     {
         private readonly TextBox text = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, Dock = DockStyle.Fill };
-        private readonly ListBox messages = new ListBox { Dock = DockStyle.Bottom, Height = 80 };
+        private readonly ListBox messages = new ListBox { Dock = DockStyle.Bottom };
 
         public OutputView()
         {
             Name = Properties.Resources.OutputView;
             Controls.Add(this.text);
             Controls.Add(this.messages);
+        }
+
+        /// <summary>
+        /// The message list takes half the pane's depth, so that the text above it can be read at any depth.
+        /// </summary>
+        protected override void OnResize(EventArgs e)
+        {
+            this.messages.Height = Height / 2;
+            base.OnResize(e);
         }
 
         public void Write(string line)
