@@ -95,7 +95,7 @@ namespace Tests.UI
             // The depths of the bottom side's panes (Thumbnails, Error Log, Output; 0 where closed) and of the side.
             Func<int[]> depths = () => new[] { BPManager.Instance.ThumbnailViewer, (Control)BPManager.Instance.ErrorLogView, (Control)BPManager.Instance.OutputViewer,
                 BPManager.Instance.ThumbnailViewer.Parent }.Select(c => c.Parent.Visible ? c.Parent.Height : 0).ToArray();
-            int[] fresh = null;
+            int[] fresh = null, moved = null;
             int dragged = 0;
             using (var program = new RunningProgram())
             program.OnUI(() =>
@@ -146,7 +146,32 @@ namespace Tests.UI
                 Assert.Equal(new[] { dragged, 0, 0, dragged }, depths());
                 MainWindow.Click("View.RestoreDefault");
                 Assert.Equal(200, BPManager.Instance.ThumbnailViewer.Parent.Height);
+                // All three shown: a drag of the splitter between Thumbnails and Error Log moves it by the drag, Output stays.
+                MainWindow.Click("View.Output");
+                MainWindow.Click("View.ErrorLog");
+                int[] shown = depths();
+                BPManager.Instance.ThumbnailViewer.Parent.Height += 30;
+                moved = depths();
+                Assert.Equal(new[] { shown[0] + 30, shown[1] - 30, shown[2], shown[3] }, moved);
             });
+            using (var program = RunningProgram.Restart())
+            program.OnUI(() =>
+            {
+                Assert.Equal(moved, depths());
+                // The side dragged to its least depth and back: each pane is readable again (not a sliver beside an
+                // innermost pane taking the rest), and so are Thumbnails left alone, also after the next start.
+                Control side = BPManager.Instance.ThumbnailViewer.Parent.Parent;
+                side.Height = 25;
+                side.Height = moved[3];
+                int[] shown = depths();
+                Assert.True(Enumerable.Range(0, 3).All(i => 2 * shown[i] >= moved[i]), string.Join(" ", shown));
+                MainWindow.Click("View.ErrorLog");
+                MainWindow.Click("View.Output");
+                dragged = depths()[0];
+                Assert.True(2 * dragged >= moved[0], dragged + " of " + moved[0]);
+            });
+            using (var program = RunningProgram.Restart())
+            program.OnUI(() => Assert.Equal(new[] { dragged, 0, 0, dragged }, depths()));
         }
     }
 }

@@ -410,7 +410,7 @@ namespace Obnevio.UI
                     // A side dragged (or a pane in it) gives its shown panes the depths they are laid out at.
                     DockSide side = this as DockSide ?? Parent as DockSide;
                     if (side != null)
-                        side.Give();
+                        side.Give(this, side.Depth(Own));
                 }
                 base.SetBoundsCore(x, y, width, height, specified);
             }
@@ -418,9 +418,9 @@ namespace Obnevio.UI
 
         /// <summary>
         /// A side of the window holding several panes stacked. Its shown panes have their own depths and the
-        /// innermost (docked last) what the others and the splitters leave it; where that is less than a
-        /// splitter leaves the filling pane (MinExtra, 25), the panes share the side's depth evenly, so that
-        /// none is pushed out.
+        /// innermost (docked last) what the others and the splitters leave it; where the side is less deep than
+        /// its shown panes' own depths (the innermost's too) and splitters, the panes share its depth evenly, so
+        /// that none is pushed out and a pane shown into a full side gets its share.
         /// </summary>
         private class DockSide : DockPanel
         {
@@ -434,7 +434,7 @@ namespace Obnevio.UI
                 if (panes.Count == 0)
                     return;
                 int share = room;
-                if (shown.Sum(c => c == panes[0] ? 25 : Depth(Own(c))) > room)
+                if (shown.Sum(c => Depth(Own(c))) > room)
                     share = (room - shown.OfType<Splitter>().Sum(c => Depth(c.Size))) / panes.Count;
                 Func<Control, int> depth = c => c is DockPanel ? Math.Min(Depth(Own(c)), share) : Depth(c.Size);
                 foreach (DockPanel pane in panes.Skip(1))
@@ -443,11 +443,25 @@ namespace Obnevio.UI
             }
 
             /// <summary>
-            /// Gives the shown panes, as their own, the depths they have in the side's own depth.
+            /// Gives the shown panes, as their own, the depths they are laid out at after the side, or a pane in it,
+            /// was dragged depth deep: the side shares what it gains or loses among its panes in proportion to their
+            /// depths; a pane takes what it gains from the next shown pane inward (or gives it what it loses), so
+            /// the others stay. The innermost takes what the others leave of the side's shown depth.
             /// </summary>
-            public void Give()
+            public void Give(DockPanel dragged, int depth)
             {
-                Share(Depth(Own), (pane, depth) => pane.Own = Dock == DockStyle.Top || Dock == DockStyle.Bottom ? new Size(pane.Own.Width, depth) : new Size(depth, pane.Own.Height));
+                List<Control> shown = Controls.Cast<Control>().Where(c => c.Visible).ToList();
+                List<DockPanel> panes = shown.OfType<DockPanel>().ToList();
+                if (panes.Count == 0)
+                    return;
+                int splitters = shown.OfType<Splitter>().Sum(c => Depth(c.Size)), room = dragged == this ? depth : Depth(Size), index = panes.IndexOf(dragged);
+                Func<DockPanel, int> given = p => p == dragged ? depth
+                    : index > 0 && p == panes[index - 1] ? Math.Max(0, Depth(p.Size) + Depth(dragged.Size) - depth)
+                    : dragged == this ? Depth(p.Size) * (room - splitters) / (Depth(Size) - splitters) : Depth(p.Size);
+                Action<DockPanel, int> give = (pane, d) => pane.Own = Dock == DockStyle.Top || Dock == DockStyle.Bottom ? new Size(pane.Own.Width, d) : new Size(d, pane.Own.Height);
+                foreach (DockPanel pane in panes.Skip(1))
+                    give(pane, given(pane));
+                give(panes[0], room - splitters - panes.Skip(1).Sum(given));
             }
 
             protected override void OnLayout(LayoutEventArgs levent)
