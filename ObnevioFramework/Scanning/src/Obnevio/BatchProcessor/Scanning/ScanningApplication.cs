@@ -94,13 +94,23 @@ namespace Obnevio.BatchProcessor.Scanning
         }
 
         /// <summary>
-        /// Shows the step the start is at on the splash screen, which paints (and its dots move)
-        /// as the messages waiting on this thread are handled.
+        /// Shows the step the start is at on the splash screen, which paints at once. No other
+        /// message is handled, so a close request waits until Application.Run.
         /// </summary>
         private void ShowStep(string message)
         {
             this.splash.StatusMessage = message;
-            Application.DoEvents();
+            Paint(this.splash);
+        }
+
+        /// <summary>
+        /// Paints the control and each control in it now (Refresh paints only the control itself).
+        /// </summary>
+        private static void Paint(Control control)
+        {
+            control.Refresh();
+            foreach (Control child in control.Controls)
+                Paint(child);
         }
 
         /// <summary>
