@@ -480,6 +480,32 @@ namespace Tests.Scanning
         }
 
         [Fact]
+        public void MoveToNewFolder_PutsTheDocumentInTheFolderChosen_KeptForTheNextStartAndStoredThere()
+        {
+            Pages(1);
+            using (RunningProgram program = Start())
+            {
+                program.ScanWith("Scan.Start");
+                program.ClickLater("Action.MoveToNewFolder");
+                program.Answer("frmBrowseFolders", "OK", d =>
+                {
+                    TreeNode scans = ((TreeView)d.Controls["tvwFolders"]).Nodes[0].Nodes[0];
+                    scans.Expand();
+                    scans.TreeView.SelectedNode = scans.Nodes[0];
+                });
+                Assert.Equal(new[] { @"\Scans\Invoices" }, program.OnUI(() => BPManager.Instance.CurrentSession.DocumentManager.Single().Select(f => f.Name).ToArray()));
+            }
+            using (RunningProgram program = RunningProgram.Restart())
+            {
+                string name = program.Documents().Single().Name;
+                program.Click("Action.StoreAll");
+                var repository = new LFConnectionClass { UserName = "scanner", Password = "secret" };
+                repository.Create("docs", "Records");
+                Assert.NotNull(repository.Database.GetEntryByPath(@"\Scans\Invoices\" + name));
+            }
+        }
+
+        [Fact]
         public void ADocumentLeftUnstored_IsRecoveredWithItsPagesAtTheNextStart()
         {
             Pages(2);

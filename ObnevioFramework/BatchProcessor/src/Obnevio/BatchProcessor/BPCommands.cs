@@ -598,6 +598,9 @@ namespace Obnevio.BatchProcessor
                         break;
                     MovePagesToNewDocument(args.Command.ID == "Action.SplitDocument");
                     break;
+                case "Action.MoveToNewFolder":
+                    MoveDocumentToNewFolder();
+                    break;
             }
         }
 
@@ -615,6 +618,7 @@ namespace Obnevio.BatchProcessor
                     break;
                 case "Action.CreateDocument":
                 case "Action.SplitDocument":
+                case "Action.MoveToNewFolder":
                     e.Enabled = manager.CurrentPage != null && manager.CurrentPage.Parent is Document;
                     break;
                 default:
@@ -656,6 +660,39 @@ namespace Obnevio.BatchProcessor
             folder.Add(document);
             ((IStorageItem)document).Save();
             ((IStorageItem)source).Save();
+        }
+
+        /// <summary>
+        /// Moves the current document into the folder chosen in the repository's folder browser,
+        /// the folder it is then stored in; the folder it leaves empty goes.
+        /// </summary>
+        private static void MoveDocumentToNewFolder()
+        {
+            BPManager manager = BPManager.Instance;
+            Document document = manager.CurrentPage == null ? null : manager.CurrentPage.Parent as Document;
+            Folder source = document == null ? null : document.Parent as Folder;
+            Repository repository = source == null ? null : source.Parent as Repository;
+            if (repository == null)
+                return;
+            IObnevioDocumentClass documentClass = (IObnevioDocumentClass)manager.FindDocumentClass();
+            string path = ObnevioDocumentClassHelper.BrowseForFolder(documentClass.ConnectionFactory, documentClass.ConnectionInfo);
+            if (string.IsNullOrEmpty(path))
+                return;
+            source.Remove(document);
+            if (manager.SessionTreeViewer != null)
+                manager.SessionTreeViewer.RemoveItem(document);
+            Folder folder = repository.GetFolder(path);
+            if (folder == null)
+            {
+                // A folder of the kind the program makes, as the one the document leaves.
+                folder = (Folder)Activator.CreateInstance(source.GetType());
+                folder.Name = path;
+                manager.ItemProcessor.AddItem(repository, folder);
+            }
+            manager.ItemProcessor.AddItem(folder, document, new Runtime.AddItemOptions { SelectAfterAdd = true });
+            if (source.Count == 0)
+                manager.ItemProcessor.DeleteItem(source);
+            ((IStorageItem)document).Save();
         }
 
         protected virtual void OnActionAddProcess(Type type)
