@@ -432,16 +432,29 @@ namespace Tests.Scanning
                     ((RotateProcessProxy)documentClass.ImageProcesses.Single()).Rotation = Rotation.Right;
                     documentClass.DocumentProperties.DocumentName = "Invoice";
                     documentClass.DocumentProperties.FolderPath = @"\Scans";
+                    ((ScanningDocumentProperties)documentClass.DocumentProperties).Template = Obnevio.BatchProcessor.ComponentModel.Design.TemplateDesignHelper.GetFullTemplate(new TemplateProperties { Name = "Invoice" });
+                    ((ScanningDocumentProperties)documentClass.DocumentProperties).Fields.FieldValueStore["Amount"] = new object[] { "qq" };
                 });
+                Func<string[]> summaries = () => ((Control)BPManager.Instance.OutputViewer).Controls[0].Text.Split(new[] { "Storage summary:" }, StringSplitOptions.None)
+                    .Skip(1).Select(s => string.Join(" ", s.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))).ToArray();
                 program.Click("Action.SendImmediately");
+
+                // The first scan after the start, its Amount no number: the document is put back, its round counts it alone.
+                program.ScanWith("Scan.Start");
+                program.WaitFor(() => summaries().Length == 1);
+                Assert.Equal("0 page(s) stored. 0 document(s) stored. Note: 0 documents were not be successfully stored are present after the process has completed. 1 storage error(s).", summaries()[0]);
+                Assert.Equal(2, program.Documents().Single().Count);
+                program.OnUI(() => ((ScanningDocumentProperties)BPManager.Instance.FindDocumentClass().DocumentProperties).Fields.FieldValueStore["Amount"] = new object[] { "12" });
                 program.ScanWith("Scan.Start");
 
                 // The window is disabled until the documents are sent.
                 program.WaitFor(() => BPManager.Instance.MainForm.ToolStripContainer.ContentPanel.Enabled);
+                program.WaitFor(() => summaries().Length == 2);
+                Assert.StartsWith("2 page(s) stored. 1 document(s) stored.", summaries()[1]);
                 Assert.Equal(2, ((ILFDocument)repository.Database.GetEntryByPath(@"\Scans\Invoice")).Pages.Count);
                 string volume = Path.Combine(Environment.GetEnvironmentVariable("LFSO_SERVERS"), "docs", "Records", "Scans");
                 Assert.Equal(new[] { 800, 800 }, Directory.GetFiles(volume, "*.tif").Select(file => { using (Image page = Image.FromFile(file)) return page.Width; }));
-                Assert.Empty(program.Documents());
+                Assert.Single(program.Documents());
             }
         }
 

@@ -151,6 +151,8 @@ namespace Obnevio.BatchProcessor.Runtime
             this.processesXml = ProcessesXml(documentClass);
             this.documentsLeft = documentClass != null && int.TryParse(documentClass.Count, out count) && count > 0 ? count : int.MaxValue;
             ScanningStats = new ProcessingStats();
+            if (StoringStats == null || !StoringStats.IsActive)
+                StoringStats = new ProcessingStats();
             IsProcessing = true;
             Engines.IsEngineRunning = true;
             OnProcessingStarted();
