@@ -153,6 +153,12 @@ namespace Tests.UI
                 BPManager.Instance.ThumbnailViewer.Parent.Height += 30;
                 moved = depths();
                 Assert.Equal(new[] { shown[0] + 30, shown[1] - 30, shown[2], shown[3] }, moved);
+                // Dragged on by more than Error Log's depth: Error Log keeps its least depth (25), also shown again, and Output stays.
+                BPManager.Instance.ThumbnailViewer.Parent.Height += moved[1] + 50;
+                MainWindow.Click("View.ErrorLog");
+                MainWindow.Click("View.ErrorLog");
+                moved = depths();
+                Assert.Equal(new[] { shown[0] + shown[1] - 25, 25, shown[2], shown[3] }, moved);
             });
             using (var program = RunningProgram.Restart())
             program.OnUI(() =>

@@ -138,7 +138,8 @@ namespace Obnevio.UI
                 {
                     target.Dock = DockStyle.Fill;
                 }
-                Splitter divider = new Splitter { Dock = pane.Dock };
+                // How far it moves is bounded by the two panes beside it (DockSide.Give), not by the side's other panes, closed ones too.
+                Splitter divider = new Splitter { Dock = pane.Dock, MinSize = short.MinValue, MinExtra = short.MinValue };
                 host.Controls.Add(pane);
                 host.Controls.Add(divider);
                 pane.SendToBack();
@@ -322,7 +323,7 @@ namespace Obnevio.UI
                     if (!byKey.TryGetValue((string)pane.Attribute("Key"), out item))
                         continue;
                     byKey.TryGetValue((string)pane.Attribute("DockedTo"), out relativeTo);
-                    SetDockedSize(item, new Size((int)pane.Attribute("Width"), (int)pane.Attribute("Height")));
+                    SetDockedSize(item, new Size(Math.Max(25, (int)pane.Attribute("Width")), Math.Max(25, (int)pane.Attribute("Height"))));
                     DockTo(item, relativeTo, (DockLocation)Enum.Parse(typeof(DockLocation), (string)pane.Attribute("Dock")));
                     if (!(bool)pane.Attribute("Title"))
                         SetToolWindowState(item, ToolWindowState.DocumentWindow);
@@ -444,9 +445,10 @@ namespace Obnevio.UI
 
             /// <summary>
             /// Gives the shown panes, as their own, the depths they are laid out at after the side, or a pane in it,
-            /// was dragged depth deep: the side shares what it gains or loses among its panes in proportion to their
-            /// depths; a pane takes what it gains from the next shown pane inward (or gives it what it loses), so
-            /// the others stay. The innermost takes what the others leave of the side's shown depth.
+            /// was dragged depth deep (a side at most half the window's room): the side shares what it gains or loses among
+            /// its panes in proportion to their depths; a pane takes what it gains from the next shown pane inward (or gives
+            /// it what it loses) as far as both keep 25, so the others stay. The innermost takes what the others leave of the
+            /// side's shown depth. No pane is given less than 25.
             /// </summary>
             public void Give(DockPanel dragged, int depth)
             {
@@ -454,11 +456,13 @@ namespace Obnevio.UI
                 List<DockPanel> panes = shown.OfType<DockPanel>().ToList();
                 if (panes.Count == 0)
                     return;
-                int splitters = shown.OfType<Splitter>().Sum(c => Depth(c.Size)), room = dragged == this ? depth : Depth(Size), index = panes.IndexOf(dragged);
+                int splitters = shown.OfType<Splitter>().Sum(c => Depth(c.Size)), room = dragged == this ? Math.Min(depth, Depth(Parent.ClientSize) / 2) : Depth(Size), index = panes.IndexOf(dragged);
+                if (index > 0)
+                    depth = Math.Max(25, Math.Min(depth, Depth(dragged.Size) + Depth(panes[index - 1].Size) - 25));
                 Func<DockPanel, int> given = p => p == dragged ? depth
-                    : index > 0 && p == panes[index - 1] ? Math.Max(0, Depth(p.Size) + Depth(dragged.Size) - depth)
+                    : index > 0 && p == panes[index - 1] ? Depth(p.Size) + Depth(dragged.Size) - depth
                     : dragged == this ? Depth(p.Size) * (room - splitters) / (Depth(Size) - splitters) : Depth(p.Size);
-                Action<DockPanel, int> give = (pane, d) => pane.Own = Dock == DockStyle.Top || Dock == DockStyle.Bottom ? new Size(pane.Own.Width, d) : new Size(d, pane.Own.Height);
+                Action<DockPanel, int> give = (pane, d) => pane.Own = Dock == DockStyle.Top || Dock == DockStyle.Bottom ? new Size(pane.Own.Width, Math.Max(25, d)) : new Size(Math.Max(25, d), pane.Own.Height);
                 foreach (DockPanel pane in panes.Skip(1))
                     give(pane, given(pane));
                 give(panes[0], room - splitters - panes.Skip(1).Sum(given));
