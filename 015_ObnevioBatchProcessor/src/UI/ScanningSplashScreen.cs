@@ -106,7 +106,7 @@ namespace Obnevio.BatchProcessor.UI
             this.uxBgPicture.Invalidate();
         }
 
-        void HandleTick(object sender, EventArgs e)
+        public void HandleTick(object sender, EventArgs e)
         {
             // One more dot each tick. Past 20 characters the text restarts empty, so the label
             // never grows beyond that.

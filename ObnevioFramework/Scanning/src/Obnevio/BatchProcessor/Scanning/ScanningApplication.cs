@@ -94,12 +94,14 @@ namespace Obnevio.BatchProcessor.Scanning
         }
 
         /// <summary>
-        /// Shows the step the start is at on the splash screen, which paints at once. No other
-        /// message is handled, so a close request waits until Application.Run.
+        /// Shows the step the start is at on the splash screen with one dot more (its timer ticks
+        /// only where messages are handled), which paints at once. No other message is handled,
+        /// so a close request waits until Application.Run.
         /// </summary>
         private void ShowStep(string message)
         {
             this.splash.StatusMessage = message;
+            this.splash.HandleTick(this, EventArgs.Empty);
             Paint(this.splash);
         }
 
