@@ -614,16 +614,22 @@ namespace Tests.Scanning
         }
 
         [Fact]
-        public void Exit_WithADocumentNotStored_AsksFirst()
+        public void Exit_WithADocumentNotStored_AsksFirst_AndKeepsTheNameBeingTyped()
         {
             Pages(1);
             using (RunningProgram program = Start())
             {
                 program.ScanWith("Scan.Start");
+                // A name typed in the property pane and not left yet goes with the document at exit.
+                Control name = program.OnUI(() => MainWindow.All(BPManager.Instance.PropertyViewer.Control).OfType<DocumentNameControl>().Single().InputControl);
+                program.OnUI(() => name.Text = "KeepA");
                 program.ClickLater("File.Exit");
                 program.Answer("MessageBoxForm", "No");
                 Assert.Single(program.Documents());
+                Assert.Equal("KeepA", program.OnUI(() => name.Text));
             }
+            using (RunningProgram program = RunningProgram.Restart())
+                Assert.Equal("KeepA", program.Documents().Single().Name);
         }
 
         [Fact]

@@ -100,6 +100,9 @@ namespace Obnevio.BatchProcessor.Runtime
             // The documents left stay for the next start as they are now (name, template, fields, pages).
             MainForm.FormClosed += (sender, e) =>
             {
+                // What is still being typed in the property pane goes with its document, as at Store.
+                if (BPManager.Instance.PropertyViewer != null)
+                    BPManager.Instance.PropertyViewer.Save();
                 foreach (Document document in BPManager.Instance.CurrentSession.DocumentManager.GetDocuments())
                     ((IStorageItem)document).Save();
             };
