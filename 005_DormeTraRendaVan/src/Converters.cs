@@ -322,8 +322,8 @@ public class Converters : RendaVanClass, IDisposable
                 if (Marshal.IsComObject(ppCP)) Marshal.ReleaseComObject(ppCP);
                 iCookie = 0;
             }
-            // Decrements even when no cookie exists. Removing a handler that was never added can
-            // therefore push the count below zero, and later additions are then miscounted.
+            // Decrements even when no cookie exists. The remove accessors call this only for a
+            // handler they actually removed, so the count stays in step with the handlers.
             iRefCount--;
         }
         finally
@@ -345,10 +345,14 @@ public class Converters : RendaVanClass, IDisposable
         [SecuritySafeCritical]
         remove
         {
-            // Unadvise runs even when the removed delegate was never subscribed, because
-            // Delegate.Remove gives no sign of whether it removed anything.
+            // Unadvise runs only when the removed delegate was actually subscribed. Delegate.Remove
+            // returns the same instance when nothing was removed.
+            ConverterAddedHandler previousAdded = pConverterAddedHandler;
             pConverterAddedHandler = (ConverterAddedHandler)Delegate.Remove(pConverterAddedHandler, value);
-            Unadvise(typeof(IConvertersEvents), ref iCookieIConvertersEvents, ref iCookieIConvertersEventsRefCount);
+            if (!ReferenceEquals(previousAdded, pConverterAddedHandler))
+            {
+                Unadvise(typeof(IConvertersEvents), ref iCookieIConvertersEvents, ref iCookieIConvertersEventsRefCount);
+            }
         }
     }
 
@@ -363,8 +367,12 @@ public class Converters : RendaVanClass, IDisposable
         [SecuritySafeCritical]
         remove
         {
+            ConverterRemovedHandler previousRemoved = pConverterRemovedHandler;
             pConverterRemovedHandler = (ConverterRemovedHandler)Delegate.Remove(pConverterRemovedHandler, value);
-            Unadvise(typeof(IConvertersEvents), ref iCookieIConvertersEvents, ref iCookieIConvertersEventsRefCount);
+            if (!ReferenceEquals(previousRemoved, pConverterRemovedHandler))
+            {
+                Unadvise(typeof(IConvertersEvents), ref iCookieIConvertersEvents, ref iCookieIConvertersEventsRefCount);
+            }
         }
     }
 
@@ -373,6 +381,18 @@ public class Converters : RendaVanClass, IDisposable
     {
         if (disposing)
         {
+            if (iCookieIConvertersEvents != 0)
+            {
+                try
+                {
+                    iCookieIConvertersEventsRefCount = 1;
+                    Unadvise(typeof(IConvertersEvents), ref iCookieIConvertersEvents, ref iCookieIConvertersEventsRefCount);
+                }
+                catch (Exception)
+                {
+                    iCookieIConvertersEvents = 0;
+                }
+            }
             Finalize0();
         }
         else
