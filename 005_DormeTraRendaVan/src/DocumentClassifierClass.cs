@@ -201,7 +201,7 @@ namespace DormeTra.RendaVan
 		{
 			// Truncates the pointer-sized ID to 32 bits on 64-bit processes; equal objects still
 			// hash alike, which is all Equals requires.
-			int p = (int)UniqueID;
+			int p = unchecked((int)UniqueID.ToInt64());
 			GC.KeepAlive(this);
 			return p;
 		}
