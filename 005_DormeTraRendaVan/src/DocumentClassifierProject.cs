@@ -198,7 +198,7 @@ namespace DormeTra.RendaVan
 		{
 			// The hash comes from the same UniqueID that Equals compares, so equal projects always
 			// hash alike.
-			int result = (int) this.UniqueID;
+			int result = unchecked((int) this.UniqueID.ToInt64());
 			System.GC.KeepAlive(this);
 			return result;
 		}
