@@ -254,8 +254,10 @@ namespace DormeTra.RendaVan
             {
                 // The handler is removed before the possible Unadvise. An event arriving between
                 // the two steps then no longer reaches it.
+                RendaVan.Documents.DocumentAddedHandler old = this.pDocumentAddedHandler;
                 this.pDocumentAddedHandler -= value;
-                this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
+                if (!object.ReferenceEquals(old, this.pDocumentAddedHandler))
+                    this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
             }
         }
 
@@ -270,8 +272,10 @@ namespace DormeTra.RendaVan
             [System.Security.SecuritySafeCritical]
             remove
             {
+                RendaVan.Documents.DocumentRemovedHandler old = this.pDocumentRemovedHandler;
                 this.pDocumentRemovedHandler -= value;
-                this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
+                if (!object.ReferenceEquals(old, this.pDocumentRemovedHandler))
+                    this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
             }
         }
 
@@ -286,8 +290,10 @@ namespace DormeTra.RendaVan
             [System.Security.SecuritySafeCritical]
             remove
             {
+                RendaVan.Documents.DocumentClosedHandler old = this.pDocumentClosedHandler;
                 this.pDocumentClosedHandler -= value;
-                this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
+                if (!object.ReferenceEquals(old, this.pDocumentClosedHandler))
+                    this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
             }
         }
 
@@ -302,8 +308,10 @@ namespace DormeTra.RendaVan
             [System.Security.SecuritySafeCritical]
             remove
             {
+                RendaVan.Documents.WaitForUIModeHandler old = this.pWaitForUIModeHandler;
                 this.pWaitForUIModeHandler -= value;
-                this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
+                if (!object.ReferenceEquals(old, this.pWaitForUIModeHandler))
+                    this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
             }
         }
 
@@ -318,8 +326,10 @@ namespace DormeTra.RendaVan
             [System.Security.SecuritySafeCritical]
             remove
             {
+                RendaVan.Documents.EnterUIModeHandler old = this.pEnterUIModeHandler;
                 this.pEnterUIModeHandler -= value;
-                this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
+                if (!object.ReferenceEquals(old, this.pEnterUIModeHandler))
+                    this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
             }
         }
 
@@ -334,8 +344,10 @@ namespace DormeTra.RendaVan
             [System.Security.SecuritySafeCritical]
             remove
             {
+                RendaVan.Documents.LeaveUIModeHandler old = this.pLeaveUIModeHandler;
                 this.pLeaveUIModeHandler -= value;
-                this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
+                if (!object.ReferenceEquals(old, this.pLeaveUIModeHandler))
+                    this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
             }
         }
 
@@ -350,8 +362,10 @@ namespace DormeTra.RendaVan
             [System.Security.SecuritySafeCritical]
             remove
             {
+                RendaVan.Documents.DocumentActivatedHandler old = this.pDocumentActivatedHandler;
                 this.pDocumentActivatedHandler -= value;
-                this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
+                if (!object.ReferenceEquals(old, this.pDocumentActivatedHandler))
+                    this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
             }
         }
 
@@ -366,8 +380,10 @@ namespace DormeTra.RendaVan
             [System.Security.SecuritySafeCritical]
             remove
             {
+                RendaVan.Documents.DocumentTitleChangedHandler old = this.pDocumentTitleChangedHandler;
                 this.pDocumentTitleChangedHandler -= value;
-                this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
+                if (!object.ReferenceEquals(old, this.pDocumentTitleChangedHandler))
+                    this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
             }
         }
 
@@ -382,8 +398,10 @@ namespace DormeTra.RendaVan
             [System.Security.SecuritySafeCritical]
             remove
             {
+                RendaVan.Documents.DocumentChangedHandler old = this.pDocumentChangedHandler;
                 this.pDocumentChangedHandler -= value;
-                this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
+                if (!object.ReferenceEquals(old, this.pDocumentChangedHandler))
+                    this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
             }
         }
 
@@ -467,6 +485,18 @@ namespace DormeTra.RendaVan
         {
             if (disposing)
             {
+                if (this.iCookieIDocumentsEvents != 0)
+                {
+                    try
+                    {
+                        this.iCookieIDocumentsEventsRefCount = 1;
+                        this.Unadvise(typeof(RendaVan.IDocumentsEvents), ref this.iCookieIDocumentsEvents, ref this.iCookieIDocumentsEventsRefCount);
+                    }
+                    catch (Exception)
+                    {
+                        this.iCookieIDocumentsEvents = 0;
+                    }
+                }
                 this.ReleaseInterface();
                 return;
             }
