@@ -219,8 +219,12 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			remove
 			{
+				ProjectAddedHandler previous = pProjectAddedHandler;
 				pProjectAddedHandler = (ProjectAddedHandler)Delegate.Remove((Delegate)pProjectAddedHandler, (Delegate)value);
-				Unadvise(typeof(IDocumentClassifierProjectsEvents), ref iCookieIDocumentClassifierProjectsEvents, ref iCookieIDocumentClassifierProjectsEventsRefCount);
+				if (!object.ReferenceEquals(previous, pProjectAddedHandler))
+				{
+					Unadvise(typeof(IDocumentClassifierProjectsEvents), ref iCookieIDocumentClassifierProjectsEvents, ref iCookieIDocumentClassifierProjectsEventsRefCount);
+				}
 			}
 		}
 
@@ -235,8 +239,12 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			remove
 			{
+				ProjectRemovedHandler previous = pProjectRemovedHandler;
 				pProjectRemovedHandler = (ProjectRemovedHandler)Delegate.Remove((Delegate)pProjectRemovedHandler, (Delegate)value);
-				Unadvise(typeof(IDocumentClassifierProjectsEvents), ref iCookieIDocumentClassifierProjectsEvents, ref iCookieIDocumentClassifierProjectsEventsRefCount);
+				if (!object.ReferenceEquals(previous, pProjectRemovedHandler))
+				{
+					Unadvise(typeof(IDocumentClassifierProjectsEvents), ref iCookieIDocumentClassifierProjectsEvents, ref iCookieIDocumentClassifierProjectsEventsRefCount);
+				}
 			}
 		}
 
@@ -251,8 +259,12 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			remove
 			{
+				ProjectNameChangedHandler previous = pProjectNameChangedHandler;
 				pProjectNameChangedHandler = (ProjectNameChangedHandler)Delegate.Remove((Delegate)pProjectNameChangedHandler, (Delegate)value);
-				Unadvise(typeof(IDocumentClassifierProjectsEvents), ref iCookieIDocumentClassifierProjectsEvents, ref iCookieIDocumentClassifierProjectsEventsRefCount);
+				if (!object.ReferenceEquals(previous, pProjectNameChangedHandler))
+				{
+					Unadvise(typeof(IDocumentClassifierProjectsEvents), ref iCookieIDocumentClassifierProjectsEvents, ref iCookieIDocumentClassifierProjectsEventsRefCount);
+				}
 			}
 		}
 
@@ -314,8 +326,8 @@ namespace DormeTra.RendaVan
 					// fresh connection.
 					iCookie = 0;
 				}
-				// Runs even when no connection was made, so removing a handler that was never
-				// added can drive the count below zero and throw off later pairing.
+				// Runs even when no connection was made; the event accessors call this only when a
+				// handler was actually removed.
 				iRefCount--;
 			}
 			finally
