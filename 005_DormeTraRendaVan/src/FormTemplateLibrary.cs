@@ -599,7 +599,7 @@ namespace DormeTra.RendaVan
 			System.Int32 retCode;
 			// The UniqueID is cut down to 32 bits, so on 64-bit processes different IDs can share
 			// a hash code. Objects that are equal still always get equal hashes.
-			retCode = ((System.Int32) this.UniqueID);
+			retCode = unchecked((System.Int32) this.UniqueID.ToInt64());
 			GC.KeepAlive(this);
 			return retCode;
 		}
