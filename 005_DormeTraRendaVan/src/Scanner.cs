@@ -744,11 +744,12 @@ namespace DormeTra.RendaVan
 			[global::System.Security.SecuritySafeCritical]
 			remove
 			{
+				var pOldScanInitFinishedHandler = pScanInitFinishedHandler;
 				pScanInitFinishedHandler = (ScanInitFinishedHandler)System.Delegate.Remove((Delegate)pScanInitFinishedHandler, (Delegate)value);
-				// Called even when the delegate was not in the list, so each remove has to pair
-				// with an earlier add, or the shared count drops early and the other events lose
-				// their sink.
-				Unadvise(typeof(IScannerEvents), ref iCookieIScannerEvents, ref iCookieIScannerEventsRefCount);
+				// Called only when the delegate was in the list, so each remove pairs with an
+				// earlier add and the shared count does not drop early for the other events.
+				if ((object)pOldScanInitFinishedHandler != (object)pScanInitFinishedHandler)
+					Unadvise(typeof(IScannerEvents), ref iCookieIScannerEvents, ref iCookieIScannerEventsRefCount);
 			}
 		}
 		
@@ -763,8 +764,10 @@ namespace DormeTra.RendaVan
 			[global::System.Security.SecuritySafeCritical]
 			remove
 			{
+				var pOldScanFinishedHandler = pScanFinishedHandler;
 				pScanFinishedHandler = (ScanFinishedHandler)System.Delegate.Remove((Delegate)pScanFinishedHandler, (Delegate)value);
-				Unadvise(typeof(IScannerEvents), ref iCookieIScannerEvents, ref iCookieIScannerEventsRefCount);
+				if ((object)pOldScanFinishedHandler != (object)pScanFinishedHandler)
+					Unadvise(typeof(IScannerEvents), ref iCookieIScannerEvents, ref iCookieIScannerEventsRefCount);
 			}
 		}
 		
@@ -779,8 +782,10 @@ namespace DormeTra.RendaVan
 			[global::System.Security.SecuritySafeCritical]
 			remove
 			{
+				var pOldScanContinueHandler = pScanContinueHandler;
 				pScanContinueHandler = (ScanContinueHandler)System.Delegate.Remove((Delegate)pScanContinueHandler, (Delegate)value);
-				Unadvise(typeof(IScannerEvents), ref iCookieIScannerEvents, ref iCookieIScannerEventsRefCount);
+				if ((object)pOldScanContinueHandler != (object)pScanContinueHandler)
+					Unadvise(typeof(IScannerEvents), ref iCookieIScannerEvents, ref iCookieIScannerEventsRefCount);
 			}
 		}
 		
@@ -795,8 +800,10 @@ namespace DormeTra.RendaVan
 			[global::System.Security.SecuritySafeCritical]
 			remove
 			{
+				var pOldScanProgressHandler = pScanProgressHandler;
 				pScanProgressHandler = (ScanProgressHandler)System.Delegate.Remove((Delegate)pScanProgressHandler, (Delegate)value);
-				Unadvise(typeof(IScannerEvents), ref iCookieIScannerEvents, ref iCookieIScannerEventsRefCount);
+				if ((object)pOldScanProgressHandler != (object)pScanProgressHandler)
+					Unadvise(typeof(IScannerEvents), ref iCookieIScannerEvents, ref iCookieIScannerEventsRefCount);
 			}
 		}
 		
@@ -868,9 +875,8 @@ namespace DormeTra.RendaVan
 					iCookie = 0;
 				}
 				
-				// Runs on every call, including after the connection was dropped, so a remove with
-				// no matching add drives the count to zero or below; a later Advise then sees a
-				// zero cookie and reconnects, setting the count to 1 again.
+				// Runs on every call, including the one that dropped the connection; the remove
+				// accessors call this only for a handler they actually removed.
 				iRefCount = iRefCount - 1;
 			}
 			finally
