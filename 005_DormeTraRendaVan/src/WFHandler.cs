@@ -375,11 +375,13 @@ namespace DormeTra.RendaVan
             [SecuritySafeCritical]
             remove
             {
-                // Every remove accessor calls Unadvise after removing the delegate, so adds and
-                // removes must stay paired across all seven events for the shared count to reach 1
-                // at the right time.
+                // Every remove accessor calls Unadvise only when the delegate was actually removed,
+                // so across all seven events the shared count follows the attached handlers and
+                // reaches 1 at the right time.
+                WorkflowBeginHandler previous = pWorkflowBeginHandler;
                 pWorkflowBeginHandler = (WorkflowBeginHandler)Delegate.Remove(pWorkflowBeginHandler, (Delegate)value);
-                Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
+                if (!ReferenceEquals(previous, pWorkflowBeginHandler))
+                    Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
             }
         }
 
@@ -394,8 +396,10 @@ namespace DormeTra.RendaVan
             [SecuritySafeCritical]
             remove
             {
+                WorkflowEndHandler previous = pWorkflowEndHandler;
                 pWorkflowEndHandler = (WorkflowEndHandler)Delegate.Remove(pWorkflowEndHandler, (Delegate)value);
-                Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
+                if (!ReferenceEquals(previous, pWorkflowEndHandler))
+                    Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
             }
         }
 
@@ -410,8 +414,10 @@ namespace DormeTra.RendaVan
             [SecuritySafeCritical]
             remove
             {
+                WorkflowInfoHandler previous = pWorkflowInfoHandler;
                 pWorkflowInfoHandler = (WorkflowInfoHandler)Delegate.Remove(pWorkflowInfoHandler, (Delegate)value);
-                Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
+                if (!ReferenceEquals(previous, pWorkflowInfoHandler))
+                    Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
             }
         }
 
@@ -426,9 +432,11 @@ namespace DormeTra.RendaVan
             [SecuritySafeCritical]
             remove
             {
+                EnterInteractiveModeHandler previous = pEnterInteractiveModeHandler;
                 pEnterInteractiveModeHandler = (EnterInteractiveModeHandler)Delegate.Remove(
                     pEnterInteractiveModeHandler, (Delegate)value);
-                Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
+                if (!ReferenceEquals(previous, pEnterInteractiveModeHandler))
+                    Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
             }
         }
 
@@ -444,9 +452,11 @@ namespace DormeTra.RendaVan
             [SecuritySafeCritical]
             remove
             {
+                LeaveInteractiveModeHandler previous = pLeaveInteractiveModeHandler;
                 pLeaveInteractiveModeHandler =
                     (LeaveInteractiveModeHandler)Delegate.Remove(pLeaveInteractiveModeHandler, (Delegate)value);
-                Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
+                if (!ReferenceEquals(previous, pLeaveInteractiveModeHandler))
+                    Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
             }
         }
 
@@ -461,8 +471,10 @@ namespace DormeTra.RendaVan
             [SecuritySafeCritical]
             remove
             {
+                NewWorkflowObjectHandler previous = pNewWorkflowObjectHandler;
                 pNewWorkflowObjectHandler = (NewWorkflowObjectHandler)Delegate.Remove(pNewWorkflowObjectHandler, (Delegate)value);
-                Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
+                if (!ReferenceEquals(previous, pNewWorkflowObjectHandler))
+                    Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
             }
         }
 
@@ -477,8 +489,10 @@ namespace DormeTra.RendaVan
             [SecuritySafeCritical]
             remove
             {
+                WorkflowStateChangedHandler previous = pWorkflowStateChangedHandler;
                 pWorkflowStateChangedHandler = (WorkflowStateChangedHandler)Delegate.Remove(pWorkflowStateChangedHandler, (Delegate)value);
-                Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
+                if (!ReferenceEquals(previous, pWorkflowStateChangedHandler))
+                    Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
             }
         }
 
@@ -548,10 +562,8 @@ namespace DormeTra.RendaVan
                     iCookie = 0;
                 }
 
-                // The count is decremented on every remove, even for a handler that was never
-                // added, because Delegate.Remove then changes nothing. An extra remove can push
-                // the count to zero or below while the cookie is still set. After that, the count
-                // never equals 1 again, so the sink stays connected.
+                // The count is decremented once for each handler that a remove accessor actually
+                // removed; removes of handlers that were never added do not reach this method.
                 iRefCount--;
             }
             finally
