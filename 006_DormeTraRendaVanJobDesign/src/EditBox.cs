@@ -187,17 +187,17 @@ namespace DormeTra.RendaVan.JobDesign
                 {
                     item2 = bindingE.ResolvedSource as ModelItem;
                 }
-                if (item2 != null)
+                if (item2 != null && item2.ItemType.GetProperty(bindingE.ResolvedSourcePropertyName) != null)
                 {
                     // If ResolvedSourcePropertyName names no property on the item type,
-                    // GetProperty returns null and GetCustomAttribute throws.
+                    // no attribute is read from the CLR property.
                     attribute = Attribute.GetCustomAttribute(item2.ItemType.GetProperty(bindingE.ResolvedSourcePropertyName), typeof(HintTextAttribute)) as HintTextAttribute;
                 }
                 if (attribute != null)
                 {
                     this.HintText = attribute.HintText;
                 }
-                if (item2 != null)
+                if (item2 != null && item2.ItemType.GetProperty(bindingE.ResolvedSourcePropertyName) != null)
                     attribute2 = Attribute.GetCustomAttribute(item2.ItemType.GetProperty(bindingE.ResolvedSourcePropertyName), typeof(ToolTipTextAttribute)) as ToolTipTextAttribute;
                 if (attribute2 != null)
                 {
