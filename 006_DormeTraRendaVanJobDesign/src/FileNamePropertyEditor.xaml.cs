@@ -52,8 +52,9 @@ namespace DormeTra.RendaVan.JobDesign
             if (targetModelItem != null)
             {
                 // Looks the attribute up on the CLR property named by the binding path; if the
-                // item type has no such property, GetProperty returns null and this call throws.
-                return Attribute.GetCustomAttribute(targetModelItem.ItemType.GetProperty(selectedItembindingexpression.ResolvedSourcePropertyName), type);
+                // item type has no such property, no attribute is returned.
+                PropertyInfo propertyInfo = targetModelItem.ItemType.GetProperty(selectedItembindingexpression.ResolvedSourcePropertyName);
+                return propertyInfo == null ? null : Attribute.GetCustomAttribute(propertyInfo, type);
             }
             return null;
         }
