@@ -299,8 +299,11 @@ namespace DormeTra.RendaVan.JobDesign
 		{
 			// The file is read once more before the temp file is deleted, to catch a last write
 			// the watcher may have missed.
-			OnFileChanged(true);
-			CancelEdit();
+			synchronizationcontext.Post(obj =>
+			{
+				OnFileChanged(true);
+				CancelEdit();
+			}, null);
 		}
 	}
 }
