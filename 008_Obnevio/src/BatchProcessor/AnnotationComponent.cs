@@ -153,11 +153,15 @@ namespace Obnevio.BatchProcessor
             if (selectedAnn > 0 && idMap.ContainsKey(selectedAnn))
             {
                 idMap[selectedAnn].IsSelected = false;
-                idMap[selectedAnn].IsSelected = true;
             }
 
             // The id comes from the control event. No selection events are raised from here.
             selectedAnn = e.nID;
+
+            if (selectedAnn > 0 && idMap.ContainsKey(selectedAnn))
+            {
+                idMap[selectedAnn].IsSelected = true;
+            }
         }
 
         void imgCtl_AnnotationChanged(object sender, AxInterop.AlleNia._DWelveRixEvents_AnnotationChangedEvent e)
@@ -175,10 +179,9 @@ namespace Obnevio.BatchProcessor
         {
             get
             {
-                if (selectedAnn > 0)
+                if (selectedAnn > 0 && idMap.ContainsKey(selectedAnn))
                 {
-                    // The stored id must still be in idMap, or the indexer throws
-                    // KeyNotFoundException.
+                    // An id no longer in idMap is treated as no selection.
                     return idMap[selectedAnn];
                 }
 
@@ -223,6 +226,7 @@ namespace Obnevio.BatchProcessor
             if (OnBeforeSelectionChanged(value))
             {
                 // A subclass can veto the change by returning false from OnBeforeSelectionChanged.
+                selectedAnn = value.Id;
                 OnSelectionChanged();
             }
         }
