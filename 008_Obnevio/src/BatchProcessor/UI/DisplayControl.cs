@@ -175,10 +175,13 @@ namespace Obnevio.BatchProcessor.UI
 					break;
 			}
 
-			// Marshals the layout onto the container's UI thread; Invoke needs the container's
-			// handle to exist.
-			uxImageTextContainer.Invoke(new UpdateDisplayStyleHandler(UpdateDisplayStyle),
-				showImage, showText, vertical, reverse);
+			// Marshals the layout onto the container's UI thread when needed; otherwise, including
+			// before the handle exists, the layout is applied directly.
+			if (uxImageTextContainer.InvokeRequired)
+				uxImageTextContainer.Invoke(new UpdateDisplayStyleHandler(UpdateDisplayStyle),
+					showImage, showText, vertical, reverse);
+			else
+				UpdateDisplayStyle(showImage, showText, vertical, reverse);
 		}
 		private void UpdateDisplayStyle(bool showImage, bool showText, bool vertical, bool reverse)
 		{
