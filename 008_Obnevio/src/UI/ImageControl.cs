@@ -574,7 +574,7 @@ namespace Obnevio.UI
                 Form parent = FindForm();
 
                 if (reverse)
-                    return parent.SelectNextControl(parent, false, true, true, false);
+                    return parent.SelectNextControl(this, false, true, true, false);
                 else
                     return parent.SelectNextControl(this, true, true, true, false);
             }
@@ -598,7 +598,7 @@ namespace Obnevio.UI
             if (msg.Msg == 0x0100)
             {
                 int nVirtKey = msg.WParam.ToInt32();
-                Keys keyData = (Keys)(nVirtKey ^ 0xFFFF);
+                Keys keyData = ModifierKeys;
                 Keys keyCode = (Keys)(nVirtKey & 0xFFFF);
 
                 if (keyCode == Keys.Tab)
@@ -612,6 +612,8 @@ namespace Obnevio.UI
         {
             // Label and position edits made in the viewer are written back into the matching zone.
             // The current item is then updated under the key "Zone:" plus the id, e.g. "Zone:3".
+            if (this.zoneItem == null)
+                return;
             for (int i = 0; i < zoneItem.Zones.Count; i++)
             {
                 Zone zone = zoneItem.Zones[i];
