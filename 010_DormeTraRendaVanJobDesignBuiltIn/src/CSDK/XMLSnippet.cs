@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using System.Xml.XPath;
@@ -124,7 +125,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
                     if (type == typeof(int))
                         list.Add(int.Parse(child.Value));
                     else if (type == typeof(double))
-                        list.Add(double.Parse(child.Value));
+                        list.Add(double.Parse(child.Value, CultureInfo.InvariantCulture));
                     else if (type == typeof(string))
                         list.Add(child.Value);
                     else if (type == typeof(bool))
@@ -147,7 +148,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn.CSDK
             if (property.PropertyType == typeof(int))
                 property.SetValue(this, int.Parse(attr.Value));
             else if (property.PropertyType == typeof(double))
-                property.SetValue(this, double.Parse(attr.Value));
+                property.SetValue(this, double.Parse(attr.Value, CultureInfo.InvariantCulture));
             else if (property.PropertyType == typeof(bool))
             {
                 // "-1" and "0" are accepted as well as "true" and "false"; anything else is handed
