@@ -78,7 +78,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                     return;
                 }
                 waithandlethread.Reset();
-                ThreadPool.QueueUserWorkItem(delegate (object o)
+                Thread thread = new Thread(delegate ()
                 {
                     IDisposable disposable = SynchronizationContext.Current as IDisposable;
                     if (disposable != null)
@@ -88,10 +88,12 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                     context = new WindowsFormsSynchronizationContext();
                     SynchronizationContext.SetSynchronizationContext(context);
                     InitializeSecurity(); // must be called from sta thread of job
-                    Thread.CurrentThread.TrySetApartmentState(ApartmentState.STA);
                     waithandlethread.Set();
                     System.Windows.Forms.Application.Run();
                 });
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.IsBackground = true;
+                thread.Start();
                 waithandlethread.WaitOne();
             }
         }
