@@ -659,7 +659,8 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                             // Whatever follows the id in the attribute's file name is appended to
                             // the original base name. For example, "kifele0000workfile.html"
                             // mapped to C:\o\doc.pdf gives C:\o\docworkfile.pdf.
-                            string mypath = Path.GetFileNameWithoutExtension(value.Value).Substring(sFile.Key.Length);
+                            string mypath = Path.GetFileNameWithoutExtension(value.Value);
+                            mypath = mypath.Length > sFile.Key.Length ? mypath.Substring(sFile.Key.Length) : "";
                             if (!String.IsNullOrEmpty(mypath))
                             {//filter e.g. kifele0000workfile.html we retrieve the workfile
                                 parameter = Path.Combine(Path.GetDirectoryName(parameter),
