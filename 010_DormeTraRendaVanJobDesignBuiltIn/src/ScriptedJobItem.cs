@@ -238,9 +238,9 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
             // Cleared first so an element with no parameter child leaves no stale parameters from
             // an earlier load.
             XMLParameters = null;
-            // node.Value concatenates all descendant text, so text inside the parameter element is
-            // included in the script as well.
-            CSharpScript = node.Value;
+            // Only the direct text nodes of the element form the script, so text inside the
+            // parameter element is not included.
+            CSharpScript = string.Concat(node.Nodes().OfType<XText>().Select(t => t.Value));
             foreach (XElement param in node.Elements())
             {
                 // The first child other than OutputXML is taken as the parameters, matching the
