@@ -109,6 +109,13 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                         {
                             DormeTra.RendaVan.WFPARAMETER[] wfstepparameters = wfstep.Parameters;
                             WORKFLOWTYPE wftype = WORKFLOWTYPE.CWFF_UNKNOWN;
+                            // A step after an export step begins the next Workflow, so one file
+                            // can yield several job items, each ending with its own export step.
+                            if ((workflow.Type & WORKFLOWTYPE.CWFF_EXPORTDOC) == WORKFLOWTYPE.CWFF_EXPORTDOC)
+                            {
+                                workflow = new Workflow();
+                                workflows.Add(workflow);
+                            }
                             string clsid = wfstep.ClassID;
                             if (clsid==DormeTra.RendaVan.WFStepCLSIDs.CLSID_LoadImage || clsid==DormeTra.RendaVan.WFStepCLSIDs.CLSID_LoadCameraImage)
                             {
@@ -157,14 +164,6 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                             else if(clsid==DormeTra.RendaVan.WFStepCLSIDs.CLSID_SavePages)
                             {
                                 wftype = WORKFLOWTYPE.CWFF_EXPORTDOC;
-                                // A second SavePages step starts a new Workflow rather than
-                                // failing the duplicate check below, so one loaded file can yield
-                                // several job items, each ending with its own export step.
-                                if ((wftype & workflow.Type) == wftype)
-                                {
-                                    workflow = new Workflow();
-                                    workflows.Add(workflow);
-                                }
                                 foreach (DormeTra.RendaVan.WFPARAMETER wfstepparameter in wfstepparameters)
                                 {
                                     if (wfstepparameter.Name == DormeTra.RendaVan.WFStepParameters.SP_EXP_FILENAMEOUT)
