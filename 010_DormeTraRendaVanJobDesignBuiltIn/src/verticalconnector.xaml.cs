@@ -174,14 +174,18 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                 return false;
             }
 
-            // The same applies when the previous step is a Sequence whose last activity is a
-            // Parallel.
+            // The same applies when the previous step is a Sequence that ends in a Parallel,
+            // directly or through the last activities of nested Sequences.
             if (index > 0 && modelItems[index - 1].ItemType == typeof(Sequence))
             {
                 Sequence sequence = (Sequence)(modelItems[index - 1]).GetCurrentValue();
-                if (sequence.Activities.Count > 0 && sequence.Activities.Last().GetType() == typeof(System.Activities.Statements.Parallel))
+                while (sequence != null && sequence.Activities.Count > 0)
                 {
-                    return false;
+                    if (sequence.Activities.Last().GetType() == typeof(System.Activities.Statements.Parallel))
+                    {
+                        return false;
+                    }
+                    sequence = sequence.Activities.Last() as Sequence;
                 }
             }
 
