@@ -306,7 +306,8 @@ namespace LFSOFolderBrowser
                     // Hue is in degrees (0 to 360) while saturation and brightness run 0 to 1, so
                     // hue dominates. A 10 degree hue gap adds 100, more than the largest
                     // saturation and brightness terms combined (2).
-                    float hueDiff = (float)(color.GetHue() - c.GetHue());
+                    float hueDiff = Math.Abs((float)(color.GetHue() - c.GetHue()));
+                    hueDiff = Math.Min(hueDiff, 360 - hueDiff);
                     float satDiff = (float)(color.GetSaturation() - c.GetSaturation());
                     float briDiff = (float)(color.GetBrightness() - c.GetBrightness());
 
