@@ -651,7 +651,8 @@ namespace Obnevio.BatchProcessor.Scanning
                 }
                 else
                 {
-                    value = s.Substring(startIndex, i - startIndex);
+                    // A segment without an equals sign has no name and is skipped.
+                    continue;
                 }
 
                 if (urlencoded)
