@@ -103,7 +103,7 @@ namespace Obnevio.BatchProcessor.ComponentModel.Design
 		/// <returns></returns>
 		protected override bool OnValidateProperty(string property, object newValue, List<string> validationErrors)
 		{
-			if (property == "Name")
+			if (property == "Name" || property == "DocumentName")
 			{
 				string errorMessage;
 				// A name that fails Document.ValidateName adds its message to the errors; the base
