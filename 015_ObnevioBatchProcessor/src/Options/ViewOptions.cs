@@ -67,16 +67,17 @@ namespace Obnevio.BatchProcessor.Options
 		{
 			// The bitmap matches the sample's client area. It is filled white, and the sample text
 			// is drawn centred in the current text font.
+			Font textFont = pendingTextFont ?? BatchProcessor.ComponentModel.ScanSession.CurrentSettings.TextFont;
 			Bitmap fontImage = new Bitmap(fontSample.ClientRectangle.Width, fontSample.ClientRectangle.Height);
 			Graphics graph = Graphics.FromImage(fontImage);
 			graph.SmoothingMode = Drawing2D.SmoothingMode.AntiAlias;
 			graph.FillRectangle(System.Drawing.Brushes.White, fontSample.ClientRectangle);
-			SizeF s = graph.MeasureString(Resources.FontSampleText, BatchProcessor.ComponentModel.ScanSession.CurrentSettings.TextFont);
+			SizeF s = graph.MeasureString(Resources.FontSampleText, textFont);
 			// Centring example: a 200-pixel width with 150-pixel text gives 25. Text 250 pixels
 			// wide clamps to 0, so it starts at the left edge and is clipped.
 			int centerX = Math.Max((fontSample.ClientRectangle.Width - (int) s.Width) / 2, 0);
 			int centerY = Math.Max((fontSample.ClientRectangle.Height - (int) s.Height) / 2, 0);
-			graph.DrawString(Resources.FontSampleText, BatchProcessor.ComponentModel.ScanSession.CurrentSettings.TextFont, System.Drawing.Brushes.Black, new Point(centerX, centerY));
+			graph.DrawString(Resources.FontSampleText, textFont, System.Drawing.Brushes.Black, new Point(centerX, centerY));
 			// Each call builds a new bitmap and replaces the previous image.
 			fontSample.Image = fontImage;
 		}
@@ -85,14 +86,14 @@ namespace Obnevio.BatchProcessor.Options
 		{
 			FontDialog fontDlg = new FontDialog();
 			fontDlg.ShowEffects = false;
-			// The dialog opens on the font currently stored in the session settings.
-			fontDlg.Font = BatchProcessor.ComponentModel.ScanSession.CurrentSettings.TextFont;
+			// The dialog opens on the font chosen on this page, or else the one stored in the session settings.
+			fontDlg.Font = pendingTextFont ?? BatchProcessor.ComponentModel.ScanSession.CurrentSettings.TextFont;
 			if (fontDlg.ShowDialog() == DialogResult.OK)
 			{
-				// On OK the chosen font is written to the session settings at once, and the
+				// On OK the chosen font is held until changes are applied, and the
 				// startup font is marked Custom.
-				BatchProcessor.ComponentModel.ScanSession.CurrentSettings.TextFont = fontDlg.Font;
-				BatchProcessor.ComponentModel.ScanSession.CurrentSettings.StartupTextFontSettings.TextViewFontSetting = Obnevio.BatchProcessor.Scanning.Settings.StartingTextFontSetting.Custom;
+				pendingTextFont = fontDlg.Font;
+				pendingTextFontSetting = Obnevio.BatchProcessor.Scanning.Settings.StartingTextFontSetting.Custom;
 				SetDirty();
 				LoadFontImage();
 			}
@@ -101,8 +102,8 @@ namespace Obnevio.BatchProcessor.Options
 		private void restoreDefault_Click(object sender, EventArgs e)
 		{
 			// Restoring the default marks the startup font as ClientSetting instead of Custom.
-			BatchProcessor.ComponentModel.ScanSession.CurrentSettings.TextFont = ScanSettings.Default.TextFont;
-			BatchProcessor.ComponentModel.ScanSession.CurrentSettings.StartupTextFontSettings.TextViewFontSetting = Obnevio.BatchProcessor.Scanning.Settings.StartingTextFontSetting.ClientSetting;
+			pendingTextFont = ScanSettings.Default.TextFont;
+			pendingTextFontSetting = Obnevio.BatchProcessor.Scanning.Settings.StartingTextFontSetting.ClientSetting;
 			SetDirty();
 			LoadFontImage();
 		}
@@ -122,6 +123,11 @@ namespace Obnevio.BatchProcessor.Options
 		protected override void OnApplyChanges()
 		{
 			// The text viewer takes the stored font only when changes are applied.
+			if (pendingTextFont != null)
+			{
+				BatchProcessor.ComponentModel.ScanSession.CurrentSettings.TextFont = pendingTextFont;
+				BatchProcessor.ComponentModel.ScanSession.CurrentSettings.StartupTextFontSettings.TextViewFontSetting = pendingTextFontSetting;
+			}
 			BPManager.Instance.TextViewer.TextFont = BatchProcessor.ComponentModel.ScanSession.CurrentSettings.TextFont;
 			BatchProcessor.ComponentModel.ScanSession.CurrentSettings.SetUISetting(ScanningUISettings.AutoShowOutput, uxAutoShowOutputPane.Checked);
 			BatchProcessor.ComponentModel.ScanSession.CurrentSettings.SetUISetting(ScanningUISettings.AutoShowRevision, uxAutoShowRevision.Checked);
@@ -264,6 +270,8 @@ namespace Obnevio.BatchProcessor.Options
 		private CheckBox uxAutoShowOutputWarning;
 		private CheckBox uxAutoShowRevision;
 		private CheckBox uxAutoShowOutputPane;
+		private Font pendingTextFont;
+		private Obnevio.BatchProcessor.Scanning.Settings.StartingTextFontSetting pendingTextFontSetting;
 		#endregion
 
         #endregion Implementation
