@@ -32,9 +32,9 @@ namespace Obnevio.BatchProcessor.Runtime
             {
                 DialogResult result = DialogResult.Yes;
 
-                // When the PromptStopScan setting is on, the question is skipped and the answer is
+                // When the PromptStopScan setting is off, the question is skipped and the answer is
                 // taken as Yes.
-                if (!ScanSession.CurrentSettings.GetUISetting(ScanningUISettings.PromptStopScan))
+                if (ScanSession.CurrentSettings.GetUISetting(ScanningUISettings.PromptStopScan))
                     result = BPManager.ShowMessageBox(Resources.StopRunningEngineForDelete, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
                 if (result == DialogResult.Yes)
