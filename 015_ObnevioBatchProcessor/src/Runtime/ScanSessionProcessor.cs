@@ -263,6 +263,7 @@ namespace Obnevio.BatchProcessor.Runtime
                 if (backSidePageCount == frontSidePageCount)
                 {
                     ResetDoubleSidedScanning();
+                    FlushDoubleSidedDocuments(false);
                     base.OnProcessingStopped();
                 }
                 else
@@ -1229,7 +1230,10 @@ namespace Obnevio.BatchProcessor.Runtime
                         writer.WriteStartElement("ProcessGroup");
                         foreach (ProcessProxy process in testProcesses)
                         {
-                            process.Publish(writer, null);
+                            if (process.Enabled)
+                            {
+                                process.Publish(writer, null);
+                            }
                         }
                         writer.WriteEndElement();
 
