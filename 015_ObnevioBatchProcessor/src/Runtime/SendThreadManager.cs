@@ -77,12 +77,11 @@ namespace Obnevio.BatchProcessor.Runtime
 			// HasThreadsAvailable lets a caller check first.
 			if (this.sendThreads.Count < this.maxThreads)
 			{
-				// Start running the asynchronous thread.
-				IAsyncResult ar = sendDel.BeginInvoke(documentData, new AsyncCallback(DoneSendingDocument), null);
-
 				// Add it to the array of busy threads.
 				lock (this.sendThreads)
 				{
+					// Start running the asynchronous thread.
+					IAsyncResult ar = sendDel.BeginInvoke(documentData, new AsyncCallback(DoneSendingDocument), null);
 					// IsBusy turns true as each send is recorded and turns false only when the
 					// list empties.
 					this.isBusy = true;
@@ -99,7 +98,15 @@ namespace Obnevio.BatchProcessor.Runtime
 			// Release the asynchronous thread.
 			SendDocumentDelegate del = (SendDocumentDelegate)((AsyncResult)ar).AsyncDelegate;
 			// Every BeginInvoke needs a matching EndInvoke to release the async call.
-			del.EndInvoke(ar);
+			try
+			{
+				del.EndInvoke(ar);
+			}
+			catch (Exception ex)
+			{
+				// A failed send is reported and still releases its slot below.
+				Obnevio.Project.BaseProject.ShowErrorMessage(ex);
+			}
 			lock (this.sendThreads)
 			{
 				// Remove it from the array of busy threads.
