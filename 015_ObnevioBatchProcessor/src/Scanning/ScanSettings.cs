@@ -677,7 +677,7 @@ namespace Obnevio.BatchProcessor.Scanning
             set
             {
                 this.helpMethod = value;
-                LfHelpProvider.ProviderMethod = HelpProviderMethod.Online;
+                LfHelpProvider.ProviderMethod = value;
             }
         }
 
@@ -2216,13 +2216,13 @@ namespace Obnevio.BatchProcessor.Scanning
                         {
                             xmlReader.Read();
                             // ReadOuterXml moves the reader to the next sibling, so the loop ends
-                            // at the closing Toolbars tag. A repeated Id throws from
-                            // Dictionary.Add.
+                            // at the closing Toolbars tag. A repeated Id replaces the earlier
+                            // entry.
                             while (xmlReader.Name == @"Toolbar")
                             {
                                 string toolbarId = xmlReader.GetAttribute(@"Id");
                                 string outerXml = xmlReader.ReadOuterXml();
-                                this.toolbarSettings.Add(toolbarId, outerXml);
+                                this.toolbarSettings[toolbarId] = outerXml;
                             }
                         }
                     }
@@ -2243,12 +2243,12 @@ namespace Obnevio.BatchProcessor.Scanning
                         {
                             // LfToolbarLocation.ReadPosition has to move the reader past each
                             // Toolbar element, or this loop does not move forward. A repeated Id
-                            // throws.
+                            // replaces the earlier entry.
                             layoutXmlReader.ReadStartElement("Toolbars");
                             while (layoutXmlReader.Name == @"Toolbar" && layoutXmlReader.NodeType == XmlNodeType.Element)
                             {
                                 string toolbarId = layoutXmlReader.GetAttribute(@"Id");
-                                this.toolbarLocations.Add(toolbarId, LfToolbarLocation.ReadPosition(layoutXmlReader));
+                                this.toolbarLocations[toolbarId] = LfToolbarLocation.ReadPosition(layoutXmlReader);
                             }
                         }
                     }
