@@ -92,7 +92,8 @@ namespace Obnevio.BatchProcessor.UI
             // whichever path runs last.
             if (this.Item is ComponentModel.Document && !Scanning.ScanSettings.Current.SelectDocumentTreeItem)
             {
-                FocusOnSelectedProperty();
+                if (this.PropertiesControl.SelectedProperty != null)
+                    FocusOnSelectedProperty();
             }
             else if(!(this.Item is IRevisionItem) && Scanning.ScanSettings.Current.SelectPropertiesOnSelect)
             {
@@ -179,6 +180,7 @@ namespace Obnevio.BatchProcessor.UI
                                 categoryName = selectedProperties[Item.ItemType];
                             else
                                 categoryName = "Volume";
+                            noShowCategories.Remove("Volume");
                         }
                         // Removing a name that is not in the list, such as "Name" or "Template",
                         // changes nothing.
@@ -227,7 +229,10 @@ namespace Obnevio.BatchProcessor.UI
                         SelectFirstProperty(item);
                         // SelectFirstProperty may fail to select anything; FocusOnSelectedProperty
                         // needs SelectedProperty to be non-null.
-                        FocusOnSelectedProperty();
+                        if (this.PropertiesControl.SelectedProperty != null)
+                            FocusOnSelectedProperty();
+                        else
+                            FocusOnSessionTree();
                     }
                     else
                     {
