@@ -62,8 +62,10 @@ namespace Obnevio.BatchProcessor.ComponentModel
                     else if (reader.Name == "DocumentProperties")
                     {
                         int propertiesInitialDepth = reader.Depth;
-                        while (reader.Read() && reader.Depth > propertiesInitialDepth)
+                        bool alreadyAdvanced = false;
+                        while ((alreadyAdvanced || reader.Read()) && reader.Depth > propertiesInitialDepth)
                         {
+                            alreadyAdvanced = false;
                             if (reader.NodeType == XmlNodeType.Element)
                             {
                                 if (reader.Name == "Folder")
@@ -90,6 +92,7 @@ namespace Obnevio.BatchProcessor.ComponentModel
                                     // ReadElementString moves past the Template end tag. The Id
                                     // attribute must be read before this call.
                                     string templateName = reader.ReadElementString();
+                                    alreadyAdvanced = true;
                                     int templateId = -1;
                                     int.TryParse(templateIdStr, out templateId);
                                     template.Id = templateId;
