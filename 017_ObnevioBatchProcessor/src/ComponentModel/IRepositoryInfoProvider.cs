@@ -119,7 +119,7 @@ namespace Obnevio.BatchProcessor.ComponentModel
         Template = 0x00000002,
         Tags = 0x00000004,
         PageCount = 0x00000008,
-        Fields = 0x00000016,
+        Fields = 0x00000010,
         /// <summary>
         /// Sets the low 28 bits, so it includes every flag defined above and room for later ones.
         /// </summary>
