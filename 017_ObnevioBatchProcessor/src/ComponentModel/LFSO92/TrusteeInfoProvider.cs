@@ -294,7 +294,11 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
                 {
                     foreach (ILFSecurableTrustee groupTrustee in groupCache.Values)
                     {
-                        groupTrustee.Update();
+                        try
+                        {
+                            groupTrustee.Update();
+                        }
+                        catch { }
                     }
                 }
 
