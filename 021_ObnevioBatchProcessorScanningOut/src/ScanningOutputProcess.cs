@@ -121,20 +121,25 @@ namespace Obnevio.BatchProcessor.Scanning.Output
                         catch { }
 
 
-                        // The folder is rebuilt when none is cached or the document names another
-                        // parent. Otherwise the cached name, possibly seeded through the Folder
-                        // property, is resolved against this document's fields. The document's
-                        // unresolved name is compared with the cached name, which is already
-                        // resolved.
-                        if (parentFolder == null ||
-                            (docProperties.ParentFolder != null && docProperties.ParentFolder.Name != parentFolder.Name))
+                        // The folder is rebuilt when the document names a parent and none is cached
+                        // or the cached one differs. Otherwise the cached name, possibly seeded
+                        // through the Folder property, is resolved against this document's fields
+                        // into a folder of this document only, so the cached name keeps its tokens.
+                        // With neither, no folder is passed and the store uses the root folder. The
+                        // document's unresolved name is compared with the cached name, which may
+                        // already be resolved.
+                        FolderProperties targetFolder = null;
+                        if (docProperties.ParentFolder != null &&
+                            (parentFolder == null || docProperties.ParentFolder.Name != parentFolder.Name))
                         {
                             parentFolder = new FolderProperties();
                             parentFolder.Name = ResolveDynamicFieldTokens(docProperties.ParentFolder.Name, docProperties.FieldValues);
+                            targetFolder = parentFolder;
                         }
-                        else
+                        else if (parentFolder != null)
                         {
-                            parentFolder.Name = ResolveDynamicFieldTokens(parentFolder.Name, docProperties.FieldValues);
+                            targetFolder = new FolderProperties();
+                            targetFolder.Name = ResolveDynamicFieldTokens(parentFolder.Name, docProperties.FieldValues);
                         }
 
                         //Correct a problem where the template properties were not being created on the document being created.
@@ -177,7 +182,7 @@ namespace Obnevio.BatchProcessor.Scanning.Output
 
                             // Only live mode is passed as true. This instance is passed as the
                             // event sink so page progress comes back through FireOnPageStored.
-                            DocumentStoreResult<DocumentProperties> result = documentStore.CreateDocument(docProperties, this.parentFolder, createDocumentOptions, this.mode == BPProcessMode.BPPM_LIVE, this);
+                            DocumentStoreResult<DocumentProperties> result = documentStore.CreateDocument(docProperties, targetFolder, createDocumentOptions, this.mode == BPProcessMode.BPPM_LIVE, this);
 
                             int invalidFieldCount = result.InvalidFields.Count;
 
