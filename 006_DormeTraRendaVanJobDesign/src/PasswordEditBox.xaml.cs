@@ -191,7 +191,7 @@ namespace DormeTra.RendaVan.JobDesign
 				ModelItem = TextBoxBindingExpression.ResolvedSource as ModelItem;
 			}
 
-			if (ModelItem != null)
+			if (ModelItem != null && ModelItem.ItemType.GetProperty(TextBoxBindingExpression.ResolvedSourcePropertyName) != null)
 			{
 				HintTextAttribute = System.Attribute.GetCustomAttribute(ModelItem.ItemType.GetProperty(TextBoxBindingExpression.ResolvedSourcePropertyName), typeof(HintTextAttribute)) as HintTextAttribute;
 			}
@@ -201,7 +201,7 @@ namespace DormeTra.RendaVan.JobDesign
 				HintText = HintTextAttribute.HintText;
 			}
 
-			if (ModelItem != null)
+			if (ModelItem != null && ModelItem.ItemType.GetProperty(TextBoxBindingExpression.ResolvedSourcePropertyName) != null)
 			{
 				ToolTipTextAttribute = System.Attribute.GetCustomAttribute(ModelItem.ItemType.GetProperty(TextBoxBindingExpression.ResolvedSourcePropertyName), typeof(ToolTipTextAttribute)) as ToolTipTextAttribute;
 			}
