@@ -34,7 +34,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn {
             if(null != e) {
                 x = e.ResolvedSource as ModelItem;
             }
-            if(null != x) {
+            if(null != x && null != x.ItemType.GetProperty(e.ResolvedSourcePropertyName)) {
                 return System.Attribute.GetCustomAttribute(x.ItemType.GetProperty(e.ResolvedSourcePropertyName), type);
             }
             return null;
