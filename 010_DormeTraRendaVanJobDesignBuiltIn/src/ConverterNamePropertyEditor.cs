@@ -60,7 +60,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                 {
                     mi = be.ResolvedSource as ModelItem;
                     if (mi != null)
-                        ctma = ((PropertyInfo)mi.ItemType.GetProperty(be.ResolvedSourcePropertyName)).GetCustomAttribute(typeof(ConverterTypeModeAttribute)) as ConverterTypeModeAttribute;
+                        ctma = ((PropertyInfo)mi.ItemType.GetProperty(be.ResolvedSourcePropertyName))?.GetCustomAttribute(typeof(ConverterTypeModeAttribute)) as ConverterTypeModeAttribute;
                     if (ctma != null)
                         ct = ctma.Mode;
                 }
