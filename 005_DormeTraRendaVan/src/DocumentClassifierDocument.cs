@@ -119,7 +119,7 @@ namespace DormeTra.RendaVan
     {
       // The hash is the UniqueID truncated to 32 bits. It is consistent with Equals, but on 64-bit
       // processes two IDs that differ only in the high bits will collide.
-      int num = (int) this.UniqueID;
+      int num = unchecked((int) this.UniqueID.ToInt64());
       GC.KeepAlive((object) this);
       return num;
     }
