@@ -1559,10 +1559,14 @@ public class Document : RendaVanClass, IDisposable
         {
             // Delegate.Remove returns null once the last delegate is removed. The Fire methods
             // test for that null before they build an invocation list.
+            DocumentLoadedHandler previous = pDocumentLoadedHandler;
             pDocumentLoadedHandler = (DocumentLoadedHandler)Delegate.Remove(pDocumentLoadedHandler, value);
-            // Each add pairs with one remove. This keeps the shared count for IDocumentEvents
-            // equal to the number of live subscriptions across all seven events that use it.
-            Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+            // Only a remove that took a handler out lowers the count. This keeps the shared count
+            // for IDocumentEvents equal to the number of live subscriptions across all seven events.
+            if (!object.ReferenceEquals(previous, pDocumentLoadedHandler))
+            {
+                Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+            }
         }
     }
 
@@ -1577,8 +1581,12 @@ public class Document : RendaVanClass, IDisposable
         [SecuritySafeCritical]
         remove
         {
+            DocumentSavedHandler previous = pDocumentSavedHandler;
             pDocumentSavedHandler = (DocumentSavedHandler)Delegate.Remove(pDocumentSavedHandler, value);
-            Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+            if (!object.ReferenceEquals(previous, pDocumentSavedHandler))
+            {
+                Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+            }
         }
     }
 
@@ -1593,8 +1601,12 @@ public class Document : RendaVanClass, IDisposable
         [SecuritySafeCritical]
         remove
         {
+            DocumentClosedHandler previous = pDocumentClosedHandler;
             pDocumentClosedHandler = (DocumentClosedHandler)Delegate.Remove(pDocumentClosedHandler, value);
-            Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+            if (!object.ReferenceEquals(previous, pDocumentClosedHandler))
+            {
+                Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+            }
         }
     }
 
@@ -1609,8 +1621,12 @@ public class Document : RendaVanClass, IDisposable
         [SecuritySafeCritical]
         remove
         {
+            ThumbnailsChangedHandler previous = pThumbnailsChangedHandler;
             pThumbnailsChangedHandler = (ThumbnailsChangedHandler)Delegate.Remove(pThumbnailsChangedHandler, value);
-            Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+            if (!object.ReferenceEquals(previous, pThumbnailsChangedHandler))
+            {
+                Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+            }
         }
     }
 
@@ -1625,8 +1641,12 @@ public class Document : RendaVanClass, IDisposable
         [SecuritySafeCritical]
         remove
         {
+            StatisticsChangedHandler previous = pStatisticsChangedHandler;
             pStatisticsChangedHandler = (StatisticsChangedHandler)Delegate.Remove(pStatisticsChangedHandler, value);
-            Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+            if (!object.ReferenceEquals(previous, pStatisticsChangedHandler))
+            {
+                Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+            }
         }
     }
 
@@ -1641,8 +1661,12 @@ public class Document : RendaVanClass, IDisposable
         [SecuritySafeCritical]
         remove
         {
+            TitleChangedHandler previous = pTitleChangedHandler;
             pTitleChangedHandler = (TitleChangedHandler)Delegate.Remove(pTitleChangedHandler, value);
-            Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+            if (!object.ReferenceEquals(previous, pTitleChangedHandler))
+            {
+                Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+            }
         }
     }
 
@@ -1657,8 +1681,12 @@ public class Document : RendaVanClass, IDisposable
         [SecuritySafeCritical]
         remove
         {
+            ZoningSettingsChangedHandler previous = pZoningSettingsChangedHandler;
             pZoningSettingsChangedHandler = (ZoningSettingsChangedHandler)Delegate.Remove(pZoningSettingsChangedHandler, value);
-            Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+            if (!object.ReferenceEquals(previous, pZoningSettingsChangedHandler))
+            {
+                Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+            }
         }
     }
 
@@ -1673,8 +1701,12 @@ public class Document : RendaVanClass, IDisposable
         [SecuritySafeCritical]
         remove
         {
+            CanContinueHandler previous = pCanContinueHandler;
             pCanContinueHandler = (CanContinueHandler)Delegate.Remove(pCanContinueHandler, value);
-            Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+            if (!object.ReferenceEquals(previous, pCanContinueHandler))
+            {
+                Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+            }
         }
     }
 
@@ -1694,8 +1726,12 @@ public class Document : RendaVanClass, IDisposable
         [SecuritySafeCritical]
         remove
         {
+            CheckHandler previous = pCheckHandler;
             pCheckHandler = (CheckHandler)Delegate.Remove(pCheckHandler, value);
-            Unadvise(typeof(IDocumentCheckEvents), ref iCookieIDocumentCheckEvents, ref iCookieIDocumentCheckEventsRefCount);
+            if (!object.ReferenceEquals(previous, pCheckHandler))
+            {
+                Unadvise(typeof(IDocumentCheckEvents), ref iCookieIDocumentCheckEvents, ref iCookieIDocumentCheckEventsRefCount);
+            }
         }
     }
 
