@@ -337,17 +337,21 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			add
 			{
-				// The sink is advised on every add, even when value is null, and the matching
-				// remove always unadvises, so adds and removes must be paired one to one to keep
-				// the shared count right.
+				// The sink is advised on every add, even when value is null. A remove unadvises
+				// only when it took a handler out, so removing a handler that was never added
+				// leaves the shared count alone.
 				pDocumentAddedHandler = (DocumentAddedHandler)Delegate.Combine(pDocumentAddedHandler, value);
 				Advise(typeof(IDocumentClassifierClassEvents), ref iCookieIDocumentClassifierClassEvents, ref iCookieIDocumentClassifierClassEventsRefCount, pIDocumentClassifierClassEventsClass);
 			}
 			[SecuritySafeCritical]
 			remove
 			{
+				DocumentAddedHandler previous = pDocumentAddedHandler;
 				pDocumentAddedHandler = (DocumentAddedHandler)Delegate.Remove(pDocumentAddedHandler, value);
-				Unadvise(typeof(IDocumentClassifierClassEvents), ref iCookieIDocumentClassifierClassEvents, ref iCookieIDocumentClassifierClassEventsRefCount);
+				if (!object.ReferenceEquals(previous, pDocumentAddedHandler))
+				{
+					Unadvise(typeof(IDocumentClassifierClassEvents), ref iCookieIDocumentClassifierClassEvents, ref iCookieIDocumentClassifierClassEventsRefCount);
+				}
 			}
 		}
 
@@ -362,8 +366,12 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			remove
 			{
+				DocumentRemovedHandler previous = pDocumentRemovedHandler;
 				pDocumentRemovedHandler = (DocumentRemovedHandler)Delegate.Remove(pDocumentRemovedHandler, value);
-				Unadvise(typeof(IDocumentClassifierClassEvents), ref iCookieIDocumentClassifierClassEvents, ref iCookieIDocumentClassifierClassEventsRefCount);
+				if (!object.ReferenceEquals(previous, pDocumentRemovedHandler))
+				{
+					Unadvise(typeof(IDocumentClassifierClassEvents), ref iCookieIDocumentClassifierClassEvents, ref iCookieIDocumentClassifierClassEventsRefCount);
+				}
 			}
 		}
 
@@ -426,9 +434,8 @@ namespace DormeTra.RendaVan
 					if (Marshal.IsComObject(p)) Marshal.ReleaseComObject(p);
 					iCookie = 0;
 				}
-				// Decrements even when nothing was connected, so removing a handler that was never
-				// added can drive the count below zero and throw off later Advise/Unadvise
-				// pairing.
+				// Decrements even when nothing was connected; the remove accessors call this only
+				// for a handler they actually removed.
 				iRefCount--;
 			}
 			finally
