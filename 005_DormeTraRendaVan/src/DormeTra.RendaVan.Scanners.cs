@@ -195,8 +195,12 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			remove
 			{
+				ScanWizardFinishedHandler previous = this.pScanWizardFinishedHandler;
 				this.pScanWizardFinishedHandler = (ScanWizardFinishedHandler)Delegate.Remove(this.pScanWizardFinishedHandler, value);
-				this.Unadvise(typeof(IScannersEvents), ref this.iCookieIScannersEvents, ref this.iCookieIScannersEventsRefCount);
+				if (!object.ReferenceEquals(previous, this.pScanWizardFinishedHandler))
+				{
+					this.Unadvise(typeof(IScannersEvents), ref this.iCookieIScannersEvents, ref this.iCookieIScannersEventsRefCount);
+				}
 			}
 		}
 
@@ -211,8 +215,12 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			remove
 			{
+				SettingsLoadedHandler previous = this.pSettingsLoadedHandler;
 				this.pSettingsLoadedHandler = (SettingsLoadedHandler)Delegate.Remove(this.pSettingsLoadedHandler, value);
-				this.Unadvise(typeof(IScannersEvents), ref this.iCookieIScannersEvents, ref this.iCookieIScannersEventsRefCount);
+				if (!object.ReferenceEquals(previous, this.pSettingsLoadedHandler))
+				{
+					this.Unadvise(typeof(IScannersEvents), ref this.iCookieIScannersEvents, ref this.iCookieIScannersEventsRefCount);
+				}
 			}
 		}
 
@@ -227,8 +235,12 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			remove
 			{
+				SelectionChangedHandler previous = this.pSelectionChangedHandler;
 				this.pSelectionChangedHandler = (SelectionChangedHandler)Delegate.Remove(this.pSelectionChangedHandler, value);
-				this.Unadvise(typeof(IScannersEvents), ref this.iCookieIScannersEvents, ref this.iCookieIScannersEventsRefCount);
+				if (!object.ReferenceEquals(previous, this.pSelectionChangedHandler))
+				{
+					this.Unadvise(typeof(IScannersEvents), ref this.iCookieIScannersEvents, ref this.iCookieIScannersEventsRefCount);
+				}
 			}
 		}
 		public delegate void SettingsLoadedHandler(Scanners Scanners);
@@ -375,9 +387,8 @@ namespace DormeTra.RendaVan
 			try
 			{
 				// The connection point is torn down only when the last subscription goes away;
-				// earlier removals just lower the count. A removal with no matching add still
-				// decrements, so the count can go below zero and later adds will not reconnect
-				// until it climbs back to one.
+				// earlier removals just lower the count. The remove accessors call this only for a
+				// handler they actually removed, so the count stays in step with the handlers.
 				if (iCookie != 0 && iRefCount == 1)
 				{
 					IConnectionPoint connectionPoint = null;
