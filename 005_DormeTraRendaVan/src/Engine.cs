@@ -426,8 +426,12 @@ namespace DormeTra.RendaVan
 			{
 				// The handler is taken out of the chain first, then the shared reference count is
 				// lowered; the sink stays attached while any subscriber to either event remains.
+				ModuleStateChangeHandler previous = pModuleStateChangeHandler;
 				pModuleStateChangeHandler = (ModuleStateChangeHandler)Delegate.Remove(pModuleStateChangeHandler, value);
-				this.Unadvise(typeof(IEngineEvents), ref this.iCookieIEngineEvents, ref this.iCookieIEngineEventsRefCount);
+				if (!object.ReferenceEquals(previous, pModuleStateChangeHandler))
+				{
+					this.Unadvise(typeof(IEngineEvents), ref this.iCookieIEngineEvents, ref this.iCookieIEngineEventsRefCount);
+				}
 			}
 		}
 
@@ -442,8 +446,12 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			remove
 			{
+				HelpHandler previous = pHelpHandler;
 				pHelpHandler = (HelpHandler)Delegate.Remove(pHelpHandler, value);
-				this.Unadvise(typeof(IEngineEvents), ref this.iCookieIEngineEvents, ref this.iCookieIEngineEventsRefCount);
+				if (!object.ReferenceEquals(previous, pHelpHandler))
+				{
+					this.Unadvise(typeof(IEngineEvents), ref this.iCookieIEngineEvents, ref this.iCookieIEngineEventsRefCount);
+				}
 			}
 		}
 
@@ -503,8 +511,8 @@ namespace DormeTra.RendaVan
 					if (Marshal.IsComObject(pCP)) Marshal.ReleaseComObject(pCP);
 					iCookie = 0;
 				}
-				// This decrement also runs when no sink was attached, so a remove without a
-				// matching counted add can drive the count below zero.
+				// This decrement also runs when no sink was attached; the remove accessors call
+				// this only for a handler they actually removed.
 				--iRefCount;
 			}
 			finally
