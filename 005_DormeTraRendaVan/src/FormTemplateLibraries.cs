@@ -187,10 +187,12 @@ namespace DormeTra.RendaVan
       }
       [SecuritySafeCritical] remove
       {
+        LibraryAddedHandler previous = this.pLibraryAddedHandler;
         this.pLibraryAddedHandler = (LibraryAddedHandler) Delegate.Remove((Delegate) this.pLibraryAddedHandler, (Delegate) value);
-        // Every remove goes through Unadvise whether or not the delegate was actually attached.
-        // Removing a handler that was never added still lowers the shared count.
-        this.Unadvise(typeof (IFormTemplateLibrariesEvents), ref this.iCookieIFormTemplateLibrariesEvents, ref this.iCookieIFormTemplateLibrariesEventsRefCount);
+        // A remove goes through Unadvise only when the delegate was actually attached.
+        // Removing a handler that was never added leaves the shared count alone.
+        if (!object.ReferenceEquals(previous, this.pLibraryAddedHandler))
+          this.Unadvise(typeof (IFormTemplateLibrariesEvents), ref this.iCookieIFormTemplateLibrariesEvents, ref this.iCookieIFormTemplateLibrariesEventsRefCount);
       }
     }
 
@@ -203,8 +205,10 @@ namespace DormeTra.RendaVan
       }
       [SecuritySafeCritical] remove
       {
+        LibraryRemovedHandler previous = this.pLibraryRemovedHandler;
         this.pLibraryRemovedHandler = (LibraryRemovedHandler) Delegate.Remove((Delegate) this.pLibraryRemovedHandler, (Delegate) value);
-        this.Unadvise(typeof (IFormTemplateLibrariesEvents), ref this.iCookieIFormTemplateLibrariesEvents, ref this.iCookieIFormTemplateLibrariesEventsRefCount);
+        if (!object.ReferenceEquals(previous, this.pLibraryRemovedHandler))
+          this.Unadvise(typeof (IFormTemplateLibrariesEvents), ref this.iCookieIFormTemplateLibrariesEvents, ref this.iCookieIFormTemplateLibrariesEventsRefCount);
       }
     }
 
@@ -217,8 +221,10 @@ namespace DormeTra.RendaVan
       }
       [SecuritySafeCritical] remove
       {
+        LibraryNameChangedHandler previous = this.pLibraryNameChangedHandler;
         this.pLibraryNameChangedHandler = (LibraryNameChangedHandler) Delegate.Remove((Delegate) this.pLibraryNameChangedHandler, (Delegate) value);
-        this.Unadvise(typeof (IFormTemplateLibrariesEvents), ref this.iCookieIFormTemplateLibrariesEvents, ref this.iCookieIFormTemplateLibrariesEventsRefCount);
+        if (!object.ReferenceEquals(previous, this.pLibraryNameChangedHandler))
+          this.Unadvise(typeof (IFormTemplateLibrariesEvents), ref this.iCookieIFormTemplateLibrariesEvents, ref this.iCookieIFormTemplateLibrariesEventsRefCount);
       }
     }
 
@@ -277,8 +283,8 @@ namespace DormeTra.RendaVan
           if (Marshal.IsComObject(ppCP)) Marshal.ReleaseComObject(ppCP);
           iCookie = 0;
         }
-        // This runs even when no connection was released, so an unmatched remove lowers the count
-        // below the number of handlers actually attached.
+        // This runs even when no connection was released; the remove accessors call this only for
+        // a handler they actually removed.
         iRefCount = iRefCount + -1;
       }
       finally
