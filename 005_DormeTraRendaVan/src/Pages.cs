@@ -428,10 +428,13 @@ namespace DormeTra.RendaVan
 			}
 			[SecuritySafeCritical]
 			remove {
-				// Removal always runs Unadvise, even when the delegate was not subscribed, so an
-				// unmatched remove still lowers the shared count used by every event.
+				// Removal runs Unadvise only when the delegate was subscribed, so an unmatched
+				// remove leaves the shared count used by every event alone.
+				PageStateChangedHandler previous = pPageStateChangedHandler;
 				pPageStateChangedHandler = (PageStateChangedHandler)Delegate.Remove(pPageStateChangedHandler, value);
-				Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				if (!object.ReferenceEquals(previous, pPageStateChangedHandler)) {
+					Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				}
 			}
 		}
 
@@ -444,8 +447,11 @@ namespace DormeTra.RendaVan
 			}
 			[SecuritySafeCritical]
 			remove {
+				ActivePageChangedHandler previous = pActivePageChangedHandler;
 				pActivePageChangedHandler = (ActivePageChangedHandler)Delegate.Remove(pActivePageChangedHandler, value);
-				Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				if (!object.ReferenceEquals(previous, pActivePageChangedHandler)) {
+					Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				}
 			}
 		}
 
@@ -458,8 +464,11 @@ namespace DormeTra.RendaVan
 			}
 			[SecuritySafeCritical]
 			remove {
+				StatisticsChangedHandler previous = pStatisticsChangedHandler;
 				pStatisticsChangedHandler = (StatisticsChangedHandler)Delegate.Remove(pStatisticsChangedHandler, value);
-				Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				if (!object.ReferenceEquals(previous, pStatisticsChangedHandler)) {
+					Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				}
 			}
 		}
 
@@ -472,8 +481,11 @@ namespace DormeTra.RendaVan
 			}
 			[SecuritySafeCritical]
 			remove {
+				PageInsertedHandler previous = pPageInsertedHandler;
 				pPageInsertedHandler = (PageInsertedHandler)Delegate.Remove(pPageInsertedHandler, value);
-				Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				if (!object.ReferenceEquals(previous, pPageInsertedHandler)) {
+					Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				}
 			}
 		}
 
@@ -486,8 +498,11 @@ namespace DormeTra.RendaVan
 			}
 			[SecuritySafeCritical]
 			remove {
+				PageRemovedHandler previous = pPageRemovedHandler;
 				pPageRemovedHandler = (PageRemovedHandler)Delegate.Remove(pPageRemovedHandler, value);
-				Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				if (!object.ReferenceEquals(previous, pPageRemovedHandler)) {
+					Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				}
 			}
 		}
 
@@ -500,8 +515,11 @@ namespace DormeTra.RendaVan
 			}
 			[SecuritySafeCritical]
 			remove {
+				PagesRemovedHandler previous = pPagesRemovedHandler;
 				pPagesRemovedHandler = (PagesRemovedHandler)Delegate.Remove(pPagesRemovedHandler, value);
-				Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				if (!object.ReferenceEquals(previous, pPagesRemovedHandler)) {
+					Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				}
 			}
 		}
 
@@ -514,8 +532,11 @@ namespace DormeTra.RendaVan
 			}
 			[SecuritySafeCritical]
 			remove {
+				PageMovedHandler previous = pPageMovedHandler;
 				pPageMovedHandler = (PageMovedHandler)Delegate.Remove(pPageMovedHandler, value);
-				Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				if (!object.ReferenceEquals(previous, pPageMovedHandler)) {
+					Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				}
 			}
 		}
 
@@ -528,8 +549,11 @@ namespace DormeTra.RendaVan
 			}
 			[SecuritySafeCritical]
 			remove {
+				PagesMovedHandler previous = pPagesMovedHandler;
 				pPagesMovedHandler = (PagesMovedHandler)Delegate.Remove(pPagesMovedHandler, value);
-				Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				if (!object.ReferenceEquals(previous, pPagesMovedHandler)) {
+					Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				}
 			}
 		}
 
@@ -542,8 +566,11 @@ namespace DormeTra.RendaVan
 			}
 			[SecuritySafeCritical]
 			remove {
+				ImageChangedHandler previous = pImageChangedHandler;
 				pImageChangedHandler = (ImageChangedHandler)Delegate.Remove(pImageChangedHandler, value);
-				Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				if (!object.ReferenceEquals(previous, pImageChangedHandler)) {
+					Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				}
 			}
 		}
 
@@ -556,8 +583,11 @@ namespace DormeTra.RendaVan
 			}
 			[SecuritySafeCritical]
 			remove {
+				PagesReorderedHandler previous = pPagesReorderedHandler;
 				pPagesReorderedHandler = (PagesReorderedHandler)Delegate.Remove(pPagesReorderedHandler, value);
-				Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				if (!object.ReferenceEquals(previous, pPagesReorderedHandler)) {
+					Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+				}
 			}
 		}
 
@@ -601,8 +631,8 @@ namespace DormeTra.RendaVan
 			Monitor.Enter(this);
 			try {
 				// The sink is unadvised only when the last subscriber across all ten events
-				// leaves; every remove decrements the shared count, even when the count is already
-				// zero.
+				// leaves; every call decrements the shared count, and the remove accessors call
+				// this only for a handler they actually removed.
 				if (iCookie != 0 && iRefCount == 1) {
 					IConnectionPoint ppCP = null;
 					Guid riid = type.GUID;
