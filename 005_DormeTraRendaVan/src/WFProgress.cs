@@ -123,8 +123,10 @@ namespace DormeTra.RendaVan
             [SecuritySafeCritical]
             remove
             {
+                DormeTra.RendaVan.WFProgress.ProgressHandler previous = this.pProgressHandler;
                 this.pProgressHandler -= value;
-                this.Unadvise(typeof (IWFProgressEvents), ref this.iCookieIWFProgressEvents, ref this.iCookieIWFProgressEventsRefCount);
+                if (!object.ReferenceEquals(previous, this.pProgressHandler))
+                    this.Unadvise(typeof (IWFProgressEvents), ref this.iCookieIWFProgressEvents, ref this.iCookieIWFProgressEventsRefCount);
             }
         }
 
@@ -139,8 +141,10 @@ namespace DormeTra.RendaVan
             [SecuritySafeCritical]
             remove
             {
+                DormeTra.RendaVan.WFProgress.StepProgressHandler previous = this.pStepProgressHandler;
                 this.pStepProgressHandler -= value;
-                this.Unadvise(typeof (IWFStepProgressEvents), ref this.iCookieIWFStepProgressEvents, ref this.iCookieIWFStepProgressEventsRefCount);
+                if (!object.ReferenceEquals(previous, this.pStepProgressHandler))
+                    this.Unadvise(typeof (IWFStepProgressEvents), ref this.iCookieIWFStepProgressEvents, ref this.iCookieIWFStepProgressEventsRefCount);
             }
         }
 
@@ -157,8 +161,10 @@ namespace DormeTra.RendaVan
             [SecuritySafeCritical]
             remove
             {
+                DormeTra.RendaVan.WFProgress.StepStateChangedHandler previous = this.pStepStateChangedHandler;
                 this.pStepStateChangedHandler -= value;
-                this.Unadvise(typeof (IWFStepProgressEvents), ref this.iCookieIWFStepProgressEvents, ref this.iCookieIWFStepProgressEventsRefCount);
+                if (!object.ReferenceEquals(previous, this.pStepStateChangedHandler))
+                    this.Unadvise(typeof (IWFStepProgressEvents), ref this.iCookieIWFStepProgressEvents, ref this.iCookieIWFStepProgressEventsRefCount);
             }
         }
 
@@ -199,8 +205,8 @@ namespace DormeTra.RendaVan
 
         /// <summary>
         /// Mirror of Advise: only the removal that brings the count from 1 to 0 disconnects from
-        /// the engine. The count is decremented on every call, so a remove without a matching add
-        /// drives it below zero and a later add will not reconnect until it climbs back above it.
+        /// the engine. The count is decremented on every call; the remove accessors call this only
+        /// for a handler they actually removed.
         /// </summary>
         [SecuritySafeCritical]
         [EditorBrowsable(EditorBrowsableState.Never)]
