@@ -168,10 +168,12 @@ public class RecognitionLanguages : RendaVanClass, IDisposable
     [SecuritySafeCritical]
     remove
     {
+      LanguageChangedHandler previous = pLanguageChangedHandler;
       pLanguageChangedHandler -= value;
-      // Decrements the count even when the handler was never added, which can leave the count out
-      // of step with the handler list.
-      Unadvise(typeof(IRecognitionLanguagesEvents), ref iCookieIRecognitionLanguagesEvents, ref iCookieIRecognitionLanguagesEventsRefCount);
+      // Decrements the count only when the handler was actually removed, which keeps the count in
+      // step with the handler list.
+      if (!object.ReferenceEquals(previous, pLanguageChangedHandler))
+        Unadvise(typeof(IRecognitionLanguagesEvents), ref iCookieIRecognitionLanguagesEvents, ref iCookieIRecognitionLanguagesEventsRefCount);
     }
   }
   [SecuritySafeCritical]
