@@ -498,10 +498,12 @@ public class CharacterBar : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUI
       this.Advise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount, this.pICharacterBarEventsClass);
     }
     remove {
-      // Each removal lowers the shared count, and the connection closes only when it reaches the
-      // last subscriber.
+      // Each actual removal lowers the shared count, and the connection closes only when it
+      // reaches the last subscriber.
+      SetLineCountHandler previous = this.pSetLineCountHandler;
       this.pSetLineCountHandler = ((SetLineCountHandler)(System.Delegate.Remove(this.pSetLineCountHandler, value)));
-      this.Unadvise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount);
+      if (!object.ReferenceEquals(previous, this.pSetLineCountHandler))
+        this.Unadvise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount);
     }
   }
 
@@ -512,8 +514,10 @@ public class CharacterBar : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUI
       this.Advise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount, this.pICharacterBarEventsClass);
     }
     remove {
+      CharacterHandler previous = this.pCharacterHandler;
       this.pCharacterHandler = ((CharacterHandler)(System.Delegate.Remove(this.pCharacterHandler, value)));
-      this.Unadvise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount);
+      if (!object.ReferenceEquals(previous, this.pCharacterHandler))
+        this.Unadvise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount);
     }
   }
 
@@ -524,8 +528,10 @@ public class CharacterBar : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUI
       this.Advise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount, this.pICharacterBarEventsClass);
     }
     remove {
+      AddRangeHandler previous = this.pAddRangeHandler;
       this.pAddRangeHandler = ((AddRangeHandler)(System.Delegate.Remove(this.pAddRangeHandler, value)));
-      this.Unadvise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount);
+      if (!object.ReferenceEquals(previous, this.pAddRangeHandler))
+        this.Unadvise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount);
     }
   }
 
@@ -536,8 +542,10 @@ public class CharacterBar : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUI
       this.Advise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount, this.pICharacterBarEventsClass);
     }
     remove {
+      RangeChangedHandler previous = this.pRangeChangedHandler;
       this.pRangeChangedHandler = ((RangeChangedHandler)(System.Delegate.Remove(this.pRangeChangedHandler, value)));
-      this.Unadvise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount);
+      if (!object.ReferenceEquals(previous, this.pRangeChangedHandler))
+        this.Unadvise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount);
     }
   }
 
@@ -548,8 +556,10 @@ public class CharacterBar : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUI
       this.Advise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount, this.pICharacterBarEventsClass);
     }
     remove {
+      RangeChangingHandler previous = this.pRangeChangingHandler;
       this.pRangeChangingHandler = ((RangeChangingHandler)(System.Delegate.Remove(this.pRangeChangingHandler, value)));
-      this.Unadvise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount);
+      if (!object.ReferenceEquals(previous, this.pRangeChangingHandler))
+        this.Unadvise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount);
     }
   }
 
@@ -560,8 +570,10 @@ public class CharacterBar : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUI
       this.Advise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount, this.pICharacterBarEventsClass);
     }
     remove {
+      OfflineSupportedCharactersHandler previous = this.pOfflineSupportedCharactersHandler;
       this.pOfflineSupportedCharactersHandler = ((OfflineSupportedCharactersHandler)(System.Delegate.Remove(this.pOfflineSupportedCharactersHandler, value)));
-      this.Unadvise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount);
+      if (!object.ReferenceEquals(previous, this.pOfflineSupportedCharactersHandler))
+        this.Unadvise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount);
     }
   }
 
@@ -572,8 +584,10 @@ public class CharacterBar : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUI
       this.Advise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount, this.pICharacterBarEventsClass);
     }
     remove {
+      OfflineEnabledCharactersHandler previous = this.pOfflineEnabledCharactersHandler;
       this.pOfflineEnabledCharactersHandler = ((OfflineEnabledCharactersHandler)(System.Delegate.Remove(this.pOfflineEnabledCharactersHandler, value)));
-      this.Unadvise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount);
+      if (!object.ReferenceEquals(previous, this.pOfflineEnabledCharactersHandler))
+        this.Unadvise(typeof(ICharacterBarEvents), ref this.iCookieICharacterBarEvents, ref this.iCookieICharacterBarEventsRefCount);
     }
   }
 
@@ -585,8 +599,10 @@ public class CharacterBar : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUI
       this.Advise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount, this.pICmnVisualUIHelperCallbackClass);
     }
     remove {
+      ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler previous = this.pSetMessageStringHandler;
       this.pSetMessageStringHandler = ((ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler)(System.Delegate.Remove(this.pSetMessageStringHandler, value)));
-      this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+      if (!object.ReferenceEquals(previous, this.pSetMessageStringHandler))
+        this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
     }
   }
 
@@ -597,8 +613,10 @@ public class CharacterBar : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUI
       this.Advise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount, this.pICmnVisualUIHelperCallbackClass);
     }
     remove {
+      ICmnVisualUIHelperCallbackEvents.SetHelpHandler previous = this.pSetHelpHandler;
       this.pSetHelpHandler = ((ICmnVisualUIHelperCallbackEvents.SetHelpHandler)(System.Delegate.Remove(this.pSetHelpHandler, value)));
-      this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+      if (!object.ReferenceEquals(previous, this.pSetHelpHandler))
+        this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
     }
   }
 
@@ -609,8 +627,10 @@ public class CharacterBar : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUI
       this.Advise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount, this.pICmnVisualUIHelperCallbackClass);
     }
     remove {
+      ICmnVisualUIHelperCallbackEvents.SetToolTipHandler previous = this.pSetToolTipHandler;
       this.pSetToolTipHandler = ((ICmnVisualUIHelperCallbackEvents.SetToolTipHandler)(System.Delegate.Remove(this.pSetToolTipHandler, value)));
-      this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+      if (!object.ReferenceEquals(previous, this.pSetToolTipHandler))
+        this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
     }
   }
 
@@ -621,8 +641,10 @@ public class CharacterBar : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUI
       this.Advise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount, this.pICmnVisualUIHelperCallbackClass);
     }
     remove {
+      ICmnVisualUIHelperCallbackEvents.EnterModalHandler previous = this.pEnterModalHandler;
       this.pEnterModalHandler = ((ICmnVisualUIHelperCallbackEvents.EnterModalHandler)(System.Delegate.Remove(this.pEnterModalHandler, value)));
-      this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+      if (!object.ReferenceEquals(previous, this.pEnterModalHandler))
+        this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
     }
   }
 
@@ -633,8 +655,10 @@ public class CharacterBar : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUI
       this.Advise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount, this.pICmnVisualUIHelperCallbackClass);
     }
     remove {
+      ICmnVisualUIHelperCallbackEvents.LeaveModalHandler previous = this.pLeaveModalHandler;
       this.pLeaveModalHandler = ((ICmnVisualUIHelperCallbackEvents.LeaveModalHandler)(System.Delegate.Remove(this.pLeaveModalHandler, value)));
-      this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+      if (!object.ReferenceEquals(previous, this.pLeaveModalHandler))
+        this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
     }
   }
 
