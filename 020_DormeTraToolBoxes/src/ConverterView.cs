@@ -703,11 +703,13 @@ public class ConverterView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
         }
         remove
         {
-            // Unadvise counts removals, not distinct handlers. Every add must be matched by
-            // exactly one remove to keep the shared count balanced.
+            // Unadvise runs only when the handler was actually removed, so removing a handler that
+            // was never added leaves the shared count balanced.
+            ModifiedHandler previous = this.pModifiedHandler;
             this.pModifiedHandler -= value;
-            Unadvise(typeof(IConverterViewEvents),
-                ref iCookieIConverterViewEvents, ref iCookieIConverterViewEventsRefCount);
+            if (!object.ReferenceEquals(previous, this.pModifiedHandler))
+                Unadvise(typeof(IConverterViewEvents),
+                    ref iCookieIConverterViewEvents, ref iCookieIConverterViewEventsRefCount);
         }
     }
 
@@ -721,9 +723,11 @@ public class ConverterView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
         }
         remove
         {
+            ResetAppliedHandler previous = this.pResetAppliedHandler;
             this.pResetAppliedHandler -= value;
-            Unadvise(typeof(IConverterViewEvents),
-                ref iCookieIConverterViewEvents, ref iCookieIConverterViewEventsRefCount);
+            if (!object.ReferenceEquals(previous, this.pResetAppliedHandler))
+                Unadvise(typeof(IConverterViewEvents),
+                    ref iCookieIConverterViewEvents, ref iCookieIConverterViewEventsRefCount);
         }
     }
 
@@ -739,9 +743,11 @@ public class ConverterView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
         }
         remove
         {
+            ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler previous = this.pSetMessageStringHandler;
             this.pSetMessageStringHandler -= value;
-            Unadvise(typeof(ICmnVisualUIHelperCallback),
-                ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+            if (!object.ReferenceEquals(previous, this.pSetMessageStringHandler))
+                Unadvise(typeof(ICmnVisualUIHelperCallback),
+                    ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
         }
     }
 
@@ -755,9 +761,11 @@ public class ConverterView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
         }
         remove
         {
+            ICmnVisualUIHelperCallbackEvents.SetHelpHandler previous = this.pSetHelpHandler;
             this.pSetHelpHandler -= value;
-            Unadvise(typeof(ICmnVisualUIHelperCallback),
-                ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+            if (!object.ReferenceEquals(previous, this.pSetHelpHandler))
+                Unadvise(typeof(ICmnVisualUIHelperCallback),
+                    ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
         }
     }
 
@@ -771,9 +779,11 @@ public class ConverterView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
         }
         remove
         {
+            ICmnVisualUIHelperCallbackEvents.SetToolTipHandler previous = this.pSetToolTipHandler;
             this.pSetToolTipHandler -= value;
-            Unadvise(typeof(ICmnVisualUIHelperCallback),
-                ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+            if (!object.ReferenceEquals(previous, this.pSetToolTipHandler))
+                Unadvise(typeof(ICmnVisualUIHelperCallback),
+                    ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
         }
     }
 
@@ -787,9 +797,11 @@ public class ConverterView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
         }
         remove
         {
+            ICmnVisualUIHelperCallbackEvents.EnterModalHandler previous = this.pEnterModalHandler;
             this.pEnterModalHandler -= value;
-            Unadvise(typeof(ICmnVisualUIHelperCallback),
-                ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+            if (!object.ReferenceEquals(previous, this.pEnterModalHandler))
+                Unadvise(typeof(ICmnVisualUIHelperCallback),
+                    ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
         }
     }
 
@@ -803,9 +815,11 @@ public class ConverterView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
         }
         remove
         {
+            ICmnVisualUIHelperCallbackEvents.LeaveModalHandler previous = this.pLeaveModalHandler;
             this.pLeaveModalHandler -= value;
-            Unadvise(typeof(ICmnVisualUIHelperCallback),
-                ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+            if (!object.ReferenceEquals(previous, this.pLeaveModalHandler))
+                Unadvise(typeof(ICmnVisualUIHelperCallback),
+                    ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
         }
     }
 
