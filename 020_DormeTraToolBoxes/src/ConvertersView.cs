@@ -393,8 +393,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                AddConverterHandler previous = pAddConverterHandler;
                 pAddConverterHandler -= value;
-                Unadvise(typeof(IConvertersViewEvents), ref iCookieIConvertersViewEvents, ref iCookieIConvertersViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pAddConverterHandler))
+                {
+                    Unadvise(typeof(IConvertersViewEvents), ref iCookieIConvertersViewEvents, ref iCookieIConvertersViewEventsRefCount);
+                }
             }
         }
 
@@ -407,8 +411,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                SelectConverterHandler previous = pSelectConverterHandler;
                 pSelectConverterHandler -= value;
-                Unadvise(typeof(IConvertersViewEvents), ref iCookieIConvertersViewEvents, ref iCookieIConvertersViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pSelectConverterHandler))
+                {
+                    Unadvise(typeof(IConvertersViewEvents), ref iCookieIConvertersViewEvents, ref iCookieIConvertersViewEventsRefCount);
+                }
             }
         }
 
@@ -421,8 +429,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                CloneConverterHandler previous = pCloneConverterHandler;
                 pCloneConverterHandler -= value;
-                Unadvise(typeof(IConvertersViewEvents), ref iCookieIConvertersViewEvents, ref iCookieIConvertersViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pCloneConverterHandler))
+                {
+                    Unadvise(typeof(IConvertersViewEvents), ref iCookieIConvertersViewEvents, ref iCookieIConvertersViewEventsRefCount);
+                }
             }
         }
 
@@ -435,8 +447,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                RemoveConverterHandler previous = pRemoveConverterHandler;
                 pRemoveConverterHandler -= value;
-                Unadvise(typeof(IConvertersViewEvents), ref iCookieIConvertersViewEvents, ref iCookieIConvertersViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pRemoveConverterHandler))
+                {
+                    Unadvise(typeof(IConvertersViewEvents), ref iCookieIConvertersViewEvents, ref iCookieIConvertersViewEventsRefCount);
+                }
             }
         }
 
@@ -449,8 +465,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                EditConverterHandler previous = pEditConverterHandler;
                 pEditConverterHandler -= value;
-                Unadvise(typeof(IConvertersViewEvents), ref iCookieIConvertersViewEvents, ref iCookieIConvertersViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pEditConverterHandler))
+                {
+                    Unadvise(typeof(IConvertersViewEvents), ref iCookieIConvertersViewEvents, ref iCookieIConvertersViewEventsRefCount);
+                }
             }
         }
 
@@ -466,8 +486,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler previous = pSetMessageStringHandler;
                 pSetMessageStringHandler -= value;
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pSetMessageStringHandler))
+                {
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                }
             }
         }
 
@@ -480,8 +504,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.SetHelpHandler previous = pSetHelpHandler;
                 pSetHelpHandler -= value;
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pSetHelpHandler))
+                {
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                }
             }
         }
 
@@ -494,8 +522,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.SetToolTipHandler previous = pSetToolTipHandler;
                 pSetToolTipHandler -= value;
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pSetToolTipHandler))
+                {
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                }
             }
         }
 
@@ -508,8 +540,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.EnterModalHandler previous = pEnterModalHandler;
                 pEnterModalHandler -= value;
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pEnterModalHandler))
+                {
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                }
             }
         }
 
@@ -522,8 +558,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.LeaveModalHandler previous = pLeaveModalHandler;
                 pLeaveModalHandler -= value;
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pLeaveModalHandler))
+                {
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                }
             }
         }
 
