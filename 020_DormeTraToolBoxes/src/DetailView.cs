@@ -587,8 +587,8 @@ public class DetailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
     
     /// <summary>
     /// Each event keeps its own multicast delegate but shares the sink of its interface. Removing a
-    /// handler always calls Unadvise, so the connection follows the total number of add and remove
-    /// calls across every event on that interface, not the handler count of any one event.
+    /// handler calls Unadvise only when it was in the list, so the connection follows the handler
+    /// count across every event on that interface, not that of any one event.
     /// </summary>
     public event RemovePagesHandler OnRemovePages
     {
@@ -605,10 +605,14 @@ public class DetailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
         {
             // The handler is removed before Unadvise, so no callback reaches it even if
             // disconnecting fails.
+            RemovePagesHandler previous = this.pRemovePagesHandler;
             this.pRemovePagesHandler =
                 (RemovePagesHandler) Delegate.Remove((Delegate) this.pRemovePagesHandler, (Delegate) value);
-            this.Unadvise(typeof (IDetailViewEvents), ref this.iCookieIDetailViewEvents,
-                ref this.iCookieIDetailViewEventsRefCount);
+            if (!object.ReferenceEquals(previous, this.pRemovePagesHandler))
+            {
+                this.Unadvise(typeof (IDetailViewEvents), ref this.iCookieIDetailViewEvents,
+                    ref this.iCookieIDetailViewEventsRefCount);
+            }
         }
     }
     
@@ -628,11 +632,15 @@ public class DetailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
         }
         remove
         {
+            ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler previous = this.pSetMessageStringHandler;
             this.pSetMessageStringHandler =
                 (ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler) Delegate.Remove(
                     (Delegate) this.pSetMessageStringHandler, (Delegate) value);
-            this.Unadvise(typeof (ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback,
-                ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+            if (!object.ReferenceEquals(previous, this.pSetMessageStringHandler))
+            {
+                this.Unadvise(typeof (ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback,
+                    ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+            }
         }
     }
     
@@ -648,11 +656,15 @@ public class DetailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
         }
         remove
         {
+            ICmnVisualUIHelperCallbackEvents.SetHelpHandler previous = this.pSetHelpHandler;
             this.pSetHelpHandler =
                 (ICmnVisualUIHelperCallbackEvents.SetHelpHandler) Delegate.Remove((Delegate) this.pSetHelpHandler,
                     (Delegate) value);
-            this.Unadvise(typeof (ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback,
-                ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+            if (!object.ReferenceEquals(previous, this.pSetHelpHandler))
+            {
+                this.Unadvise(typeof (ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback,
+                    ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+            }
         }
     }
     
@@ -668,11 +680,15 @@ public class DetailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
         }
         remove
         {
+            ICmnVisualUIHelperCallbackEvents.SetToolTipHandler previous = this.pSetToolTipHandler;
             this.pSetToolTipHandler =
                 (ICmnVisualUIHelperCallbackEvents.SetToolTipHandler) Delegate.Remove(
                     (Delegate) this.pSetToolTipHandler, (Delegate) value);
-            this.Unadvise(typeof (ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback,
-                ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+            if (!object.ReferenceEquals(previous, this.pSetToolTipHandler))
+            {
+                this.Unadvise(typeof (ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback,
+                    ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+            }
         }
     }
     
@@ -688,11 +704,15 @@ public class DetailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
         }
         remove
         {
+            ICmnVisualUIHelperCallbackEvents.EnterModalHandler previous = this.pEnterModalHandler;
             this.pEnterModalHandler =
                 (ICmnVisualUIHelperCallbackEvents.EnterModalHandler) Delegate.Remove(
                     (Delegate) this.pEnterModalHandler, (Delegate) value);
-            this.Unadvise(typeof (ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback,
-                ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+            if (!object.ReferenceEquals(previous, this.pEnterModalHandler))
+            {
+                this.Unadvise(typeof (ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback,
+                    ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+            }
         }
     }
     
@@ -708,11 +728,15 @@ public class DetailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
         }
         remove
         {
+            ICmnVisualUIHelperCallbackEvents.LeaveModalHandler previous = this.pLeaveModalHandler;
             this.pLeaveModalHandler =
                 (ICmnVisualUIHelperCallbackEvents.LeaveModalHandler) Delegate.Remove(
                     (Delegate) this.pLeaveModalHandler, (Delegate) value);
-            this.Unadvise(typeof (ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback,
-                ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+            if (!object.ReferenceEquals(previous, this.pLeaveModalHandler))
+            {
+                this.Unadvise(typeof (ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback,
+                    ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+            }
         }
     }
 
