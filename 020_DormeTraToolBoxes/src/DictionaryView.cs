@@ -328,7 +328,7 @@ namespace DormeTra.ToolBoxes
 
 		/// <summary>
 		/// All three dictionary events share one connection to IDictionaryViewEvents. Every add
-		/// raises the shared reference count, and every remove lowers it.
+		/// raises the shared reference count, and every remove that takes a handler out lowers it.
 		/// </summary>
 		public event AddDictionaryHandler OnAddDictionary
 		{
@@ -343,8 +343,12 @@ namespace DormeTra.ToolBoxes
 			{
 				// The delegate is taken out before Unadvise runs. The connection is dropped only
 				// when the shared count falls from 1.
+				AddDictionaryHandler previous = pAddDictionaryHandler;
 				pAddDictionaryHandler = (AddDictionaryHandler)Delegate.Remove(pAddDictionaryHandler, value);
-				Unadvise(typeof(IDictionaryViewEvents), ref iCookieIDictionaryViewEvents, ref iCookieIDictionaryViewEventsRefCount);
+				if (!object.ReferenceEquals(previous, pAddDictionaryHandler))
+				{
+					Unadvise(typeof(IDictionaryViewEvents), ref iCookieIDictionaryViewEvents, ref iCookieIDictionaryViewEventsRefCount);
+				}
 			}
 		}
 
@@ -357,8 +361,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				DictionaryChangedHandler previous = pDictionaryChangedHandler;
 				pDictionaryChangedHandler = (DictionaryChangedHandler)Delegate.Remove(pDictionaryChangedHandler, value);
-				Unadvise(typeof(IDictionaryViewEvents), ref iCookieIDictionaryViewEvents, ref iCookieIDictionaryViewEventsRefCount);
+				if (!object.ReferenceEquals(previous, pDictionaryChangedHandler))
+				{
+					Unadvise(typeof(IDictionaryViewEvents), ref iCookieIDictionaryViewEvents, ref iCookieIDictionaryViewEventsRefCount);
+				}
 			}
 		}
 
@@ -371,8 +379,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				DictionaryChangingHandler previous = pDictionaryChangingHandler;
 				pDictionaryChangingHandler = (DictionaryChangingHandler)Delegate.Remove(pDictionaryChangingHandler, value);
-				Unadvise(typeof(IDictionaryViewEvents), ref iCookieIDictionaryViewEvents, ref iCookieIDictionaryViewEventsRefCount);
+				if (!object.ReferenceEquals(previous, pDictionaryChangingHandler))
+				{
+					Unadvise(typeof(IDictionaryViewEvents), ref iCookieIDictionaryViewEvents, ref iCookieIDictionaryViewEventsRefCount);
+				}
 			}
 		}
 
@@ -389,8 +401,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler previous = pSetMessageStringHandler;
 				pSetMessageStringHandler = (ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler)Delegate.Remove(pSetMessageStringHandler, value);
-				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				if (!object.ReferenceEquals(previous, pSetMessageStringHandler))
+				{
+					Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				}
 			}
 		}
 
@@ -403,8 +419,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ICmnVisualUIHelperCallbackEvents.SetHelpHandler previous = pSetHelpHandler;
 				pSetHelpHandler = (ICmnVisualUIHelperCallbackEvents.SetHelpHandler)Delegate.Remove(pSetHelpHandler, value);
-				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				if (!object.ReferenceEquals(previous, pSetHelpHandler))
+				{
+					Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				}
 			}
 		}
 
@@ -417,8 +437,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ICmnVisualUIHelperCallbackEvents.SetToolTipHandler previous = pSetToolTipHandler;
 				pSetToolTipHandler = (ICmnVisualUIHelperCallbackEvents.SetToolTipHandler)Delegate.Remove(pSetToolTipHandler, value);
-				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				if (!object.ReferenceEquals(previous, pSetToolTipHandler))
+				{
+					Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				}
 			}
 		}
 
@@ -431,8 +455,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ICmnVisualUIHelperCallbackEvents.EnterModalHandler previous = pEnterModalHandler;
 				pEnterModalHandler = (ICmnVisualUIHelperCallbackEvents.EnterModalHandler)Delegate.Remove(pEnterModalHandler, value);
-				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				if (!object.ReferenceEquals(previous, pEnterModalHandler))
+				{
+					Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				}
 			}
 		}
 
@@ -445,8 +473,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ICmnVisualUIHelperCallbackEvents.LeaveModalHandler previous = pLeaveModalHandler;
 				pLeaveModalHandler = (ICmnVisualUIHelperCallbackEvents.LeaveModalHandler)Delegate.Remove(pLeaveModalHandler, value);
-				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				if (!object.ReferenceEquals(previous, pLeaveModalHandler))
+				{
+					Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				}
 			}
 		}
 
