@@ -511,8 +511,8 @@ public class ThumbnailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
         GC.KeepAlive(this);
     }
     /// <summary>
-    /// Every add advises and every remove unadvises, so a handler detached more often than attached
-    /// still changes the shared count.
+    /// Every add advises and every remove that takes a handler out unadvises, so a handler detached
+    /// more often than attached leaves the shared count alone.
     /// </summary>
     public event RemovePagesHandler OnRemovePages {
         add{
@@ -520,8 +520,11 @@ public class ThumbnailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
             Advise(typeof(IThumbnailViewEvents), ref iCookieIThumbnailViewEvents, ref iCookieIThumbnailViewEventsRefCount, (object)pIThumbnailViewEventsClass);
         }
         remove{
+            RemovePagesHandler previous = pRemovePagesHandler;
             pRemovePagesHandler=(RemovePagesHandler)MulticastDelegate.Remove(pRemovePagesHandler,value);
-            Unadvise(typeof(IThumbnailViewEvents), ref iCookieIThumbnailViewEvents, ref iCookieIThumbnailViewEventsRefCount);
+            if (!object.ReferenceEquals(previous, pRemovePagesHandler)) {
+                Unadvise(typeof(IThumbnailViewEvents), ref iCookieIThumbnailViewEvents, ref iCookieIThumbnailViewEventsRefCount);
+            }
         }
         }
     /// <summary>
@@ -535,8 +538,11 @@ public class ThumbnailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
             Advise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount, (object)pICmnVisualUIHelperCallbackClass);
         }
         remove{
+            ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler previous = pSetMessageStringHandler;
             pSetMessageStringHandler = (ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler)MulticastDelegate.Remove(pSetMessageStringHandler, value);
-            Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+            if (!object.ReferenceEquals(previous, pSetMessageStringHandler)) {
+                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+            }
         }
         }
     public virtual event ICmnVisualUIHelperCallbackEvents.SetHelpHandler OnSetHelp {
@@ -545,8 +551,11 @@ public class ThumbnailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
             Advise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount, (object)pICmnVisualUIHelperCallbackClass);
         }
         remove{
+            ICmnVisualUIHelperCallbackEvents.SetHelpHandler previous = pSetHelpHandler;
             pSetHelpHandler = (ICmnVisualUIHelperCallbackEvents.SetHelpHandler)MulticastDelegate.Remove(pSetHelpHandler, value);
-            Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+            if (!object.ReferenceEquals(previous, pSetHelpHandler)) {
+                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+            }
         }
         }
     public virtual event ICmnVisualUIHelperCallbackEvents.SetToolTipHandler OnSetToolTip {
@@ -555,8 +564,11 @@ public class ThumbnailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
             Advise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount, (object)pICmnVisualUIHelperCallbackClass);
         }
         remove{
+            ICmnVisualUIHelperCallbackEvents.SetToolTipHandler previous = pSetToolTipHandler;
             pSetToolTipHandler = (ICmnVisualUIHelperCallbackEvents.SetToolTipHandler)MulticastDelegate.Remove(pSetToolTipHandler, value);
-            Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+            if (!object.ReferenceEquals(previous, pSetToolTipHandler)) {
+                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+            }
         }
         }
     public virtual event ICmnVisualUIHelperCallbackEvents.EnterModalHandler OnEnterModal {
@@ -565,8 +577,11 @@ public class ThumbnailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
             Advise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount, (object)pICmnVisualUIHelperCallbackClass);
         }
         remove{
+            ICmnVisualUIHelperCallbackEvents.EnterModalHandler previous = pEnterModalHandler;
             pEnterModalHandler = (ICmnVisualUIHelperCallbackEvents.EnterModalHandler)MulticastDelegate.Remove(pEnterModalHandler, value);
-            Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+            if (!object.ReferenceEquals(previous, pEnterModalHandler)) {
+                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+            }
         }
         }
     public virtual event ICmnVisualUIHelperCallbackEvents.LeaveModalHandler OnLeaveModal {
@@ -575,8 +590,11 @@ public class ThumbnailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualU
             Advise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount, (object)pICmnVisualUIHelperCallbackClass);
         }
         remove{
+            ICmnVisualUIHelperCallbackEvents.LeaveModalHandler previous = pLeaveModalHandler;
             pLeaveModalHandler = (ICmnVisualUIHelperCallbackEvents.LeaveModalHandler)MulticastDelegate.Remove(pLeaveModalHandler, value);
-            Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+            if (!object.ReferenceEquals(previous, pLeaveModalHandler)) {
+                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+            }
         }
         }
     /// <summary>
