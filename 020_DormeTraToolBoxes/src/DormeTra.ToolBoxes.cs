@@ -596,8 +596,8 @@ public class WFInfoView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
 				Marshal.ReleaseComObject(ppCP);
 				iCookie = 0;
 			}
-			// This decrement runs even with no live cookie, so a remove without a matching add
-			// drives the count below zero.
+			// This decrement runs even with no live cookie; the remove accessors call this only for
+			// a handler they actually removed.
 			iRefCount--;
 		}
 		finally
@@ -617,10 +617,14 @@ public class WFInfoView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
 		}
 		remove
 		{
-			// Every remove calls Unadvise, even when the delegate was never added, so the shared
-			// count drops by one either way.
+			// A remove calls Unadvise only when the delegate was actually removed, so removing one
+			// that was never added leaves the shared count alone.
+			SetSeverityHandler previous = pSetSeverityHandler;
 			pSetSeverityHandler -= value;
-			Unadvise(typeof(IWFInfoViewEvents), ref iCookieIWFInfoViewEvents, ref iCookieIWFInfoViewEventsRefCount);
+			if (!object.ReferenceEquals(previous, pSetSeverityHandler))
+			{
+				Unadvise(typeof(IWFInfoViewEvents), ref iCookieIWFInfoViewEvents, ref iCookieIWFInfoViewEventsRefCount);
+			}
 		}
 	}
 
@@ -633,8 +637,12 @@ public class WFInfoView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
 		}
 		remove
 		{
+			DisplayStringHandler previous = pDisplayStringHandler;
 			pDisplayStringHandler -= value;
-			Unadvise(typeof(IWFInfoViewEvents), ref iCookieIWFInfoViewEvents, ref iCookieIWFInfoViewEventsRefCount);
+			if (!object.ReferenceEquals(previous, pDisplayStringHandler))
+			{
+				Unadvise(typeof(IWFInfoViewEvents), ref iCookieIWFInfoViewEvents, ref iCookieIWFInfoViewEventsRefCount);
+			}
 		}
 	}
 
@@ -649,8 +657,12 @@ public class WFInfoView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
 		}
 		remove
 		{
+			ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler previous = pSetMessageStringHandler;
 			pSetMessageStringHandler -= value;
-			Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			if (!object.ReferenceEquals(previous, pSetMessageStringHandler))
+			{
+				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			}
 		}
 	}
 
@@ -663,8 +675,12 @@ public class WFInfoView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
 		}
 		remove
 		{
+			ICmnVisualUIHelperCallbackEvents.SetHelpHandler previous = pSetHelpHandler;
 			pSetHelpHandler -= value;
-			Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			if (!object.ReferenceEquals(previous, pSetHelpHandler))
+			{
+				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			}
 		}
 	}
 
@@ -677,8 +693,12 @@ public class WFInfoView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
 		}
 		remove
 		{
+			ICmnVisualUIHelperCallbackEvents.SetToolTipHandler previous = pSetToolTipHandler;
 			pSetToolTipHandler -= value;
-			Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			if (!object.ReferenceEquals(previous, pSetToolTipHandler))
+			{
+				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			}
 		}
 	}
 
@@ -691,8 +711,12 @@ public class WFInfoView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
 		}
 		remove
 		{
+			ICmnVisualUIHelperCallbackEvents.EnterModalHandler previous = pEnterModalHandler;
 			pEnterModalHandler -= value;
-			Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			if (!object.ReferenceEquals(previous, pEnterModalHandler))
+			{
+				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			}
 		}
 	}
 
@@ -705,8 +729,12 @@ public class WFInfoView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
 		}
 		remove
 		{
+			ICmnVisualUIHelperCallbackEvents.LeaveModalHandler previous = pLeaveModalHandler;
 			pLeaveModalHandler -= value;
-			Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			if (!object.ReferenceEquals(previous, pLeaveModalHandler))
+			{
+				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			}
 		}
 	}
 
