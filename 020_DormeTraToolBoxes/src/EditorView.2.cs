@@ -2796,10 +2796,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
-                // Each remove lowers the shared count by one. The connection closes when the last
-                // counted subscription across all five editor events is removed.
+                // Each remove that takes a handler out lowers the shared count by one. The connection
+                // closes when the last counted subscription across all five editor events is removed.
+                SelChangeHandler previous = pSelChangeHandler;
                 pSelChangeHandler -= value;
-                Unadvise(typeof(IEditorViewEvents), ref iCookieIEditorViewEvents, ref iCookieIEditorViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pSelChangeHandler))
+                    Unadvise(typeof(IEditorViewEvents), ref iCookieIEditorViewEvents, ref iCookieIEditorViewEventsRefCount);
             }
         }
 
@@ -2815,8 +2817,10 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                CharacterPropertiesHandler previous = pCharacterPropertiesHandler;
                 pCharacterPropertiesHandler -= value;
-                Unadvise(typeof(IEditorViewEvents), ref iCookieIEditorViewEvents, ref iCookieIEditorViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pCharacterPropertiesHandler))
+                    Unadvise(typeof(IEditorViewEvents), ref iCookieIEditorViewEvents, ref iCookieIEditorViewEventsRefCount);
             }
         }
 
@@ -2832,8 +2836,10 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                PopupRectHandler previous = pPopupRectHandler;
                 pPopupRectHandler -= value;
-                Unadvise(typeof(IEditorViewEvents), ref iCookieIEditorViewEvents, ref iCookieIEditorViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pPopupRectHandler))
+                    Unadvise(typeof(IEditorViewEvents), ref iCookieIEditorViewEvents, ref iCookieIEditorViewEventsRefCount);
             }
         }
 
@@ -2849,8 +2855,10 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                TrainingDataChangeHandler previous = pTrainingDataChangeHandler;
                 pTrainingDataChangeHandler -= value;
-                Unadvise(typeof(IEditorViewEvents), ref iCookieIEditorViewEvents, ref iCookieIEditorViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pTrainingDataChangeHandler))
+                    Unadvise(typeof(IEditorViewEvents), ref iCookieIEditorViewEvents, ref iCookieIEditorViewEventsRefCount);
             }
         }
 
@@ -2866,8 +2874,10 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                UserDictRequiredHandler previous = pUserDictRequiredHandler;
                 pUserDictRequiredHandler -= value;
-                Unadvise(typeof(IEditorViewEvents), ref iCookieIEditorViewEvents, ref iCookieIEditorViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pUserDictRequiredHandler))
+                    Unadvise(typeof(IEditorViewEvents), ref iCookieIEditorViewEvents, ref iCookieIEditorViewEventsRefCount);
             }
         }
 
@@ -3048,9 +3058,11 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler previous = pSetMessageStringHandler;
                 pSetMessageStringHandler -= value;
                 // Disconnects only when the last UI-helper subscription is removed.
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pSetMessageStringHandler))
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
             }
         }
 
@@ -3063,8 +3075,10 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.SetHelpHandler previous = pSetHelpHandler;
                 pSetHelpHandler -= value;
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pSetHelpHandler))
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
             }
         }
 
@@ -3077,8 +3091,10 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.SetToolTipHandler previous = pSetToolTipHandler;
                 pSetToolTipHandler -= value;
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pSetToolTipHandler))
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
             }
         }
 
@@ -3094,8 +3110,10 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.EnterModalHandler previous = pEnterModalHandler;
                 pEnterModalHandler -= value;
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pEnterModalHandler))
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
             }
         }
 
@@ -3111,8 +3129,10 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.LeaveModalHandler previous = pLeaveModalHandler;
                 pLeaveModalHandler -= value;
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pLeaveModalHandler))
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
             }
         }
         #endregion
