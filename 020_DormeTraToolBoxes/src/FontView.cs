@@ -184,8 +184,10 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                AddFontHandler previous = pAddFontHandler;
                 pAddFontHandler = (AddFontHandler)System.Delegate.Remove(pAddFontHandler, value);
-                Unadvise(typeof(IFontViewEvents), ref iCookieIFontViewEvents, ref iCookieIFontViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pAddFontHandler))
+                    Unadvise(typeof(IFontViewEvents), ref iCookieIFontViewEvents, ref iCookieIFontViewEventsRefCount);
             }
         }
 
@@ -201,8 +203,10 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                FontChangedHandler previous = pFontChangedHandler;
                 pFontChangedHandler = (FontChangedHandler)System.Delegate.Remove(pFontChangedHandler, value);
-                Unadvise(typeof(IFontViewEvents), ref iCookieIFontViewEvents, ref iCookieIFontViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pFontChangedHandler))
+                    Unadvise(typeof(IFontViewEvents), ref iCookieIFontViewEvents, ref iCookieIFontViewEventsRefCount);
             }
         }
         /// <summary>
@@ -217,8 +221,10 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                FontChangingHandler previous = pFontChangingHandler;
                 pFontChangingHandler = (FontChangingHandler)System.Delegate.Remove(pFontChangingHandler, value);
-                Unadvise(typeof(IFontViewEvents), ref iCookieIFontViewEvents, ref iCookieIFontViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pFontChangingHandler))
+                    Unadvise(typeof(IFontViewEvents), ref iCookieIFontViewEvents, ref iCookieIFontViewEventsRefCount);
             }
         }
 
@@ -238,8 +244,10 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler previous = pSetMessageStringHandler;
                 pSetMessageStringHandler = (ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler)System.Delegate.Remove(pSetMessageStringHandler, value);
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pSetMessageStringHandler))
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
             }
         }
 
@@ -255,8 +263,10 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.SetHelpHandler previous = pSetHelpHandler;
                 pSetHelpHandler = (ICmnVisualUIHelperCallbackEvents.SetHelpHandler)System.Delegate.Remove(pSetHelpHandler, value);
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pSetHelpHandler))
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
             }
         }
 
@@ -272,8 +282,10 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.SetToolTipHandler previous = pSetToolTipHandler;
                 pSetToolTipHandler = (ICmnVisualUIHelperCallbackEvents.SetToolTipHandler)System.Delegate.Remove(pSetToolTipHandler, value);
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pSetToolTipHandler))
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
             }
         }
         /// <summary>
@@ -288,8 +300,10 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.EnterModalHandler previous = pEnterModalHandler;
                 pEnterModalHandler = (ICmnVisualUIHelperCallbackEvents.EnterModalHandler)System.Delegate.Remove(pEnterModalHandler, value);
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pEnterModalHandler))
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
             }
         }
 
@@ -305,8 +319,10 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.LeaveModalHandler previous = pLeaveModalHandler;
                 pLeaveModalHandler = (ICmnVisualUIHelperCallbackEvents.LeaveModalHandler)System.Delegate.Remove(pLeaveModalHandler, value);
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pLeaveModalHandler))
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
             }
         }
 
