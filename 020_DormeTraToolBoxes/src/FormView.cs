@@ -377,9 +377,11 @@ namespace DormeTra.ToolBoxes {
                 this.Advise(typeof(IFormViewEvents), ref this.iCookieIFormViewEvents, ref this.iCookieIFormViewEventsRefCount, this.pIFormViewEventsClass);
             }
             remove {
+                FormView.AddingCommandHandler previous = this.pAddingCommandHandler;
                 this.pAddingCommandHandler = ((FormView.AddingCommandHandler)(System.Delegate.Remove(this.pAddingCommandHandler, value)));
-                // Removal always lowers the shared count, even if the handler was not in the list.
-                this.Unadvise(typeof(IFormViewEvents), ref this.iCookieIFormViewEvents, ref this.iCookieIFormViewEventsRefCount);
+                // Removal lowers the shared count only if the handler was in the list.
+                if (!object.ReferenceEquals(previous, this.pAddingCommandHandler))
+                    this.Unadvise(typeof(IFormViewEvents), ref this.iCookieIFormViewEvents, ref this.iCookieIFormViewEventsRefCount);
             }
         }
         
@@ -393,8 +395,10 @@ namespace DormeTra.ToolBoxes {
                 this.Advise(typeof(IFormViewEvents), ref this.iCookieIFormViewEvents, ref this.iCookieIFormViewEventsRefCount, this.pIFormViewEventsClass);
             }
             remove {
+                FormView.ClosingLibraryHandler previous = this.pClosingLibraryHandler;
                 this.pClosingLibraryHandler = ((FormView.ClosingLibraryHandler)(System.Delegate.Remove(this.pClosingLibraryHandler, value)));
-                this.Unadvise(typeof(IFormViewEvents), ref this.iCookieIFormViewEvents, ref this.iCookieIFormViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, this.pClosingLibraryHandler))
+                    this.Unadvise(typeof(IFormViewEvents), ref this.iCookieIFormViewEvents, ref this.iCookieIFormViewEventsRefCount);
             }
         }
         
@@ -408,8 +412,10 @@ namespace DormeTra.ToolBoxes {
                 this.Advise(typeof(IFormViewEvents), ref this.iCookieIFormViewEvents, ref this.iCookieIFormViewEventsRefCount, this.pIFormViewEventsClass);
             }
             remove {
+                FormView.SettingPageZonesHandler previous = this.pSettingPageZonesHandler;
                 this.pSettingPageZonesHandler = ((FormView.SettingPageZonesHandler)(System.Delegate.Remove(this.pSettingPageZonesHandler, value)));
-                this.Unadvise(typeof(IFormViewEvents), ref this.iCookieIFormViewEvents, ref this.iCookieIFormViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, this.pSettingPageZonesHandler))
+                    this.Unadvise(typeof(IFormViewEvents), ref this.iCookieIFormViewEvents, ref this.iCookieIFormViewEventsRefCount);
             }
         }
         
@@ -423,8 +429,10 @@ namespace DormeTra.ToolBoxes {
                 this.Advise(typeof(IFormViewEvents), ref this.iCookieIFormViewEvents, ref this.iCookieIFormViewEventsRefCount, this.pIFormViewEventsClass);
             }
             remove {
+                FormView.ApplyingTemplateHandler previous = this.pApplyingTemplateHandler;
                 this.pApplyingTemplateHandler = ((FormView.ApplyingTemplateHandler)(System.Delegate.Remove(this.pApplyingTemplateHandler, value)));
-                this.Unadvise(typeof(IFormViewEvents), ref this.iCookieIFormViewEvents, ref this.iCookieIFormViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, this.pApplyingTemplateHandler))
+                    this.Unadvise(typeof(IFormViewEvents), ref this.iCookieIFormViewEvents, ref this.iCookieIFormViewEventsRefCount);
             }
         }
         
@@ -444,8 +452,10 @@ namespace DormeTra.ToolBoxes {
                 this.Advise(typeof(IFormViewEvents), ref this.iCookieIFormViewEvents, ref this.iCookieIFormViewEventsRefCount, this.pIFormViewEventsClass);
             }
             remove {
+                FormView.StartingWorkflowHandler previous = this.pStartingWorkflowHandler;
                 this.pStartingWorkflowHandler = ((FormView.StartingWorkflowHandler)(System.Delegate.Remove(this.pStartingWorkflowHandler, value)));
-                this.Unadvise(typeof(IFormViewEvents), ref this.iCookieIFormViewEvents, ref this.iCookieIFormViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, this.pStartingWorkflowHandler))
+                    this.Unadvise(typeof(IFormViewEvents), ref this.iCookieIFormViewEvents, ref this.iCookieIFormViewEventsRefCount);
             }
         }
         
@@ -459,8 +469,10 @@ namespace DormeTra.ToolBoxes {
                 this.Advise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount, this.pICmnVisualUIHelperCallbackClass);
             }
             remove {
+                ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler previous = this.pSetMessageStringHandler;
                 this.pSetMessageStringHandler = ((ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler)(System.Delegate.Remove(this.pSetMessageStringHandler, value)));
-                this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, this.pSetMessageStringHandler))
+                    this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
             }
         }
         
@@ -470,8 +482,10 @@ namespace DormeTra.ToolBoxes {
                 this.Advise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount, this.pICmnVisualUIHelperCallbackClass);
             }
             remove {
+                ICmnVisualUIHelperCallbackEvents.SetHelpHandler previous = this.pSetHelpHandler;
                 this.pSetHelpHandler = ((ICmnVisualUIHelperCallbackEvents.SetHelpHandler)(System.Delegate.Remove(this.pSetHelpHandler, value)));
-                this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, this.pSetHelpHandler))
+                    this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
             }
         }
         
@@ -481,8 +495,10 @@ namespace DormeTra.ToolBoxes {
                 this.Advise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount, this.pICmnVisualUIHelperCallbackClass);
             }
             remove {
+                ICmnVisualUIHelperCallbackEvents.SetToolTipHandler previous = this.pSetToolTipHandler;
                 this.pSetToolTipHandler = ((ICmnVisualUIHelperCallbackEvents.SetToolTipHandler)(System.Delegate.Remove(this.pSetToolTipHandler, value)));
-                this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, this.pSetToolTipHandler))
+                    this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
             }
         }
         
@@ -492,8 +508,10 @@ namespace DormeTra.ToolBoxes {
                 this.Advise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount, this.pICmnVisualUIHelperCallbackClass);
             }
             remove {
+                ICmnVisualUIHelperCallbackEvents.EnterModalHandler previous = this.pEnterModalHandler;
                 this.pEnterModalHandler = ((ICmnVisualUIHelperCallbackEvents.EnterModalHandler)(System.Delegate.Remove(this.pEnterModalHandler, value)));
-                this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, this.pEnterModalHandler))
+                    this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
             }
         }
         
@@ -503,8 +521,10 @@ namespace DormeTra.ToolBoxes {
                 this.Advise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount, this.pICmnVisualUIHelperCallbackClass);
             }
             remove {
+                ICmnVisualUIHelperCallbackEvents.LeaveModalHandler previous = this.pLeaveModalHandler;
                 this.pLeaveModalHandler = ((ICmnVisualUIHelperCallbackEvents.LeaveModalHandler)(System.Delegate.Remove(this.pLeaveModalHandler, value)));
-                this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, this.pLeaveModalHandler))
+                    this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
             }
         }
         
@@ -554,8 +574,8 @@ namespace DormeTra.ToolBoxes {
                     // Resets the cookie so the next Advise reconnects instead of only counting.
                     iCookie = 0;
                 }
-                // Called once for every event removal. This includes removing a handler that was
-                // never added, which still lowers the shared count.
+                // Called once for every event removal that took a handler out; removing a handler
+                // that was never added does not reach this.
                 iRefCount = (iRefCount - 1);
             }
             finally {
