@@ -16,8 +16,8 @@ namespace DormeTra.ToolBoxes
 		/// <summary>
 		/// Every event in this group shares the IImageViewEvents connection. Adding a handler
 		/// always calls Advise, so the shared count rises once per add, even for a handler already
-		/// present. Removing calls Unadvise, so adds and removes must stay paired or the connection
-		/// is closed early or left open.
+		/// present. Removing calls Unadvise only when the handler was actually removed, so a remove of
+		/// a handler that was never added neither closes the connection early nor leaves it open.
 		/// </summary>
 		public event ImageView.MouseButtonDownHandler OnMouseButtonDown
 		{
@@ -28,8 +28,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ImageView.MouseButtonDownHandler previous = pMouseButtonDownHandler;
 				pMouseButtonDownHandler = (MouseButtonDownHandler)Delegate.Remove(pMouseButtonDownHandler, value);
-				Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				if (!object.ReferenceEquals(previous, pMouseButtonDownHandler))
+				{
+					Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				}
 			}
 		}
 
@@ -43,8 +47,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ImageView.MouseButtonUpHandler previous = pMouseButtonUpHandler;
 				pMouseButtonUpHandler = (MouseButtonUpHandler)Delegate.Remove(pMouseButtonUpHandler, value);
-				Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				if (!object.ReferenceEquals(previous, pMouseButtonUpHandler))
+				{
+					Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				}
 			}
 		}
 
@@ -58,8 +66,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ImageView.MouseMovedToHandler previous = pMouseMovedToHandler;
 				pMouseMovedToHandler = (MouseMovedToHandler)Delegate.Remove(pMouseMovedToHandler, value);
-				Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				if (!object.ReferenceEquals(previous, pMouseMovedToHandler))
+				{
+					Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				}
 			}
 		}
 
@@ -73,8 +85,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ImageView.ReorderingFinishedHandler previous = pReorderingFinishedHandler;
 				pReorderingFinishedHandler = (ReorderingFinishedHandler)Delegate.Remove(pReorderingFinishedHandler, value);
-				Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				if (!object.ReferenceEquals(previous, pReorderingFinishedHandler))
+				{
+					Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				}
 			}
 		}
 
@@ -88,8 +104,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ImageView.BeforeCustomPaintHandler previous = pBeforeCustomPaintHandler;
 				pBeforeCustomPaintHandler = (BeforeCustomPaintHandler)Delegate.Remove(pBeforeCustomPaintHandler, value);
-				Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				if (!object.ReferenceEquals(previous, pBeforeCustomPaintHandler))
+				{
+					Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				}
 			}
 		}
 
@@ -103,8 +123,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ImageView.AfterCustomPaintHandler previous = pAfterCustomPaintHandler;
 				pAfterCustomPaintHandler = (AfterCustomPaintHandler)Delegate.Remove(pAfterCustomPaintHandler, value);
-				Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				if (!object.ReferenceEquals(previous, pAfterCustomPaintHandler))
+				{
+					Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				}
 			}
 		}
 
@@ -118,8 +142,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ImageView.BeforeZoneCustomDrawingHandler previous = pBeforeZoneCustomDrawingHandler;
 				pBeforeZoneCustomDrawingHandler = (BeforeZoneCustomDrawingHandler)Delegate.Remove(pBeforeZoneCustomDrawingHandler, value);
-				Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				if (!object.ReferenceEquals(previous, pBeforeZoneCustomDrawingHandler))
+				{
+					Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				}
 			}
 		}
 
@@ -133,8 +161,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ImageView.AfterZoneCustomDrawingHandler previous = pAfterZoneCustomDrawingHandler;
 				pAfterZoneCustomDrawingHandler = (AfterZoneCustomDrawingHandler)Delegate.Remove(pAfterZoneCustomDrawingHandler, value);
-				Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				if (!object.ReferenceEquals(previous, pAfterZoneCustomDrawingHandler))
+				{
+					Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				}
 			}
 		}
 
@@ -148,8 +180,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ImageView.ActiveZoneChangedHandler previous = pActiveZoneChangedHandler;
 				pActiveZoneChangedHandler = (ActiveZoneChangedHandler)Delegate.Remove(pActiveZoneChangedHandler, value);
-				Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				if (!object.ReferenceEquals(previous, pActiveZoneChangedHandler))
+				{
+					Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				}
 			}
 		}
 
@@ -163,8 +199,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ImageView.BeforeZonesChangedHandler previous = pBeforeZonesChangedHandler;
 				pBeforeZonesChangedHandler = (BeforeZonesChangedHandler)Delegate.Remove(pBeforeZonesChangedHandler, value);
-				Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				if (!object.ReferenceEquals(previous, pBeforeZonesChangedHandler))
+				{
+					Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				}
 			}
 		}
 
@@ -178,8 +218,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ImageView.AfterZonesChangedHandler previous = pAfterZonesChangedHandler;
 				pAfterZonesChangedHandler = (AfterZonesChangedHandler)Delegate.Remove(pAfterZonesChangedHandler, value);
-				Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				if (!object.ReferenceEquals(previous, pAfterZonesChangedHandler))
+				{
+					Unadvise(typeof(IImageViewEvents), ref iCookieIImageViewEvents, ref iCookieIImageViewEventsRefCount);
+				}
 			}
 		}
 
@@ -197,8 +241,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler previous = pSetMessageStringHandler;
 				pSetMessageStringHandler = (ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler)Delegate.Remove(pSetMessageStringHandler, value);
-				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				if (!object.ReferenceEquals(previous, pSetMessageStringHandler))
+				{
+					Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				}
 			}
 		}
 
@@ -212,8 +260,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ICmnVisualUIHelperCallbackEvents.SetHelpHandler previous = pSetHelpHandler;
 				pSetHelpHandler = (ICmnVisualUIHelperCallbackEvents.SetHelpHandler)Delegate.Remove(pSetHelpHandler, value);
-				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				if (!object.ReferenceEquals(previous, pSetHelpHandler))
+				{
+					Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				}
 			}
 		}
 
@@ -227,8 +279,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ICmnVisualUIHelperCallbackEvents.SetToolTipHandler previous = pSetToolTipHandler;
 				pSetToolTipHandler = (ICmnVisualUIHelperCallbackEvents.SetToolTipHandler)Delegate.Remove(pSetToolTipHandler, value);
-				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				if (!object.ReferenceEquals(previous, pSetToolTipHandler))
+				{
+					Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				}
 			}
 		}
 
@@ -242,8 +298,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ICmnVisualUIHelperCallbackEvents.EnterModalHandler previous = pEnterModalHandler;
 				pEnterModalHandler = (ICmnVisualUIHelperCallbackEvents.EnterModalHandler)Delegate.Remove(pEnterModalHandler, value);
-				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				if (!object.ReferenceEquals(previous, pEnterModalHandler))
+				{
+					Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				}
 			}
 		}
 
@@ -257,8 +317,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ICmnVisualUIHelperCallbackEvents.LeaveModalHandler previous = pLeaveModalHandler;
 				pLeaveModalHandler = (ICmnVisualUIHelperCallbackEvents.LeaveModalHandler)Delegate.Remove(pLeaveModalHandler, value);
-				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				if (!object.ReferenceEquals(previous, pLeaveModalHandler))
+				{
+					Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+				}
 			}
 		}
 
@@ -275,8 +339,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				IResourceProviderEvents.GetResourcesHandler previous = pGetResourcesHandler;
 				pGetResourcesHandler = (IResourceProviderEvents.GetResourcesHandler)Delegate.Remove(pGetResourcesHandler, value);
-				Unadvise(typeof(IResourceProvider), ref iCookieIResourceProvider, ref iCookieIResourceProviderRefCount);
+				if (!object.ReferenceEquals(previous, pGetResourcesHandler))
+				{
+					Unadvise(typeof(IResourceProvider), ref iCookieIResourceProvider, ref iCookieIResourceProviderRefCount);
+				}
 			}
 		}
 
@@ -290,8 +358,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				IResourceProviderEvents.ResourceCreatedHandler previous = pResourceCreatedHandler;
 				pResourceCreatedHandler = (IResourceProviderEvents.ResourceCreatedHandler)Delegate.Remove(pResourceCreatedHandler, value);
-				Unadvise(typeof(IResourceProvider), ref iCookieIResourceProvider, ref iCookieIResourceProviderRefCount);
+				if (!object.ReferenceEquals(previous, pResourceCreatedHandler))
+				{
+					Unadvise(typeof(IResourceProvider), ref iCookieIResourceProvider, ref iCookieIResourceProviderRefCount);
+				}
 			}
 		}
 
@@ -305,8 +377,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				IResourceProviderEvents.ResourceChangedHandler previous = pResourceChangedHandler;
 				pResourceChangedHandler = (IResourceProviderEvents.ResourceChangedHandler)Delegate.Remove(pResourceChangedHandler, value);
-				Unadvise(typeof(IResourceProvider), ref iCookieIResourceProvider, ref iCookieIResourceProviderRefCount);
+				if (!object.ReferenceEquals(previous, pResourceChangedHandler))
+				{
+					Unadvise(typeof(IResourceProvider), ref iCookieIResourceProvider, ref iCookieIResourceProviderRefCount);
+				}
 			}
 		}
 
@@ -320,8 +396,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				IResourceProviderEvents.ResourceSelectionChangedHandler previous = pResourceSelectionChangedHandler;
 				pResourceSelectionChangedHandler = (IResourceProviderEvents.ResourceSelectionChangedHandler)Delegate.Remove(pResourceSelectionChangedHandler, value);
-				Unadvise(typeof(IResourceProvider), ref iCookieIResourceProvider, ref iCookieIResourceProviderRefCount);
+				if (!object.ReferenceEquals(previous, pResourceSelectionChangedHandler))
+				{
+					Unadvise(typeof(IResourceProvider), ref iCookieIResourceProvider, ref iCookieIResourceProviderRefCount);
+				}
 			}
 		}
 
