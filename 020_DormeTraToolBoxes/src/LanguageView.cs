@@ -578,7 +578,7 @@ namespace DormeTra.ToolBoxes
 
         /// <summary>
         /// Each add stores the delegate and then makes sure the language event sink is connected;
-        /// each remove unhooks the delegate and drops one count. The three language events share
+        /// each remove that unhooks the delegate drops one count. The three language events share
         /// one connection and one count.
         /// </summary>
         public event AddLanguageHandler OnAddLanguage
@@ -592,8 +592,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                AddLanguageHandler previous = pAddLanguageHandler;
                 pAddLanguageHandler = (AddLanguageHandler)Delegate.Remove(pAddLanguageHandler, value);
-                Unadvise(typeof(ILanguageViewEvents), ref iCookieILanguageViewEvents, ref iCookieILanguageViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pAddLanguageHandler))
+                {
+                    Unadvise(typeof(ILanguageViewEvents), ref iCookieILanguageViewEvents, ref iCookieILanguageViewEventsRefCount);
+                }
             }
         }
 
@@ -606,8 +610,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                LanguageChangedHandler previous = pLanguageChangedHandler;
                 pLanguageChangedHandler = (LanguageChangedHandler)Delegate.Remove(pLanguageChangedHandler, value);
-                Unadvise(typeof(ILanguageViewEvents), ref iCookieILanguageViewEvents, ref iCookieILanguageViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pLanguageChangedHandler))
+                {
+                    Unadvise(typeof(ILanguageViewEvents), ref iCookieILanguageViewEvents, ref iCookieILanguageViewEventsRefCount);
+                }
             }
         }
 
@@ -620,8 +628,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                LanguageChangingHandler previous = pLanguageChangingHandler;
                 pLanguageChangingHandler = (LanguageChangingHandler)Delegate.Remove(pLanguageChangingHandler, value);
-                Unadvise(typeof(ILanguageViewEvents), ref iCookieILanguageViewEvents, ref iCookieILanguageViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pLanguageChangingHandler))
+                {
+                    Unadvise(typeof(ILanguageViewEvents), ref iCookieILanguageViewEvents, ref iCookieILanguageViewEventsRefCount);
+                }
             }
         }
 
@@ -638,8 +650,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler previous = pSetMessageStringHandler;
                 pSetMessageStringHandler = (ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler)Delegate.Remove(pSetMessageStringHandler, value);
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pSetMessageStringHandler))
+                {
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                }
             }
         }
 
@@ -652,8 +668,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.SetHelpHandler previous = pSetHelpHandler;
                 pSetHelpHandler = (ICmnVisualUIHelperCallbackEvents.SetHelpHandler)Delegate.Remove(pSetHelpHandler, value);
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pSetHelpHandler))
+                {
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                }
             }
         }
 
@@ -666,8 +686,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.SetToolTipHandler previous = pSetToolTipHandler;
                 pSetToolTipHandler = (ICmnVisualUIHelperCallbackEvents.SetToolTipHandler)Delegate.Remove(pSetToolTipHandler, value);
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pSetToolTipHandler))
+                {
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                }
             }
         }
 
@@ -680,8 +704,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.EnterModalHandler previous = pEnterModalHandler;
                 pEnterModalHandler = (ICmnVisualUIHelperCallbackEvents.EnterModalHandler)Delegate.Remove(pEnterModalHandler, value);
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pEnterModalHandler))
+                {
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                }
             }
         }
 
@@ -694,8 +722,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ICmnVisualUIHelperCallbackEvents.LeaveModalHandler previous = pLeaveModalHandler;
                 pLeaveModalHandler = (ICmnVisualUIHelperCallbackEvents.LeaveModalHandler)Delegate.Remove(pLeaveModalHandler, value);
-                Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, pLeaveModalHandler))
+                {
+                    Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+                }
             }
         }
 
