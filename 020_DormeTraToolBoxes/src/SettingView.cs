@@ -481,8 +481,12 @@ public class SettingView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIH
 		}
 		remove
 		{
+			AddNodeHandler previous = pAddNodeHandler;
 			pAddNodeHandler = (AddNodeHandler)Delegate.Remove(pAddNodeHandler, value);
-			Unadvise(typeof(ISettingViewEvents), ref iCookieISettingViewEvents, ref iCookieISettingViewEventsRefCount);
+			if (!object.ReferenceEquals(previous, pAddNodeHandler))
+			{
+				Unadvise(typeof(ISettingViewEvents), ref iCookieISettingViewEvents, ref iCookieISettingViewEventsRefCount);
+			}
 		}
 	}
 
@@ -495,8 +499,12 @@ public class SettingView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIH
 		}
 		remove
 		{
+			TranslateValuesHandler previous = pTranslateValuesHandler;
 			pTranslateValuesHandler = (TranslateValuesHandler)Delegate.Remove(pTranslateValuesHandler, value);
-			Unadvise(typeof(ISettingViewEvents), ref iCookieISettingViewEvents, ref iCookieISettingViewEventsRefCount);
+			if (!object.ReferenceEquals(previous, pTranslateValuesHandler))
+			{
+				Unadvise(typeof(ISettingViewEvents), ref iCookieISettingViewEvents, ref iCookieISettingViewEventsRefCount);
+			}
 		}
 	}
 
@@ -509,8 +517,12 @@ public class SettingView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIH
 		}
 		remove
 		{
+			InputErrorHandler previous = pInputErrorHandler;
 			pInputErrorHandler = (InputErrorHandler)Delegate.Remove(pInputErrorHandler, value);
-			Unadvise(typeof(ISettingViewEvents), ref iCookieISettingViewEvents, ref iCookieISettingViewEventsRefCount);
+			if (!object.ReferenceEquals(previous, pInputErrorHandler))
+			{
+				Unadvise(typeof(ISettingViewEvents), ref iCookieISettingViewEvents, ref iCookieISettingViewEventsRefCount);
+			}
 		}
 	}
 
@@ -526,8 +538,12 @@ public class SettingView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIH
 		}
 		remove
 		{
+			ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler previous = pSetMessageStringHandler;
 			pSetMessageStringHandler = (ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler)Delegate.Remove(pSetMessageStringHandler, value);
-			Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			if (!object.ReferenceEquals(previous, pSetMessageStringHandler))
+			{
+				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			}
 		}
 	}
 
@@ -540,8 +556,12 @@ public class SettingView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIH
 		}
 		remove
 		{
+			ICmnVisualUIHelperCallbackEvents.SetHelpHandler previous = pSetHelpHandler;
 			pSetHelpHandler = (ICmnVisualUIHelperCallbackEvents.SetHelpHandler)Delegate.Remove(pSetHelpHandler, value);
-			Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			if (!object.ReferenceEquals(previous, pSetHelpHandler))
+			{
+				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			}
 		}
 	}
 
@@ -554,8 +574,12 @@ public class SettingView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIH
 		}
 		remove
 		{
+			ICmnVisualUIHelperCallbackEvents.SetToolTipHandler previous = pSetToolTipHandler;
 			pSetToolTipHandler = (ICmnVisualUIHelperCallbackEvents.SetToolTipHandler)Delegate.Remove(pSetToolTipHandler, value);
-			Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			if (!object.ReferenceEquals(previous, pSetToolTipHandler))
+			{
+				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			}
 		}
 	}
 
@@ -568,8 +592,12 @@ public class SettingView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIH
 		}
 		remove
 		{
+			ICmnVisualUIHelperCallbackEvents.EnterModalHandler previous = pEnterModalHandler;
 			pEnterModalHandler = (ICmnVisualUIHelperCallbackEvents.EnterModalHandler)Delegate.Remove(pEnterModalHandler, value);
-			Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			if (!object.ReferenceEquals(previous, pEnterModalHandler))
+			{
+				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			}
 		}
 	}
 
@@ -582,8 +610,12 @@ public class SettingView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIH
 		}
 		remove
 		{
+			ICmnVisualUIHelperCallbackEvents.LeaveModalHandler previous = pLeaveModalHandler;
 			pLeaveModalHandler = (ICmnVisualUIHelperCallbackEvents.LeaveModalHandler)Delegate.Remove(pLeaveModalHandler, value);
-			Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			if (!object.ReferenceEquals(previous, pLeaveModalHandler))
+			{
+				Unadvise(typeof(ICmnVisualUIHelperCallback), ref iCookieICmnVisualUIHelperCallback, ref iCookieICmnVisualUIHelperCallbackRefCount);
+			}
 		}
 	}
 
@@ -631,8 +663,8 @@ public class SettingView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIH
 		try
 		{
 			// The sink is disconnected only when the last counted subscriber leaves; earlier
-			// removals just lower the count. The count is decremented even when no cookie is held,
-			// so it can go below zero if handlers are removed more often than they were added.
+			// removals just lower the count. The count is decremented even when no cookie is held;
+			// the remove accessors call this only for a handler they actually removed.
 			if(iCookie != 0 && iRefCount == 1)
 			{
 				System.Runtime.InteropServices.ComTypes.IConnectionPoint ppCP = null;
