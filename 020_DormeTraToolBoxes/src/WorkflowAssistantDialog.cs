@@ -839,10 +839,12 @@ namespace DormeTra.ToolBoxes {
 
             }
             remove {
-                // Unadvise decrements the shared count on every removal, whether or not this
-                // handler was in the list.
+                // Unadvise decrements the shared count only when this handler was in the list and
+                // has been removed.
+                SetMessageStringHandler previous = this.pSetMessageStringHandler;
                 this.pSetMessageStringHandler = (SetMessageStringHandler)System.Delegate.Remove(this.pSetMessageStringHandler, value);
-                this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, this.pSetMessageStringHandler))
+                    this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
 
             }
         }
@@ -853,8 +855,10 @@ namespace DormeTra.ToolBoxes {
 
             }
             remove {
+                SetHelpHandler previous = this.pSetHelpHandler;
                 this.pSetHelpHandler = (SetHelpHandler)System.Delegate.Remove(this.pSetHelpHandler, value);
-                this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, this.pSetHelpHandler))
+                    this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
 
             }
         }
@@ -865,8 +869,10 @@ namespace DormeTra.ToolBoxes {
 
             }
             remove {
+                SetToolTipHandler previous = this.pSetToolTipHandler;
                 this.pSetToolTipHandler = (SetToolTipHandler)System.Delegate.Remove(this.pSetToolTipHandler, value);
-                this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, this.pSetToolTipHandler))
+                    this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
 
             }
         }
@@ -877,8 +883,10 @@ namespace DormeTra.ToolBoxes {
 
             }
             remove {
+                EnterModalHandler previous = this.pEnterModalHandler;
                 this.pEnterModalHandler = (EnterModalHandler)System.Delegate.Remove(this.pEnterModalHandler, value);
-                this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, this.pEnterModalHandler))
+                    this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
 
             }
         }
@@ -889,8 +897,10 @@ namespace DormeTra.ToolBoxes {
 
             }
             remove {
+                LeaveModalHandler previous = this.pLeaveModalHandler;
                 this.pLeaveModalHandler = (LeaveModalHandler)System.Delegate.Remove(this.pLeaveModalHandler, value);
-                this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+                if (!object.ReferenceEquals(previous, this.pLeaveModalHandler))
+                    this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
 
             }
         }
@@ -906,8 +916,10 @@ namespace DormeTra.ToolBoxes {
 
             }
             remove {
+                IResourceProviderEvents.GetResourcesHandler previous = this.pGetResourcesHandler;
                 this.pGetResourcesHandler = (IResourceProviderEvents.GetResourcesHandler)System.Delegate.Remove(this.pGetResourcesHandler, value);
-                this.Unadvise(typeof(IResourceProvider), ref this.iCookieIResourceProvider, ref this.iCookieIResourceProviderRefCount);
+                if (!object.ReferenceEquals(previous, this.pGetResourcesHandler))
+                    this.Unadvise(typeof(IResourceProvider), ref this.iCookieIResourceProvider, ref this.iCookieIResourceProviderRefCount);
 
             }
         }
@@ -918,8 +930,10 @@ namespace DormeTra.ToolBoxes {
 
             }
             remove {
+                IResourceProviderEvents.ResourceCreatedHandler previous = this.pResourceCreatedHandler;
                 this.pResourceCreatedHandler = (IResourceProviderEvents.ResourceCreatedHandler)System.Delegate.Remove(this.pResourceCreatedHandler, value);
-                this.Unadvise(typeof(IResourceProvider), ref this.iCookieIResourceProvider, ref this.iCookieIResourceProviderRefCount);
+                if (!object.ReferenceEquals(previous, this.pResourceCreatedHandler))
+                    this.Unadvise(typeof(IResourceProvider), ref this.iCookieIResourceProvider, ref this.iCookieIResourceProviderRefCount);
 
             }
         }
@@ -930,8 +944,10 @@ namespace DormeTra.ToolBoxes {
 
             }
             remove {
+                IResourceProviderEvents.ResourceChangedHandler previous = this.pResourceChangedHandler;
                 this.pResourceChangedHandler = (IResourceProviderEvents.ResourceChangedHandler)System.Delegate.Remove(this.pResourceChangedHandler, value);
-                this.Unadvise(typeof(IResourceProvider), ref this.iCookieIResourceProvider, ref this.iCookieIResourceProviderRefCount);
+                if (!object.ReferenceEquals(previous, this.pResourceChangedHandler))
+                    this.Unadvise(typeof(IResourceProvider), ref this.iCookieIResourceProvider, ref this.iCookieIResourceProviderRefCount);
 
             }
         }
@@ -942,8 +958,10 @@ namespace DormeTra.ToolBoxes {
 
             }
             remove {
+                IResourceProviderEvents.ResourceSelectionChangedHandler previous = this.pResourceSelectionChangedHandler;
                 this.pResourceSelectionChangedHandler = (IResourceProviderEvents.ResourceSelectionChangedHandler)System.Delegate.Remove(this.pResourceSelectionChangedHandler, value);
-                this.Unadvise(typeof(IResourceProvider), ref this.iCookieIResourceProvider, ref this.iCookieIResourceProviderRefCount);
+                if (!object.ReferenceEquals(previous, this.pResourceSelectionChangedHandler))
+                    this.Unadvise(typeof(IResourceProvider), ref this.iCookieIResourceProvider, ref this.iCookieIResourceProviderRefCount);
 
             }
         }
