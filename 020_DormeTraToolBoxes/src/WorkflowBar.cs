@@ -682,10 +682,14 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
-				// Delegate.Remove leaves the field unchanged if the handler was never added, yet
-				// Unadvise below still lowers the shared count.
+				// Delegate.Remove leaves the field unchanged if the handler was never added, and
+				// Unadvise below then does not run, so the shared count is left alone.
+				WorkflowBar.AdviseSizeHandler previous = this.pAdviseSizeHandler;
 				this.pAdviseSizeHandler = (WorkflowBar.AdviseSizeHandler)Delegate.Remove(this.pAdviseSizeHandler, value);
-				this.Unadvise(typeof(IWorkflowBarEvents), ref this.iCookieIWorkflowBarEvents, ref this.iCookieIWorkflowBarEventsRefCount);
+				if (!object.ReferenceEquals(previous, this.pAdviseSizeHandler))
+				{
+					this.Unadvise(typeof(IWorkflowBarEvents), ref this.iCookieIWorkflowBarEvents, ref this.iCookieIWorkflowBarEventsRefCount);
+				}
 			}
 		}
         public event WorkflowBar.AddingCommandHandler OnAddingCommand
@@ -697,8 +701,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                WorkflowBar.AddingCommandHandler previous = this.pAddingCommandHandler;
                 this.pAddingCommandHandler = (WorkflowBar.AddingCommandHandler)Delegate.Remove(this.pAddingCommandHandler, value);
-                this.Unadvise(typeof(IWorkflowBarEvents), ref this.iCookieIWorkflowBarEvents, ref this.iCookieIWorkflowBarEventsRefCount);
+                if (!object.ReferenceEquals(previous, this.pAddingCommandHandler))
+                {
+                    this.Unadvise(typeof(IWorkflowBarEvents), ref this.iCookieIWorkflowBarEvents, ref this.iCookieIWorkflowBarEventsRefCount);
+                }
             }
         }
 		public event WorkflowBar.CommandSelectedHandler OnCommandSelected
@@ -710,8 +718,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				WorkflowBar.CommandSelectedHandler previous = this.pCommandSelectedHandler;
 				this.pCommandSelectedHandler = (WorkflowBar.CommandSelectedHandler)Delegate.Remove(this.pCommandSelectedHandler, value);
-				this.Unadvise(typeof(IWorkflowBarEvents), ref this.iCookieIWorkflowBarEvents, ref this.iCookieIWorkflowBarEventsRefCount);
+				if (!object.ReferenceEquals(previous, this.pCommandSelectedHandler))
+				{
+					this.Unadvise(typeof(IWorkflowBarEvents), ref this.iCookieIWorkflowBarEvents, ref this.iCookieIWorkflowBarEventsRefCount);
+				}
 			}
 		}
 		public event WorkflowBar.StartingWorkflowHandler OnStartingWorkflow
@@ -723,8 +735,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				WorkflowBar.StartingWorkflowHandler previous = this.pStartingWorkflowHandler;
 				this.pStartingWorkflowHandler = (WorkflowBar.StartingWorkflowHandler)Delegate.Remove(this.pStartingWorkflowHandler, value);
-				this.Unadvise(typeof(IWorkflowBarEvents), ref this.iCookieIWorkflowBarEvents, ref this.iCookieIWorkflowBarEventsRefCount);
+				if (!object.ReferenceEquals(previous, this.pStartingWorkflowHandler))
+				{
+					this.Unadvise(typeof(IWorkflowBarEvents), ref this.iCookieIWorkflowBarEvents, ref this.iCookieIWorkflowBarEventsRefCount);
+				}
 			}
 		}
 		/// <summary>
@@ -741,8 +757,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				IWorkflowCreatorEvents.CreateWorkflowHandler previous = this.pCreateWorkflowHandler;
 				this.pCreateWorkflowHandler = (IWorkflowCreatorEvents.CreateWorkflowHandler)Delegate.Remove(this.pCreateWorkflowHandler, value);
-				this.Unadvise(typeof(IWorkflowCreator), ref this.iCookieIWorkflowCreator, ref this.iCookieIWorkflowCreatorRefCount);
+				if (!object.ReferenceEquals(previous, this.pCreateWorkflowHandler))
+				{
+					this.Unadvise(typeof(IWorkflowCreator), ref this.iCookieIWorkflowCreator, ref this.iCookieIWorkflowCreatorRefCount);
+				}
 			}
 		}
 		public virtual event IWorkflowImporterEvents.ImportWorkflowHandler OnImportWorkflow
@@ -754,8 +774,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				IWorkflowImporterEvents.ImportWorkflowHandler previous = this.pImportWorkflowHandler;
 				this.pImportWorkflowHandler = (IWorkflowImporterEvents.ImportWorkflowHandler)Delegate.Remove(this.pImportWorkflowHandler, value);
-				this.Unadvise(typeof(IWorkflowImporter), ref this.iCookieIWorkflowImporter, ref this.iCookieIWorkflowImporterRefCount);
+				if (!object.ReferenceEquals(previous, this.pImportWorkflowHandler))
+				{
+					this.Unadvise(typeof(IWorkflowImporter), ref this.iCookieIWorkflowImporter, ref this.iCookieIWorkflowImporterRefCount);
+				}
 			}
 		}
 		public virtual event IWorkflowModifierEvents.ModifyWorkflowHandler OnModifyWorkflow
@@ -767,8 +791,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				IWorkflowModifierEvents.ModifyWorkflowHandler previous = this.pModifyWorkflowHandler;
 				this.pModifyWorkflowHandler = (IWorkflowModifierEvents.ModifyWorkflowHandler)Delegate.Remove(this.pModifyWorkflowHandler, value);
-				this.Unadvise(typeof(IWorkflowModifier), ref this.iCookieIWorkflowModifier, ref this.iCookieIWorkflowModifierRefCount);
+				if (!object.ReferenceEquals(previous, this.pModifyWorkflowHandler))
+				{
+					this.Unadvise(typeof(IWorkflowModifier), ref this.iCookieIWorkflowModifier, ref this.iCookieIWorkflowModifierRefCount);
+				}
 			}
 		}
 		public virtual event IDocumentCreatorEvents.CreateDocumentHandler OnCreateDocument
@@ -780,8 +808,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				IDocumentCreatorEvents.CreateDocumentHandler previous = this.pCreateDocumentHandler;
 				this.pCreateDocumentHandler = (IDocumentCreatorEvents.CreateDocumentHandler)Delegate.Remove(this.pCreateDocumentHandler, value);
-				this.Unadvise(typeof(IDocumentCreator), ref this.iCookieIDocumentCreator, ref this.iCookieIDocumentCreatorRefCount);
+				if (!object.ReferenceEquals(previous, this.pCreateDocumentHandler))
+				{
+					this.Unadvise(typeof(IDocumentCreator), ref this.iCookieIDocumentCreator, ref this.iCookieIDocumentCreatorRefCount);
+				}
 			}
 		}
 		public virtual event IScannerCreatorEvents.CreateScannerHandler OnCreateScanner
@@ -793,8 +825,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				IScannerCreatorEvents.CreateScannerHandler previous = this.pCreateScannerHandler;
 				this.pCreateScannerHandler = (IScannerCreatorEvents.CreateScannerHandler)Delegate.Remove(this.pCreateScannerHandler, value);
-				this.Unadvise(typeof(IScannerCreator), ref this.iCookieIScannerCreator, ref this.iCookieIScannerCreatorRefCount);
+				if (!object.ReferenceEquals(previous, this.pCreateScannerHandler))
+				{
+					this.Unadvise(typeof(IScannerCreator), ref this.iCookieIScannerCreator, ref this.iCookieIScannerCreatorRefCount);
+				}
 			}
 		}
 		public virtual event IDocumentCloserEvents.CloseDocumentHandler OnCloseDocument
@@ -806,8 +842,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				IDocumentCloserEvents.CloseDocumentHandler previous = this.pCloseDocumentHandler;
 				this.pCloseDocumentHandler = (IDocumentCloserEvents.CloseDocumentHandler)Delegate.Remove(this.pCloseDocumentHandler, value);
-				this.Unadvise(typeof(IDocumentCloser), ref this.iCookieIDocumentCloser, ref this.iCookieIDocumentCloserRefCount);
+				if (!object.ReferenceEquals(previous, this.pCloseDocumentHandler))
+				{
+					this.Unadvise(typeof(IDocumentCloser), ref this.iCookieIDocumentCloser, ref this.iCookieIDocumentCloserRefCount);
+				}
 			}
 		}
 		public virtual event IApplicationCloserEvents.CloseApplicationHandler OnCloseApplication
@@ -819,8 +859,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				IApplicationCloserEvents.CloseApplicationHandler previous = this.pCloseApplicationHandler;
 				this.pCloseApplicationHandler = (IApplicationCloserEvents.CloseApplicationHandler)Delegate.Remove(this.pCloseApplicationHandler, value);
-				this.Unadvise(typeof(IApplicationCloser), ref this.iCookieIApplicationCloser, ref this.iCookieIApplicationCloserRefCount);
+				if (!object.ReferenceEquals(previous, this.pCloseApplicationHandler))
+				{
+					this.Unadvise(typeof(IApplicationCloser), ref this.iCookieIApplicationCloser, ref this.iCookieIApplicationCloserRefCount);
+				}
 			}
 		}
 		public virtual event IMachineCloserEvents.CloseMachineHandler OnCloseMachine
@@ -832,8 +876,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				IMachineCloserEvents.CloseMachineHandler previous = this.pCloseMachineHandler;
 				this.pCloseMachineHandler = (IMachineCloserEvents.CloseMachineHandler)Delegate.Remove(this.pCloseMachineHandler, value);
-				this.Unadvise(typeof(IMachineCloser), ref this.iCookieIMachineCloser, ref this.iCookieIMachineCloserRefCount);
+				if (!object.ReferenceEquals(previous, this.pCloseMachineHandler))
+				{
+					this.Unadvise(typeof(IMachineCloser), ref this.iCookieIMachineCloser, ref this.iCookieIMachineCloserRefCount);
+				}
 			}
 		}
 		/// <summary>
@@ -849,8 +897,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				IResourceProviderEvents.GetResourcesHandler previous = this.pGetResourcesHandler;
 				this.pGetResourcesHandler = (IResourceProviderEvents.GetResourcesHandler)Delegate.Remove(this.pGetResourcesHandler, value);
-				this.Unadvise(typeof(IResourceProvider), ref this.iCookieIResourceProvider, ref this.iCookieIResourceProviderRefCount);
+				if (!object.ReferenceEquals(previous, this.pGetResourcesHandler))
+				{
+					this.Unadvise(typeof(IResourceProvider), ref this.iCookieIResourceProvider, ref this.iCookieIResourceProviderRefCount);
+				}
 			}
 		}
 		public virtual event IResourceProviderEvents.ResourceCreatedHandler OnResourceCreated
@@ -862,8 +914,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				IResourceProviderEvents.ResourceCreatedHandler previous = this.pResourceCreatedHandler;
 				this.pResourceCreatedHandler = (IResourceProviderEvents.ResourceCreatedHandler)Delegate.Remove(this.pResourceCreatedHandler, value);
-				this.Unadvise(typeof(IResourceProvider), ref this.iCookieIResourceProvider, ref this.iCookieIResourceProviderRefCount);
+				if (!object.ReferenceEquals(previous, this.pResourceCreatedHandler))
+				{
+					this.Unadvise(typeof(IResourceProvider), ref this.iCookieIResourceProvider, ref this.iCookieIResourceProviderRefCount);
+				}
 			}
 		}
 		public virtual event IResourceProviderEvents.ResourceChangedHandler OnResourceChanged
@@ -875,8 +931,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				IResourceProviderEvents.ResourceChangedHandler previous = this.pResourceChangedHandler;
 				this.pResourceChangedHandler = (IResourceProviderEvents.ResourceChangedHandler)Delegate.Remove(this.pResourceChangedHandler, value);
-				this.Unadvise(typeof(IResourceProvider), ref this.iCookieIResourceProvider, ref this.iCookieIResourceProviderRefCount);
+				if (!object.ReferenceEquals(previous, this.pResourceChangedHandler))
+				{
+					this.Unadvise(typeof(IResourceProvider), ref this.iCookieIResourceProvider, ref this.iCookieIResourceProviderRefCount);
+				}
 			}
 		}
 		public virtual event IResourceProviderEvents.ResourceSelectionChangedHandler OnResourceSelectionChanged
@@ -888,8 +948,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				IResourceProviderEvents.ResourceSelectionChangedHandler previous = this.pResourceSelectionChangedHandler;
 				this.pResourceSelectionChangedHandler = (IResourceProviderEvents.ResourceSelectionChangedHandler)Delegate.Remove(this.pResourceSelectionChangedHandler, value);
-				this.Unadvise(typeof(IResourceProvider), ref this.iCookieIResourceProvider, ref this.iCookieIResourceProviderRefCount);
+				if (!object.ReferenceEquals(previous, this.pResourceSelectionChangedHandler))
+				{
+					this.Unadvise(typeof(IResourceProvider), ref this.iCookieIResourceProvider, ref this.iCookieIResourceProviderRefCount);
+				}
 			}
 		}
 		/// <summary>
@@ -905,8 +969,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler previous = this.pSetMessageStringHandler;
 				this.pSetMessageStringHandler = (ICmnVisualUIHelperCallbackEvents.SetMessageStringHandler)Delegate.Remove(this.pSetMessageStringHandler, value);
-				this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+				if (!object.ReferenceEquals(previous, this.pSetMessageStringHandler))
+				{
+					this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+				}
 			}
 		}
 		public virtual event ICmnVisualUIHelperCallbackEvents.SetHelpHandler OnSetHelp
@@ -918,8 +986,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ICmnVisualUIHelperCallbackEvents.SetHelpHandler previous = this.pSetHelpHandler;
 				this.pSetHelpHandler = (ICmnVisualUIHelperCallbackEvents.SetHelpHandler)Delegate.Remove(this.pSetHelpHandler, value);
-				this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+				if (!object.ReferenceEquals(previous, this.pSetHelpHandler))
+				{
+					this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+				}
 			}
 		}
 		public virtual event ICmnVisualUIHelperCallbackEvents.SetToolTipHandler OnSetToolTip
@@ -931,8 +1003,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ICmnVisualUIHelperCallbackEvents.SetToolTipHandler previous = this.pSetToolTipHandler;
 				this.pSetToolTipHandler = (ICmnVisualUIHelperCallbackEvents.SetToolTipHandler)Delegate.Remove(this.pSetToolTipHandler, value);
-				this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+				if (!object.ReferenceEquals(previous, this.pSetToolTipHandler))
+				{
+					this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+				}
 			}
 		}
 		public virtual event ICmnVisualUIHelperCallbackEvents.EnterModalHandler OnEnterModal
@@ -944,8 +1020,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ICmnVisualUIHelperCallbackEvents.EnterModalHandler previous = this.pEnterModalHandler;
 				this.pEnterModalHandler = (ICmnVisualUIHelperCallbackEvents.EnterModalHandler)Delegate.Remove(this.pEnterModalHandler, value);
-				this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+				if (!object.ReferenceEquals(previous, this.pEnterModalHandler))
+				{
+					this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+				}
 			}
 		}
 		public virtual event ICmnVisualUIHelperCallbackEvents.LeaveModalHandler OnLeaveModal
@@ -957,8 +1037,12 @@ namespace DormeTra.ToolBoxes
 			}
 			remove
 			{
+				ICmnVisualUIHelperCallbackEvents.LeaveModalHandler previous = this.pLeaveModalHandler;
 				this.pLeaveModalHandler = (ICmnVisualUIHelperCallbackEvents.LeaveModalHandler)Delegate.Remove(this.pLeaveModalHandler, value);
-				this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+				if (!object.ReferenceEquals(previous, this.pLeaveModalHandler))
+				{
+					this.Unadvise(typeof(ICmnVisualUIHelperCallback), ref this.iCookieICmnVisualUIHelperCallback, ref this.iCookieICmnVisualUIHelperCallbackRefCount);
+				}
 			}
 		}
 		/// <summary>
