@@ -794,9 +794,9 @@ namespace DormeTra.ToolBoxes
             } 
         }
         /// <summary>
-        /// Every add goes through Advise and every remove through Unadvise, even when the delegate
-        /// being removed was never subscribed. Each add and each remove therefore moves the shared
-        /// reference count, whichever of the five events it belongs to.
+        /// Every add goes through Advise and every remove that takes a delegate out goes through
+        /// Unadvise. Each add and each such remove therefore moves the shared reference count,
+        /// whichever of the five events it belongs to.
         /// </summary>
         public event WorkflowChangedHandler OnWorkflowChanged
         {
@@ -807,8 +807,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                WorkflowChangedHandler previous = pWorkflowChangedHandler;
                 pWorkflowChangedHandler = (WorkflowChangedHandler)System.Delegate.Remove(pWorkflowChangedHandler, value);
-                this.Unadvise(typeof(IWorkflowViewEvents), ref iCookieIWorkflowViewEvents, ref iCookieIWorkflowViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pWorkflowChangedHandler))
+                {
+                    this.Unadvise(typeof(IWorkflowViewEvents), ref iCookieIWorkflowViewEvents, ref iCookieIWorkflowViewEventsRefCount);
+                }
             }
         }
         public event StationClickedHandler OnStationClicked
@@ -820,8 +824,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                StationClickedHandler previous = pStationClickedHandler;
                 pStationClickedHandler = (StationClickedHandler)System.Delegate.Remove(pStationClickedHandler, value);
-                this.Unadvise(typeof(IWorkflowViewEvents), ref iCookieIWorkflowViewEvents, ref iCookieIWorkflowViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pStationClickedHandler))
+                {
+                    this.Unadvise(typeof(IWorkflowViewEvents), ref iCookieIWorkflowViewEvents, ref iCookieIWorkflowViewEventsRefCount);
+                }
             }
         }
         public event ObjectClickedHandler OnObjectClicked
@@ -833,8 +841,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ObjectClickedHandler previous = pObjectClickedHandler;
                 pObjectClickedHandler = (ObjectClickedHandler)System.Delegate.Remove(pObjectClickedHandler, value);
-                this.Unadvise(typeof(IWorkflowViewEvents), ref iCookieIWorkflowViewEvents, ref iCookieIWorkflowViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pObjectClickedHandler))
+                {
+                    this.Unadvise(typeof(IWorkflowViewEvents), ref iCookieIWorkflowViewEvents, ref iCookieIWorkflowViewEventsRefCount);
+                }
             }
         }
         public event KeyPressedHandler OnKeyPressed
@@ -846,8 +858,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                KeyPressedHandler previous = pKeyPressedHandler;
                 pKeyPressedHandler = (KeyPressedHandler)System.Delegate.Remove(pKeyPressedHandler, value);
-                this.Unadvise(typeof(IWorkflowViewEvents), ref iCookieIWorkflowViewEvents, ref iCookieIWorkflowViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pKeyPressedHandler))
+                {
+                    this.Unadvise(typeof(IWorkflowViewEvents), ref iCookieIWorkflowViewEvents, ref iCookieIWorkflowViewEventsRefCount);
+                }
             }
         }
         public event ViewerModeChangedHandler OnViewerModeChanged
@@ -859,8 +875,12 @@ namespace DormeTra.ToolBoxes
             }
             remove
             {
+                ViewerModeChangedHandler previous = pViewerModeChangedHandler;
                 pViewerModeChangedHandler = (ViewerModeChangedHandler)System.Delegate.Remove(pViewerModeChangedHandler, value);
-                this.Unadvise(typeof(IWorkflowViewEvents), ref iCookieIWorkflowViewEvents, ref iCookieIWorkflowViewEventsRefCount);
+                if (!object.ReferenceEquals(previous, pViewerModeChangedHandler))
+                {
+                    this.Unadvise(typeof(IWorkflowViewEvents), ref iCookieIWorkflowViewEvents, ref iCookieIWorkflowViewEventsRefCount);
+                }
             }
         }
         public delegate void WorkflowChangedHandler();
@@ -1120,10 +1140,8 @@ namespace DormeTra.ToolBoxes
             System.Threading.Monitor.Enter(this);
             try
             {
-                // The count is still decremented when no cookie exists, so a removal that was
-                // never matched by an add drives the count below zero. In that state the cookie
-                // stays zero and the next add advises again, but the count starts from the
-                // negative value.
+                // The count is still decremented when no cookie exists; the remove accessors call
+                // this only for a handler they actually removed.
                 if ((iCookie != 0) && (iRefCount == 1))
                 {
                     IConnectionPoint point = null;
@@ -1133,8 +1151,7 @@ namespace DormeTra.ToolBoxes
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(point);
                     iCookie = 0;
                 }
-                // This runs on every call, whether or not the connection was torn down, so adds
-                // and removes must stay paired one to one across all five events.
+                // This runs on every call, whether or not the connection was torn down.
                 iRefCount += -1;
             }
             finally
