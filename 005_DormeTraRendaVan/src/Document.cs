@@ -1832,6 +1832,30 @@ public class Document : RendaVanClass, IDisposable
     {
         if (disposing)
         {
+            if (iCookieIDocumentEvents != 0)
+            {
+                try
+                {
+                    iCookieIDocumentEventsRefCount = 1;
+                    Unadvise(typeof(IDocumentEvents), ref iCookieIDocumentEvents, ref iCookieIDocumentEventsRefCount);
+                }
+                catch (Exception)
+                {
+                    iCookieIDocumentEvents = 0;
+                }
+            }
+            if (iCookieIDocumentCheckEvents != 0)
+            {
+                try
+                {
+                    iCookieIDocumentCheckEventsRefCount = 1;
+                    Unadvise(typeof(IDocumentCheckEvents), ref iCookieIDocumentCheckEvents, ref iCookieIDocumentCheckEventsRefCount);
+                }
+                catch (Exception)
+                {
+                    iCookieIDocumentCheckEvents = 0;
+                }
+            }
             Class_Terminate_0();
         }
         else
