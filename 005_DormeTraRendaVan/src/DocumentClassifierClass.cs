@@ -451,6 +451,18 @@ namespace DormeTra.RendaVan
 			// trace.
 			if (disposing)
 			{
+				if (iCookieIDocumentClassifierClassEvents != 0)
+				{
+					try
+					{
+						iCookieIDocumentClassifierClassEventsRefCount = 1;
+						Unadvise(typeof(IDocumentClassifierClassEvents), ref iCookieIDocumentClassifierClassEvents, ref iCookieIDocumentClassifierClassEventsRefCount);
+					}
+					catch (Exception)
+					{
+						iCookieIDocumentClassifierClassEvents = 0;
+					}
+				}
 				ReleaseInterface();
 				return;
 			}
