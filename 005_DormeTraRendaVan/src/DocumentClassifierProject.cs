@@ -505,6 +505,18 @@ namespace DormeTra.RendaVan
 		{
 			if (disposing)
 			{
+				if (this.iCookieIDocumentClassifierProjectEvents != 0)
+				{
+					try
+					{
+						this.iCookieIDocumentClassifierProjectEventsRefCount = 1;
+						this.Unadvise(typeof(DormeTra.RendaVan.IDocumentClassifierProjectEvents), ref this.iCookieIDocumentClassifierProjectEvents, ref this.iCookieIDocumentClassifierProjectEventsRefCount);
+					}
+					catch (Exception)
+					{
+						this.iCookieIDocumentClassifierProjectEvents = 0;
+					}
+				}
 				this.ReleaseInterface();
 				return;
 			}
