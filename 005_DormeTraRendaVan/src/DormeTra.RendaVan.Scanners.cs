@@ -414,6 +414,18 @@ namespace DormeTra.RendaVan
 			// diagnostic stack.
 			if (disposing)
 			{
+				if (this.iCookieIScannersEvents != 0)
+				{
+					try
+					{
+						this.iCookieIScannersEventsRefCount = 1;
+						this.Unadvise(typeof(IScannersEvents), ref this.iCookieIScannersEvents, ref this.iCookieIScannersEventsRefCount);
+					}
+					catch (System.Exception)
+					{
+						this.iCookieIScannersEvents = 0;
+					}
+				}
 				this.ReleaseInterface();
 			}
 			else
