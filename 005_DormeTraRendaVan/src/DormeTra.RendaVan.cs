@@ -343,6 +343,18 @@ namespace DormeTra.RendaVan
 			// is what tells finalization apart from an explicit Dispose.
 			if (disposing)
 			{
+				if (iCookieIDocumentClassifierProjectsEvents != 0)
+				{
+					try
+					{
+						iCookieIDocumentClassifierProjectsEventsRefCount = 1;
+						Unadvise(typeof(IDocumentClassifierProjectsEvents), ref iCookieIDocumentClassifierProjectsEvents, ref iCookieIDocumentClassifierProjectsEventsRefCount);
+					}
+					catch (Exception)
+					{
+						iCookieIDocumentClassifierProjectsEvents = 0;
+					}
+				}
 				ReleaseInterface();
 				return;
 			}
