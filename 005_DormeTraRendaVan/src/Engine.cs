@@ -527,6 +527,18 @@ namespace DormeTra.RendaVan
 		{
 			if (A_0)
 			{
+				if (this.iCookieIEngineEvents != 0)
+				{
+					try
+					{
+						this.iCookieIEngineEventsRefCount = 1;
+						this.Unadvise(typeof(IEngineEvents), ref this.iCookieIEngineEvents, ref this.iCookieIEngineEventsRefCount);
+					}
+					catch (Exception)
+					{
+						this.iCookieIEngineEvents = 0;
+					}
+				}
 				ei();
 			}
 			else
