@@ -298,6 +298,18 @@ namespace DormeTra.RendaVan
     {
       if (disposing)
       {
+        if (this.iCookieIFormTemplateLibrariesEvents != 0)
+        {
+          try
+          {
+            this.iCookieIFormTemplateLibrariesEventsRefCount = 1;
+            this.Unadvise(typeof (IFormTemplateLibrariesEvents), ref this.iCookieIFormTemplateLibrariesEvents, ref this.iCookieIFormTemplateLibrariesEventsRefCount);
+          }
+          catch (Exception)
+          {
+            this.iCookieIFormTemplateLibrariesEvents = 0;
+          }
+        }
         this.ReleaseInterface();
       }
       else
