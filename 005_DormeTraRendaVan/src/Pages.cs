@@ -655,6 +655,14 @@ namespace DormeTra.RendaVan
 			// An explicit Dispose and the finalizer both release the same COM reference; the
 			// finalizer path also writes the recorded stack.
 			if (disposing) {
+				if (iCookieIPagesEvents != 0) {
+					try {
+						iCookieIPagesEventsRefCount = 1;
+						Unadvise(typeof(IPagesEvents), ref iCookieIPagesEvents, ref iCookieIPagesEventsRefCount);
+					} catch (Exception) {
+						iCookieIPagesEvents = 0;
+					}
+				}
 				ReleaseInterface();
 			} else {
 				ReleaseInterfaceFromFinalizer();
