@@ -892,6 +892,18 @@ namespace DormeTra.RendaVan
 			// release the COM reference.
 			if (A_0)
 			{
+				if (iCookieIScannerEvents != 0)
+				{
+					try
+					{
+						iCookieIScannerEventsRefCount = 1;
+						Unadvise(typeof(IScannerEvents), ref iCookieIScannerEvents, ref iCookieIScannerEventsRefCount);
+					}
+					catch (global::System.Exception)
+					{
+						iCookieIScannerEvents = 0;
+					}
+				}
 				hs();
 			}
 			else
