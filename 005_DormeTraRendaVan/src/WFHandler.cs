@@ -584,6 +584,18 @@ namespace DormeTra.RendaVan
             // finalize path.
             if (disposing)
             {
+                if (iCookieIWFHandlerEvents != 0)
+                {
+                    try
+                    {
+                        iCookieIWFHandlerEventsRefCount = 1;
+                        Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
+                    }
+                    catch (Exception)
+                    {
+                        iCookieIWFHandlerEvents = 0;
+                    }
+                }
                 ReleaseInterface();
                 return;
             }
