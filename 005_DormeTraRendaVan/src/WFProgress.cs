@@ -233,14 +233,40 @@ namespace DormeTra.RendaVan
         }
 
         /// <summary>
-        /// true comes from Dispose(); false takes the path that also writes strStack. Event
-        /// connections are not undone here, so handlers should be removed before disposing.
+        /// true comes from Dispose(), which also undoes the event connections; false takes the path
+        /// that also writes strStack.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose(Boolean A_0)
         {
             if (A_0)
+            {
+                if (this.iCookieIWFProgressEvents != 0)
+                {
+                    try
+                    {
+                        this.iCookieIWFProgressEventsRefCount = 1;
+                        this.Unadvise(typeof (IWFProgressEvents), ref this.iCookieIWFProgressEvents, ref this.iCookieIWFProgressEventsRefCount);
+                    }
+                    catch (Exception)
+                    {
+                        this.iCookieIWFProgressEvents = 0;
+                    }
+                }
+                if (this.iCookieIWFStepProgressEvents != 0)
+                {
+                    try
+                    {
+                        this.iCookieIWFStepProgressEventsRefCount = 1;
+                        this.Unadvise(typeof (IWFStepProgressEvents), ref this.iCookieIWFStepProgressEvents, ref this.iCookieIWFStepProgressEventsRefCount);
+                    }
+                    catch (Exception)
+                    {
+                        this.iCookieIWFStepProgressEvents = 0;
+                    }
+                }
                 this.fi();
+            }
             else
                 this.fj();
         }
