@@ -232,7 +232,21 @@ public class RecognitionLanguages : RendaVanClass, IDisposable
     // Dispose() takes the disposing branch; the finalizer takes the other, which also writes debug
     // output.
     if (disposing)
+    {
+      if (iCookieIRecognitionLanguagesEvents != 0)
+      {
+        try
+        {
+          iCookieIRecognitionLanguagesEventsRefCount = 1;
+          Unadvise(typeof(IRecognitionLanguagesEvents), ref iCookieIRecognitionLanguagesEvents, ref iCookieIRecognitionLanguagesEventsRefCount);
+        }
+        catch (Exception)
+        {
+          iCookieIRecognitionLanguagesEvents = 0;
+        }
+      }
       fm();
+    }
     else
       fn();
   }
