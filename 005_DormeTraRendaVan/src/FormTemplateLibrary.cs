@@ -73,16 +73,20 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			remove
 			{
+				TemplateAddedHandler previous = pTemplateAddedHandler;
 				pTemplateAddedHandler = (TemplateAddedHandler)Delegate.Remove(
 					pTemplateAddedHandler, 
 					value);
 
-				// Unadvise runs even when Delegate.Remove found nothing to remove, so the shared
-				// count drops anyway and must be kept paired with add calls by the caller.
-				Unadvise(
-					typeof(IFormTemplateLibraryEvents), 
-					ref iCookieIFormTemplateLibraryEvents, 
-					ref iCookieIFormTemplateLibraryEventsRefCount);
+				// Unadvise runs only when Delegate.Remove actually removed the handler, so removing
+				// one that was never added leaves the shared count alone.
+				if (!object.ReferenceEquals(previous, pTemplateAddedHandler))
+				{
+					Unadvise(
+						typeof(IFormTemplateLibraryEvents), 
+						ref iCookieIFormTemplateLibraryEvents, 
+						ref iCookieIFormTemplateLibraryEventsRefCount);
+				}
 			}
 		}
 
@@ -125,14 +129,18 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			remove
 			{
+				TemplateRemovedHandler previous = pTemplateRemovedHandler;
 				pTemplateRemovedHandler = (TemplateRemovedHandler)Delegate.Remove(
 					pTemplateRemovedHandler, 
 					value);
 
-				Unadvise(
-					typeof(IFormTemplateLibraryEvents), 
-					ref iCookieIFormTemplateLibraryEvents, 
-					ref iCookieIFormTemplateLibraryEventsRefCount);
+				if (!object.ReferenceEquals(previous, pTemplateRemovedHandler))
+				{
+					Unadvise(
+						typeof(IFormTemplateLibraryEvents), 
+						ref iCookieIFormTemplateLibraryEvents, 
+						ref iCookieIFormTemplateLibraryEventsRefCount);
+				}
 			}
 		}
 
@@ -178,14 +186,18 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			remove
 			{
+				TemplateNameChangedHandler previous = pTemplateNameChangedHandler;
 				pTemplateNameChangedHandler = (TemplateNameChangedHandler)Delegate.Remove(
 					pTemplateNameChangedHandler, 
 					value);
 
-				Unadvise(
-					typeof(IFormTemplateLibraryEvents), 
-					ref iCookieIFormTemplateLibraryEvents, 
-					ref iCookieIFormTemplateLibraryEventsRefCount);
+				if (!object.ReferenceEquals(previous, pTemplateNameChangedHandler))
+				{
+					Unadvise(
+						typeof(IFormTemplateLibraryEvents), 
+						ref iCookieIFormTemplateLibraryEvents, 
+						ref iCookieIFormTemplateLibraryEventsRefCount);
+				}
 			}
 		}
 
@@ -231,14 +243,18 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			remove
 			{
+				TemplateFolderChangedHandler previous = pTemplateFolderChangedHandler;
 				pTemplateFolderChangedHandler = (TemplateFolderChangedHandler)Delegate.Remove(
 					pTemplateFolderChangedHandler, 
 					value);
 
-				Unadvise(
-					typeof(IFormTemplateLibraryEvents), 
-					ref iCookieIFormTemplateLibraryEvents, 
-					ref iCookieIFormTemplateLibraryEventsRefCount);
+				if (!object.ReferenceEquals(previous, pTemplateFolderChangedHandler))
+				{
+					Unadvise(
+						typeof(IFormTemplateLibraryEvents), 
+						ref iCookieIFormTemplateLibraryEvents, 
+						ref iCookieIFormTemplateLibraryEventsRefCount);
+				}
 			}
 		}
 
@@ -284,14 +300,18 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			remove
 			{
+				TemplatePageChangedHandler previous = pTemplatePageChangedHandler;
 				pTemplatePageChangedHandler = (TemplatePageChangedHandler)Delegate.Remove(
 					pTemplatePageChangedHandler, 
 					value);
 
-				Unadvise(
-					typeof(IFormTemplateLibraryEvents), 
-					ref iCookieIFormTemplateLibraryEvents, 
-					ref iCookieIFormTemplateLibraryEventsRefCount);
+				if (!object.ReferenceEquals(previous, pTemplatePageChangedHandler))
+				{
+					Unadvise(
+						typeof(IFormTemplateLibraryEvents), 
+						ref iCookieIFormTemplateLibraryEvents, 
+						ref iCookieIFormTemplateLibraryEventsRefCount);
+				}
 			}
 		}
 
@@ -985,10 +1005,8 @@ namespace DormeTra.RendaVan
 					iCookie = 0;
 				}
 
-				// The count drops on every remove, even when nothing was advised, so removing a
-				// handler that was never added can push it below zero. A later add then sees a
-				// non-zero cookie or a wrong count, and the connection point is not unadvised when
-				// expected.
+				// The count drops on every call, even when nothing was advised; the remove
+				// accessors call this only for a handler they actually removed.
 				iRefCount--;
 			}
 		}
