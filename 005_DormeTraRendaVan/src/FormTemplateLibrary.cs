@@ -1025,6 +1025,18 @@ namespace DormeTra.RendaVan
 			// jk handles along with the debug stack output.
 			if( disposing ) 
 			{
+				if (iCookieIFormTemplateLibraryEvents != 0)
+				{
+					try
+					{
+						iCookieIFormTemplateLibraryEventsRefCount = 1;
+						Unadvise(typeof(IFormTemplateLibraryEvents), ref iCookieIFormTemplateLibraryEvents, ref iCookieIFormTemplateLibraryEventsRefCount);
+					}
+					catch (Exception)
+					{
+						iCookieIFormTemplateLibraryEvents = 0;
+					}
+				}
 				jj();
 			}
 			else 
