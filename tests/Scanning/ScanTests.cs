@@ -262,12 +262,20 @@ namespace Tests.Scanning
         }
 
         [Fact]
-        public void Delete_OfADocument_AsksFirst()
+        public void Delete_OfADocument_AsksFirst_AndDuringAScanAsksWhetherToStopIt()
         {
-            Pages(1);
+            Pages(3);
             using (RunningProgram program = Start())
             {
-                program.ScanWith("Scan.Start");
+                // Delete pressed as the first page is shown: the user agrees, then will not stop
+                // the scan, which goes on to the last page.
+                AtTheFirstPage(program, "Edit.Delete");
+                program.ClickLater("Scan.Start");
+                program.Answer("MessageBoxForm", "Yes");
+                program.Answer("MessageBoxForm", "No");
+                program.WaitFor(() => !BPManager.Instance.SessionProcessor.IsProcessing);
+                Assert.Equal(3, program.Documents().Single().Count);
+
                 program.ClickLater("Edit.Delete");
                 program.Answer("MessageBoxForm", "No");
                 Assert.Single(program.Documents());
@@ -277,16 +285,16 @@ namespace Tests.Scanning
             }
         }
 
-        /// <summary>The user stops the scan as its first page is shown.</summary>
-        private static void StopAtTheFirstPage(RunningProgram program)
+        /// <summary>The user clicks the command (Scan.Stop unless named) as the scan's first page is shown.</summary>
+        private static void AtTheFirstPage(RunningProgram program, string command = "Scan.Stop")
         {
-            bool stopped = false;
+            bool clicked = false;
             program.OnUI(() => BPManager.Instance.CurrentItemChanged += (sender, e) =>
             {
-                if (!stopped && BPManager.Instance.CurrentPage != null)
+                if (!clicked && BPManager.Instance.CurrentPage != null)
                 {
-                    stopped = true;
-                    BaseProject.CommandManager["Scan.Stop"].Click(null);
+                    clicked = true;
+                    BaseProject.CommandManager[command].Click(null);
                 }
             });
         }
@@ -297,7 +305,7 @@ namespace Tests.Scanning
             Pages(5);
             using (RunningProgram program = Start())
             {
-                StopAtTheFirstPage(program);
+                AtTheFirstPage(program);
                 program.ScanWith("Scan.Start");
                 int stoppedAt = program.Documents().Single().Count;
                 Assert.InRange(stoppedAt, 1, 4);
@@ -535,7 +543,7 @@ namespace Tests.Scanning
             int stoppedAt;
             using (RunningProgram program = Start())
             {
-                StopAtTheFirstPage(program);
+                AtTheFirstPage(program);
                 program.ScanWith("Scan.Start");
                 Document document = program.Documents().Single();
                 stoppedAt = document.Count;

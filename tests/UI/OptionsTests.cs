@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Obnevio.BatchProcessor.ComponentModel;
 using Obnevio.BatchProcessor.Scanning;
 using Obnevio.Project;
 using Obnevio.UI;
@@ -46,6 +48,23 @@ namespace Tests.UI
 
             using (RunningProgram.Restart())
                 Assert.True(ScanSettings.Current.FastNavigation);
+        }
+
+        [Fact]
+        public void Options_View_RestoreDefaultFont_ThenCancel_LeavesTheTextFont()
+        {
+            using (var program = new RunningProgram())
+            program.OnUI(() =>
+            {
+                Font font = ScanSession.CurrentSettings.TextFont = new Font(FontFamily.GenericSerif, 14);
+                MainWindow.Dialog<OptionsDialog>(() => MainWindow.Click("File.Options"), dialog =>
+                {
+                    MainWindow.All(dialog).OfType<ListBox>().Single().SelectedIndex = 3;
+                    ((Button)MainWindow.All(dialog).Single(c => c.Name == "restoreDefault")).PerformClick();
+                    MainWindow.All(dialog).OfType<Button>().Single(b => b.DialogResult == DialogResult.Cancel).PerformClick();
+                });
+                Assert.Equal(font, ScanSession.CurrentSettings.TextFont);
+            });
         }
 
         [Fact]
