@@ -74,7 +74,7 @@ namespace DormeTra.RendaVan
 
 
 		[SecuritySafeCritical]
-		private void ei()
+		private void ReleaseInterface()
 		{
 			try
 			{
@@ -91,7 +91,7 @@ namespace DormeTra.RendaVan
 		}
 
 		[SecuritySafeCritical]
-		private void ej()
+		private void ReleaseInterfaceOnFinalize()
 		{
 			if (strStack != null)
 			{
@@ -539,11 +539,11 @@ namespace DormeTra.RendaVan
 						this.iCookieIEngineEvents = 0;
 					}
 				}
-				ei();
+				ReleaseInterface();
 			}
 			else
 			{
-				ej();
+				ReleaseInterfaceOnFinalize();
 			}
 		}
 

@@ -368,7 +368,7 @@ namespace DormeTra.RendaVan
 		/// and the field is cleared anyway so a second call does nothing.
 		/// </summary>
 		[SecuritySafeCritical]
-		private void jj()
+		private void ReleaseInterface()
 		{
 			try
 			{
@@ -390,10 +390,10 @@ namespace DormeTra.RendaVan
 
 		/// <summary>
 		/// Release path used by Dispose(false). It first writes any recorded stack text to the
-		/// debug output, then releases the interface as jj does.
+		/// debug output, then releases the interface as ReleaseInterface does.
 		/// </summary>
 		[SecuritySafeCritical]
-		private void jk()
+		private void ReleaseInterfaceOnFinalize()
 		{
 			if( strStack != null )
 			{
@@ -1022,7 +1022,7 @@ namespace DormeTra.RendaVan
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] System.Boolean disposing) 
 		{
 			// disposing is true when called through Dispose(); false is the finalizer path, which
-			// jk handles along with the debug stack output.
+			// ReleaseInterfaceOnFinalize handles along with the debug stack output.
 			if( disposing ) 
 			{
 				if (iCookieIFormTemplateLibraryEvents != 0)
@@ -1037,11 +1037,11 @@ namespace DormeTra.RendaVan
 						iCookieIFormTemplateLibraryEvents = 0;
 					}
 				}
-				jj();
+				ReleaseInterface();
 			}
 			else 
 			{
-				jk();
+				ReleaseInterfaceOnFinalize();
 			}
 		}
 

@@ -86,7 +86,7 @@ namespace DormeTra.RendaVan
 		}
 		
 		[global::System.Security.SecuritySafeCritical]
-		private void hs()
+		private void ReleaseInterface()
 		{
 			// Releases the runtime callable wrapper and then clears the field, so a second Dispose
 			// finds null and does nothing; after this, any member call throws
@@ -97,7 +97,7 @@ namespace DormeTra.RendaVan
 		}
 		
 		[global::System.Security.SecuritySafeCritical]
-		private void ht()
+		private void ReleaseInterfaceOnFinalize()
 		{
 			// On the finalizer path, strStack is written to debug output before the release.
 			if (strStack != null) { System.Diagnostics.Debug.Write(strStack); }
@@ -904,11 +904,11 @@ namespace DormeTra.RendaVan
 						iCookieIScannerEvents = 0;
 					}
 				}
-				hs();
+				ReleaseInterface();
 			}
 			else
 			{
-				ht();
+				ReleaseInterfaceOnFinalize();
 			}
 		}
 		

@@ -78,7 +78,7 @@ namespace DormeTra.RendaVan
         /// cleared either way so a second Dispose does nothing.
         /// </summary>
         [SecuritySafeCritical]
-        private void fi()
+        private void ReleaseInterface()
         {
             try
             {
@@ -92,10 +92,10 @@ namespace DormeTra.RendaVan
         }
 
         /// <summary>
-        /// Same release as fi, but first writes strStack to debug output when it was recorded.
+        /// Same release as ReleaseInterface, but first writes strStack to debug output when it was recorded.
         /// </summary>
         [SecuritySafeCritical]
-        private void fj()
+        private void ReleaseInterfaceOnFinalize()
         {
             if (this.strStack != null)
                 Debug.Write(this.strStack);
@@ -265,10 +265,10 @@ namespace DormeTra.RendaVan
                         this.iCookieIWFStepProgressEvents = 0;
                     }
                 }
-                this.fi();
+                this.ReleaseInterface();
             }
             else
-                this.fj();
+                this.ReleaseInterfaceOnFinalize();
         }
 
         public void Dispose()

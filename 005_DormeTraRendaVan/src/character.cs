@@ -37,7 +37,7 @@ public class Character : RendaVanClass, IDisposable
   /// Disposal path: releases the COM reference and sets it to null.
   /// </summary>
   [SecuritySafeCritical]
-  private void fs()
+  private void ReleaseInterface()
   {
     try
     {
@@ -54,7 +54,7 @@ public class Character : RendaVanClass, IDisposable
   /// Finalizer path: also writes strStack to debug output when it is set.
   /// </summary>
   [SecuritySafeCritical]
-  private void ft()
+  private void ReleaseInterfaceOnFinalize()
   {
     if (strStack != null)
     {
@@ -277,9 +277,9 @@ public class Character : RendaVanClass, IDisposable
   protected virtual void Dispose(bool disposing)
   {
     if (disposing)
-      fs();
+      ReleaseInterface();
     else
-      ft();
+      ReleaseInterfaceOnFinalize();
   }
   /// <summary>
   /// Releases the COM reference right away instead of waiting for the finalizer.

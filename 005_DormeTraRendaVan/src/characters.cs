@@ -39,7 +39,7 @@ public class Characters : RendaVanClass, IDisposable
   /// Disposal path: releases the COM reference and sets it to null.
   /// </summary>
   [SecuritySafeCritical]
-  private void fq()
+  private void ReleaseInterface()
   {
     try
     {
@@ -56,7 +56,7 @@ public class Characters : RendaVanClass, IDisposable
   /// Finalizer path: also writes strStack to debug output when it is set.
   /// </summary>
   [SecuritySafeCritical]
-  private void fr()
+  private void ReleaseInterfaceOnFinalize()
   {
     if (strStack != null)
     {
@@ -136,9 +136,9 @@ public class Characters : RendaVanClass, IDisposable
   protected virtual void Dispose(bool disposing)
   {
     if (disposing)
-      fq();
+      ReleaseInterface();
     else
-      fr();
+      ReleaseInterfaceOnFinalize();
   }
   /// <summary>
   /// Releases the COM reference right away instead of waiting for the finalizer.

@@ -38,7 +38,7 @@ public class RecognitionLanguage : RendaVanClass, IDisposable
   /// interface.
   /// </summary>
   [SecuritySafeCritical]
-  private void fo()
+  private void ReleaseInterface()
   {
     try
     {
@@ -55,7 +55,7 @@ public class RecognitionLanguage : RendaVanClass, IDisposable
   /// Finalizer path: also writes strStack to debug output when it is set.
   /// </summary>
   [SecuritySafeCritical]
-  private void fp()
+  private void ReleaseInterfaceOnFinalize()
   {
     if (strStack != null)
     {
@@ -211,9 +211,9 @@ public class RecognitionLanguage : RendaVanClass, IDisposable
   {
     // Dispose() takes the disposing branch; the finalizer takes the other.
     if (disposing)
-      fo();
+      ReleaseInterface();
     else
-      fp();
+      ReleaseInterfaceOnFinalize();
   }
   public void Dispose()
   {

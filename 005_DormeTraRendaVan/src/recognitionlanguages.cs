@@ -58,7 +58,7 @@ public class RecognitionLanguages : RendaVanClass, IDisposable
   /// on a null interface.
   /// </summary>
   [SecuritySafeCritical]
-  private void fm()
+  private void ReleaseInterface()
   {
     try
     {
@@ -76,7 +76,7 @@ public class RecognitionLanguages : RendaVanClass, IDisposable
   /// reference.
   /// </summary>
   [SecuritySafeCritical]
-  private void fn()
+  private void ReleaseInterfaceOnFinalize()
   {
     if (strStack != null)
     {
@@ -245,10 +245,10 @@ public class RecognitionLanguages : RendaVanClass, IDisposable
           iCookieIRecognitionLanguagesEvents = 0;
         }
       }
-      fm();
+      ReleaseInterface();
     }
     else
-      fn();
+      ReleaseInterfaceOnFinalize();
   }
   public void Dispose()
   {

@@ -40,7 +40,7 @@ public class TableCells : RendaVanClass, IDisposable
   /// Disposal path: releases the COM reference and sets it to null.
   /// </summary>
   [SecuritySafeCritical]
-  private void fu()
+  private void ReleaseInterface()
   {
     try
     {
@@ -57,7 +57,7 @@ public class TableCells : RendaVanClass, IDisposable
   /// Finalizer path: also writes strStack to debug output when it is set.
   /// </summary>
   [SecuritySafeCritical]
-  private void fv()
+  private void ReleaseInterfaceOnFinalize()
   {
     if (strStack != null)
     {
@@ -243,9 +243,9 @@ public class TableCells : RendaVanClass, IDisposable
   protected virtual void Dispose(bool disposing)
   {
     if (disposing)
-      fu();
+      ReleaseInterface();
     else
-      fv();
+      ReleaseInterfaceOnFinalize();
   }
   /// <summary>
   /// Releases the COM reference right away instead of waiting for the finalizer.
