@@ -886,11 +886,11 @@ namespace DormeTra.RendaVan
 		}
 		
 		[global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([global::System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]bool A_0)
+		protected virtual void Dispose([global::System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]bool disposing)
 		{
 			// True means an explicit Dispose call, false means the finalizer path; both paths
 			// release the COM reference.
-			if (A_0)
+			if (disposing)
 			{
 				if (iCookieIScannerEvents != 0)
 				{

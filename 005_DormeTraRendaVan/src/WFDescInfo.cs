@@ -282,11 +282,11 @@ namespace DormeTra.RendaVan
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// A true argument means an explicit Dispose call; false means the finalizer path,
 			// which also writes the stored stack text.
-			if (A_0)
+			if (disposing)
 			{
 				ReleaseOnDispose();
 				return;

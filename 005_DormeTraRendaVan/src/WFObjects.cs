@@ -120,9 +120,9 @@ namespace DormeTra.RendaVan
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				// A true argument means an explicit Dispose; false means the finalizer path, which
 				// logs strStack first.

@@ -237,9 +237,9 @@ namespace DormeTra.RendaVan
         /// that also writes strStack.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose(Boolean A_0)
+        protected virtual void Dispose(Boolean disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 if (this.iCookieIWFProgressEvents != 0)
                 {
