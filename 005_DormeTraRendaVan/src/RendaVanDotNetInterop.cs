@@ -69,12 +69,12 @@ internal class ScannerEnumerator : System.Collections.IEnumerator, IDisposable
 		}
 
 		/// <summary>
-		/// The native enumerator is released only on an explicit Dispose (A_0 true). With A_0 false
+		/// The native enumerator is released only on an explicit Dispose (disposing true). With disposing false
 		/// nothing happens, because no cleanup runs from finalization.
 		/// </summary>
-		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool A_0 )
+		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool disposing )
 		{
-			if ( A_0 )
+			if ( disposing )
 			{
 				cleanupAllProxies();
 			}
@@ -146,9 +146,9 @@ internal class ScannerCollectionEnumerator : System.Collections.IEnumerator, IDi
 			GC.KeepAlive( this );
 		}
 
-		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool A_0 )
+		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool disposing )
 		{
-			if ( A_0 )
+			if ( disposing )
 			{
 				cleanupAllProxies();
 			}
@@ -522,9 +522,9 @@ internal class WFStepEnumerator : System.Collections.IEnumerator, IDisposable
 			GC.KeepAlive( this );
 		}
 
-		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool A_0 )
+		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool disposing )
 		{
-			if ( A_0 )
+			if ( disposing )
 			{
 				cleanupAllProxies();
 			}
@@ -590,9 +590,9 @@ internal class WFObjectEnumerator : System.Collections.IEnumerator, IDisposable
 			GC.KeepAlive( this );
 		}
 
-		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool A_0 )
+		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool disposing )
 		{
-			if ( A_0 )
+			if ( disposing )
 			{
 				cleanupAllProxies();
 			}
@@ -657,9 +657,9 @@ internal class WFInfoTagEnumerator : System.Collections.IEnumerator, IDisposable
 			GC.KeepAlive( this );
 		}
 
-		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool A_0 )
+		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool disposing )
 		{
-			if ( A_0 )
+			if ( disposing )
 			{
 				cleanupAllProxies();
 			}
@@ -797,9 +797,9 @@ internal class RecognitionLanguageEnumerator : System.Collections.IEnumerator, I
 			GC.KeepAlive( this );
 		}
 
-		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool A_0 )
+		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool disposing )
 		{
-			if ( A_0 )
+			if ( disposing )
 			{
 				cleanupAllProxies();
 			}
@@ -902,9 +902,9 @@ internal class CharacterEnumerator : System.Collections.IEnumerator, IDisposable
 			GC.KeepAlive( this );
 		}
 
-		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool A_0 )
+		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool disposing )
 		{
-			if ( A_0 )
+			if ( disposing )
 			{
 				cleanupAllProxies();
 			}
@@ -1006,9 +1006,9 @@ internal class TableCellEnumerator : System.Collections.IEnumerator, IDisposable
 			GC.KeepAlive( this );
 		}
 
-		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool A_0 )
+		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool disposing )
 		{
-			if ( A_0 )
+			if ( disposing )
 			{
 				cleanupAllProxies();
 			}
@@ -1127,9 +1127,9 @@ internal class UserZoneEnumerator : System.Collections.IEnumerator, IDisposable
 			GC.KeepAlive( this );
 		}
 
-		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool A_0 )
+		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool disposing )
 		{
-			if ( A_0 )
+			if ( disposing )
 			{
 				cleanupAllProxies();
 			}
@@ -1267,9 +1267,9 @@ internal class OCRZoneEnumerator : System.Collections.IEnumerator, IDisposable
 			GC.KeepAlive( this );
 		}
 
-		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool A_0 )
+		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool disposing )
 		{
-			if ( A_0 )
+			if ( disposing )
 			{
 				cleanupAllProxies();
 			}
@@ -1370,9 +1370,9 @@ internal class BackgroundZoneEnumerator : System.Collections.IEnumerator, IDispo
 			GC.KeepAlive( this );
 		}
 
-		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool A_0 )
+		protected virtual void Dispose( [MarshalAs( UnmanagedType.U1 )] bool disposing )
 		{
-			if ( A_0 )
+			if ( disposing )
 			{
 				cleanupAllProxies();
 			}
