@@ -213,14 +213,14 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			add
 			{
-				pProjectAddedHandler = (ProjectAddedHandler)Delegate.Combine((Delegate)pProjectAddedHandler, (Delegate)value);
+				pProjectAddedHandler = (ProjectAddedHandler)Delegate.Combine(pProjectAddedHandler, value);
 				Advise(typeof(IDocumentClassifierProjectsEvents), ref iCookieIDocumentClassifierProjectsEvents, ref iCookieIDocumentClassifierProjectsEventsRefCount, pIDocumentClassifierProjectsEventsClass);
 			}
 			[SecuritySafeCritical]
 			remove
 			{
 				ProjectAddedHandler previous = pProjectAddedHandler;
-				pProjectAddedHandler = (ProjectAddedHandler)Delegate.Remove((Delegate)pProjectAddedHandler, (Delegate)value);
+				pProjectAddedHandler = (ProjectAddedHandler)Delegate.Remove(pProjectAddedHandler, value);
 				if (!object.ReferenceEquals(previous, pProjectAddedHandler))
 				{
 					Unadvise(typeof(IDocumentClassifierProjectsEvents), ref iCookieIDocumentClassifierProjectsEvents, ref iCookieIDocumentClassifierProjectsEventsRefCount);
@@ -233,14 +233,14 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			add
 			{
-				pProjectRemovedHandler = (ProjectRemovedHandler)Delegate.Combine((Delegate)pProjectRemovedHandler, (Delegate)value);
+				pProjectRemovedHandler = (ProjectRemovedHandler)Delegate.Combine(pProjectRemovedHandler, value);
 				Advise(typeof(IDocumentClassifierProjectsEvents), ref iCookieIDocumentClassifierProjectsEvents, ref iCookieIDocumentClassifierProjectsEventsRefCount, pIDocumentClassifierProjectsEventsClass);
 			}
 			[SecuritySafeCritical]
 			remove
 			{
 				ProjectRemovedHandler previous = pProjectRemovedHandler;
-				pProjectRemovedHandler = (ProjectRemovedHandler)Delegate.Remove((Delegate)pProjectRemovedHandler, (Delegate)value);
+				pProjectRemovedHandler = (ProjectRemovedHandler)Delegate.Remove(pProjectRemovedHandler, value);
 				if (!object.ReferenceEquals(previous, pProjectRemovedHandler))
 				{
 					Unadvise(typeof(IDocumentClassifierProjectsEvents), ref iCookieIDocumentClassifierProjectsEvents, ref iCookieIDocumentClassifierProjectsEventsRefCount);
@@ -253,14 +253,14 @@ namespace DormeTra.RendaVan
 			[SecuritySafeCritical]
 			add
 			{
-				pProjectNameChangedHandler = (ProjectNameChangedHandler)Delegate.Combine((Delegate)pProjectNameChangedHandler, (Delegate)value);
+				pProjectNameChangedHandler = (ProjectNameChangedHandler)Delegate.Combine(pProjectNameChangedHandler, value);
 				Advise(typeof(IDocumentClassifierProjectsEvents), ref iCookieIDocumentClassifierProjectsEvents, ref iCookieIDocumentClassifierProjectsEventsRefCount, pIDocumentClassifierProjectsEventsClass);
 			}
 			[SecuritySafeCritical]
 			remove
 			{
 				ProjectNameChangedHandler previous = pProjectNameChangedHandler;
-				pProjectNameChangedHandler = (ProjectNameChangedHandler)Delegate.Remove((Delegate)pProjectNameChangedHandler, (Delegate)value);
+				pProjectNameChangedHandler = (ProjectNameChangedHandler)Delegate.Remove(pProjectNameChangedHandler, value);
 				if (!object.ReferenceEquals(previous, pProjectNameChangedHandler))
 				{
 					Unadvise(typeof(IDocumentClassifierProjectsEvents), ref iCookieIDocumentClassifierProjectsEvents, ref iCookieIDocumentClassifierProjectsEventsRefCount);

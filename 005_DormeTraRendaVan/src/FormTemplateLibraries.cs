@@ -180,7 +180,7 @@ namespace DormeTra.RendaVan
     {
       [SecuritySafeCritical] add
       {
-        this.pLibraryAddedHandler = (LibraryAddedHandler) Delegate.Combine((Delegate) this.pLibraryAddedHandler, (Delegate) value);
+        this.pLibraryAddedHandler = (LibraryAddedHandler) Delegate.Combine(this.pLibraryAddedHandler, value);
         // Every add goes through Advise, which increments the shared reference count. Adds and
         // removes must stay paired across all three events for the connection to be released.
         this.Advise(typeof (IFormTemplateLibrariesEvents), ref this.iCookieIFormTemplateLibrariesEvents, ref this.iCookieIFormTemplateLibrariesEventsRefCount, (object) this.pIFormTemplateLibrariesEventsClass);
@@ -188,7 +188,7 @@ namespace DormeTra.RendaVan
       [SecuritySafeCritical] remove
       {
         LibraryAddedHandler previous = this.pLibraryAddedHandler;
-        this.pLibraryAddedHandler = (LibraryAddedHandler) Delegate.Remove((Delegate) this.pLibraryAddedHandler, (Delegate) value);
+        this.pLibraryAddedHandler = (LibraryAddedHandler) Delegate.Remove(this.pLibraryAddedHandler, value);
         // A remove goes through Unadvise only when the delegate was actually attached.
         // Removing a handler that was never added leaves the shared count alone.
         if (!object.ReferenceEquals(previous, this.pLibraryAddedHandler))
@@ -200,13 +200,13 @@ namespace DormeTra.RendaVan
     {
       [SecuritySafeCritical] add
       {
-        this.pLibraryRemovedHandler = (LibraryRemovedHandler) Delegate.Combine((Delegate) this.pLibraryRemovedHandler, (Delegate) value);
+        this.pLibraryRemovedHandler = (LibraryRemovedHandler) Delegate.Combine(this.pLibraryRemovedHandler, value);
         this.Advise(typeof (IFormTemplateLibrariesEvents), ref this.iCookieIFormTemplateLibrariesEvents, ref this.iCookieIFormTemplateLibrariesEventsRefCount, (object) this.pIFormTemplateLibrariesEventsClass);
       }
       [SecuritySafeCritical] remove
       {
         LibraryRemovedHandler previous = this.pLibraryRemovedHandler;
-        this.pLibraryRemovedHandler = (LibraryRemovedHandler) Delegate.Remove((Delegate) this.pLibraryRemovedHandler, (Delegate) value);
+        this.pLibraryRemovedHandler = (LibraryRemovedHandler) Delegate.Remove(this.pLibraryRemovedHandler, value);
         if (!object.ReferenceEquals(previous, this.pLibraryRemovedHandler))
           this.Unadvise(typeof (IFormTemplateLibrariesEvents), ref this.iCookieIFormTemplateLibrariesEvents, ref this.iCookieIFormTemplateLibrariesEventsRefCount);
       }
@@ -216,13 +216,13 @@ namespace DormeTra.RendaVan
     {
       [SecuritySafeCritical] add
       {
-        this.pLibraryNameChangedHandler = (LibraryNameChangedHandler) Delegate.Combine((Delegate) this.pLibraryNameChangedHandler, (Delegate) value);
+        this.pLibraryNameChangedHandler = (LibraryNameChangedHandler) Delegate.Combine(this.pLibraryNameChangedHandler, value);
         this.Advise(typeof (IFormTemplateLibrariesEvents), ref this.iCookieIFormTemplateLibrariesEvents, ref this.iCookieIFormTemplateLibrariesEventsRefCount, (object) this.pIFormTemplateLibrariesEventsClass);
       }
       [SecuritySafeCritical] remove
       {
         LibraryNameChangedHandler previous = this.pLibraryNameChangedHandler;
-        this.pLibraryNameChangedHandler = (LibraryNameChangedHandler) Delegate.Remove((Delegate) this.pLibraryNameChangedHandler, (Delegate) value);
+        this.pLibraryNameChangedHandler = (LibraryNameChangedHandler) Delegate.Remove(this.pLibraryNameChangedHandler, value);
         if (!object.ReferenceEquals(previous, this.pLibraryNameChangedHandler))
           this.Unadvise(typeof (IFormTemplateLibrariesEvents), ref this.iCookieIFormTemplateLibrariesEvents, ref this.iCookieIFormTemplateLibrariesEventsRefCount);
       }

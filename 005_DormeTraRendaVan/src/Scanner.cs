@@ -735,7 +735,7 @@ namespace DormeTra.RendaVan
 			[global::System.Security.SecuritySafeCritical]
 			add
 			{
-				pScanInitFinishedHandler = (ScanInitFinishedHandler)System.Delegate.Combine((Delegate)pScanInitFinishedHandler, (Delegate)value);
+				pScanInitFinishedHandler = (ScanInitFinishedHandler)System.Delegate.Combine(pScanInitFinishedHandler, value);
 				// Called on every add, not only the first, because the shared count has to match
 				// the number of adds across all four events for Unadvise to disconnect at the
 				// right moment.
@@ -745,7 +745,7 @@ namespace DormeTra.RendaVan
 			remove
 			{
 				var pOldScanInitFinishedHandler = pScanInitFinishedHandler;
-				pScanInitFinishedHandler = (ScanInitFinishedHandler)System.Delegate.Remove((Delegate)pScanInitFinishedHandler, (Delegate)value);
+				pScanInitFinishedHandler = (ScanInitFinishedHandler)System.Delegate.Remove(pScanInitFinishedHandler, value);
 				// Called only when the delegate was in the list, so each remove pairs with an
 				// earlier add and the shared count does not drop early for the other events.
 				if ((object)pOldScanInitFinishedHandler != (object)pScanInitFinishedHandler)
@@ -758,14 +758,14 @@ namespace DormeTra.RendaVan
 			[global::System.Security.SecuritySafeCritical]
 			add
 			{
-				pScanFinishedHandler = (ScanFinishedHandler)System.Delegate.Combine((Delegate)pScanFinishedHandler, (Delegate)value);
+				pScanFinishedHandler = (ScanFinishedHandler)System.Delegate.Combine(pScanFinishedHandler, value);
 				Advise(typeof(IScannerEvents), ref iCookieIScannerEvents, ref iCookieIScannerEventsRefCount, pIScannerEventsClass);
 			}
 			[global::System.Security.SecuritySafeCritical]
 			remove
 			{
 				var pOldScanFinishedHandler = pScanFinishedHandler;
-				pScanFinishedHandler = (ScanFinishedHandler)System.Delegate.Remove((Delegate)pScanFinishedHandler, (Delegate)value);
+				pScanFinishedHandler = (ScanFinishedHandler)System.Delegate.Remove(pScanFinishedHandler, value);
 				if ((object)pOldScanFinishedHandler != (object)pScanFinishedHandler)
 					Unadvise(typeof(IScannerEvents), ref iCookieIScannerEvents, ref iCookieIScannerEventsRefCount);
 			}
@@ -776,14 +776,14 @@ namespace DormeTra.RendaVan
 			[global::System.Security.SecuritySafeCritical]
 			add
 			{
-				pScanContinueHandler = (ScanContinueHandler)System.Delegate.Combine((Delegate)pScanContinueHandler, (Delegate)value);
+				pScanContinueHandler = (ScanContinueHandler)System.Delegate.Combine(pScanContinueHandler, value);
 				Advise(typeof(IScannerEvents), ref iCookieIScannerEvents, ref iCookieIScannerEventsRefCount, pIScannerEventsClass);
 			}
 			[global::System.Security.SecuritySafeCritical]
 			remove
 			{
 				var pOldScanContinueHandler = pScanContinueHandler;
-				pScanContinueHandler = (ScanContinueHandler)System.Delegate.Remove((Delegate)pScanContinueHandler, (Delegate)value);
+				pScanContinueHandler = (ScanContinueHandler)System.Delegate.Remove(pScanContinueHandler, value);
 				if ((object)pOldScanContinueHandler != (object)pScanContinueHandler)
 					Unadvise(typeof(IScannerEvents), ref iCookieIScannerEvents, ref iCookieIScannerEventsRefCount);
 			}
@@ -794,14 +794,14 @@ namespace DormeTra.RendaVan
 			[global::System.Security.SecuritySafeCritical]
 			add
 			{
-				pScanProgressHandler = (ScanProgressHandler)System.Delegate.Combine((Delegate)pScanProgressHandler, (Delegate)value);
+				pScanProgressHandler = (ScanProgressHandler)System.Delegate.Combine(pScanProgressHandler, value);
 				Advise(typeof(IScannerEvents), ref iCookieIScannerEvents, ref iCookieIScannerEventsRefCount, pIScannerEventsClass);
 			}
 			[global::System.Security.SecuritySafeCritical]
 			remove
 			{
 				var pOldScanProgressHandler = pScanProgressHandler;
-				pScanProgressHandler = (ScanProgressHandler)System.Delegate.Remove((Delegate)pScanProgressHandler, (Delegate)value);
+				pScanProgressHandler = (ScanProgressHandler)System.Delegate.Remove(pScanProgressHandler, value);
 				if ((object)pOldScanProgressHandler != (object)pScanProgressHandler)
 					Unadvise(typeof(IScannerEvents), ref iCookieIScannerEvents, ref iCookieIScannerEventsRefCount);
 			}

@@ -369,7 +369,7 @@ namespace DormeTra.RendaVan
                 // The delegate is combined before Advise runs. An event that the engine raises
                 // during the connection can then already reach the new handler. The same order is
                 // used in every event add accessor.
-                pWorkflowBeginHandler = (WorkflowBeginHandler)Delegate.Combine(pWorkflowBeginHandler, (Delegate)value);
+                pWorkflowBeginHandler = (WorkflowBeginHandler)Delegate.Combine(pWorkflowBeginHandler, value);
                 Advise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount, (object)pIWFHandlerEventsClass);
             }
             [SecuritySafeCritical]
@@ -379,7 +379,7 @@ namespace DormeTra.RendaVan
                 // so across all seven events the shared count follows the attached handlers and
                 // reaches 1 at the right time.
                 WorkflowBeginHandler previous = pWorkflowBeginHandler;
-                pWorkflowBeginHandler = (WorkflowBeginHandler)Delegate.Remove(pWorkflowBeginHandler, (Delegate)value);
+                pWorkflowBeginHandler = (WorkflowBeginHandler)Delegate.Remove(pWorkflowBeginHandler, value);
                 if (!ReferenceEquals(previous, pWorkflowBeginHandler))
                     Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
             }
@@ -390,14 +390,14 @@ namespace DormeTra.RendaVan
             [SecuritySafeCritical]
             add
             {
-                pWorkflowEndHandler = (WorkflowEndHandler)Delegate.Combine(pWorkflowEndHandler, (Delegate)value);
+                pWorkflowEndHandler = (WorkflowEndHandler)Delegate.Combine(pWorkflowEndHandler, value);
                 Advise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount, (object)pIWFHandlerEventsClass);
             }
             [SecuritySafeCritical]
             remove
             {
                 WorkflowEndHandler previous = pWorkflowEndHandler;
-                pWorkflowEndHandler = (WorkflowEndHandler)Delegate.Remove(pWorkflowEndHandler, (Delegate)value);
+                pWorkflowEndHandler = (WorkflowEndHandler)Delegate.Remove(pWorkflowEndHandler, value);
                 if (!ReferenceEquals(previous, pWorkflowEndHandler))
                     Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
             }
@@ -408,14 +408,14 @@ namespace DormeTra.RendaVan
             [SecuritySafeCritical]
             add
             {
-                pWorkflowInfoHandler = (WorkflowInfoHandler)Delegate.Combine(pWorkflowInfoHandler, (Delegate)value);
+                pWorkflowInfoHandler = (WorkflowInfoHandler)Delegate.Combine(pWorkflowInfoHandler, value);
                 Advise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount, (object)pIWFHandlerEventsClass);
             }
             [SecuritySafeCritical]
             remove
             {
                 WorkflowInfoHandler previous = pWorkflowInfoHandler;
-                pWorkflowInfoHandler = (WorkflowInfoHandler)Delegate.Remove(pWorkflowInfoHandler, (Delegate)value);
+                pWorkflowInfoHandler = (WorkflowInfoHandler)Delegate.Remove(pWorkflowInfoHandler, value);
                 if (!ReferenceEquals(previous, pWorkflowInfoHandler))
                     Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
             }
@@ -426,7 +426,7 @@ namespace DormeTra.RendaVan
             [SecuritySafeCritical]
             add
             {
-                pEnterInteractiveModeHandler = (EnterInteractiveModeHandler)Delegate.Combine(pEnterInteractiveModeHandler, (Delegate)value);
+                pEnterInteractiveModeHandler = (EnterInteractiveModeHandler)Delegate.Combine(pEnterInteractiveModeHandler, value);
                 Advise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount, (object)pIWFHandlerEventsClass);
             }
             [SecuritySafeCritical]
@@ -434,7 +434,7 @@ namespace DormeTra.RendaVan
             {
                 EnterInteractiveModeHandler previous = pEnterInteractiveModeHandler;
                 pEnterInteractiveModeHandler = (EnterInteractiveModeHandler)Delegate.Remove(
-                    pEnterInteractiveModeHandler, (Delegate)value);
+                    pEnterInteractiveModeHandler, value);
                 if (!ReferenceEquals(previous, pEnterInteractiveModeHandler))
                     Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
             }
@@ -446,7 +446,7 @@ namespace DormeTra.RendaVan
             add
             {
                 pLeaveInteractiveModeHandler =
-                    (LeaveInteractiveModeHandler)Delegate.Combine(pLeaveInteractiveModeHandler, (Delegate)value);
+                    (LeaveInteractiveModeHandler)Delegate.Combine(pLeaveInteractiveModeHandler, value);
                 Advise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount, (object)pIWFHandlerEventsClass);
             }
             [SecuritySafeCritical]
@@ -454,7 +454,7 @@ namespace DormeTra.RendaVan
             {
                 LeaveInteractiveModeHandler previous = pLeaveInteractiveModeHandler;
                 pLeaveInteractiveModeHandler =
-                    (LeaveInteractiveModeHandler)Delegate.Remove(pLeaveInteractiveModeHandler, (Delegate)value);
+                    (LeaveInteractiveModeHandler)Delegate.Remove(pLeaveInteractiveModeHandler, value);
                 if (!ReferenceEquals(previous, pLeaveInteractiveModeHandler))
                     Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
             }
@@ -465,14 +465,14 @@ namespace DormeTra.RendaVan
             [SecuritySafeCritical]
             add
             {
-                pNewWorkflowObjectHandler = (NewWorkflowObjectHandler)Delegate.Combine(pNewWorkflowObjectHandler, (Delegate)value);
+                pNewWorkflowObjectHandler = (NewWorkflowObjectHandler)Delegate.Combine(pNewWorkflowObjectHandler, value);
                 Advise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount, (object)pIWFHandlerEventsClass);
             }
             [SecuritySafeCritical]
             remove
             {
                 NewWorkflowObjectHandler previous = pNewWorkflowObjectHandler;
-                pNewWorkflowObjectHandler = (NewWorkflowObjectHandler)Delegate.Remove(pNewWorkflowObjectHandler, (Delegate)value);
+                pNewWorkflowObjectHandler = (NewWorkflowObjectHandler)Delegate.Remove(pNewWorkflowObjectHandler, value);
                 if (!ReferenceEquals(previous, pNewWorkflowObjectHandler))
                     Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
             }
@@ -483,14 +483,14 @@ namespace DormeTra.RendaVan
             [SecuritySafeCritical]
             add
             {
-                pWorkflowStateChangedHandler = (WorkflowStateChangedHandler)Delegate.Combine(pWorkflowStateChangedHandler, (Delegate)value);
+                pWorkflowStateChangedHandler = (WorkflowStateChangedHandler)Delegate.Combine(pWorkflowStateChangedHandler, value);
                 Advise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount, (object)pIWFHandlerEventsClass);
             }
             [SecuritySafeCritical]
             remove
             {
                 WorkflowStateChangedHandler previous = pWorkflowStateChangedHandler;
-                pWorkflowStateChangedHandler = (WorkflowStateChangedHandler)Delegate.Remove(pWorkflowStateChangedHandler, (Delegate)value);
+                pWorkflowStateChangedHandler = (WorkflowStateChangedHandler)Delegate.Remove(pWorkflowStateChangedHandler, value);
                 if (!ReferenceEquals(previous, pWorkflowStateChangedHandler))
                     Unadvise(typeof(IWFHandlerEvents), ref iCookieIWFHandlerEvents, ref iCookieIWFHandlerEventsRefCount);
             }

@@ -597,7 +597,7 @@ public class DetailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
             // The handler is combined before the sink is advised, so a callback that arrives
             // during Advise already sees the new subscriber.
             this.pRemovePagesHandler =
-                (RemovePagesHandler) Delegate.Combine((Delegate) this.pRemovePagesHandler, (Delegate) value);
+                (RemovePagesHandler) Delegate.Combine(this.pRemovePagesHandler, value);
             this.Advise(typeof (IDetailViewEvents), ref this.iCookieIDetailViewEvents,
                 ref this.iCookieIDetailViewEventsRefCount, (object) this.pIDetailViewEventsClass);
         }
@@ -607,7 +607,7 @@ public class DetailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
             // disconnecting fails.
             RemovePagesHandler previous = this.pRemovePagesHandler;
             this.pRemovePagesHandler =
-                (RemovePagesHandler) Delegate.Remove((Delegate) this.pRemovePagesHandler, (Delegate) value);
+                (RemovePagesHandler) Delegate.Remove(this.pRemovePagesHandler, value);
             if (!object.ReferenceEquals(previous, this.pRemovePagesHandler))
             {
                 this.Unadvise(typeof (IDetailViewEvents), ref this.iCookieIDetailViewEvents,
@@ -658,7 +658,7 @@ public class DetailView : AxHost, ICmnVisual, ICmnVisualUIHelper, ICmnVisualUIHe
         {
             ICmnVisualUIHelperCallbackEvents.SetHelpHandler previous = this.pSetHelpHandler;
             this.pSetHelpHandler =
-                (ICmnVisualUIHelperCallbackEvents.SetHelpHandler) Delegate.Remove((Delegate) this.pSetHelpHandler,
+                (ICmnVisualUIHelperCallbackEvents.SetHelpHandler) Delegate.Remove(this.pSetHelpHandler,
                     (Delegate) value);
             if (!object.ReferenceEquals(previous, this.pSetHelpHandler))
             {
