@@ -406,20 +406,20 @@ namespace DormeTra.RendaVan
         /// Utility function to get the error token given the error code.
         /// </summary>
         /// <param name="error">HRESULT error code.</param>
-        /// <param name="info">Output parameter, will get the interpretation of the HR.</param>
-        /// <returns>Will get the error token "RECERR_**" if this is a recognized error code.</returns>
+        /// <param name="info">Output parameter, will get the error token, "RECERR_**" for a recognized error code, else the HR's symbolic name.</param>
+        /// <returns>Will get the engine's description if this is a recognized error code.</returns>
         [SecuritySafeCritical]
         public  string GetErrorInfo(int error, out string info)
         {
-            // The token name stays empty except for RECERR codes. For any other code only info is
-            // filled, with a text taken from the WPF assemblies when one is available.
-            string name = "";
+            // The description stays empty except for RECERR codes. For any other code only info is
+            // filled, with a token taken from the WPF assemblies when one is available.
+            string description = "";
             info = "N/A";
             // A RECERR value needs Engine, and Engine is set only between Run and CleanUp. Outside
             // that window this line throws NullReferenceException.
             if (Enum.IsDefined(typeof(RECERR), error))
             {
-                name = Engine.GetErrorInfo(error, out info);
+                description = Engine.GetErrorInfo(error, out info);
             }
             else
             {
@@ -439,7 +439,7 @@ namespace DormeTra.RendaVan
                         if (!hresulttext.StartsWith("0"))
                         {
                             info = hresulttext;
-                            return name;
+                            return description;
                         }
                     }
                 }
@@ -458,7 +458,7 @@ namespace DormeTra.RendaVan
                         if (!hresulttext.StartsWith("0"))
                         {
                             info = hresulttext;
-                            return name;
+                            return description;
                         }
                     }
                 }
@@ -466,7 +466,7 @@ namespace DormeTra.RendaVan
                 {
                 }
             }
-            return name;
+            return description;
         }
 
         /// <summary>
@@ -495,8 +495,8 @@ namespace DormeTra.RendaVan
             fatalerror.Add(new XAttribute("code", "0x" + exception.HResult.ToString("X")));
             string tokenname = "N/A";
             string errordesc = "";
-            // The out value receives the info text, not the returned token, so the "token"
-            // attribute holds the descriptive text or "N/A".
+            // The out value receives the token, not the returned description, so the "token"
+            // attribute holds the token or "N/A".
             GetErrorInfo(exception.HResult, out tokenname);
             fatalerror.Add(new XAttribute("token", tokenname));
             //Add a Stack
@@ -580,8 +580,8 @@ namespace DormeTra.RendaVan
             {
                 var xrunerror = new XElement("RuntimeError");
                 string tokenname = "N/A";
-                // As in the fatal-error case, the out value is the info text, so "token" holds a
-                // description or "N/A".
+                // As in the fatal-error case, the out value is the token, so "token" holds the
+                // token or "N/A".
                 GetErrorInfo(errors[i], out tokenname);
                 xrunerror.Add(new XAttribute("code", "0x" + errors[i].ToString("X")));
                 xrunerror.Add(new XAttribute("token", tokenname));
