@@ -247,6 +247,33 @@ namespace Tests.Display
         }
 
         [Fact]
+        public void AnAnnotationDraggedInTheViewer_WithNoZoneItemBound_IsMoved()
+        {
+            string file = Path.Combine(program.Folder, "box.ann");
+            AnnotationUtility saved = new AnnotationUtility(file);
+            saved.AddAnnotations(new Annotation[] { new RectangleAnnotation { Id = 1, Rectangle = new Rectangle(10, 20, 30, 40), LineColor = Color.Red, Thickness = 3 } });
+            saved.Close();
+            // Unbound before the page is shown, since binding (or unbinding) clears the viewer's annotations.
+            program.OnUI(() => BPManager.Instance.ImageViewer.ZoneItem = null);
+            Select(program.Scan(new[] { program.Image(400, 200), program.Text(""), file }));
+            program.OnUI(() =>
+            {
+                Display.ImageControl.CurrentTool = ImageControlTools.Normal;
+                Click("Image.Zoom.100");
+                ImageViewer.XOffset = ImageViewer.YOffset = 0;
+            });
+
+            // The user drags the rectangle 20 right and 10 down.
+            program.OnUI(() => { Mouse("OnMouseDown", 20, 30); Mouse("OnMouseMove", 40, 40); Mouse("OnMouseUp", 40, 40); });
+            Assert.Equal(new[] { 30, 30, 60, 70 }, program.OnUI(() =>
+            {
+                int left = 0, top = 0, right = 0, bottom = 0;
+                ImageViewer.GetAnnPosition(1, ref left, ref top, ref right, ref bottom);
+                return new[] { left, top, right, bottom };
+            }));
+        }
+
+        [Fact]
         public void DeletingAZone_IsRefused_WhenFewerThanTheItemsMinimumWouldRemain()
         {
             Select(program.Scan(new[] { program.Image(400, 200) }));

@@ -135,6 +135,9 @@ namespace Tests.Scanning
             Assert.Equal(9, args.CloneEntryId);
             Assert.Equal(2, args.InsertAfterPageNumber);
             Assert.False(ProcessUrl("http://localhost:8080/lf/scan?r=Records&d=0&rtl=0").ScanIntoDocument);
+            // A segment without a name (no '=') is passed over.
+            args = ProcessUrl("http://localhost:8080/lf/scan?r=Records&x&u=scanner");
+            Assert.Equal(new[] { "Records", "scanner" }, new[] { args.Repository, args.User });
 
             Exception quiet = Assert.ThrowsAny<Exception>(() => ProcessUrl("http://localhost:8080/lf/scan"));
             Assert.True((bool)quiet.GetType().GetProperty("IsQuiet").GetValue(quiet, null));

@@ -89,6 +89,18 @@ namespace Tests.UI
             });
         }
 
+        /// <summary>With properties selected on select (as the Navigation options start), the document class chosen in the session tree is shown without an error.</summary>
+        [Fact]
+        public void TheDocumentClassSelected_IsShownWithoutAnError()
+        {
+            using (var program = new RunningProgram())
+            {
+                program.OnUI(() => BPManager.Instance.ItemProcessor.SelectItem(ScanSession.CurrentDocumentClass));
+                Assert.Same(ScanSession.CurrentDocumentClass, ((PropertyViewer)BPManager.Instance.PropertyViewer).Item);
+                Assert.Empty(program.Errors);
+            }
+        }
+
         [Fact]
         public void ATemplateChosen_ShowsItsFields_AndAValueTypedThereIsTheFields()
         {
