@@ -89,20 +89,20 @@ internal class CActivationContext : IDisposable
     [SecuritySafeCritical]
     public void PrepareContext(ref ACTCTX actx)
     {
-        string assemblyDirectory;
-        string str2 = AssemblyDirectory.Path;
-        assemblyDirectory = null;
-        if (!string.IsNullOrEmpty(str2))
+        string manifestPath;
+        string assemblyDirectory = AssemblyDirectory.Path;
+        manifestPath = null;
+        if (!string.IsNullOrEmpty(assemblyDirectory))
         {
-            assemblyDirectory = System.IO.Path.Combine(str2, "SxSRendaVan.manifest");
+            manifestPath = System.IO.Path.Combine(assemblyDirectory, "SxSRendaVan.manifest");
         }
-        if (string.IsNullOrEmpty(assemblyDirectory) || !System.IO.File.Exists(assemblyDirectory))
+        if (string.IsNullOrEmpty(manifestPath) || !System.IO.File.Exists(manifestPath))
         {
             // GetCallingAssembly reports the caller of PrepareContext, so moving this call into a
             // helper method would change which folder is searched.
-            str2 = System.IO.Path.GetDirectoryName(Assembly.GetCallingAssembly().Location);
-            assemblyDirectory = System.IO.Path.Combine(str2, "SxSRendaVan.manifest");
-            if (!System.IO.File.Exists(assemblyDirectory))
+            assemblyDirectory = System.IO.Path.GetDirectoryName(Assembly.GetCallingAssembly().Location);
+            manifestPath = System.IO.Path.Combine(assemblyDirectory, "SxSRendaVan.manifest");
+            if (!System.IO.File.Exists(manifestPath))
             {
                 GC.KeepAlive(this);
                 return;
@@ -110,8 +110,8 @@ internal class CActivationContext : IDisposable
         }
         // The directory and source path are set together, so the manifest and the folder that
         // resolves its files always come from the same search step.
-        actx.lpAssemblyDirectory = str2;
-        actx.lpSource = assemblyDirectory;
+        actx.lpAssemblyDirectory = assemblyDirectory;
+        actx.lpSource = manifestPath;
         // 4 is ACTCTX_FLAG_ASSEMBLY_DIRECTORY_VALID, which tells CreateActCtx to read
         // lpAssemblyDirectory. Without it the directory set above would be ignored.
         actx.dwFlags = 4;

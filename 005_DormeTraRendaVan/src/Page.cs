@@ -411,9 +411,9 @@ namespace DormeTra.RendaVan
         [SecuritySafeCritical]
         public object CDGetData([In] CD_TYPE Type, [In] string Name)
         {
-            object obj2 = this.pInterface.CDGetData(Type, Name);
+            object data = this.pInterface.CDGetData(Type, Name);
             GC.KeepAlive(this);
-            return obj2;
+            return data;
         }
 
         [SecuritySafeCritical]
@@ -604,9 +604,9 @@ namespace DormeTra.RendaVan
         {
             // Confidence and ClassCount are filled by the engine alongside the returned project
             // name.
-            string str2 = this.pInterface.GetClassificationProject(out Confidence, out ClassCount);
+            string projectName = this.pInterface.GetClassificationProject(out Confidence, out ClassCount);
             GC.KeepAlive(this);
-            return str2;
+            return projectName;
         }
 
         [SecuritySafeCritical]
