@@ -20,7 +20,7 @@ namespace DormeTra.Objects
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal SettingCollection settings;
 
-        private int cl;
+        private int trainingConfidence;
 
         [EditorBrowsable(EditorBrowsableState.Never)]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -180,9 +180,9 @@ namespace DormeTra.Objects
         internal int TrainingConfidence
         {
             [SecuritySafeCritical]
-            get { return cl; }
+            get { return trainingConfidence; }
             [SecuritySafeCritical]
-            private set { cl = value; }
+            private set { trainingConfidence = value; }
         }
 
         /// <summary />
