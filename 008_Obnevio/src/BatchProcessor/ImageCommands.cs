@@ -53,7 +53,7 @@ namespace Obnevio.BatchProcessor
                 {
                     image.RotateFlip(RotateFlipType.RotateNoneFlipX);
                 }
-                cmd.Icon = image;
+                cmd.LargeIcon = image;
             }
         }
 

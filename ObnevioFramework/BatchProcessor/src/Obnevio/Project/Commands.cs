@@ -124,6 +124,11 @@ namespace Obnevio.Project
 
         public Image Icon { get; set; }
 
+        /// <summary>
+        /// The command's 32-pixel image, shown on large toolbar buttons in place of Icon.
+        /// </summary>
+        public Image LargeIcon { get; set; }
+
         public bool Enabled
         {
             get { return this.enabled; }

@@ -376,6 +376,12 @@ namespace Obnevio.Project
             };
         }
 
+        public override Image Image
+        {
+            get { return this.command != null && this.command.LargeIcon != null && Owner != null && Owner.ImageScalingSize.Height >= 32 ? this.command.LargeIcon : base.Image; }
+            set { base.Image = value; }
+        }
+
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
