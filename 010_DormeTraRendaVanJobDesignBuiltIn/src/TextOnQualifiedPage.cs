@@ -131,15 +131,15 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                     node.AddFirst(new XComment("A page of interest is defined with its origin i.e its source file and its index in the source file."));
                     node.AddFirst(new XComment("Definition of the input pages."));
                 }
-                var ends = new XElement("EndOfLines");
-                ends.Add(new XAttribute("type", "boolean"));
-                // Written as lowercase true or false, which bool.TryParse in Load accepts.
-                ends.Add(new XAttribute("value", EndOfLines));
-                node.AddFirst(ends);
-                if (VerboseXMLInput)
-                {
-                    node.AddFirst(new XComment("Break paragragraphs into lines."));
-                }
+            }
+            var ends = new XElement("EndOfLines");
+            ends.Add(new XAttribute("type", "boolean"));
+            // Written as lowercase true or false, which bool.TryParse in Load accepts.
+            ends.Add(new XAttribute("value", EndOfLines));
+            node.AddFirst(ends);
+            if (VerboseXMLInput)
+            {
+                node.AddFirst(new XComment("Break paragragraphs into lines."));
             }
             return node;
         }
