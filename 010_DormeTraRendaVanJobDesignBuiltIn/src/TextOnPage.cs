@@ -52,7 +52,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
         public override XContainer InputXMLContainer(ref int? inputfileindex, ref int? outputfileindex, ref int? xmlfileindex)
         {
             XContainer node = base.InputXMLContainer(ref inputfileindex, ref outputfileindex, ref xmlfileindex);
-            // Nothing is added for a null or empty list, and EndOfLines is omitted as well. The
+            // No Pages are added for a null or empty list; EndOfLines is written either way. The
             // verbose header says an empty collection means every page.
             if (Pages != null && Pages.Count > 0)
             {
@@ -82,16 +82,16 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                     prs.AddFirst(new XComment("\"value\": any integer or any value from DormeTra.RendaVan.JobDesign.SPECIALINDEX enumeration"));
                     node.AddFirst(new XComment("Definition of the input page indices in an array."));
                 }
-                var ends = new XElement("EndOfLines");
-                ends.Add(new XAttribute("type", "boolean"));
-                // A bool attribute is written as lowercase true or false, which bool.TryParse in
-                // Load accepts.
-                ends.Add(new XAttribute("value", EndOfLines));
-                node.AddFirst(ends);
-                if (VerboseXMLInput)
-                {
-                    node.AddFirst(new XComment("Break paragragraphs into lines."));
-                }
+            }
+            var ends = new XElement("EndOfLines");
+            ends.Add(new XAttribute("type", "boolean"));
+            // A bool attribute is written as lowercase true or false, which bool.TryParse in
+            // Load accepts.
+            ends.Add(new XAttribute("value", EndOfLines));
+            node.AddFirst(ends);
+            if (VerboseXMLInput)
+            {
+                node.AddFirst(new XComment("Break paragragraphs into lines."));
             }
             return node;
         }

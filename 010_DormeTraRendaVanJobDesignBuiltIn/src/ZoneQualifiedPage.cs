@@ -112,7 +112,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
         public override XContainer InputXMLContainer(ref System.Nullable<int> inputfileindex, ref System.Nullable<int> outputfileindex, ref System.Nullable<int> xmlfileindex)
         {
             XContainer retVal = base.InputXMLContainer(ref inputfileindex, ref outputfileindex, ref xmlfileindex);
-            // Unlike the text items, RemoveZones below is written even when there are no zones.
+            // Unlike the TextIn items, RemoveZones below is written even when there are no zones.
             // That keeps Load from throwing.
             if (Zones != null && Zones.Count > 0)
             {
