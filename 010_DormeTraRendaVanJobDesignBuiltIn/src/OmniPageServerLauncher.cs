@@ -220,7 +220,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                 Dictionary<int, XDocument> downloadedxmls = new Dictionary<int, XDocument>();
 
 
-                if (descriptor.jobinfo.State == JobState.Error)
+                if (descriptor.jobinfo.State == JobState.Error || descriptor.jobinfo.State == JobState.ClientError || descriptor.jobinfo.State == JobState.Cancel)
                 {
                     message.StartError = (int)ErrorCode.JobFailed;
                 }
