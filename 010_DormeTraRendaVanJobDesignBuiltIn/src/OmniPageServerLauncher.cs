@@ -236,7 +236,8 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                     {
                         System.Threading.Tasks.Parallel.For(0, downloadurls.Count(), (i) =>
                         {
-                            string filename = Path.Combine(descriptor.directory, Guid.NewGuid().ToString());
+                            // Named by index, so that each list below keeps the order of the descriptions.
+                            string filename = Path.Combine(descriptor.directory, i.ToString("D10"));
                             descriptor.client.DownloadFile(downloadurls.ElementAt(i), filename);
                             if (jobdescription.FileDescriptions[i].FileType == (int)FileType.META)
                             {
@@ -261,7 +262,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
                                         documentpath = new List<string>();
                                         downloadedfiles.Add(jobdescription.FileDescriptions[i].DocumentId, documentpath);
                                     }
-                                    documentpath.Add(filename);
+                                    documentpath.Insert(documentpath.Count(path => string.CompareOrdinal(path, filename) < 0), filename);
                                 }
                             }
                         });
