@@ -319,6 +319,7 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
 
                 try
                 {
+                    replacefilenames.Clear();
                     foreach (var pair in ((IEnumerable<object>)jobitem.XPathEvaluate(".//Input/@value")).Cast<XAttribute>().Zip(((IEnumerable<object>)downloadedxml.Root.XPathEvaluate(".//JobRequest//Input/@value")).Cast<XAttribute>(), (originalpath, downloadedpath) => new { original = originalpath.Value, downloaded = downloadedpath.Value }))
                     {
                         replacefilenames.Add(pair.downloaded, pair.original);
