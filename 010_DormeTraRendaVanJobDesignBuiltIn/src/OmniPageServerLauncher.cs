@@ -71,12 +71,14 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
         }
 
         internal static Dictionary<string, JobDescriptor> jobs = new Dictionary<string, JobDescriptor>();
+        internal static HashSet<string> servers = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         static OmniPageServerLauncher()
         {
             if (!Properties.Settings.Default.SSLValidation)
             {
-                ServicePointManager.ServerCertificateValidationCallback += (object a, X509Certificate b, X509Chain c, SslPolicyErrors d) => { return true; };
+                // A certificate that fails validation is accepted only from the host of a job's end point; other connections keep the normal check.
+                ServicePointManager.ServerCertificateValidationCallback += (object a, X509Certificate b, X509Chain c, SslPolicyErrors d) => { lock (servers) { return d == SslPolicyErrors.None || (a is HttpWebRequest && servers.Contains(((HttpWebRequest)a).RequestUri.Host)); } };
             }
         }
 
@@ -95,6 +97,10 @@ namespace DormeTra.RendaVan.JobDesign.BuiltIn
 
             try
             {
+                lock (servers)
+                {
+                    servers.Add(new Uri(job.OmniPageServiceEndPoint).Host);
+                }
                 if (string.IsNullOrEmpty(job.OmniPageServiceUserName))
                 {
                     descriptor.client = new Client(job.OmniPageServiceEndPoint);
