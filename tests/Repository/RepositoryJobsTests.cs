@@ -7,6 +7,7 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using System.Xml.Linq;
 using LFSO120Lib;
 using Obnevio;
@@ -136,6 +137,36 @@ namespace Tests.Repository
                 Assert.Equal("Scans", provider.UpdateVolume(new VolumeProperties { Id = 2, Name = string.Empty }).Item.Name);
                 Assert.False(provider.UpdateTag(new TagProperties { Name = "Draft" }).Success);
             }
+        }
+
+        [Fact]
+        public void FieldProperties_ReadsBackTheFieldsItWrote()
+        {
+            var text = new StringWriter();
+            using (XmlWriter writer = XmlWriter.Create(text))
+            {
+                writer.WriteStartElement("Fields");
+                new FieldProperties { Name = "Amount", GroupId = 8 }.WriteXml(writer, null);
+                new FieldProperties { Name = "Vendor", GroupId = 7, ListValues = new[] { "North", "South" } }.WriteXml(writer, null);
+                writer.WriteEndElement();
+            }
+            var fields = new System.Collections.Generic.List<FieldProperties>();
+            using (XmlReader reader = XmlReader.Create(new StringReader(text.ToString())))
+            {
+                while (reader.Read())
+                {
+                    if (reader.NodeType == XmlNodeType.Element && reader.Name == "FieldProperties")
+                    {
+                        var field = new FieldProperties();
+                        field.ReadXml(reader, null, null);
+                        fields.Add(field);
+                    }
+                }
+            }
+
+            Assert.Equal(new[] { "Amount", "Vendor" }, fields.Select(f => f.Name));
+            Assert.Equal(new[] { 8, 7 }, fields.Select(f => f.GroupId));
+            Assert.Equal(new[] { "North", "South" }, fields[1].ListValues);
         }
 
         /// <summary>

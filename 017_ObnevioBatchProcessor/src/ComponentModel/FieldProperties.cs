@@ -93,11 +93,11 @@ namespace Obnevio.BatchProcessor.ComponentModel
             {
                 this.security = Obnevio.ComponentModel.FieldSecurity.All; 
             }
-            reader.Read();
             if (reader.Name == "GroupId")
             {
                 this.GroupId = reader.ReadElementContentAsInt();
             }
+            reader.Read();
             // Reading starts a fresh list, so entries never pile up across reads. Each ListValue
             // element adds one entry.
             listValues = new List<string>();
@@ -107,7 +107,7 @@ namespace Obnevio.BatchProcessor.ComponentModel
             }
             // Consumes the ListValues end tag when present, so the base reader starts at its own
             // first element.
-            if (reader.NodeType == XmlNodeType.EndElement)
+            if (reader.NodeType == XmlNodeType.EndElement && reader.Name == "ListValues")
             {
                 reader.ReadEndElement();
             }
