@@ -169,6 +169,27 @@ namespace Tests.Repository
             Assert.Equal(new[] { "North", "South" }, fields[1].ListValues);
         }
 
+        [Fact]
+        public void CreateDocument_StoresTheDocumentWhenTheUserLogsInAgainAfterTheConnectionIsLost()
+        {
+            IDocumentStore store = Login().CreateDocumentStore(null);
+            var scans = new FolderProperties { Name = @"\Scans" };
+            Assert.True(store.CreateDocument(new DocumentProperties { Name = "First" }, scans, new CreateDocumentOptions(), false, null).Success);
+            // The repository ends its sessions; the user logs in again when asked.
+            foreach (string session in Directory.GetFiles(Path.Combine(Environment.GetEnvironmentVariable("LFSO_SERVERS"), "docs", "Records", ".sessions")))
+                File.Delete(session);
+            DocumentStoreResult<DocumentProperties> second = null;
+            var document = new DocumentProperties { Name = "Second", Volume = new VolumeProperties { Name = "Scans" } };
+            Tests.UI.MainWindow.Dialog<Obnevio.LoginWinFormsUserControl.LoginDialog>(() => second = store.CreateDocument(document, scans, new CreateDocumentOptions(), false, null), dialog =>
+            {
+                dialog.Password.Text = "secret";
+                dialog.DialogResult = DialogResult.OK;
+            });
+
+            Assert.True(second.Success);
+            Assert.Equal("Second", second.Item.Name);
+        }
+
         /// <summary>
         /// Basic mode runs in an application domain of its own, so that its commands, menus and
         /// toolbars stay apart from those of the Standard windows opened in this process. The

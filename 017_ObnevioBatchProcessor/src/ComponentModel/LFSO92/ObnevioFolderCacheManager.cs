@@ -563,9 +563,10 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
             // we have reconnected and must retry the call
             reconnected = true;
             // Objects fetched through the old connection belong to the lost session, so the
-            // connection, and in later steps the database and document, are fetched again before
-            // the retry.
+            // connection and its cache, and in later steps the database and document, are fetched
+            // again before the retry.
             conn = GetConnection(); // need to refetch connection since we have reconnected
+            cache = GetCache();
           }
           else
           {
@@ -608,6 +609,7 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
               // we have reconnected and must retry the call
               reconnected = true;
               conn = GetConnection(); // need to refetch connection since we have reconnected
+              cache = GetCache();
               lfsoDatabase = conn.Database;
             }
             else
@@ -731,6 +733,7 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
               // we have reconnected and must retry the call
               reconnected = true;
               conn = GetConnection(); // need to refetch connection since we have reconnected
+              cache = GetCache();
               lfsoDatabase = conn.Database;
               // documentID is -1 until this call creates a new document. An existing document
               // keeps the handle it was opened with, so it is not fetched again.
@@ -825,6 +828,7 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
               // we have reconnected and must retry the call
               reconnected = true;
               conn = GetConnection(); // need to refetch connection since we have reconnected
+              cache = GetCache();
               lfsoDatabase = conn.Database;
               if (documentID > -1)
               {
