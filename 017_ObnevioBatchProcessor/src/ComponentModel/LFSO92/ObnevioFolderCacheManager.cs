@@ -1067,7 +1067,10 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
 
       // cleanup: This releases locks held by this LFSO handle.
       // This must be called immediately after LFSO finishes updating the doc.
-      lfsoDocument.Dispose();
+      if (lfsoDocument != null)
+      {
+        lfsoDocument.Dispose();
+      }
 
       // Signing runs after the document handle is disposed, so the document's locks are released
       // before another session reads its manifest and saves the signature.
