@@ -300,7 +300,10 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
     {
       // Cache for this thread
       var threadid = System.Threading.Thread.CurrentThread.ManagedThreadId;
-      return this.lfsoCache[threadid];
+      lock (this.lfsoCache)
+      {
+        return this.lfsoCache[threadid];
+      }
     }
 
     /// <summary>
@@ -312,32 +315,35 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
       // The connection can only operate on a single thread. This is wasteful if the app wants to threadpool many tasks
       // To allow for the maximum amount of speed, each thread will have its own connection.
       var threadid = System.Threading.Thread.CurrentThread.ManagedThreadId;
-      if (!this.lfsoCache.ContainsKey(threadid))
+      lock (this.lfsoCache)
       {
-        // Without a serialized connection, which is the case after a failed reconnect, a new
-        // connection is opened from a copy of the connection info with a fresh instance id.
-        if (this.serializedConnectionStream == null)
+        if (!this.lfsoCache.ContainsKey(threadid))
         {
-          // clone the connection info
-          var cloneConn = (ConnectionInfo)this.connectionInfo.Clone();
-          cloneConn.SetInstanceId(Guid.NewGuid());
-          var newConn = new Lfso92Connection(cloneConn);
-          this.lfsoCache[threadid] = new LFSOCache(newConn);
-        }
-        else
-        {
-          Guid nativeObjectID;
-          Guid.TryParse(LFConnectionClsid, out nativeObjectID);
-          var val = System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(nativeObjectID));
+          // Without a serialized connection, which is the case after a failed reconnect, a new
+          // connection is opened from a copy of the connection info with a fresh instance id.
+          if (this.serializedConnectionStream == null)
+          {
+            // clone the connection info
+            var cloneConn = (ConnectionInfo)this.connectionInfo.Clone();
+            cloneConn.SetInstanceId(Guid.NewGuid());
+            var newConn = new Lfso92Connection(cloneConn);
+            this.lfsoCache[threadid] = new LFSOCache(newConn);
+          }
+          else
+          {
+            Guid nativeObjectID;
+            Guid.TryParse(LFConnectionClsid, out nativeObjectID);
+            var val = System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(nativeObjectID));
 
-          LFSO.ILFConnection conn = val as LFSO.ILFConnection;
-          // With a serialized connection, this thread's connection is cloned from the session that
-          // is already open, and no second login is needed.
-          conn.CloneFromSerializedConnection(this.serializedConnectionStream);
-          this.lfsoCache[threadid] = new LFSOCache(conn);
+            LFSO.ILFConnection conn = val as LFSO.ILFConnection;
+            // With a serialized connection, this thread's connection is cloned from the session that
+            // is already open, and no second login is needed.
+            conn.CloneFromSerializedConnection(this.serializedConnectionStream);
+            this.lfsoCache[threadid] = new LFSOCache(conn);
+          }
         }
+        return this.lfsoCache[threadid].GetConnection();
       }
-      return this.lfsoCache[threadid].GetConnection();
     }
 
     /// <summary>
@@ -455,15 +461,18 @@ namespace Obnevio.BatchProcessor.ComponentModel.LFSO92
     /// </summary>
     public void ClearCache()
     {
-      foreach (var cacheItem in this.lfsoCache.Values)
+      lock (this.lfsoCache)
       {
-        var disposable = cacheItem.GetConnection() as IDisposable;
-        if (disposable != null)
+        foreach (var cacheItem in this.lfsoCache.Values)
         {
-          disposable.Dispose();
+          var disposable = cacheItem.GetConnection() as IDisposable;
+          if (disposable != null)
+          {
+            disposable.Dispose();
+          }
         }
+        this.lfsoCache.Clear();
       }
-      this.lfsoCache.Clear();
     }
 
     /// <summary>
