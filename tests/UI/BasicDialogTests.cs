@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Obnevio.BatchProcessor.ComponentModel;
+using Obnevio.BatchProcessor.Options;
 using Obnevio.BatchProcessor.Processes.Proxies;
 using Obnevio.BatchProcessor.Scanning;
 using Obnevio.BatchProcessor.Scanning.Basic;
@@ -63,6 +64,35 @@ namespace Tests.UI
                 ProcessList processes = ScanSession.CurrentDocumentClass.ImageProcesses;
                 Assert.True(processes["Invert"].IsTemporary);
                 Assert.False(processes["Despeckle"].IsTemporary);
+            });
+        }
+
+        /// <summary>The General page's International dialog: the other calendar chosen is applied and shown again.</summary>
+        [Fact]
+        public void BasicOptions_International_OtherCalendar_IsAppliedAndShownAgain()
+        {
+            using (var program = RunningProgram.Start("-b"))
+            program.OnUI(() =>
+            {
+                try
+                {
+                    foreach (bool first in new[] { true, false })
+                        MainWindow.Dialog<OptionsDialog>(() => MainWindow.Click("File.Options"), dialog =>
+                        {
+                            MainWindow.Dialog<InternationalSettings>(() => ((Button)MainWindow.All(dialog).Single(c => c.Name == "uxInternational")).PerformClick(), international =>
+                            {
+                                Assert.Equal(!first, international.CalendarConvertFields);
+                                international.CalendarConvertFields = true;
+                                MainWindow.All(international).OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
+                            });
+                            MainWindow.All(dialog).OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
+                        });
+                    Assert.True(ScanSession.CurrentSettings.UseOtherCalendar);
+                }
+                finally
+                {
+                    ScanSession.CurrentSettings.UseOtherCalendar = false;
+                }
             });
         }
 

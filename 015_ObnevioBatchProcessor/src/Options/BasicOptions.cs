@@ -70,6 +70,7 @@ namespace Obnevio.BatchProcessor.Options
 			this.uxLargeIcons.Checked = ScanSession.CurrentSettings.GetUISetting(ScanningUISettings.LargeIcons);
 			this.uxShowText.Checked = ScanSession.CurrentSettings.GetUISetting(ScanningUISettings.ShowToolbarText);
 			this.uxLoadEngineToolbar.Checked = ScanSession.CurrentSettings.DisplaySettings.LoadEngineToolbar;
+			this.useOtherCalendar = ScanSession.CurrentSettings.UseOtherCalendar;
 
 			base.OnLoad(e);
 		}
@@ -94,6 +95,7 @@ namespace Obnevio.BatchProcessor.Options
 			ScanSession.CurrentSettings.LargeIcons = this.uxLargeIcons.Checked;
 			ScanSession.CurrentSettings.ShowText = this.uxShowText.Checked;
 			ScanSession.CurrentSettings.DisplaySettings.LoadEngineToolbar = this.uxLoadEngineToolbar.Checked;
+			ScanSession.CurrentSettings.UseOtherCalendar = this.useOtherCalendar;
 
 			base.OnApplyChanges();
 

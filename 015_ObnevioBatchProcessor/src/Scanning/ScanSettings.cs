@@ -1028,8 +1028,8 @@ namespace Obnevio.BatchProcessor.Scanning
             if (useOtherCalendar)
             {
                 // Falls back to the internal calendar when the DateConverter COM type is not
-                // registered.
-                if (Type.GetTypeFromProgID("BPObjects.DateConverter") == null)
+                // registered, as off Windows, where the lookup itself is not supported.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT || Type.GetTypeFromProgID("BPObjects.DateConverter") == null)
                 {
                     ComponentModel.LfCalendar.CurrentLfCalendar.SetCurrentCalendarType(ComponentModel.LfCalendar.SupportedCalendars.Internal);
                 }
