@@ -51,6 +51,7 @@ namespace Obnevio.BatchProcessor.Options
 			uxDisplayAsProcessed.Checked = ScanSession.CurrentSettings.GetUISetting(ScanningUISettings.DisplayWhileProcessing);
 			uxPersistCount.Checked = ScanSession.CurrentSettings.GetUISetting(ScanningUISettings.PersistCountToken);
 			uxScanDirectory.Text = ScanSession.CurrentSettings.ScanEngineDirectory;
+			useOtherCalendar = ScanSession.CurrentSettings.UseOtherCalendar;
 			// These three read from ScanSettings.Current, while the others on this page read from
 			// ScanSession.CurrentSettings.
 			uxUniqueName.Checked = ScanSettings.Current.GetUISetting(ScanningUISettings.UniqueName);
@@ -82,6 +83,7 @@ namespace Obnevio.BatchProcessor.Options
 			ScanSession.CurrentSettings.SetUISetting(ScanningUISettings.UniqueName, uxUniqueName.Checked);
 			ScanSession.CurrentSettings.SetUISetting(ScanningUISettings.StoreImmediately, uxStoreImmediately.Checked);
 			ScanSettings.Current.SetUISetting(ScanningUISettings.SelectOnFirstScan, uxSelectFirstDocument.Checked);
+			ScanSession.CurrentSettings.UseOtherCalendar = useOtherCalendar;
 
 			base.OnApplyChanges ();
 		}
