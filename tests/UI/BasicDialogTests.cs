@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Obnevio.BatchProcessor.ComponentModel;
-using Obnevio.BatchProcessor.Options;
 using Obnevio.BatchProcessor.Processes.Proxies;
 using Obnevio.BatchProcessor.Scanning;
 using Obnevio.BatchProcessor.Scanning.Basic;
@@ -72,28 +71,7 @@ namespace Tests.UI
         public void BasicOptions_International_OtherCalendar_IsAppliedAndShownAgain()
         {
             using (var program = RunningProgram.Start("-b"))
-            program.OnUI(() =>
-            {
-                try
-                {
-                    foreach (bool first in new[] { true, false })
-                        MainWindow.Dialog<OptionsDialog>(() => MainWindow.Click("File.Options"), dialog =>
-                        {
-                            MainWindow.Dialog<InternationalSettings>(() => ((Button)MainWindow.All(dialog).Single(c => c.Name == "uxInternational")).PerformClick(), international =>
-                            {
-                                Assert.Equal(!first, international.CalendarConvertFields);
-                                international.CalendarConvertFields = true;
-                                MainWindow.All(international).OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
-                            });
-                            MainWindow.All(dialog).OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
-                        });
-                    Assert.True(ScanSession.CurrentSettings.UseOtherCalendar);
-                }
-                finally
-                {
-                    ScanSession.CurrentSettings.UseOtherCalendar = false;
-                }
-            });
+            program.OnUI(MainWindow.ChooseTheOtherCalendarTwice);
         }
 
         /// <summary>The toolbar's document name and folder boxes show the document class's, as they change.</summary>

@@ -4,7 +4,10 @@ using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using Obnevio.BatchProcessor;
+using Obnevio.BatchProcessor.ComponentModel;
+using Obnevio.BatchProcessor.Options;
 using Obnevio.Project;
+using Obnevio.UI;
 using Xunit;
 
 namespace Tests.UI
@@ -66,6 +69,34 @@ namespace Tests.UI
                 yield return child;
                 foreach (Control inner in All(child))
                     yield return inner;
+            }
+        }
+
+        /// <summary>
+        /// Ticks Use Other Calendar in the options page's International dialog and presses OK in
+        /// both, twice: the second time the dialog shows the choice applied the first time. The
+        /// setting is put back after.
+        /// </summary>
+        public static void ChooseTheOtherCalendarTwice()
+        {
+            try
+            {
+                foreach (bool first in new[] { true, false })
+                    Dialog<OptionsDialog>(() => Click("File.Options"), dialog =>
+                    {
+                        Dialog<InternationalSettings>(() => ((Button)All(dialog).Single(c => c.Name == "uxInternational")).PerformClick(), international =>
+                        {
+                            Assert.Equal(!first, international.CalendarConvertFields);
+                            international.CalendarConvertFields = true;
+                            All(international).OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
+                        });
+                        All(dialog).OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
+                    });
+                Assert.True(ScanSession.CurrentSettings.UseOtherCalendar);
+            }
+            finally
+            {
+                ScanSession.CurrentSettings.UseOtherCalendar = false;
             }
         }
     }

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Obnevio.BatchProcessor.ComponentModel;
-using Obnevio.BatchProcessor.Options;
 using Obnevio.BatchProcessor.Scanning;
 using Obnevio.Project;
 using Obnevio.UI;
@@ -72,29 +71,7 @@ namespace Tests.UI
         public void Options_International_OtherCalendar_IsAppliedAndShownAgain()
         {
             using (var program = new RunningProgram())
-            program.OnUI(() =>
-            {
-                try
-                {
-                    foreach (bool first in new[] { true, false })
-                        MainWindow.Dialog<OptionsDialog>(() => MainWindow.Click("File.Options"), dialog =>
-                        {
-                            MainWindow.Dialog<InternationalSettings>(() => ((Button)MainWindow.All(dialog).Single(c => c.Name == "uxInternational")).PerformClick(), international =>
-                            {
-                                // The second time the dialog shows the choice applied the first time.
-                                Assert.Equal(!first, international.CalendarConvertFields);
-                                international.CalendarConvertFields = true;
-                                MainWindow.All(international).OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
-                            });
-                            MainWindow.All(dialog).OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
-                        });
-                    Assert.True(ScanSession.CurrentSettings.UseOtherCalendar);
-                }
-                finally
-                {
-                    ScanSession.CurrentSettings.UseOtherCalendar = false;
-                }
-            });
+            program.OnUI(MainWindow.ChooseTheOtherCalendarTwice);
         }
 
         [Fact]
